@@ -1,0 +1,136 @@
+namespace Mellanex.Restoran.Domain.Constants;
+
+/// <summary>
+/// Tekdüzen hesap planındaki hesap kodları ve adları.
+/// </summary>
+public static class TekduzenHesaplari
+{
+    /// <summary>
+    /// A sub-account code joins segments to its main code with this separator.
+    /// </summary>
+    public const char AltHesapAyiraci = '.';
+
+    /// <summary>
+    /// Keys are three-digit main account codes, and the first digit is the account class, from 1
+    /// (current assets) to 9 (memorandum accounts). Names ending in (-) are contra accounts that
+    /// reduce the group they sit in. Some names appear under more than one code, for example
+    /// Birikmiş Amortismanlar (257 and 268), Banka Kredileri (300 and 400), Satıcılar (320 and 420)
+    /// and Verilen Depozito ve Teminatlar (126 and 226). A name therefore does not identify a
+    /// single code, so lookups must go by code. Dönem Kârı Vergi ... Karşılıkları also appears
+    /// twice, as 370 in liabilities and 691 in results.
+    /// </summary>
+    public static readonly IReadOnlyDictionary<string, string> Adlar = new Dictionary<string, string>
+    {
+        ["100"] = "Kasa",
+        ["101"] = "Alınan Çekler",
+        ["102"] = "Bankalar",
+        ["103"] = "Verilen Çekler ve Ödeme Emirleri (-)",
+        ["108"] = "Diğer Hazır Değerler",
+        ["110"] = "Hisse Senetleri",
+        ["120"] = "Alıcılar",
+        ["121"] = "Alacak Senetleri",
+        ["126"] = "Verilen Depozito ve Teminatlar",
+        ["128"] = "Şüpheli Ticari Alacaklar",
+        ["129"] = "Şüpheli Ticari Alacaklar Karşılığı (-)",
+        ["131"] = "Ortaklardan Alacaklar",
+        ["135"] = "Personelden Alacaklar",
+        ["136"] = "Diğer Çeşitli Alacaklar",
+        ["150"] = "İlk Madde ve Malzeme",
+        ["151"] = "Yarı Mamuller",
+        ["152"] = "Mamuller",
+        ["153"] = "Ticari Mallar",
+        ["157"] = "Diğer Stoklar",
+        ["159"] = "Verilen Sipariş Avansları",
+        ["180"] = "Gelecek Aylara Ait Giderler",
+        ["181"] = "Gelir Tahakkukları",
+        ["190"] = "Devreden KDV",
+        ["191"] = "İndirilecek KDV",
+        ["193"] = "Peşin Ödenen Vergiler ve Fonlar",
+        ["195"] = "İş Avansları",
+        ["196"] = "Personel Avansları",
+        ["226"] = "Verilen Depozito ve Teminatlar",
+        ["250"] = "Arazi ve Arsalar",
+        ["252"] = "Binalar",
+        ["253"] = "Tesis, Makine ve Cihazlar",
+        ["254"] = "Taşıtlar",
+        ["255"] = "Demirbaşlar",
+        ["256"] = "Diğer Maddi Duran Varlıklar",
+        ["257"] = "Birikmiş Amortismanlar (-)",
+        ["258"] = "Yapılmakta Olan Yatırımlar",
+        ["260"] = "Haklar",
+        ["264"] = "Özel Maliyetler",
+        ["268"] = "Birikmiş Amortismanlar (-)",
+        ["280"] = "Gelecek Yıllara Ait Giderler",
+        ["300"] = "Banka Kredileri",
+        ["309"] = "Diğer Mali Borçlar",
+        ["320"] = "Satıcılar",
+        ["321"] = "Borç Senetleri",
+        ["326"] = "Alınan Depozito ve Teminatlar",
+        ["331"] = "Ortaklara Borçlar",
+        ["335"] = "Personele Borçlar",
+        ["336"] = "Diğer Çeşitli Borçlar",
+        ["340"] = "Alınan Sipariş Avansları",
+        ["360"] = "Ödenecek Vergi ve Fonlar",
+        ["361"] = "Ödenecek Sosyal Güvenlik Kesintileri",
+        ["368"] = "Vadesi Geçmiş, Ertelenmiş veya Taksitlendirilmiş Vergi ve Diğer Yükümlülükler",
+        ["370"] = "Dönem Kârı Vergi ve Diğer Yasal Yükümlülük Karşılıkları",
+        ["371"] = "Dönem Kârının Peşin Ödenen Vergi ve Diğer Yükümlülükleri (-)",
+        ["380"] = "Gelecek Aylara Ait Gelirler",
+        ["381"] = "Gider Tahakkukları",
+        ["391"] = "Hesaplanan KDV",
+        ["392"] = "Diğer KDV",
+        ["400"] = "Banka Kredileri",
+        ["420"] = "Satıcılar",
+        ["500"] = "Sermaye",
+        ["501"] = "Ödenmemiş Sermaye (-)",
+        ["540"] = "Yasal Yedekler",
+        ["570"] = "Geçmiş Yıllar Kârları",
+        ["580"] = "Geçmiş Yıllar Zararları (-)",
+        ["590"] = "Dönem Net Kârı",
+        ["591"] = "Dönem Net Zararı (-)",
+        ["600"] = "Yurt İçi Satışlar",
+        ["601"] = "Yurt Dışı Satışlar",
+        ["602"] = "Diğer Gelirler",
+        ["610"] = "Satıştan İadeler (-)",
+        ["611"] = "Satış İskontoları (-)",
+        ["612"] = "Diğer İndirimler (-)",
+        ["620"] = "Satılan Mamuller Maliyeti (-)",
+        ["621"] = "Satılan Ticari Mallar Maliyeti (-)",
+        ["622"] = "Satılan Hizmet Maliyeti (-)",
+        ["623"] = "Diğer Satışların Maliyeti (-)",
+        ["630"] = "Araştırma ve Geliştirme Giderleri (-)",
+        ["631"] = "Pazarlama, Satış ve Dağıtım Giderleri (-)",
+        ["632"] = "Genel Yönetim Giderleri (-)",
+        ["640"] = "İştiraklerden Temettü Gelirleri",
+        ["642"] = "Faiz Gelirleri",
+        ["644"] = "Konusu Kalmayan Karşılıklar",
+        ["646"] = "Kambiyo Kârları",
+        ["649"] = "Diğer Olağan Gelir ve Kârlar",
+        ["653"] = "Komisyon Giderleri (-)",
+        ["654"] = "Karşılık Giderleri (-)",
+        ["656"] = "Kambiyo Zararları (-)",
+        ["659"] = "Diğer Olağan Gider ve Zararlar (-)",
+        ["660"] = "Kısa Vadeli Borçlanma Giderleri (-)",
+        ["661"] = "Uzun Vadeli Borçlanma Giderleri (-)",
+        ["671"] = "Önceki Dönem Gelir ve Kârları",
+        ["679"] = "Diğer Olağandışı Gelir ve Kârlar",
+        ["681"] = "Önceki Dönem Gider ve Zararları (-)",
+        ["689"] = "Diğer Olağandışı Gider ve Zararlar (-)",
+        ["690"] = "Dönem Kârı veya Zararı",
+        ["691"] = "Dönem Kârı Vergi ve Diğer Yasal Yükümlülük Karşılıkları (-)",
+        ["692"] = "Dönem Net Kârı veya Zararı",
+        ["697"] = "Yıllara Yaygın İnşaat ve Onarım Kârları",
+        ["698"] = "Enflasyon Düzeltme Hesabı",
+        ["700"] = "Maliyet Muhasebesi Bağlantı Hesabı",
+        ["710"] = "Direkt İlk Madde ve Malzeme Giderleri",
+        ["720"] = "Direkt İşçilik Giderleri",
+        ["730"] = "Genel Üretim Giderleri",
+        ["740"] = "Hizmet Üretim Maliyeti",
+        ["750"] = "Araştırma ve Geliştirme Giderleri",
+        ["760"] = "Pazarlama, Satış ve Dağıtım Giderleri",
+        ["770"] = "Genel Yönetim Giderleri",
+        ["780"] = "Finansman Giderleri",
+        ["900"] = "Borçlu Nazım Hesaplar",
+        ["901"] = "Alacaklı Nazım Hesaplar"
+    };
+}

@@ -1,0 +1,3 @@
+namespace Mellanex.Restoran.Domain.Hesaplamalar.Stok;
+
+public sealed record PartiDusumu(Guid PartiId, decimal Miktar);

@@ -1,0 +1,6 @@
+namespace Mellanex.Restoran.Application.Constants;
+
+public static class GirisSabitleri
+{
+    public const int EnCokHatirlananKullanici = 20;
+}

@@ -1,0 +1,46 @@
+using System.ComponentModel.DataAnnotations;
+using Mellanex.Library.DTO.Common;
+using Mellanex.Restoran.Domain.Enums;
+
+namespace Mellanex.Restoran.Application.Dtos.Requests
+{
+    /// <summary>
+    /// Printer settings for network printers.
+    /// </summary>
+    public class YaziciReq : MellanexDto
+    {
+        public string Ad { get; set; } = string.Empty;
+        public YaziciTip Tip { get; set; }
+        public string Adres { get; set; } = string.Empty;
+        /// <summary>
+        /// Port 9100 is the default when none is sent.
+        /// </summary>
+        public int Port { get; set; } = 9100;
+        /// <summary>
+        /// Characters per line, 48 when omitted.
+        /// </summary>
+        public short KarakterGenisligi { get; set; } = 48;
+        /// <summary>
+        /// Cp857Turkce is the default character set.
+        /// </summary>
+        public YaziciKarakterKumesi KarakterKumesi { get; set; } = YaziciKarakterKumesi.Cp857Turkce;
+        public string? UstBilgi { get; set; }
+        public string? AltBilgi { get; set; }
+
+        /// <summary>Cihaz tipine göre değil, fiş tipine göre seçilir.</summary>
+        public YaziciKullanimYeri KullanimYeri { get; set; } = YaziciKullanimYeri.Hepsi;
+        /// <summary>
+        /// Marks the default printer among the configured ones.
+        /// </summary>
+        public bool VarsayilanMi { get; set; }
+
+        /// <summary>
+        /// When set, kitchen tickets print on their own.
+        /// </summary>
+        public bool OtomatikMutfakFisi { get; set; }
+
+        /// <summary>Sağlanmazsa varsayılan false (ödeme otomatik basılmaz — kasadan tek tek basılır).</summary>
+        public bool OtomatikOdemeFisi { get; set; }
+        public bool Aktif { get; set; } = true;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mellanex.Restoran.Persistence.Migrations;
+
+using Microsoft.EntityFrameworkCore.Migrations;
+
+public partial class AdisyonBilgiFisiBasildi : Migration
+{
+}

@@ -1,0 +1,17 @@
+#pragma warning disable CS8981
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Npgsql.EntityFrameworkCore.PostgreSQL.Metadata;
+using Mellanex.Restoran.Persistence.Contexts;
+
+#nullable disable
+
+namespace Mellanex.Restoran.Persistence.Migrations
+{
+    /// <inheritdoc />
+    [DbContext(typeof(RestoranDbContext))]
+    [Migration("20261029203147_AdisyonKampanya")]
+    public partial class AdisyonKampanya : Migration
+    {
+    }
+}

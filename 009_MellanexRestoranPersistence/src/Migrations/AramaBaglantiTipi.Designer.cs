@@ -1,0 +1,13 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Mellanex.Restoran.Persistence.Contexts;
+
+#nullable disable
+
+namespace Mellanex.Restoran.Persistence.Migrations
+{
+    public partial class AramaBaglantiTipi : Migration
+    {
+    }
+}

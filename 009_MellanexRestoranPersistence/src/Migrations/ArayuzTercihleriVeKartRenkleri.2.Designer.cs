@@ -1,0 +1,14 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Npgsql.EntityFrameworkCore.PostgreSQL.Metadata;
+using Mellanex.Restoran.Persistence.Contexts;
+
+#nullable disable
+
+namespace Mellanex.Restoran.Persistence.Migrations
+{
+    public partial class ArayuzTercihleriVeKartRenkleri : Migration
+    {
+    }
+}

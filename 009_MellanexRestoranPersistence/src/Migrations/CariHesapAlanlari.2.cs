@@ -1,0 +1,15 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Npgsql.EntityFrameworkCore.PostgreSQL.Metadata;
+using Mellanex.Restoran.Persistence.Contexts;
+
+#nullable disable
+
+namespace Mellanex.Restoran.Persistence.Migrations
+{
+    [DbContext(typeof(RestoranDbContext))]
+    [Migration("20260914212107_CariHesapAlanlari")]
+    public partial class CariHesapAlanlari : Migration
+    {
+    }
+}

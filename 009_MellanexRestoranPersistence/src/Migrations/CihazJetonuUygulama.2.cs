@@ -1,0 +1,14 @@
+#pragma warning disable CA1861
+namespace Mellanex.Restoran.Persistence.Migrations
+{
+	using Microsoft.EntityFrameworkCore.Infrastructure;
+	using Microsoft.EntityFrameworkCore.Migrations;
+	using Mellanex.Restoran.Persistence.Contexts;
+
+	/// <inheritdoc />
+	[DbContext(typeof(RestoranDbContext))]
+	[Migration("20261116171156_CihazJetonuUygulama")]
+	public partial class CihazJetonuUygulama : Migration
+	{
+	}
+}

@@ -1,0 +1,14 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Mellanex.Restoran.Persistence.Contexts;
+
+#nullable disable
+
+namespace Mellanex.Restoran.Persistence.Migrations
+{
+    [DbContext(typeof(RestoranDbContext))]
+    [Migration("20261018214816_ErpBanka")]
+    public partial class ErpBanka : Migration
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace Mellanex.Restoran.Persistence.Migrations
+{
+    /// <inheritdoc />
+    public partial class ErpCariGrupMasrafHizmet : Migration
+    {
+    }
+}

@@ -1,0 +1,168 @@
+#nullable disable
+
+using System;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Mellanex.Restoran.Persistence.Contexts;
+
+#pragma warning disable CA1814 // Prefer jagged arrays over multidimensional
+
+namespace Mellanex.Restoran.Persistence.Migrations
+{
+    /// <inheritdoc />
+    [DbContext(typeof(RestoranDbContext))]
+    [Migration("20261027154419_ErpEDonusum")]
+    public partial class ErpEDonusum : Migration
+    {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            // The column is non-nullable, so existing customer rows need a value when it is added.
+            // The default of false fills them.
+            migrationBuilder.AddColumn<bool>(
+                name: "EFaturaMukellefiMi",
+                schema: "restoran",
+                table: "Cariler",
+                type: "boolean",
+                nullable: false,
+                defaultValue: false);
+
+            // Nullable with no default, so existing customer rows get NULL and no backfill is
+            // needed.
+            migrationBuilder.AddColumn<string>(
+                name: "GibEtiketi",
+                schema: "restoran",
+                table: "Cariler",
+                type: "text",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "Tckn",
+                schema: "restoran",
+                table: "Cariler",
+                type: "text",
+                nullable: true);
+
+            // SubeId has no foreign key here, so the database does not check that the branch
+            // exists.
+            migrationBuilder.CreateTable(
+                name: "EBelgeAyarlari",
+                schema: "restoran",
+                columns: table => new
+                {
+                    Id = table.Column<Guid>(type: "uuid", nullable: false),
+                    SubeId = table.Column<Guid>(type: "uuid", nullable: false),
+                    Saglayici = table.Column<string>(type: "character varying(40)", unicode: false, maxLength: 40, nullable: false),
+                    EndpointUrl = table.Column<string>(type: "character varying(512)", maxLength: 512, nullable: true),
+                    KullaniciAdi = table.Column<string>(type: "character varying(64)", maxLength: 64, nullable: true),
+                    Sifre = table.Column<string>(type: "character varying(512)", maxLength: 512, nullable: true),
+                    EntegratorKodu = table.Column<string>(type: "character varying(64)", maxLength: 64, nullable: true),
+                    TestModuMu = table.Column<bool>(type: "boolean", nullable: false),
+                    GonderenVknTckn = table.Column<string>(type: "character varying(11)", maxLength: 11, nullable: true),
+                    GonderenUnvan = table.Column<string>(type: "character varying(200)", maxLength: 200, nullable: true),
+                    GonderenGbEtiketi = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: true),
+                    EFaturaAktifMi = table.Column<bool>(type: "boolean", nullable: false),
+                    EArsivAktifMi = table.Column<bool>(type: "boolean", nullable: false),
+                    OtomatikGonder = table.Column<bool>(type: "boolean", nullable: false),
+                    RowCreatedDateTime = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
+                    RowUpdatedDateTime = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
+                    RowIsActive = table.Column<bool>(type: "boolean", nullable: false),
+                    RowIsDeleted = table.Column<bool>(type: "boolean", nullable: false)
+                },
+                constraints: table =>
+                {
+                    // The table has no database-side key generation, so inserts must supply Id.
+                    table.PrimaryKey("PK_EBelgeAyarlari", x => x.Id);
+                });
+
+            // SubeId and CariId have no foreign key constraint. Only TicariBelgeId is enforced,
+            // below.
+            migrationBuilder.CreateTable(
+                name: "EBelgeler",
+                schema: "restoran",
+                columns: table => new
+                {
+                    Id = table.Column<Guid>(type: "uuid", nullable: false),
+                    SubeId = table.Column<Guid>(type: "uuid", nullable: false),
+                    TicariBelgeId = table.Column<Guid>(type: "uuid", nullable: false),
+                    CariId = table.Column<Guid>(type: "uuid", nullable: false),
+                    BelgeTipi = table.Column<string>(type: "character varying(40)", unicode: false, maxLength: 40, nullable: false),
+                    Profile = table.Column<string>(type: "character varying(40)", unicode: false, maxLength: 40, nullable: false),
+                    Durum = table.Column<string>(type: "character varying(40)", unicode: false, maxLength: 40, nullable: false),
+                    BelgeNo = table.Column<string>(type: "character varying(32)", maxLength: 32, nullable: true),
+                    AlanUnvan = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: true),
+                    AlanAliasPostaKutusu = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: true),
+                    Ettn = table.Column<string>(type: "character varying(64)", maxLength: 64, nullable: true),
+                    GibDurumAciklamasi = table.Column<string>(type: "character varying(500)", maxLength: 500, nullable: true),
+                    SonHataMesaji = table.Column<string>(type: "character varying(1000)", maxLength: 1000, nullable: true),
+                    GonderilenXml = table.Column<string>(type: "text", nullable: true),
+                    GonderimTarihi = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
+                    OnayTarihi = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
+                    IptalAciklamasi = table.Column<string>(type: "character varying(500)", maxLength: 500, nullable: true),
+                    RowCreatedDateTime = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
+                    RowUpdatedDateTime = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
+                    RowIsActive = table.Column<bool>(type: "boolean", nullable: false),
+                    RowIsDeleted = table.Column<bool>(type: "boolean", nullable: false)
+                },
+                constraints: table =>
+                {
+                    // As with the settings table, inserts must supply Id.
+                    table.PrimaryKey("PK_EBelgeler", x => x.Id);
+                    // Restrict blocks deleting a trade document while an e-document row still
+                    // references it, soft-deleted ones included, since the filter is not applied
+                    // here. Remove or reassign those rows first.
+                    table.ForeignKey(
+                        name: "FK_EBelgeler_TicariBelgeler_TicariBelgeId",
+                        column: x => x.TicariBelgeId,
+                        principalSchema: "restoran",
+                        principalTable: "TicariBelgeler",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Restrict);
+                });
+
+            // This index matches queries that filter on the active and deleted flags together. Row
+            // order puts RowIsActive first, so a filter on RowIsDeleted alone gets less use from
+            // it.
+            migrationBuilder.CreateIndex(
+                name: "IX_EBelgeAyarlari_RowIsActive_RowIsDeleted",
+                schema: "restoran",
+                table: "EBelgeAyarlari",
+                columns: new[] { "RowIsActive", "RowIsDeleted" });
+
+            // At most one live settings row per branch and provider. Soft-deleting a row frees the
+            // pair for a new one, and inserting a second live row for the same pair fails.
+            migrationBuilder.CreateIndex(
+                name: "IX_EBelgeAyarlari_SubeId_Saglayici",
+                schema: "restoran",
+                table: "EBelgeAyarlari",
+                columns: new[] { "SubeId", "Saglayici" },
+                unique: true,
+                filter: "\"RowIsDeleted\" = false");
+
+            // Unique only among rows not soft-deleted, so a soft-deleted document keeps its Ettn
+            // while a live row may reuse it. PostgreSQL treats NULLs as distinct in a unique
+            // index, so any number of rows may have no Ettn yet.
+            migrationBuilder.CreateIndex(
+                name: "IX_EBelgeler_Ettn",
+                schema: "restoran",
+                table: "EBelgeler",
+                column: "Ettn",
+                unique: true,
+                filter: "\"RowIsDeleted\" = false");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_EBelgeler_RowIsActive_RowIsDeleted",
+                schema: "restoran",
+                table: "EBelgeler",
+                columns: new[] { "RowIsActive", "RowIsDeleted" });
+
+            // This index is not unique, so one trade document may have several e-document rows.
+            // Lookups by trade document and the Restrict check on delete both use it.
+            migrationBuilder.CreateIndex(
+                name: "IX_EBelgeler_TicariBelgeId",
+                schema: "restoran",
+                table: "EBelgeler",
+                column: "TicariBelgeId");
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace Mellanex.Restoran.Persistence.Migrations;
+
+public partial class ErpGiderTuru : Migration
+{
+}

@@ -1,0 +1,15 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Mellanex.Restoran.Persistence.Contexts;
+
+#nullable disable
+
+namespace Mellanex.Restoran.Persistence.Migrations
+{
+    [DbContext(typeof(RestoranDbContext))]
+    [Migration("20261111152537_KasaAcIslemYetkisi")]
+    public partial class KasaAcIslemYetkisi : Migration
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Mellanex.Restoran.Persistence.Contexts;
+
+#nullable disable
+
+namespace Mellanex.Restoran.Persistence.Migrations
+{
+    /// <inheritdoc />
+    [DbContext(typeof(RestoranDbContext))]
+    [Migration("20261022005328_KasaModulu")]
+    public partial class KasaModulu : Migration
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Mellanex.Restoran.Persistence.Contexts;
+using Microsoft.EntityFrameworkCore;
+using Mellanex.Restoran.Domain.Models;
+
+#nullable disable
+
+namespace Mellanex.Restoran.Persistence.Migrations
+{
+    /// <inheritdoc />
+    [DbContext(typeof(RestoranDbContext))]
+    [Migration("20261116010017_PartiKonumuVeSkt")]
+    public partial class PartiKonumuVeSkt : Migration
+    {
+    }
+}

@@ -1,0 +1,42 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
+using Mellanex.Restoran.Persistence.Contexts;
+using Npgsql.EntityFrameworkCore.PostgreSQL.Metadata;
+
+
+#nullable disable
+namespace Mellanex.Restoran.Persistence.Migrations
+{
+    /// <inheritdoc />
+    [DbContext(typeof(RestoranDbContext))]
+    [Migration("20261114131230_PaylasimSablonuTabloAyarlari")]
+    public partial class PaylasimSablonuTabloAyarlari : Migration
+    {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            // Nullable so existing rows in restoran.TabloAyarlari need no default value and the
+            // migration applies without touching their data; readers of PaylasimSablonlari must
+            // handle null.
+            migrationBuilder.AddColumn<string>(
+                name: "PaylasimSablonlari",
+                schema: "restoran",
+                table: "TabloAyarlari",
+                type: "text",
+                nullable: true);
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            // Rolling back drops the column and every value stored in it, so templates saved after
+            // Up are lost.
+            migrationBuilder.DropColumn(
+                name: "PaylasimSablonlari",
+                schema: "restoran",
+                table: "TabloAyarlari");
+        }
+    }
+}

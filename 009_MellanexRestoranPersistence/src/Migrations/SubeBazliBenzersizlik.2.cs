@@ -1,0 +1,10 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace Mellanex.Restoran.Persistence.Migrations
+{
+    public partial class SubeBazliBenzersizlik : Migration
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Npgsql.EntityFrameworkCore.PostgreSQL.Metadata;
+using Mellanex.Restoran.Persistence.Contexts;
+#nullable disable
+
+namespace Mellanex.Restoran.Persistence.Migrations
+{
+	[DbContext(typeof(RestoranDbContext))]
+	[Migration("20261112132939_SubeSenkronu")]
+	public partial class SubeSenkronu : Migration
+	{
+	}
+}

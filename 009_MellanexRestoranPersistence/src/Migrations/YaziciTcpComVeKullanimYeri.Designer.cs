@@ -1,0 +1,18 @@
+#nullable disable
+
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
+using Mellanex.Restoran.Persistence.Contexts;
+
+#nullable enable
+
+namespace Mellanex.Restoran.Persistence.Migrations
+{
+    [DbContext(typeof(RestoranDbContext))]
+    [Migration("20260919104211_YaziciTcpComVeKullanimYeri")]
+    public partial class YaziciTcpComVeKullanimYeri : Migration
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using Mellanex.Restoran.Application.Abstractions.Services;
+
+namespace Mellanex.Restoran.Persistence.Services;
+
+public partial class RaporServisi : IRaporServisi
+{
+}

@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Microsoft.EntityFrameworkCore;
+using Mellanex.Restoran.Application.Dtos.Responses;
+using Mellanex.Restoran.Persistence.Contexts;
+
+namespace Mellanex.Restoran.Persistence.Services.Stok;
+
+public class SayimOturumuOkuyucu
+{
+    private readonly RestoranDbContext context;
+
+    public SayimOturumuOkuyucu(RestoranDbContext context) => this.context = context;
+
+    public async Task<SayimOturumuRes?> OkuAsync(Guid sayimId)
+    {
+        // Query filters are bypassed and deletion is checked by hand, so a deleted session yields
+        // null while other filtered sessions are still read.
+        var sayim = await context.StokSayimlari
+            .AsNoTracking()
+            .IgnoreQueryFilters()
+            .Include(s => s.KonumKategori)
+            .Include(s => s.KonumKalem)
+            .Where(s => s.Id == sayimId && !s.RowIsDeleted)
+            .FirstOrDefaultAsync();
+        if (sayim == null) return null;
+
+        var girisler = await GirisleriOkuAsync(sayimId);
+        // The set of counted item ids only marks which expected items already have entries; an
+        // item with several entries still counts once.
+        var eksikle = await EksikleriOkuAsync(sayimId, girisler.Select(g => g.StokKalemId).ToHashSet());
+        return new SayimOturumuRes(sayim.Id,
+            sayim.KonumKategori == null ? null : new AliasEtiketi(sayim.KonumKategori.Ad, sayim.KonumKategori.AdEs),
+            sayim.KonumKalem == null ? null : new AliasEtiketi(sayim.KonumKalem.Ad, sayim.KonumKalem.AdEs),
+            sayim.Durum.ToString(), sayim.BaslangicTarihi, sayim.BitisTarihi, sayim.Not,
+            girisler.GroupBy(g => g.StokKalemId).Select(Kalem).OrderBy(o => o.SonGirisTarihi).ToList(),
+            girisler.OrderByDescending(g => g.Tarih)
+                .Select(s => new SayimGirisiRes(s.Id, s.StokKalemId, s.Ad, s.Birim, s.Miktar, s.Sayan,
+                    s.CihazId?.ToString() ?? s.Sayan, s.Tarih))
+                .ToList(), eksikle);
+    }
+
+    // Eksik kalemler: henüz sayılmayanlar listenin üstünde, sonra ada göre sıralanır.
+    private async Task<List<SayimEksikKalemiRes>> EksikleriOkuAsync(Guid sayimId, HashSet<Guid> sayilanlar)
+    {
+        // A missing session or a null id list both give an empty missing list.
+        List<Guid> idler = await context.StokSayimlari.Where(w => w.Id == sayimId)
+            .Select(s => s.EksikKalemIdleri).FirstOrDefaultAsync() ?? new List<Guid>();
+        if (idler.Count == 0) return new List<SayimEksikKalemiRes>();
+        // Query filters are bypassed so expected items stay listed even if the default filters
+        // would hide them.
+        var eksikler = await context.StokKalemleri.IgnoreQueryFilters()
+            .Where(w => idler.Contains(w.Id))
+            .Select(s => new SayimEksikKalemiRes { StokKalemId = s.Id, Ad = s.Ad, Birim = s.Birim, Barkod = s.Barkod })
+            .ToListAsync();
+        // SayildiMi is set in memory after the query because the counted set comes from the loaded
+        // entries; false sorts before true, so uncounted items lead the list.
+        eksikler.ForEach(k => k.SayildiMi = sayilanlar.Contains(k.StokKalemId));
+        return eksikler.OrderBy(o => o.SayildiMi).ThenBy(o => o.Ad).ToList();
+    }
+
+    /// <summary>
+    /// Entries whose stock item is missing still load, with an empty name, the Adet unit and no
+    /// barcode.
+    /// </summary>
+    private Task<List<SayimGirisSatiri>> GirisleriOkuAsync(Guid sayimId) =>
+        context.StokSayimGirisleri.Where(w => w.StokSayimiId == sayimId && !w.RowIsDeleted)
+            .Select(s => new SayimGirisSatiri(s.StokKalemId, s.StokKalem == null ? string.Empty : s.StokKalem.Ad,
+                s.StokKalem == null ? Domain.Enums.StokBirim.Adet : s.StokKalem.Birim,
+                s.StokKalem == null ? null : s.StokKalem.Barkod, s.Miktar,
+                s.Personel == null ? string.Empty : s.Personel.Ad + " " + s.Personel.Soyad,
+                s.CihazId, s.RowCreatedDate))
+            .ToListAsync();
+
+    private static SayimKalemiRes Kalem(IGrouping<Guid, SayimGirisSatiri> grup)
+    {
+        // Name, unit and barcode come from the first entry, since every entry in a group refers to
+        // the same stock item.
+        SayimGirisSatiri ilk = grup.First();
+        return new SayimKalemiRes
+        {
+            StokKalemId = grup.Key,
+            Ad = ilk.Ad,
+            Birim = ilk.Birim,
+            Barkod = ilk.Barkod,
+            Sayilan = grup.Sum(s => s.Miktar),
+            GirisSayisi = grup.Count(),
+            Sayanlar = string.Join(", ", grup.Select(s => s.Sayan).Distinct()),
+            SonGirisTarihi = grup.Max(m => m.Tarih)
+        };
+    }
+}
+
+/// <summary>Sayım girişi projeksiyonu; gruplama bellekte yapılır.</summary>
+internal record SayimGirisSatiri(Guid StokKalemId, string Ad, Domain.Enums.StokBirim Birim, string? Barkod,
+    decimal Miktar, string Sayan, Guid? CihazId, DateTime Tarih);
