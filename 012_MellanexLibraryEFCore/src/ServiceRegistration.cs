@@ -7,7 +7,7 @@ namespace Mellanex.Library.EFCore;
 
 public static class ServiceRegistration
 {
-    public static void AddBelsatecEFCore(this IServiceCollection services)
+    public static void AddZemellanexsoftEFCore(this IServiceCollection services)
     {
         services.AddScoped<AuditInterceptor>();
         services.AddScoped<CreateAndUpdateDateInterceptor>();
@@ -20,7 +20,7 @@ public static class ServiceRegistration
         where TContext : DbContext
     {
         // The interceptors are resolved from the provider given to the options lambda, so both
-        // must be registered, for example by AddBelsatecEFCore, or GetRequiredService throws.
+        // must be registered, for example by AddZemellanexsoftEFCore, or GetRequiredService throws.
         services.AddDbContext<TContext>((sp, options) =>
         {
             var createAndUpdateInterceptor = sp.GetRequiredService<CreateAndUpdateDateInterceptor>();

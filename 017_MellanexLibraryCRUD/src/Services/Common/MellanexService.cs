@@ -4,6 +4,7 @@ using System.Linq.Expressions;
 using System.Net;
 using Microsoft.AspNetCore.OData.Query;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.Extensions.Localization;
 using Mellanex.Library.DTO.Common;
 using Mellanex.Library.Domain.Entities.Common;
@@ -26,6 +27,9 @@ namespace Mellanex.Library.CRUD.Services.Common
         protected MellanexService(TContext context, IStringLocalizer<MellanexResource> localizer) : base(context, localizer)
         {
         }
+
+        // The localizer comes from the application's services that the context was built with.
+        protected MellanexService(TContext context) : this(context, context.GetService<IStringLocalizer<MellanexResource>>()) { }
 
         protected virtual Task<bool> DeleteValid(MellanexResultDto status, TEntity entity)
         {

@@ -1,0 +1,5 @@
+namespace Mellanex.Auth.Application;
+
+public static class AssemblyMarker
+{
+}

@@ -1,0 +1,7 @@
+namespace Mellanex.Auth.Application.DTOs;
+
+public class ClaimUserDataDto
+{
+    public string UserId { get; set; }
+    public string CustomerId { get; set; }
+}
