@@ -18,6 +18,10 @@ public static class YaziciSabitleri
     /// </summary>
     public const int EnKucukTcpPortu = 1;
     public const int EnBuyukTcpPortu = 65535;
+    public const int AdUzunluk = 50;
+    public const int AdresUzunlugu = 150;
+    public const int AltSatirUzunluk = 200;
+    public const short GenisSutunSayisi = 48;
     public const string ComOneki = "COM";
     public const string LptOneki = "LPT";
     /// <summary>

@@ -22,5 +22,7 @@ public enum CihazUygulamasi
     GarsonMobil = 7,
     BossMobil = 8,
     KuryeMobil = 9,
-    MudurMobil = 10
+    MudurMobil = 10,
+    QrMenu = 11,
+    Clamp64 = 12
 }

@@ -5,6 +5,8 @@ namespace Mellanex.Restoran.Domain.Enums;
 /// </summary>
 public enum MagazaDurumu
 {
+    /// <summary>Durum platformdan okunamadı.</summary>
+    Bilinmiyor = 0,
     /// <summary>
     /// The store is open for orders. The other three values are all closed states and differ only
     /// in how long the closure lasts.

@@ -67,23 +67,23 @@ public static class AuthSabitleri
     public static readonly IReadOnlyDictionary<Domain.Enums.PersonelRol, string> RolAdlari =
         new Dictionary<Domain.Enums.PersonelRol, string>
         {
-            [Domain.Enums.PersonelRol.RestoranYonetici] = "RestoranYonetici",
-            [Domain.Enums.PersonelRol.RestoranKasiyer] = "RestoranKasiyer",
-            [Domain.Enums.PersonelRol.RestoranGarson] = "RestoranGarson",
-            [Domain.Enums.PersonelRol.RestoranMutfak] = "RestoranMutfak",
-            [Domain.Enums.PersonelRol.RestoranKurye] = "RestoranKurye",
-            [Domain.Enums.PersonelRol.RestoranSubeMuduru] = "RestoranSubeMuduru",
+            [Domain.Enums.PersonelRol.Yonetici] = "RestoranYonetici",
+            [Domain.Enums.PersonelRol.Kasiyer] = "RestoranKasiyer",
+            [Domain.Enums.PersonelRol.Garson] = "RestoranGarson",
+            [Domain.Enums.PersonelRol.Mutfak] = "RestoranMutfak",
+            [Domain.Enums.PersonelRol.Kurye] = "RestoranKurye",
+            [Domain.Enums.PersonelRol.SubeMuduru] = "RestoranSubeMuduru",
         };
 
     /// <summary>Rollerin arayüzdeki kısa Türkçe adları.</summary>
     public static readonly IReadOnlyDictionary<Domain.Enums.PersonelRol, string> RolGorunenAdlari =
         new Dictionary<Domain.Enums.PersonelRol, string>
         {
-            [Domain.Enums.PersonelRol.RestoranYonetici] = "Yönetici",
-            [Domain.Enums.PersonelRol.RestoranKasiyer] = "Kasiyer",
-            [Domain.Enums.PersonelRol.RestoranGarson] = "Garson",
-            [Domain.Enums.PersonelRol.RestoranMutfak] = "Mutfak",
-            [Domain.Enums.PersonelRol.RestoranKurye] = "Kurye",
-            [Domain.Enums.PersonelRol.RestoranSubeMuduru] = "Şube Müdürü",
+            [Domain.Enums.PersonelRol.Yonetici] = "Yönetici",
+            [Domain.Enums.PersonelRol.Kasiyer] = "Kasiyer",
+            [Domain.Enums.PersonelRol.Garson] = "Garson",
+            [Domain.Enums.PersonelRol.Mutfak] = "Mutfak",
+            [Domain.Enums.PersonelRol.Kurye] = "Kurye",
+            [Domain.Enums.PersonelRol.SubeMuduru] = "Şube Müdürü",
         };
 }

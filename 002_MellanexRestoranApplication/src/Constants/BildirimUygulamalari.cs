@@ -11,19 +11,19 @@ namespace Mellanex.Restoran.Application.Constants
     public static class BildirimUygulamalari
     {
         /// <summary>Tüm işleri gösteren uygulamalar (Kasa).</summary>
-        private static readonly HashSet<CihazUygulamasi> TumunuGorenler = [CihazUygulamasi.KasaMobil, CihazUygulamasi.Kasa];
+        private static readonly HashSet<CihazUygulamasi> TumunuGorenler = [CihazUygulamasi.Pos, CihazUygulamasi.Pos];
 
         /// <summary>Bildirim türü → onu gösteren uygulamalar.</summary>
         private static readonly IReadOnlyDictionary<string, CihazUygulamasi[]> TurUygulamalari = new Dictionary<string, CihazUygulamasi[]>
         {
-            ["QrSiparisiGeldi"] = [CihazUygulamasi.GarsonMobil, CihazUygulamasi.Garson],
+            ["QrSiparisiGeldi"] = [CihazUygulamasi.GarsonMobil, CihazUygulamasi.GarsonMobil],
             ["QrGarsonCagrisi"] = [CihazUygulamasi.GarsonMobil],
             ["QrHesapIstendi"] = [CihazUygulamasi.GarsonMobil],
             ["TeslimatAtandi"] = [CihazUygulamasi.KuryeMobil],
-            ["SktUyarisi"] = [CihazUygulamasi.SoguktekMobil],
-            ["SayimOnayBekliyor"] = [CihazUygulamasi.SoguktekMobil],
-            ["SayimEksikKalem"] = [CihazUygulamasi.SoguktekMobil],
-            ["SayimOnaylandi"] = [CihazUygulamasi.SoguktekMobil],
+            ["SktUyarisi"] = [CihazUygulamasi.Stok],
+            ["SayimOnayBekliyor"] = [CihazUygulamasi.Stok],
+            ["SayimEksikKalem"] = [CihazUygulamasi.Stok],
+            ["SayimOnaylandi"] = [CihazUygulamasi.Stok],
         };
 
         /// <summary>Bildirim türünün verilen uygulamada gösterilip gösterilmeyeceği.</summary>

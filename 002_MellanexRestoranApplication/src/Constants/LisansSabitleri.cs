@@ -145,12 +145,12 @@ public static class LisansSabitleri
     public static readonly IReadOnlyDictionary<CihazUygulamasi, LisansModulu[]> UygulamaModulleri =
         new Dictionary<CihazUygulamasi, LisansModulu[]>
         {
-            [CihazUygulamasi.Adisyon] = new[] { LisansModulu.Kasiyer },
-            [CihazUygulamasi.Clamp64] = new[] { LisansModulu.Kasiyer },
-            [CihazUygulamasi.KuryeMobil] = new[] { LisansModulu.Kasiyer },
-            [CihazUygulamasi.Garson] = new[] { LisansModulu.Garson },
-            [CihazUygulamasi.Primer] = new[] { LisansModulu.Gsat },
-            [CihazUygulamasi.Kds] = new[] { LisansModulu.Kds },
-            [CihazUygulamasi.QrMenu] = new[] { LisansModulu.Qr },
+            [CihazUygulamasi.Pos] = new[] { LisansModulu.Finans },
+            [CihazUygulamasi.Clamp64] = new[] { LisansModulu.Finans },
+            [CihazUygulamasi.KuryeMobil] = new[] { LisansModulu.Finans },
+            [CihazUygulamasi.GarsonMobil] = new[] { LisansModulu.Restoran },
+            [CihazUygulamasi.HizliSatis] = new[] { LisansModulu.HizliSatis },
+            [CihazUygulamasi.Kds] = new[] { LisansModulu.Restoran },
+            [CihazUygulamasi.QrMenu] = new[] { LisansModulu.QrMenu },
         };
 }

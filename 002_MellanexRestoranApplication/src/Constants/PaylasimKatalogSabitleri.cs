@@ -18,21 +18,21 @@ public static class PaylasimKatalogSabitleri
     public static readonly IReadOnlyDictionary<PaylasimTablosu, string> TabloAdlari =
         new Dictionary<PaylasimTablosu, string>
         {
-            [PaylasimTablosu.UrunKategorileri] = "Ürün kategorileri",
+            [PaylasimTablosu.Kategoriler] = "Ürün kategorileri",
             [PaylasimTablosu.Urunler] = "Ürünler",
             [PaylasimTablosu.SecenekGruplari] = "Seçenek grupları",
             [PaylasimTablosu.Secenekler] = "Seçenekler",
-            [PaylasimTablosu.UrunReceteleri] = "Reçeteler",
-            [PaylasimTablosu.UrunReceteStokKalemleri] = "Reçete stok kalemleri",
-            [PaylasimTablosu.UrunKomboKalemleri] = "Menü (kombo) içerikleri",
+            [PaylasimTablosu.Receteler] = "Reçeteler",
+            [PaylasimTablosu.StokKalemleri] = "Reçete stok kalemleri",
+            [PaylasimTablosu.KomboBilesenleri] = "Menü (kombo) içerikleri",
             [PaylasimTablosu.Salonlar] = "Salonlar",
             [PaylasimTablosu.Masalar] = "Masalar",
             [PaylasimTablosu.KdsIstasyonlari] = "KDS istasyonları",
-            [PaylasimTablosu.Birimler] = "Ölçü birimleri",
+            [PaylasimTablosu.OlcuBirimleri] = "Ölçü birimleri",
             [PaylasimTablosu.Tedarikciler] = "Tedarikçiler",
             [PaylasimTablosu.OdemeTipleri] = "Ödeme tipleri",
             [PaylasimTablosu.GiderTurleri] = "Gider türleri",
-            [PaylasimTablosu.Cariler] = "Cari grupları",
+            [PaylasimTablosu.CariGruplari] = "Cari grupları",
             [PaylasimTablosu.SecenekSablonlari] = "Seçenek şablonları",
         };
 
@@ -43,11 +43,11 @@ public static class PaylasimKatalogSabitleri
             [PaylasimTablosu.Salonlar] = GrupMekan,
             [PaylasimTablosu.Masalar] = GrupMekan,
             [PaylasimTablosu.KdsIstasyonlari] = GrupMekan,
-            [PaylasimTablosu.Birimler] = GrupTanimlar,
+            [PaylasimTablosu.OlcuBirimleri] = GrupTanimlar,
             [PaylasimTablosu.Tedarikciler] = GrupTanimlar,
             [PaylasimTablosu.OdemeTipleri] = GrupTanimlar,
             [PaylasimTablosu.GiderTurleri] = GrupTanimlar,
-            [PaylasimTablosu.Cariler] = GrupTanimlar,
+            [PaylasimTablosu.CariGruplari] = GrupTanimlar,
             [PaylasimTablosu.SecenekSablonlari] = GrupTanimlar,
         };
 
@@ -59,11 +59,11 @@ public static class PaylasimKatalogSabitleri
         new HashSet<PaylasimTablosu>
         {
             PaylasimTablosu.KdsIstasyonlari,
-            PaylasimTablosu.Birimler,
+            PaylasimTablosu.OlcuBirimleri,
             PaylasimTablosu.Tedarikciler,
             PaylasimTablosu.OdemeTipleri,
             PaylasimTablosu.GiderTurleri,
-            PaylasimTablosu.Cariler,
+            PaylasimTablosu.CariGruplari,
             PaylasimTablosu.SecenekSablonlari,
         };
 
@@ -90,12 +90,12 @@ public static class PaylasimKatalogSabitleri
         PaylasimTablosu
     > UstTablolar = new Dictionary<PaylasimTablosu, PaylasimTablosu>
     {
-        [PaylasimTablosu.Urunler] = PaylasimTablosu.UrunKategorileri,
+        [PaylasimTablosu.Urunler] = PaylasimTablosu.Kategoriler,
         [PaylasimTablosu.SecenekGruplari] = PaylasimTablosu.Urunler,
         [PaylasimTablosu.Secenekler] = PaylasimTablosu.SecenekGruplari,
-        [PaylasimTablosu.UrunReceteleri] = PaylasimTablosu.Urunler,
-        [PaylasimTablosu.UrunReceteStokKalemleri] = PaylasimTablosu.UrunReceteleri,
-        [PaylasimTablosu.UrunKomboKalemleri] = PaylasimTablosu.Urunler,
+        [PaylasimTablosu.Receteler] = PaylasimTablosu.Urunler,
+        [PaylasimTablosu.StokKalemleri] = PaylasimTablosu.Receteler,
+        [PaylasimTablosu.KomboBilesenleri] = PaylasimTablosu.Urunler,
         [PaylasimTablosu.Masalar] = PaylasimTablosu.Salonlar,
     };
 

@@ -25,8 +25,8 @@ public static class RolSabitleri
         string VarsayilanAyrac
     )> VarsayilanRoller = new[]
     {
-        ("Şube Yöneticisi", PersonelRol.SubeYoneticisi, "SYN"),
-        ("Şube Müdürü", PersonelRol.Subemudur, "SMD"),
+        ("Şube Yöneticisi", PersonelRol.Yonetici, "SYN"),
+        ("Şube Müdürü", PersonelRol.SubeMuduru, "SMD"),
         ("Kasiyer", PersonelRol.Kasiyer, "KAS"),
         ("Garson", PersonelRol.Garson, "GRS"),
         ("Mutfak Personeli", PersonelRol.Mutfak, "MTF"),
@@ -46,7 +46,7 @@ public static class RolSabitleri
         // Ordinal matching, so module names must be lowercase exactly as written here.
         var m = moduller != null ? moduller.ToHashSet(System.StringComparer.Ordinal) : new HashSet<string>();
         if (m.Contains("modul.yonetim") || m.Contains("modul.boss"))
-            return PersonelRol.SubeYoneticisi;
+            return PersonelRol.Yonetici;
         if (m.Contains("modul.kds"))
             return PersonelRol.Mutfak;
         if (m.Contains("modul.kurye"))

@@ -35,7 +35,7 @@ public static class SayimAkisSabitleri
     /// Only these roles can approve a count.
     /// </summary>
     public static readonly IReadOnlyList<PersonelRol> OnaylayanRoller =
-        new[] { PersonelRol.SubeYoneticisi, PersonelRol.Subemudur };
+        new[] { PersonelRol.Yonetici, PersonelRol.SubeMuduru };
 
     public const int ListeSiniri = 200;
 
@@ -44,7 +44,7 @@ public static class SayimAkisSabitleri
     /// </summary>
     public static readonly IReadOnlySet<StokSayimDurumu> SurenDurumlar = new HashSet<StokSayimDurumu>
     {
-        StokSayimDurumu.Devam,
-        StokSayimDurumu.Kontrolde,
+        StokSayimDurumu.Acik,
+        StokSayimDurumu.OnayBekliyor,
     };
 }

@@ -38,7 +38,7 @@ public static class SenkronSabitleri
     /// </summary>
     public static readonly IReadOnlyList<OlayKanal> YayinKanallari =
     [
-        OlayKanal.Yonetim, OlayKanal.Garson, OlayKanal.KasiyerSube
+        OlayKanal.Tanim, OlayKanal.Pos, OlayKanal.Kasa
     ];
 
     public static readonly TimeSpan OturmaSuresi = TimeSpan.FromSeconds(15);

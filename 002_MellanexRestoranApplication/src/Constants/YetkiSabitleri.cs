@@ -42,13 +42,13 @@ public static class YetkiSabitleri
         new Dictionary<CihazUygulamasi, string>
         {
             [CihazUygulamasi.Yonetim]    = YonetimModulu,
-            [CihazUygulamasi.AdisyonPos] = PosModulu,
+            [CihazUygulamasi.Pos] = PosModulu,
             [CihazUygulamasi.HizliSatis] = HizliSatisModulu,
-            [CihazUygulamasi.Mutfak]     = KdsModulu,
+            [CihazUygulamasi.Kds]     = KdsModulu,
             [CihazUygulamasi.Stok]       = StokModulu,
-            [CihazUygulamasi.Garson]     = GarsonModulu,
-            [CihazUygulamasi.Kurye]      = KuryeModulu,
-            [CihazUygulamasi.Boss]       = BossModulu,
+            [CihazUygulamasi.GarsonMobil]     = GarsonModulu,
+            [CihazUygulamasi.KuryeMobil]      = KuryeModulu,
+            [CihazUygulamasi.BossMobil]       = BossModulu,
         };
 
     /// <summary>Menüde ve hatada gösterilen ad.</summary>
@@ -71,7 +71,7 @@ public static class YetkiSabitleri
         new Dictionary<PersonelRol, string[]>
         {
             [PersonelRol.Yonetici] = [YonetimModulu, PosModulu, HizliSatisModulu, KdsModulu, StokModulu, GarsonModulu, KuryeModulu, BossModulu],
-            [PersonelRol.Yonneticisi] = [YonetimModulu, PosModulu, HizliSatisModulu, KdsModulu, StokModulu, GarsonModulu, KuryeModulu],
+            [PersonelRol.SubeMuduru] = [YonetimModulu, PosModulu, HizliSatisModulu, KdsModulu, StokModulu, GarsonModulu, KuryeModulu],
             [PersonelRol.Kasiyer] = [PosModulu, HizliSatisModulu, StokModulu],
             [PersonelRol.Garson] = [PosModulu, GarsonModulu],
             [PersonelRol.Mutfak] = [KdsModulu, StokModulu],
@@ -149,7 +149,7 @@ public static class YetkiSabitleri
         new Dictionary<PersonelRol, string[]>
         {
             [PersonelRol.Yonetici] = [.. IslemAdlari.Keys],
-            [PersonelRol.Yonneticisi] = [.. IslemAdlari.Keys],
+            [PersonelRol.SubeMuduru] = [.. IslemAdlari.Keys],
             [PersonelRol.Kasiyer] =
             [
                 IkramYetkisi, KalemIptalYetkisi, IndirimYetkisi, MasaTransferYetkisi, KasaAcYetkisi,

@@ -15,7 +15,7 @@ public static class OzellikKayitlari
     private static readonly IReadOnlyList<OzellikKaydi> Hepsi =
     [
         .. Cekirdek.OzellikKayitlari.Tumu()
-            .Select(k => new OzellikKaydi(k.Kod, k.Ad, (LisansModulu)(int)k.ModulBiti, k.Tur, k.Bit, k.UstKod)),
+            .Select(k => new OzellikKaydi(k.Kod, k.Ad, (LisansModulu)(int)k.ModulBiti, (OzellikTuru)(int)k.Tur, k.Bit, k.UstKod)),
     ];
 
     public static IReadOnlyList<OzellikKaydi> Tumu() => Hepsi;

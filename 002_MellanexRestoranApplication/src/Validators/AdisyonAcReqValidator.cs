@@ -17,7 +17,7 @@ public class AdisyonAcReqValidator : AbstractValidator<AdisyonAcReq>
             .IsInEnum().WithMessage("{PropertyName} geçerli bir değer olmalıdır.");
 
         // Masa satışlarında MasaId zorunlu; paket satışlarda boş olabilir
-        When(w => w.SatisTipi == SatisTipi.MasaSatis, () =>
+        When(w => w.SatisTipi == SatisTipi.Masa, () =>
         {
             RuleFor(r => r.MasaId)
                 .NotEmpty().WithMessage("{PropertyName} zorunludur.");

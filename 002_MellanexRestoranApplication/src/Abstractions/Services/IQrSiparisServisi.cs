@@ -15,7 +15,7 @@ public interface IQrSiparisServisi
     /// <summary>
     /// The call id and table number are passed as strings, not as a Guid.
     /// </summary>
-    Task<MellanexResultDto<GarsonCagriKarsilamaRes>> GarsonCagrisiKarsilaAsync(string cagriId, string masaNo);
+    Task<MellanexResultDto<GarsonCagriKarsilamaRes>> GarsonCagrisiKarsilaAsync(string cagriId, string? masaNo);
     /// <summary>
     /// Returns a plain count rather than a result wrapper and takes a cancellation token, so it
     /// suits a background loop.

@@ -119,7 +119,7 @@ public class SubeBaglantiReq
     /// <summary>
     /// Defaults to Ic, so a request with only an address still has a connection type.
     /// </summary>
-    public SubeBaglantiTuru Tur { get; set; } = SubeBaglantiTuru.Ic;
+    public SubeBaglantiTuru Tur { get; set; } = SubeBaglantiTuru.SabitIp;
     public string? Adres { get; set; }
 }
 

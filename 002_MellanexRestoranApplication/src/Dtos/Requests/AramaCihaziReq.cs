@@ -9,7 +9,7 @@ namespace Mellanex.Restoran.Application.Dtos.Requests;
 public class AramaCihaziReq : MellanexDto
 {
     public string Ad { get; set; } = string.Empty;
-    public AramaCihaziTipi Tip { get; set; } = AramaCihaziTipi.GernasSg;
+    public AramaCihaziTipi Tip { get; set; } = AramaCihaziTipi.UsbModem;
     public string? CihazAdresi { get; set; }
     public int AgPortu { get; set; }
     public string? HatNumarasi { get; set; }

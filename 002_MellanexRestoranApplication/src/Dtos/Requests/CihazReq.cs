@@ -8,7 +8,7 @@ namespace Mellanex.Restoran.Application.Dtos.Requests;
 /// </summary>
 public class CihazReq : MellanexDto
 {
-    public CihazUygulamasi Uygulama { get; set; } = CihazUygulamasi.Terminal;
+    public CihazUygulamasi Uygulama { get; set; } = CihazUygulamasi.Pos;
     public string Ad { get; set; } = string.Empty;
     public string? KasaAdi { get; set; }
     public Guid? BolgeSalonId { get; set; }

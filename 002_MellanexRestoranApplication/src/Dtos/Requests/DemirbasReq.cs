@@ -14,7 +14,7 @@ public class DemirbasReq : MellanexDto
     public DateTime AlisTarihi { get; set; }
     public decimal AlisBedeli { get; set; }
     public decimal AmortismanOrani { get; set; }
-    public DemirbasDurumu Durum { get; set; } = DemirbasDurumu.Aktif;
+    public DemirbasDurumu Durum { get; set; } = DemirbasDurumu.Kullanimda;
     public string? Aciklama { get; set; }
     public bool Aktif { get; set; } = true;
 }

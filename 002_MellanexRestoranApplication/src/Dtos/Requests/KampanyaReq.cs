@@ -21,7 +21,7 @@ public class KampanyaReq : MellanexDto
     /// <summary>
     /// Defaults to a percentage off the basket total; EtkiDegeri is read according to EtkiTipi.
     /// </summary>
-    public KampanyaEtkiTipi EtkiTipi { get; set; } = KampanyaEtkiTipi.SepetTutarYuzde;
+    public KampanyaEtkiTipi EtkiTipi { get; set; } = KampanyaEtkiTipi.YuzdeIndirim;
     public decimal EtkiDegeri { get; set; }
     /// <summary>
     /// Buy-X-pay-Y counts, for example AlAdet 3 and OdeAdet 2 means three items for the price of

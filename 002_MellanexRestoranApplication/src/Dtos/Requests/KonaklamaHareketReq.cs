@@ -8,7 +8,7 @@ namespace Mellanex.Restoran.Application.Dtos.Requests;
 /// </summary>
 public class KonaklamaHareketReq : MellanexDto
 {
-    public KonaklamaHareketTuru Tur { get; set; } = KonaklamaHareketTuru.MinibarSatisi;
+    public KonaklamaHareketTuru Tur { get; set; } = KonaklamaHareketTuru.Ekstra;
     public decimal Tutar { get; set; }
     public string Aciklama { get; set; } = string.Empty;
 }

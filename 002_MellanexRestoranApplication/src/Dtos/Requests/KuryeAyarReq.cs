@@ -8,7 +8,7 @@ public class KuryeAyarReq : MellanexDto
 {
     public bool ModulAcikMi { get; set; }
     public bool OtomatikAtamaAcikMi { get; set; } = true;
-    public KuryeAtamaStratejisi AtamaStratejisi { get; set; } = KuryeAtamaStratejisi.EnYakinUygun;
+    public KuryeAtamaStratejisi AtamaStratejisi { get; set; } = KuryeAtamaStratejisi.EnYakin;
     /// <summary>
     /// Default cap of three packages a courier may carry at the same time.
     /// </summary>

@@ -11,7 +11,7 @@ public class OdaReq : MellanexDto
     public string OdaNo { get; set; } = string.Empty;
     public Guid OdaTipiId { get; set; }
     public short Kat { get; set; }
-    public OdaDurumu Durum { get; set; } = OdaDurumu.Temiz;
+    public OdaDurumu Durum { get; set; } = OdaDurumu.Bos;
     public string? Aciklama { get; set; }
     public bool Aktif { get; set; } = true;
 }

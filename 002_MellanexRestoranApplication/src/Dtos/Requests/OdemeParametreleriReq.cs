@@ -7,7 +7,7 @@ namespace Mellanex.Restoran.Application.Dtos.Requests;
 /// </summary>
 public class OdemeParametreleriReq
 {
-    public OdemeSaglayicisi Saglayici { get; set; } = OdemeSaglayicisi.Manuel;
+    public OdemeSaglayicisi Saglayici { get; set; } = OdemeSaglayicisi.Yok;
 
     /// <summary>Saglayiciya ozel ham anahtar/deger tablosu (orn. ApiAnahtari, Terminal, Port).</summary>
     public Dictionary<string, string> Parametreler { get; set; } = new();

@@ -13,7 +13,7 @@ public class OdemeTipiReq : MellanexDto
     public bool KasayaGirer { get; set; } = true;
     public bool NakitMi { get; set; }
     public bool CariMi { get; set; }
-    public OdemeSaglayicisi Saglayici { get; set; } = OdemeSaglayicisi.Manuel;
+    public OdemeSaglayicisi Saglayici { get; set; } = OdemeSaglayicisi.Yok;
     public bool EntegrasyonluMu { get; set; }
     public bool OkcyeGonderilsinMi { get; set; }
     /// <summary>

@@ -9,7 +9,7 @@ namespace Mellanex.Restoran.Application.Dtos.Requests;
 public class OkcCihazReq : MellanexDto
 {
     public string Ad { get; set; } = string.Empty;
-    public OkcCihazTipi CihazTipi { get; set; } = OkcCihazTipi.Ingenico;
+    public OkcCihazTipi CihazTipi { get; set; } = OkcCihazTipi.Gmp3;
     public OkcAktarimi Aktarim { get; set; } = OkcAktarimi.Seri;
     public string? KopruAdresi { get; set; }
     public string? CihazAdresi { get; set; }
@@ -18,9 +18,9 @@ public class OkcCihazReq : MellanexDto
     /// <summary>
     /// Framing, length mode and checksum must match the device protocol.
     /// </summary>
-    public OkcCercevelemesi Cerceveleme { get; set; } = OkcCercevelemesi.BilezikLsbMsb;
-    public OkcUzunlukModu UzunlukModu { get; set; } = OkcUzunlukModu.Binary2;
-    public OkcSaglamasi Saglama { get; set; } = OkcSaglamasi.Boyle1;
+    public OkcCercevelemesi Cerceveleme { get; set; } = OkcCercevelemesi.Seri;
+    public OkcUzunlukModu UzunlukModu { get; set; } = OkcUzunlukModu.SadeceGovde;
+    public OkcSaglamasi Saglama { get; set; } = OkcSaglamasi.Crc16;
     /// <summary>
     /// Default timeout of 60000 ms, which is 60 seconds.
     /// </summary>

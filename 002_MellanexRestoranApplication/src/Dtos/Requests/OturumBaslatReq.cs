@@ -11,7 +11,7 @@ public class OturumBaslatReq : MellanexDto
     /// Device identity string; it defaults to empty.
     /// </summary>
     public string CihazKimligi { get; set; } = string.Empty;
-    public CihazUygulamasi Uygulama { get; set; } = CihazUygulamasi.MobilGarson;
+    public CihazUygulamasi Uygulama { get; set; } = CihazUygulamasi.GarsonMobil;
     public string? CihazAdi { get; set; }
     /// <summary>
     /// Excluded from JSON, so a client can never set it in the body.

@@ -12,7 +12,7 @@ public class PersonelAvansReq : MellanexDto
     public Guid? KasaId { get; set; }
     public DateTime Tarih { get; set; }
     public decimal Tutar { get; set; }
-    public AvansDurumu Durum { get; set; } = AvansDurumu.Acik;
+    public AvansDurumu Durum { get; set; } = AvansDurumu.Verildi;
     public string? Aciklama { get; set; }
     public bool Aktif { get; set; } = true;
 }

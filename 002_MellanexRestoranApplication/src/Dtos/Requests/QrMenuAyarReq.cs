@@ -22,7 +22,7 @@ public class QrMenuAyarReq
     public string? WifiSifresi { get; set; }
     public double? Enlem { get; set; }
     public double? Boylam { get; set; }
-    public QrSiparisModu SiparisModu { get; set; } = QrSiparisModu.GoruntuliPaket;
+    public QrSiparisModu SiparisModu { get; set; } = QrSiparisModu.SadeceMenu;
     /// <summary>
     /// Default location tolerance of 200 m and required accuracy of 80 m.
     /// </summary>

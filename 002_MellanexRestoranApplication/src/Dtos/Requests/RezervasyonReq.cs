@@ -22,7 +22,7 @@ public class RezervasyonReq : MellanexDto
     /// <summary>
     /// The booking channel defaults to phone.
     /// </summary>
-    public RezervasyonKanali Kanal { get; set; } = RezervasyonKanali.Phone;
+    public RezervasyonKanali Kanal { get; set; } = RezervasyonKanali.Telefon;
     /// <summary>
     /// Deposit amount; it defaults to zero.
     /// </summary>

@@ -22,7 +22,7 @@ namespace Mellanex.Restoran.Application.Dtos.Requests
         /// Mutlak is the default, so a client that sends no mode has its quantity taken in that
         /// mode.
         /// </summary>
-        public SayimGirisKipi Kip { get; set; } = SayimGirisKipi.Mutlak;
+        public SayimGirisKipi Kip { get; set; } = SayimGirisKipi.Degistir;
     }
 
     public class SayimEksikReq : MellanexDto

@@ -10,7 +10,7 @@ namespace Mellanex.Restoran.Application.Dtos.Requests
     public class TartiAyariReq : MellanexDto
     {
         public string Ad { get; set; } = string.Empty;
-        public TartiMarkasi Marka { get; set; } = TartiMarkasi.MagicX;
+        public TartiMarkasi Marka { get; set; } = TartiMarkasi.Tanimsiz;
 
         /// <summary>Ağırlık barkodunun öneki.</summary>
         public string AgirlikOneki { get; set; } = string.Empty;

@@ -27,7 +27,7 @@ namespace Mellanex.Restoran.Application.Dtos.Requests
         public decimal Miktar { get; set; }
         public DateTime Tarih { get; set; }
         public string? Aciklama { get; set; }
-        public UretimDurumu Durum { get; set; } = UretimDurumu.Taslak;
+        public UretimDurumu Durum { get; set; } = UretimDurumu.Planlandi;
         public bool Aktif { get; set; } = true;
     }
 }

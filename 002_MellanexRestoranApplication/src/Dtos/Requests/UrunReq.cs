@@ -34,7 +34,7 @@ namespace Mellanex.Restoran.Application.Dtos.Requests
         /// <summary>
         /// Ikisi is the default when no module is sent.
         /// </summary>
-        public UrunModulu Modul { get; set; } = UrunModulu.Ikisi;
+        public UrunModulu Modul { get; set; } = UrunModulu.Restoran;
 
         public bool MutfaktaGosterilsin { get; set; } = true;
         /// <summary>

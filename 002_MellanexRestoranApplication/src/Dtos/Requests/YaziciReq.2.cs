@@ -1,5 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using Mellanex.Library.DTO.Common;
+using Mellanex.Restoran.Domain.Constants;
 using Mellanex.Restoran.Domain.Enums;
 
 namespace Mellanex.Restoran.Application.Dtos.Requests
@@ -9,8 +10,12 @@ namespace Mellanex.Restoran.Application.Dtos.Requests
     /// </summary>
     public class YaziciReq : MellanexDto
     {
+        [Required]
+        [StringLength(YaziciSabitleri.AdUzunluk)]
         public string Ad { get; set; } = string.Empty;
         public YaziciTip Tip { get; set; }
+        [Required]
+        [StringLength(YaziciSabitleri.AdresUzunlugu)]
         public string Adres { get; set; } = string.Empty;
         /// <summary>
         /// Port 9100 is the default when none is sent.
@@ -19,16 +24,18 @@ namespace Mellanex.Restoran.Application.Dtos.Requests
         /// <summary>
         /// Characters per line, 48 when omitted.
         /// </summary>
-        public short KarakterGenisligi { get; set; } = 48;
+        public short KarakterGenisligi { get; set; } = YaziciSabitleri.GenisSutunSayisi;
         /// <summary>
-        /// Cp857Turkce is the default character set.
+        /// Pc857 (Turkish) is the default character set.
         /// </summary>
-        public YaziciKarakterKumesi KarakterKumesi { get; set; } = YaziciKarakterKumesi.Cp857Turkce;
+        public YaziciKarakterKumesi KarakterKumesi { get; set; } = YaziciKarakterKumesi.Pc857;
+        [MaxLength(YaziciSabitleri.AltSatirUzunluk)]
         public string? UstBilgi { get; set; }
+        [MaxLength(YaziciSabitleri.AltSatirUzunluk)]
         public string? AltBilgi { get; set; }
 
         /// <summary>Cihaz tipine göre değil, fiş tipine göre seçilir.</summary>
-        public YaziciKullanimYeri KullanimYeri { get; set; } = YaziciKullanimYeri.Hepsi;
+        public YaziciKullanimYeri KullanimYeri { get; set; } = YaziciKullanimYeri.Kasa;
         /// <summary>
         /// Marks the default printer among the configured ones.
         /// </summary>

@@ -1,0 +1,11 @@
+using Mellanex.Library.DTO.Common;
+
+namespace Mellanex.Restoran.Application.Dtos.Requests;
+
+public class SalonReq : MellanexDto
+{
+    public string Ad { get; set; } = string.Empty;
+    public string? Kod { get; set; }
+    public short Sira { get; set; }
+    public bool Aktif { get; set; } = true;
+}
