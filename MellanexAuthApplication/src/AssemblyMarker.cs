@@ -1,5 +1,5 @@
 namespace Mellanex.Auth.Application;
 
-public static class AssemblyMarker
+internal static class AssemblyMarker
 {
 }

@@ -1,17 +1,18 @@
 namespace Mellanex.Auth.Application.Enums;
 
-// Values enter the endpoint codes ("GET.1.Menu.Action"), so they stay fixed.
+// Values enter the endpoint codes ("GET.1.Menu.Action"), so they stay fixed; the first four follow
+// YetkiIslemAdlari's order. The other names are spellings some controllers use, kept distinct so ToString() is stable.
 public enum ActionType
 {
-    Writing = 0,
     Reading = 1,
-    Updating = 2,
-    Deleting = 3,
-    Write = 4,
+    Writing = 2,
+    Updating = 3,
+    Deleting = 4,
     Read = 5,
-    Writting = 6,
-    Adding = 7,
-    Action = 8,
+    Write = 6,
+    Writting = 7,
+    Adding = 8,
     Update = 9,
-    Delete = 10
+    Delete = 10,
+    Action = 11
 }
