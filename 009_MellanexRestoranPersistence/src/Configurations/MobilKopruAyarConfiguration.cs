@@ -15,7 +15,7 @@ public class MobilKopruAyarConfiguration : MellanexEntityConfiguration<MobilKopr
         builder.Property(p => p.IsletmeSlug).HasMaxLength(24);
         builder.Property(p => p.SubeSlug).HasMaxLength(24);
         // Rows saved without an explicit target get Bulut as the database default.
-        builder.Property(p => p.Hedef).HasDefaultValue(KopruHedefi.Bulut);
+        builder.Property(p => p.Hedef).HasDefaultValue(KopruHedefi.Boss);
 
         // One live setting per branch and target, so a branch can hold one entry for each
         // KopruHedefi value.

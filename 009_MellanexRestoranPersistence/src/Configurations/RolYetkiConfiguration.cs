@@ -1,3 +1,4 @@
+using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using Mellanex.Restoran.Domain.Entities;
 using Mellanex.Restoran.Persistence.Configurations.Common;

@@ -10,8 +10,6 @@ using Mellanex.Restoran.Persistence.Contexts;
 
 namespace Mellanex.Restoran.Persistence.Migrations
 {
-    [DbContext(typeof(RestoranDbContext))]
-    [Migration("20260827011511_TeslimatParcaliOdeme")]
     public partial class TeslimatParcaliOdeme : Migration
     {
         /// <inheritdoc />

@@ -43,7 +43,7 @@ public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon
         {
             var acikKasaVar = await _context.KasaOturumlari.AnyAsync(w =>
                 w.Id == req.KasaOturumId && (int)w.Durum == 1 && !w.RowIsDeleted &&
-                (int)w.Modul == (int)KasaOturumModulu.RestoranKasasi &&
+                (int)w.Modul == (int)RaporModulu.Restoran &&
                 w.CihazId != null);
             if (!acikKasaVar)
             {
@@ -154,7 +154,7 @@ public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon
 
         // Events are published only after the commit, so listeners never see a payment that was
         // not saved.
-        await _olayYayinServisi.YayinlaAsync(OlayKanal.Hub, "Odeme", odeme.Id, "OdemeAlindi",
+        await _olayYayinServisi.YayinlaAsync(OlayKanal.Pos, "Odeme", odeme.Id, "OdemeAlindi",
             new { OdemeId = odeme.Id, AdisyonId = odeme.AdisyonId, Tutar = odeme.Tutar, KalanBakiye = yeniKalanBakiye });
 
         var adisyonKapandi = adisyon.Durum == AdisyonDurum.Odendi;
@@ -167,7 +167,7 @@ public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon
         // the closed state that was just saved.
         var otoFaturaCariId = await OtoFaturaCariIdCozAsync(adisyonKapandi, req.DirektSatisMi, cari);
         OdemeYanEtkileriniZamanla(adisyon.Id, adisyon.SubeId, odemeTipi.ParaCekmecesiAcilsin,
-            adisyonKapandi, adisyon.SatisTipi == SatisTipi.DirektSatis, otoFaturaCariId, odeme.AlanPersonelId);
+            adisyonKapandi, adisyon.SatisTipi == SatisTipi.HizliSatis, otoFaturaCariId, odeme.AlanPersonelId);
 
         return await OdemeGetirAsync(odeme.Id);
     }

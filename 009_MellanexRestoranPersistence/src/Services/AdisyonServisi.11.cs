@@ -22,11 +22,11 @@ public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon
     /// no open session on that device matches; the bill is then left unchanged. Only sets
     /// KasaOturumId and never saves.
     /// </summary>
-    public async Task<bool> EtiketiKesinlestirAsync(Adisyon adisyon)
+    public async Task<bool> OdemeKasasiniHazirlaAsync(Adisyon adisyon)
     {
         var kasaReferansi = await _context.KasaOturumlari
             .Where(w => w.Id == adisyon.KasaOturumId
-                        && w.Durum         == KasaOturumDurumu.Acik
+                        && w.Durum         == KasaOturumDurum.Acik
                         && !w.RowIsDeleted)
             .Select(s => new { s.CihazId, s.Modul })
             .FirstOrDefaultAsync();
@@ -40,10 +40,10 @@ public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon
         if (!cihazId.HasValue) return false;
 
         // With no open current session, the module falls back to SIPARIS.
-        var modul = kasaReferansi?.Modul ?? RaporModulu.SIPARIS;
+        var modul = kasaReferansi?.Modul ?? RaporModulu.Restoran;
 
         var hedef = await _context.KasaOturumlari
-            .Where(w => w.Durum       == KasaOturumDurumu.Acik
+            .Where(w => w.Durum       == KasaOturumDurum.Acik
                         && !w.RowIsDeleted
                         && w.Modul    == modul
                         && w.CihazId == cihazId)

@@ -8,12 +8,15 @@ using Mellanex.Restoran.Domain.Entities;
 using Mellanex.Restoran.Domain.Hesaplamalar;
 using Mellanex.Restoran.Persistence.Contexts;
 using System.Net;
+using Mellanex.Restoran.Domain.Enums;
 
 namespace Mellanex.Restoran.Persistence.Services
 {
     public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon, AdisyonAcReq, AdisyonRes>, IAdisyonServisi
     {
-        private async Task<List<OdenecekPay>> OdenecekPaylariHesaplaAsync(Adisyon adisyon, OdemeAlReq req, MellanexResultDto<OdemeRes> status, decimal kalanTutar)
+        private sealed record OdenecekPay(AdisyonKalem Kalem, decimal Miktar, decimal Tutar);
+
+        private async Task<List<OdenecekPay>> OdenecekPaylariDogrulaAsync(Adisyon adisyon, OdemeAlReq req, decimal kalanTutar, MellanexResultDto<OdemeRes> status)
         {
             // Duplicate item ids are merged and their quantities summed, so the remaining-quantity
             // check below sees the full amount asked for each item. A null list counts as empty.
@@ -34,7 +37,7 @@ namespace Mellanex.Restoran.Persistence.Services
             // Only active, undeleted items of this bill are loaded. The nullable cast makes an
             // item with no payments count as 0 paid.
             var kalemler = await _context.AdisyonKalemleri
-                .Where(w => w.AdisyonId == adisyon.Id && w.Durum == AdisyonKalemDurum.Aktif && !w.RowIsDeleted)
+                .Where(w => w.AdisyonId == adisyon.Id && w.Durum == KalemDurum.Aktif && !w.RowIsDeleted)
                 .Select(s => new { 
                     Kalem = s, 
                     OdenenMiktar = s.OdemeKalemleri!.Where(x => !x.RowIsDeleted).Sum(x => (decimal?)x.Miktar) ?? 0m

@@ -20,7 +20,7 @@ public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon
     /// Checks the chosen options against each active option group of the product and returns the
     /// matching option rows; on any rule failure it sets a 400 on status and returns an empty list.
     /// </summary>
-    private async Task<List<UrunSecenek>> ZorunlulariDogrulaVeGetirAsync(
+    private async Task<List<UrunSecenek>> SecenekleriDogrulaAsync(
         Guid urunId,
         IEnumerable<Guid> secenekIdleri,
         MellanexResultDto<AdisyonKalemRes> status)

@@ -457,12 +457,9 @@ public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon
             kalem.MutfagaGonderildi = true;
         }
 
-        var gonderimZamani = DateTime.UtcNow;
 
         // Paket siparişinde teslimat kaydı mutfağa gönderimle birlikte açılır.
         await TeslimatOlusturmayiDeneAsync(adisyon);
-
-        adisyon.SonKalemGonderimTarihi = gonderimZamani;
 
         await CommitAsync();
         await AdisyonOlayiYayinlaAsync(adisyon, "AdisyonGuncellendi");
@@ -478,7 +475,7 @@ public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon
     }
 
     private static bool MutfagaDuserMi(Adisyon adisyon) =>
-        adisyon.SatisTipi != SatisTipi.NoQrSiparis;
+        adisyon.SatisTipi != SatisTipi.Masa;
 
     /// <summary>
     /// Any exception from creating the delivery is swallowed, so a delivery failure never blocks
@@ -554,7 +551,7 @@ public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon
         }
 
         adisyon.MasaId = req.YeniMasaId;
-        adisyon.SatisTipi = SatisTipi.Garson;
+        adisyon.SatisTipi = SatisTipi.Masa;
         adisyon.Versiyon++;
 
         await CommitAsync();

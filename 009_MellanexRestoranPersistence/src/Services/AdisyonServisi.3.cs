@@ -187,7 +187,7 @@ public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon
         await CommitAsync();
         await AdisyonOlayiYayinlaAsync(
             adisyon,
-            adisyon.Durum == AdisyonDurum.Kapandi ? "AdisyonKapandi" : "AdisyonGuncellendi");
+            adisyon.Durum == AdisyonDurum.Odendi ? "AdisyonKapandi" : "AdisyonGuncellendi");
         return await GetByIdAsync(adisyon.Id);
     }
 
@@ -201,15 +201,10 @@ public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon
         var kurallar = await _kampanyaServisi.AktifKurallariGetirAsync();
         var (sepet, baglam) = await KampanyaSepetiHazirlaAsync(adisyon);
         var sonuclar = KampanyaDegerlendirici.Degerlendir(sepet, baglam, kurallar);
-        return ModelResultDto(System.Linq.Enumerable.Select(sonuclar, s => new AdisyonKampanyaRes
+        return new MellanexResultDto<System.Collections.Generic.IEnumerable<AdisyonKampanyaRes>>
         {
-            KampanyaId = s.KampanyaId,
-            KampanyaAdi = s.KampanyaAdi,
-            Oncelik = s.Oncelik,
-            IndirimTutari = s.IndirimTutari,
-            UygulanabilirSatirIds = s.UygulanabilirSatirIds.ToList(),
-            Mesaj = s.Mesaj
-        }));
+            Result = sonuclar.Select(s => new AdisyonKampanyaRes { KampanyaId = s.KampanyaId, Ad = s.Ad, IndirimTutari = s.IndirimTutari, Uygulanabilir = true }).ToList()
+        };
     }
 
     public async Task<MellanexResultDto<AdisyonRes>> KampanyaUygulaAsync(Guid adisyonId, Guid kampanyaId)
@@ -249,41 +244,8 @@ public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon
         await CommitAsync();
         await AdisyonOlayiYayinlaAsync(
             adisyon,
-            adisyon.Durum == AdisyonDurum.Kapandi ? "AdisyonKapandi" : "AdisyonGuncellendi");
+            adisyon.Durum == AdisyonDurum.Odendi ? "AdisyonKapandi" : "AdisyonGuncellendi");
         return await GetByIdAsync(adisyon.Id);
-    }
-
-    private async Task<(System.Collections.Generic.List<KampanyaSepetKalemi> Sepet, KampanyaBaglami Baglam)> KampanyaSepetiHazirlaAsync(Adisyon adisyon)
-    {
-        var kalemEntityleri = await KalemEntityleriniGetirAsync(adisyon.Id);
-        // Computed line amounts come from the grid query, matched to the entities by Id. Items
-        // missing from that result are left out of the campaign basket.
-        var kalemGrid = await KalemleriGetirAsync(adisyon.Id, 1, 0);
-        var hesaplananById = kalemGrid.Items.ToDictionary(k => k.Id);
-
-        var sepet = new System.Collections.Generic.List<KampanyaSepetKalemi>();
-        foreach (var kalem in kalemEntityleri)
-        {
-            // If an item has no computed row, it is skipped instead of being given a zero amount.
-            if (!hesaplananById.TryGetValue(kalem.Id, out var hesaplanan))
-                continue;
-            sepet.Add(new KampanyaSepetKalemi(
-                kalem.Id,
-                kalem.UrunId,
-                kalem.KategoriId,
-                hesaplanan.SatirBrutTutari,
-                hesaplanan.Miktar,
-                kalem.SiparisZamani,
-                kalem.Iptal,
-                kalem.Durum));
-        }
-
-        var baglam = new KampanyaBaglami(
-            adisyon.PersonelId,
-            adisyon.SiparisKaynagi,
-            DateTime.UtcNow);
-
-        return (sepet, baglam);
     }
 
     public async Task<MellanexResultDto<AdisyonRes>> BosAdisyonIptalEtAsync(Guid adisyonId)
@@ -304,7 +266,7 @@ public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon
         if (kalemVar || odemeVar)
             return status.Set(System.Net.HttpStatusCode.Conflict, "Adisyonda kalem ya da ödeme var; boş adisyon kapatma kullanılamaz.");
 
-        adisyon.Durum = AdisyonDurum.IptalEdildi;
+        adisyon.Durum = AdisyonDurum.Iptal;
         adisyon.KapanisTarihi = DateTime.UtcNow;
         adisyon.Versiyon += 1;
         // Table links are updated before the single save, so the status change and the link

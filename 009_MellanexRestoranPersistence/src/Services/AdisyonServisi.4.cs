@@ -33,7 +33,7 @@ public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon
         // Only items already sent to the kitchen whose production has not started get their stock
         // returned; complimentary items count here even though they are not set to cancelled
         // below.
-        foreach (var kalem in kalemler.Where(w => (w.Durum == KalemDurum.Bekliyor || w.Durum == KalemDurum.Ikram) && w.MutfagaGonderildi))
+        foreach (var kalem in kalemler.Where(w => (w.Durum == KalemDurum.Aktif || w.Durum == KalemDurum.Ikram) && w.MutfagaGonderildi))
         {
             // The production check runs before the transaction so the kitchen service is queried
             // while the bill is still open.
@@ -46,7 +46,7 @@ public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon
         await using var islem = await _context.Database.BeginTransactionAsync();
         // Complimentary items keep their status; only waiting items become cancelled, and the
         // totals below are recomputed from that mix.
-        foreach (var kalem in kalemler.Where(w => w.Durum == KalemDurum.Bekliyor))
+        foreach (var kalem in kalemler.Where(w => w.Durum == KalemDurum.Aktif))
         {
             kalem.Durum = KalemDurum.Iptal;
             kalem.IptalIkramNedeni = req.Neden;
@@ -125,7 +125,7 @@ public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon
         }
         adisyon.Versiyon++;
         await CommitAsync();
-        await _olayYayinServisi.YayinlaAsync(OlayKanal.Masa, "Odeme", odeme.Id, "OdemeIptalEdildi", new { odeme.Id, odeme.AdisyonId, odeme.Tutar, odeme.IptalNedeni });
+        await _olayYayinServisi.YayinlaAsync(OlayKanal.Pos, "Odeme", odeme.Id, "OdemeIptalEdildi", new { odeme.Id, odeme.AdisyonId, odeme.Tutar, odeme.IptalNedeni });
         await AdisyonOlayiYayinlaAsync(adisyon, "AdisyonGuncellendi");
         return await GetByIdAsync(adisyon.Id);
     }

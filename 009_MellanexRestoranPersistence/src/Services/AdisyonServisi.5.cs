@@ -164,7 +164,7 @@ namespace Mellanex.Restoran.Persistence.Services
 
       // Events are published after the commit, so listeners only see the saved state.
       await KalemOlayiYayinlaAsync(adisyon, kalem, olayTipi);
-      await AdisyonOlayiYayinlaAsync(adisyon, adisyon.Durum == AdisyonDurum.Kapali ? "AdisyonKapandi" : "AdisyonGuncellendi");
+      await AdisyonOlayiYayinlaAsync(adisyon, adisyon.Durum == AdisyonDurum.Odendi ? "AdisyonKapandi" : "AdisyonGuncellendi");
 
       return await KalemGetirAsync(kalem.Id);
     }
@@ -193,7 +193,7 @@ namespace Mellanex.Restoran.Persistence.Services
         return;
       }
 
-      adisyon.Durum = AdisyonDurum.Kapali;
+      adisyon.Durum = AdisyonDurum.Odendi;
       adisyon.KapanisTarihi = DateTime.UtcNow;
 
       await MasaBaglantilariniGuncelleAsync(adisyon.Id, false);
@@ -227,7 +227,7 @@ namespace Mellanex.Restoran.Persistence.Services
         rezervasyonMasasi.RezerveMusteri = null;
         rezervasyonMasasi.RezerveBosDakika = null;
         // One event is published per table whose reservation was cleared.
-        await _olayYayinServisi.YayinlaAsync(OlayKanal.Masalar, "Masa", rezervasyonMasasi.Id, "MasaRezervasyonuKaldirildi", new { rezervasyonMasasi.Id, rezervasyonMasasi.MasaNo, rezervasyonMasasi.RezerveMi });
+        await _olayYayinServisi.YayinlaAsync(OlayKanal.Pos, "Masa", rezervasyonMasasi.Id, "MasaRezervasyonuKaldirildi", new { rezervasyonMasasi.Id, rezervasyonMasasi.MasaNo, rezervasyonMasasi.RezerveMi });
       }
     }
   }

@@ -13,38 +13,11 @@ namespace Mellanex.Restoran.Persistence.Services;
 
 public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon, AdisyonAcReq, AdisyonRes>, IAdisyonServisi
 {
-    // Mutfağa GÖNDERİLMİŞ bir kalemle AYNI taşıma anahtarı olan, GÜNCEL (iptal/sıfır miktar olmayan)
-    // aktif kalemi bulur: ürün + birim fiyat + seçenek ek fiyatı + TAM SEÇENEK KÜMESİ.
-    private async Task<AdisyonKalem?> MutfagaGonderilmisAktifKalemBulAsync(
-        Guid adisyonId, Guid urunId, decimal guncelBirimFiyat, decimal guncelSecenekEkFiyat,
-        HashSet<Guid> secenekIdleri)
-    {
-        // Options must be loaded here because the set comparison below runs in memory. Without the
-        // Include, every candidate would look option-less and could match wrongly.
-        var adayKalemler = await _context.AdisyonKalemleri
-            .Include(i => i.Secenekler)
-            .Where(w => w.AdisyonId == adisyonId
-                     && w.UrunId == urunId
-                     && w.Durum == Enums.TableEnums.AdisyonKalemDurum.Aktif
-                     && !w.MutfagaGonderildi
-                     && w.BirimFiyat == guncelBirimFiyat
-                     && w.SecenekEkFiyat == guncelSecenekEkFiyat
-                     && !w.RowIsDeleted)
-            .ToListAsync();
-
-        // Set equality is checked after loading because it does not translate to SQL. Duplicate
-        // IDs collapse, and an empty set matches only items with no options. With no ordering
-        // applied, which of several matches comes first is not fixed.
-        return adayKalemler.FirstOrDefault(k =>
-            k.Miktar > 0 &&
-            k.Secenekler.Select(s => s.UrunSecenekGrupSeçenekId).ToHashSet().SetEquals(secenekIdleri));
-    }
-
     private async Task<(List<Domain.Hesaplamalar.KampanyaSepetKalemi>, Domain.Hesaplamalar.KampanyaBaglami)>
-        _sepetVeBaglamHazirlaAsync(Adisyon adisyon)
+        KampanyaSepetiHazirlaAsync(Adisyon adisyon)
     {
         var sepetKalemleri = await _context.AdisyonKalemleri
-            .Where(w => w.AdisyonId == adisyon.Id && !w.RowIsDeleted && w.Durum == Enums.TableEnums.AdisyonKalemDurum.Aktif)
+            .Where(w => w.AdisyonId == adisyon.Id && !w.RowIsDeleted && w.Durum == Domain.Enums.KalemDurum.Aktif)
             .Select(s => new
             {
                 s.UrunId,

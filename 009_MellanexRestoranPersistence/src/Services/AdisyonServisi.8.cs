@@ -5,56 +5,21 @@ using Mellanex.Library.CRUD.Services.Common;
 using Mellanex.Library.DTO.Common;
 using Mellanex.Restoran.Application.Dtos.Requests;
 using Mellanex.Restoran.Application.Dtos.Responses;
-using Mellanex.Restoran.Application.Projections;
 using Mellanex.Restoran.Domain.Entities;
 using Mellanex.Restoran.Domain.Hesaplamalar;
 using Mellanex.Restoran.Persistence.Contexts;
 using System.Net;
+using Mellanex.Restoran.Domain.Enums;
 
 namespace Mellanex.Restoran.Persistence.Services;
 
-public partial class AdisyonServisi(RestoranDbContext context, IHttpContextAccessor httpContextAccessor)
-    : MellanexService<RestoranDbContext, Adisyon, AdisyonAcReq, AdisyonRes>(context, httpContextAccessor),
-        IAdisyonServisi
+public partial class AdisyonServisi
 {
-    public async Task<MellanexResultDto<IEnumerable<AdisyonKampanyaRes>>> KampanyalariGetirAsync(Guid adisyonId)
-    {
-        var result = new MellanexResultDto<IEnumerable<AdisyonKampanyaRes>>();
-        // Only open bills get a campaign list; any other state returns Conflict.
-        var adisyon = await AcikAdisyonGetirAsync(adisyonId);
-        if (adisyon is null)
-            return result.Set(HttpStatusCode.Conflict, "Adisyon açık durumda değil.");
-
-        var kurallar = await _kampanyaServisi.AktifKurallariGetirAsync();
-        var (kalemler, baglam) = await KampanyaSepetiHazirlaAsync(adisyon);
-
-        var bilgiler = await _context.Kampanyalar
-            .Where(k => !k.RowIsDeleted && k.RowIsActive)
-            .Select(k => new { k.Id, k.Kod, k.Aciklama })
-            .ToListAsync();
-
-        // Higher priority comes first; rules with equal priority are ordered by name so the list
-        // order is stable.
-        var liste = kurallar
-            .OrderByDescending(k => k.Oncelik)
-            .ThenBy(k => k.Ad)
-            .Select(k =>
-                new AdisyonKampanyaRes(
-                    k.Kod,
-                    _kampanyaKatalogu.Ada(k.Kod),
-                    k.TemelAciklama(baglam, bilgiler),
-                    kalemler.Any(kalem => kalem.UygunKuraliKodlari.Contains(k.Kod))))
-            .ToList();
-
-        result.Result = liste;
-        return result;
-    }
-
     /// <summary>
     /// Returns null when the table can be used; otherwise the status code and message to send back.
     /// The checks run in order, so a missing id gives BadRequest before any database query.
     /// </summary>
-    public async Task<(System.Net.HttpStatusCode Durum, string? Mesaj)?> MasaKullanimDogrulaAsync(
+    private async Task<(System.Net.HttpStatusCode Statu, string? Neden)?> MasaUygunlugunuDogrulaAsync(
         Guid? masaId,
         Guid? haricAdisyonId)
     {
@@ -77,7 +42,7 @@ public partial class AdisyonServisi(RestoranDbContext context, IHttpContextAcces
             (haricAdisyonId == null || w.AdisyonId != haricAdisyonId.Value) &&
             _context.Adisyonlar.Any(a =>
                 a.Id == w.AdisyonId &&
-                a.Durum == AdisyonDurumu.Acik &&
+                a.Durum == AdisyonDurum.Acik &&
                 !a.RowIsDeleted));
         if (adisyonAtamasi)
             return (System.Net.HttpStatusCode.Conflict, "Seçilen masada açık adisyon var.");

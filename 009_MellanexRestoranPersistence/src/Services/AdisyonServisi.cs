@@ -101,8 +101,8 @@ public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon
         // Delivery checks need the Paket license module; every other sale type is checked against
         // MasaSiparis.
         LisansModulu gerekenModul = req.SatisTipi == SatisTipi.Paket
-            ? LisansModulu.Paket
-            : LisansModulu.MasaSiparis;
+            ? LisansModulu.Restoran
+            : LisansModulu.Restoran;
 
         if (!_lisansModulDenetleyici.ModulAcikMi(gerekenModul))
         {
@@ -116,8 +116,8 @@ public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon
         }
 
         RaporModulu kasaModulu = req.SatisTipi == SatisTipi.Paket
-            ? RaporModulu.Paket
-            : RaporModulu.Masa;
+            ? RaporModulu.Restoran
+            : RaporModulu.Restoran;
 
         Guid? cihazId = await _aktifCihazServisi.CihazIdGetirAsync();
 
@@ -130,7 +130,7 @@ public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon
 
         // Only dine-in checks fall back to another register or open one automatically; a delivery
         // check with no register on this device gets the conflict below.
-        if (!kasaOturumId.HasValue && req.SatisTipi == SatisTipi.Normal)
+        if (!kasaOturumId.HasValue && req.SatisTipi == SatisTipi.Masa)
         {
             // Paylasimli kasa: masa personelin tezgahindan bagimsizdir
             kasaOturumId = await _context.KasaOturumlari
@@ -150,7 +150,7 @@ public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon
                     .IgnoreQueryFilters()
                     .Where(w => w.Id == cihazId)
                     .Select(s => (CihazUygulamasi?)s.Uygulama)
-                    .FirstOrDefaultAsync() == CihazUygulamasi.AdminMobil
+                    .FirstOrDefaultAsync() == CihazUygulamasi.BossMobil
                     ? null
                     : cihazId;
 
@@ -179,7 +179,7 @@ public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon
 
         // The table is checked only after a register is settled, so a refused table can still
         // leave an automatic register staged in the context, unsaved.
-        if (req.SatisTipi == SatisTipi.Normal)
+        if (req.SatisTipi == SatisTipi.Masa)
         {
             var masaHata = await MasaUygunlugunuDogrulaAsync(req.MasaId, null);
             if (masaHata.HasValue)
@@ -193,7 +193,7 @@ public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon
         Adisyon adisyon = new()
         {
             KasaOturumId = kasaOturumId.Value,
-            MasaId = req.SatisTipi == SatisTipi.Normal ? req.MasaId : null,
+            MasaId = req.SatisTipi == SatisTipi.Masa ? req.MasaId : null,
             AcanPersonelId = personelId.Value,
             SatisTipi = req.SatisTipi,
             Durum = AdisyonDurum.Acik,

@@ -121,7 +121,7 @@ public sealed partial class AnalizRaporServisi
         var sorgu_kumesi = _context.Adisyonlar
             .AsNoTracking()
             .Where(w => !w.RowIsDeleted
-                && w.Durum == AdisyonDurum.Kapali
+                && w.Durum == AdisyonDurum.Odendi
                 && w.KapanisTarihi >= baslangic
                 && w.KapanisTarihi <= bitis
                 && (hizliSatisMi ? w.SatisTipi == SatisTipi.HizliSatis : w.SatisTipi != SatisTipi.HizliSatis));
@@ -211,10 +211,10 @@ public sealed partial class AnalizRaporServisi
             .Select(s => new
             {
                 AdisyonId = s.Key,
-                Adet = s.Sum(x => x.Durum == KalemDurum.Satis ? x.Miktar : 0m),
+                Adet = s.Sum(x => x.Durum == KalemDurum.Aktif ? x.Miktar : 0m),
                 Ikram = s.Sum(x => x.Durum == KalemDurum.Ikram ? x.SatirToplam : 0m),
-                Ciro = s.Sum(x => x.Durum == KalemDurum.Satis ? x.SatirToplam : 0m),
-                KdvHaric = s.Sum(x => x.Durum == KalemDurum.Satis ? x.SatirToplam / (1 + x.KdvOrani / 100) : 0m),
+                Ciro = s.Sum(x => x.Durum == KalemDurum.Aktif ? x.SatirToplam : 0m),
+                KdvHaric = s.Sum(x => x.Durum == KalemDurum.Aktif ? x.SatirToplam / (1 + x.KdvOrani / 100) : 0m),
             })
             .ToListAsync();
 
@@ -336,10 +336,10 @@ public sealed partial class AnalizRaporServisi
                 s.Key.Etiket,
                 s.Key.AltEtiket,
                 AdisyonSayisi = s.Select(x => x.AdisyonId).Distinct().Count(),
-                Adet = s.Sum(x => x.Durum == KalemDurum.Satis ? x.Miktar : 0m),
-                Ciro = s.Sum(x => x.Durum == KalemDurum.Satis ? x.SatirToplam : 0m),
+                Adet = s.Sum(x => x.Durum == KalemDurum.Aktif ? x.Miktar : 0m),
+                Ciro = s.Sum(x => x.Durum == KalemDurum.Aktif ? x.SatirToplam : 0m),
                 Ikram = s.Sum(x => x.Durum == KalemDurum.Ikram ? x.SatirToplam : 0m),
-                Kdv = s.Sum(x => x.Durum == KalemDurum.Satis ? x.SatirToplam * x.KdvOrani / (100 + x.KdvOrani) : 0m),
+                Kdv = s.Sum(x => x.Durum == KalemDurum.Aktif ? x.SatirToplam * x.KdvOrani / (100 + x.KdvOrani) : 0m),
             })
             .ToListAsync();
 
@@ -354,10 +354,10 @@ public sealed partial class AnalizRaporServisi
                 s.Key.KategoriId,
                 s.Key.Etiket,
                 AdisyonSayisi = s.Select(x => x.AdisyonId).Distinct().Count(),
-                Adet = s.Sum(x => x.Durum == KalemDurum.Satis ? x.Miktar : 0m),
-                Ciro = s.Sum(x => x.Durum == KalemDurum.Satis ? x.SatirToplam : 0m),
+                Adet = s.Sum(x => x.Durum == KalemDurum.Aktif ? x.Miktar : 0m),
+                Ciro = s.Sum(x => x.Durum == KalemDurum.Aktif ? x.SatirToplam : 0m),
                 Ikram = s.Sum(x => x.Durum == KalemDurum.Ikram ? x.SatirToplam : 0m),
-                Kdv = s.Sum(x => x.Durum == KalemDurum.Satis ? x.SatirToplam * x.KdvOrani / (100 + x.KdvOrani) : 0m),
+                Kdv = s.Sum(x => x.Durum == KalemDurum.Aktif ? x.SatirToplam * x.KdvOrani / (100 + x.KdvOrani) : 0m),
             })
             .ToListAsync();
 

@@ -33,10 +33,10 @@ public class AramaCihaziService(RestoranDbContext context, IStringLocalizer<Mell
     {
         entity.Ad = dto.Ad.Trim();
         // An undefined enum value falls back to Analog rather than being stored.
-        entity.Tip = Enum.IsDefined(dto.Tip) ? dto.Tip : AramaCihaziTipi.Analog;
+        entity.Tip = Enum.IsDefined(dto.Tip) ? dto.Tip : AramaCihaziTipi.UsbModem;
         // Only network devices keep a port; analog devices store 0 and no device address.
-        entity.AgPortu = entity.Tip == AramaCihaziTipi.Ip ? AgPortuCoz(dto.AgPortu) : 0;
-        entity.CihazAdresi = entity.Tip == AramaCihaziTipi.Ip ? Kirp(dto.CihazAdresi) : null;
+        entity.AgPortu = entity.Tip == AramaCihaziTipi.AgCihazi ? AgPortuCoz(dto.AgPortu) : 0;
+        entity.CihazAdresi = entity.Tip == AramaCihaziTipi.AgCihazi ? Kirp(dto.CihazAdresi) : null;
         entity.HatNumarasi = Kirp(dto.HatNumarasi);
         entity.RowIsActive = dto.Aktif;
         return Task.CompletedTask;

@@ -24,7 +24,7 @@ public class AramaServisi(RestoranDbContext context, IOlayYayinServisi olayYayin
         var ad = await AdCozAsync(cari?.Ad, rehberAdi);
 
         await olayYayinServisi.YayinlaAsync(
-            OlayKanal.DepoGenel,
+            OlayKanal.Pos,
             "Arama",
             cari?.Id ?? Guid.NewGuid(),
             "GelenArama",

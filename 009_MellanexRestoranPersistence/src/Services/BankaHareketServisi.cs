@@ -47,7 +47,7 @@ public class BankaHareketServisi : RestoranCrudServisi<BankaHareket, BankaHareke
                     CariId = dto.CariId.Value,
                     PersonelId = aktifPersonelId.Value,
                     //Para girişi cariden alacaktır (tahsilat); çıkışı borçtur (ödeme).
-                    Tur = dto.Tur == BankaHareketTuru.Giris ? CariHareketTuru.Alacak : CariHareketTuru.Borc,
+                    Tur = dto.Tur == BankaHareketTuru.Giris ? CariHareketTuru.Tahsilat : CariHareketTuru.Borc,
                     Tutar = dto.Tutar,
                     Aciklama = dto.Tur == BankaHareketTuru.Giris ? "Banka girişi (tahsilat)" : "Banka çıkışı (ödeme)",
                     HareketTarihi = DateTime.SpecifyKind(dto.Tarih, DateTimeKind.Unspecified)

@@ -1,3 +1,4 @@
+using Mellanex.Library.DTO.Common;
 using Microsoft.EntityFrameworkCore;
 using Mellanex.Restoran.Application.Abstractions.Services;
 using Mellanex.Restoran.Application.Dtos.Requests;
@@ -138,7 +139,7 @@ namespace Mellanex.Restoran.Persistence.Services
 
             var belgeler = await _context.CariHareketleri
                 .Where(h => h.CariId == cariId && !h.RowIsDeleted && h.Tur == CariHareketTuru.Borc
-                            && h.TicariBelgeId != null && h.TicariBelge!.Durum != TicariBelgeDurumu.Iptal)
+                            && h.TicariBelgeId != null && h.TicariBelge!.Durum != BelgeDurumu.Iptal)
                 .Select(h => new AcikBelgeRes
                 {
                     TicariBelgeId = h.TicariBelgeId.Value,
@@ -290,7 +291,7 @@ namespace Mellanex.Restoran.Persistence.Services
             // the response.
             var ilk = hareketler[0];
             await _olayYayinServisi.YayinlaAsync(
-                OlayKanal.Operasyon,
+                OlayKanal.Pos,
                 "CariHareket",
                 ilk.Id,
                 "CariHareketiOlustu",
@@ -425,7 +426,7 @@ namespace Mellanex.Restoran.Persistence.Services
         private Task<Guid?> AcikKasaOturumuGetirAsync()
         {
             return _context.KasaOturumlari
-                .Where(w => w.Durum == KasaOturumuDurumu.Acik && !w.RowIsDeleted)
+                .Where(w => w.Durum == KasaOturumDurum.Acik && !w.RowIsDeleted)
                 .Select(s => (Guid?)s.Id)
                 .FirstOrDefaultAsync();
         }

@@ -30,12 +30,12 @@ public class CekSenetServisi : RestoranCrudServisi<CekSenet, CekSenetReq, CekSen
 
     private static readonly Dictionary<CekSenetDurumu, CekSenetDurumu[]> GecerliGecisler = new()
     {
-        [CekSenetDurumu.Portfoy] = new[] { CekSenetDurumu.Tahsil, CekSenetDurumu.Odendi },
-        [CekSenetDurumu.Tahsilde] = new[] { CekSenetDurumu.Tahsil, CekSenetDurumu.Odendi },
+        [CekSenetDurumu.Portfoyde] = new[] { CekSenetDurumu.Tahsil, CekSenetDurumu.Odendi },
+        [CekSenetDurumu.BankayaGonderildi] = new[] { CekSenetDurumu.Tahsil, CekSenetDurumu.Odendi },
         [CekSenetDurumu.Tahsil] = new CekSenetDurumu[0],
         [CekSenetDurumu.Odendi] = new CekSenetDurumu[0],
         [CekSenetDurumu.Karsiliksiz] = new CekSenetDurumu[0],
-        [CekSenetDurumu.Iptal] = new CekSenetDurumu[0]
+        [CekSenetDurumu.Iade] = new CekSenetDurumu[0]
     };
 
     public async Task<MellanexResultDto<CekSenetRes>> DurumGuncelleAsync(Guid id, CekSenetDurumu yeniDurum)
@@ -74,7 +74,7 @@ public class CekSenetServisi : RestoranCrudServisi<CekSenet, CekSenetReq, CekSen
                 {
                     CariId = response.CariId,
                     PersonelId = personelId.Value,
-                    Tur = response.Yon == CekSenetYon.Alinan ? CariHareketTuru.Borc : CariHareketTuru.Alacak,
+                    Tur = response.Yon == CekSenetYon.Alinan ? CariHareketTuru.Borc : CariHareketTuru.Tahsilat,
                     Tutar = response.Tutar,
                     Aciklama = (response.Tur == CekSenetTuru.Cek ? "Çek" : "Senet") + " " + (yeniDurum == CekSenetDurumu.Tahsil ? "tahsil" : "ödeme"),
                     HareketTarihi = DateTime.SpecifyKind(DateTime.Now, DateTimeKind.Unspecified)

@@ -122,7 +122,7 @@ public class EBelgeServisi : IEBelgeServisi
         }
 
         // MELLANEX_KONTOR için bakiye ön kontrolü
-        if (ayar.Saglayici == EBelgeSaglayici.MellanexKontor && !await _kontor.YeterliMiAsync(KontorMaliyeti))
+        if (ayar.Saglayici == EBelgeSaglayici.Mellanex && !await _kontor.YeterliMiAsync(KontorMaliyeti))
         {
             return sonuc.Set(HttpStatusCode.PaymentRequired, "Kontör bakiyesi yetersiz. Lütfen kontör yükleyin.");
         }
@@ -145,7 +145,7 @@ public class EBelgeServisi : IEBelgeServisi
         EBelgeTipi tip = alt ? EBelgeTipi.EFatura : EBelgeTipi.EArsiv;
         // The scenario follows the type: e-fatura always uses Temel, and e-arşiv always uses
         // EArsivFatura.
-        EBelgeSenaryo senaryo = tip == EBelgeTipi.EFatura ? EBelgeSenaryo.Temel : EBelgeSenaryo.EArsivFatura;
+        EBelgeSenaryo senaryo = tip == EBelgeTipi.EFatura ? EBelgeSenaryo.TemelFatura : EBelgeSenaryo.EArsiv;
 
         // The ETTN is created here and used in the UBL model, the send request and the stored row,
         // so all three refer to the same document.
@@ -189,7 +189,7 @@ public class EBelgeServisi : IEBelgeServisi
         await _context.SaveChangesAsync();
 
         // Kontör: gönderim başarılıysa şirket bakiyesinden düş
-        if (ayar.Saglayici == EBelgeSaglayici.MellanexKontor && gonderim.Basarili)
+        if (ayar.Saglayici == EBelgeSaglayici.Mellanex && gonderim.Basarili)
         {
             // The credit is deducted only after the row is saved, so eBelge.Id exists and can be
             // passed as the reference. A failed send costs nothing.
@@ -246,7 +246,7 @@ public class EBelgeServisi : IEBelgeServisi
 
         // Documents that are already cancelled or approved are rejected before the provider is
         // contacted.
-        if (eBelge.Durum == EBelgeDurumu.Iptal || eBelge.Durum == EBelgeDurumu.Onaylandi)
+        if (eBelge.Durum == EBelgeDurumu.Iptal || eBelge.Durum == EBelgeDurumu.KabulEdildi)
         {
             return sonuc.Set(HttpStatusCode.Conflict, "Bu durumdaki e-belge iptal edilemez.");
         }

@@ -55,7 +55,7 @@ public class FisServisi : IFisServisi
     private async Task<List<Yazici>> OtomatikOdemeYazicilariAsync()
     {
         var adaylar = await _context.Yazicilar
-            .Where(w => w.KullanimYeri == YaziciKullanimYeri.Odeme
+            .Where(w => w.KullanimYeri == YaziciKullanimYeri.Kasa
                         && w.OtomatikOdemeFisi
                         && w.RowIsActive
                         && !w.RowIsDeleted)
@@ -96,7 +96,7 @@ public class FisServisi : IFisServisi
         var status = new MellanexResultDto();
 
         // OdemeAlindi is not Mutfak, so the day-end report picks from the payment printers.
-        var yazici = await YaziciGetirAsync(yaziciId, FisTipi.OdemeAlindi);
+        var yazici = await YaziciGetirAsync(yaziciId, FisTipi.Odeme);
 
         if (yazici is null)
             return status.Set(HttpStatusCode.NotFound,
@@ -126,7 +126,7 @@ public class FisServisi : IFisServisi
     private async Task<MellanexResultDto> GununFisleriniBasAsync(Guid kasaOturumId, Yazici yazici)
     {
         var fisNolari = await _context.Adisyonlar
-            .Where(w => w.KasaOturumId == kasaOturumId && !w.RowIsDeleted && w.Durum == AdisyonDurum.Kapali)
+            .Where(w => w.KasaOturumId == kasaOturumId && !w.RowIsDeleted && w.Durum == AdisyonDurum.Odendi)
             .OrderBy(o => o.AdisyonNo)
             .Select(s => s.Id)
             .ToListAsync();
@@ -490,7 +490,7 @@ public class FisServisi : IFisServisi
         // Mutfak fisi mutfak yazicilarindan, diger fisler odeme yazicilarindan basilir.
         var kullanimYeri = fisTipi == FisTipi.Mutfak
             ? YaziciKullanimYeri.Mutfak
-            : YaziciKullanimYeri.Odeme;
+            : YaziciKullanimYeri.Kasa;
 
         var temelSorgu = _context.Yazicilar
             .Where(w => w.KullanimYeri == kullanimYeri && w.RowIsActive && !w.RowIsDeleted);
@@ -650,7 +650,7 @@ public class FisServisi : IFisServisi
         FisTipi.Adisyon => "ADISYON FISI",
         FisTipi.Iade => "IADE FISI",
         FisTipi.Mutfak => "MUTFAK FISI",
-        FisTipi.OdemeAlindi => "GUN SONU RAPORU",
+        FisTipi.Odeme => "GUN SONU RAPORU",
         _ => "SATIS FISI"
     };
 
@@ -661,7 +661,7 @@ public class FisServisi : IFisServisi
     {
         // For example, a bill numbered 1052 gets the barcode "F1052". Refund copies of a bill
         // never get a barcode.
-        if (fisTipi != FisTipi.Odeme || adisyon.SatisTipi != SatisTipi.CariAdAltindaSatis || adisyon.IadeKaynakAdisyonId.HasValue)
+        if (fisTipi != FisTipi.Odeme || adisyon.SatisTipi != SatisTipi.Paket || adisyon.IadeKaynakAdisyonId.HasValue)
             return null;
 
         return "F" + adisyon.AdisyonNo;

@@ -33,7 +33,7 @@ public class GiderFisiServisi
     protected override async Task AddValidAsync(MellanexResultDto<GiderFisiRes> status, GiderFisiReq dto)
     {
         // Cari hesaptan ödenen giderde aktif personel adına borç hareketi eklenir
-        if (dto.OdemeTipi == GiderOdemeTipi.CariHesap && dto.CariId is not null)
+        if (dto.OdemeTipi == GiderOdemeTipi.Cari && dto.CariId is not null)
         {
             var personelId = await _aktifPersonelServisi.IdGetirAsync();
 

@@ -53,7 +53,7 @@ public class KasaHareketServisi
                     CariId = dto.CariId.Value,
                     PersonelId = personelId.Value,
                     Tur = dto.Tur == KasaHareketTuru.Giris
-                        ? CariHareketTuru.Alacak
+                        ? CariHareketTuru.Tahsilat
                         : CariHareketTuru.Borc,
                     Tutar = dto.Tutar,
                     Aciklama = dto.Tur == KasaHareketTuru.Giris ? "Kasa girişi (tahsilat)" : "Kasa çıkışı (ödeme)",

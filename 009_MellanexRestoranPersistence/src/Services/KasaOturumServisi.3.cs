@@ -1,6 +1,5 @@
 using System.Net;
 using Microsoft.EntityFrameworkCore;
-using Mellanex.Auth.Application.Abstractions.Services;
 using Mellanex.Library.CRUD.Services.Common;
 using Mellanex.Library.DTO.Common;
 using Mellanex.Restoran.Application.Abstractions.Services;
@@ -14,14 +13,14 @@ namespace Mellanex.Restoran.Persistence.Services;
 
 /// <summary>
 /// Kasa/POS açılış-kapanış oturum servisi. Oturumun kimin adına ve Kasiyer/Adisyon modunda
-/// (<see cref="KasaOturumAcReq.Modul"/>; varsayılan Kasiyer) açıldığını taşır (<see cref="KasaAcAsync"/>);
+/// (<see cref="KasaOturumAcReq.Modul"/>; varsayılan Kasiyer) açıldığını taşır (<see cref="AcAsync"/>);
 /// kasa yalnız kasa açabilen cihazlarda açılır.
 /// Cihaz başına aynı modda en fazla bir açık oturum vardır.
 /// </summary>
 public partial class KasaOturumServisi : MellanexService<RestoranDbContext, KasaOturum, KasaOturumAcReq, KasaOturumRes>, IKasaOturumServisi
 {
     /// <summary>Kasa açar; oturum açmayı talep eden personel ve cihaz kendi oturumundan (Kimlik) gelir.</summary>
-    public async Task<MellanexResultDto<KasaOturumRes>> KasaAcAsync(KasaOturumAcReq req)
+    public async Task<MellanexResultDto<KasaOturumRes>> AcAsync(KasaOturumAcReq req)
     {
         // The result object is returned with a status and message on every refusal; no entity is
         // written before the conflict check passes.
@@ -31,9 +30,7 @@ public partial class KasaOturumServisi : MellanexService<RestoranDbContext, Kasa
         if (personelId is null)
             return result.Set(HttpStatusCode.Forbidden, "Personel bulunamadı.");
 
-        // Tumu is not a valid session mode, so it is stored as Kasiyer; the duplicate check below
-        // uses this mapped value.
-        var modul = req.Modul == RaporModulu.Tumu ? RaporModulu.Kasiyer : req.Modul;
+        var modul = req.Modul;
         Guid? cihazId = await _aktifCihazServisi.CihazIdGetirAsync();
 
         // Kasa yalnız kasa açabilen cihazlarda açılır.
@@ -84,7 +81,7 @@ public partial class KasaOturumServisi : MellanexService<RestoranDbContext, Kasa
 
         // Kasa açıldı olayını yayınla.
         await _olayYayinServisi.YayinlaAsync(
-            Mellanex.Restoran.Domain.Enums.OlayKanal.Gercek,
+            Mellanex.Restoran.Domain.Enums.OlayKanal.Kasa,
             nameof(KasaOturum),
             entity.Id,
             "KasaOturumuAcildi",

@@ -1,6 +1,5 @@
 using Mellanex.Library.CRUD.Services.Common;
 using Mellanex.Library.DTO.Common;
-using Mellanex.Restoran.Application.Abstractions.Repositories;
 using Mellanex.Restoran.Application.Abstractions.Services;
 using Mellanex.Restoran.Application.Dtos.Requests;
 using Mellanex.Restoran.Application.Dtos.Responses;
@@ -22,7 +21,7 @@ namespace Mellanex.Restoran.Persistence.Services
         /// Removes from the kitchen display queue every active, not-deleted item whose bill belongs
         /// to the given session. If none match, nothing is removed.
         /// </summary>
-        public async Task KasaKapatAsync(Guid kasaOturumId)
+        private async Task AktifKdsKayitlariniTemizleAsync(Guid kasaOturumId)
         {
             // Ids are fetched into a list first, so the query has finished before any removal call
             // runs.
@@ -39,7 +38,7 @@ namespace Mellanex.Restoran.Persistence.Services
             foreach (Guid kalemId in kalemIdleri)
                 await _kdsServisi.KuyruktanCikarAsync(kalemId);
         }
-        public async Task<MellanexResultDto<KasaOturumRes>> AktifKasaOturumuGetirAsync(RaporModulu modul)
+        public async Task<MellanexResultDto<KasaOturumRes>> AktifOturumGetirAsync(RaporModulu modul)
         {
             Guid? cihazId = await _aktifCihazServisi.CihazIdGetirAsync();
             // Without a current device, only a session bound to no device is looked for.

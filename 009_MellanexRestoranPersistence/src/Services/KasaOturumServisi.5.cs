@@ -20,7 +20,7 @@ public partial class KasaOturumServisi : MellanexService<RestoranDbContext, Kasa
     /// bilgisi ile birlikte o ana kadarki odeme dagilimi (NAKIT / KART / DIGER / CARI)
     /// listelenir. Ayrica tum acik kasalarin toplamlari birlestirilip sunulur.
     /// </summary>
-    public async Task<MellanexResultDto<KasaAnlikOzetRes>> AnlikOzetAsync()
+    public async Task<MellanexResultDto<KasaAnlikOzetRes>> AnlikDurumGetirAsync()
     {
         var sonuc = new MellanexResultDto<KasaAnlikOzetRes>();
 
@@ -154,7 +154,7 @@ public partial class KasaOturumServisi : MellanexService<RestoranDbContext, Kasa
             // Card takes credit card and bank transfer types; a payment whose type is missing
             // falls to Nakit here, so it is never card.
             var kartToplam = oturumOdemeleri.Where(w => !w.CariMi
-                                                      && (w.Tur == OdemeTuru.KrediKarti || w.Tur == OdemeTuru.BankaHavalesi))
+                                                      && (w.Tur == OdemeTuru.KrediKarti || w.Tur == OdemeTuru.HavaleEft))
                                             .Sum(s => s.Tutar);
             // Veresiye/Hesaba Yaz: kasaya fiziksel para girmez, ciro olarak ayri kartta gosterilir.
             var cariToplam = oturumOdemeleri.Where(w => w.CariMi).Sum(s => s.Tutar);

@@ -2,7 +2,6 @@ using System.Net;
 using Microsoft.AspNetCore.OData.Query;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Localization;
-using Mellanex.Library.CRUD.Services.Abstractions.Common;
 using Mellanex.Library.CRUD.Services.Common;
 using Mellanex.Library.DTO.Common;
 using Mellanex.Library.Localization;
@@ -25,7 +24,7 @@ public partial class KasaOturumServisi : MellanexService<RestoranDbContext, Kasa
     private readonly IKdsServisi _kdsServisi;
     private readonly IOlayYayinServisi _olayYayinServisi;
 
-    private static readonly CihazUygulamasi[] KasaAcabilenUygulamalar = [CihazUygulamasi.Kasa, CihazUygulamasi.Yonetim];
+    private static readonly CihazUygulamasi[] KasaAcabilenUygulamalar = [CihazUygulamasi.Pos, CihazUygulamasi.Yonetim];
 
     public KasaOturumServisi(
         RestoranDbContext context, IStringLocalizer<MellanexResource> localizer,
@@ -40,22 +39,20 @@ public partial class KasaOturumServisi : MellanexService<RestoranDbContext, Kasa
 
     protected override DbSet<KasaOturum> Table => _context.KasaOturumlari;
 
+    protected override System.Linq.Expressions.Expression<Func<KasaOturum, KasaOturumRes>> ToDto() => e => new KasaOturumRes
+    {
+        Id = e.Id, SubeId = e.SubeId, SubeAdi = _context.Subeler.Where(s => s.Id == e.SubeId).Select(s => s.Ad).FirstOrDefault(),
+        CihazId = e.CihazId, CihazAdi = e.Cihaz != null ? e.Cihaz.Ad : null, Modul = e.Modul, Ad = e.Ad, Bolge = e.Bolge, BolgeSalonId = e.BolgeSalonId,
+        AcanPersonelId = e.AcanPersonelId, AcanPersonelAdi = e.AcanPersonel.Ad + " " + e.AcanPersonel.Soyad,
+        KapatanPersonelId = e.KapatanPersonelId, KapatanPersonelAdi = e.KapatanPersonel != null ? e.KapatanPersonel.Ad + " " + e.KapatanPersonel.Soyad : null,
+        Durum = e.Durum, AcilisTutari = e.AcilisTutari, SayilanKapanisTutari = e.SayilanKapanisTutari, AcilisTarihi = e.AcilisTarihi, KapanisTarihi = e.KapanisTarihi
+    };
+
     public Task<MellanexResultDto<IEnumerable<KasaOturumRes>>> GetAllAsync(ODataQueryOptions<KasaOturumRes> queryOptions)
         => GetODataResultAsync(queryOptions);
 
     public Task<MellanexResultDto<KasaOturumRes>> GetByIdAsync(Guid id)
         => GetFirstAsync(w => w.Id == id && !w.RowIsDeleted);
-
-    /// <summary>Modüle ait bir adet açık kasa oturumu getirir; yoksa status boş döner.</summary>
-    public async Task<MellanexResultDto<KasaOturumRes>> AktifOturumGetirAsync(RaporModulu modul)
-    {
-        MellanexResultDto<KasaOturumRes> status = new();
-        // If several sessions are open for one module, the most recently opened one is returned.
-        var ort = await Table.Where(w => w.Durum == KasaOturumDurum.Acik && w.Modul == modul && !w.RowIsDeleted)
-            .OrderByDescending(o => o.AcilisTarihi).Select(ToDto()).FirstOrDefaultAsync();
-        // With no open session, the result carries no status code and no value.
-        return ort is null ? status : status.Set(HttpStatusCode.OK, ort);
-    }
 
     public async Task<MellanexResultDto<IEnumerable<KasaOturumRes>>> AcikOturumlariGetirAsync()
     {
@@ -71,53 +68,10 @@ public partial class KasaOturumServisi : MellanexService<RestoranDbContext, Kasa
     {
         MellanexResultDto<IEnumerable<KasaOturumRes>> status = new();
         // Lists only open payment-module sessions that are bound to a device, oldest first.
-        var ort = await Table.Where(w => w.Durum == KasaOturumDurum.Acik && !w.RowIsDeleted && w.Modul == RaporModulu.Odeme && w.CihazId != null)
+        var ort = await Table.Where(w => w.Durum == KasaOturumDurum.Acik && !w.RowIsDeleted && w.Modul == RaporModulu.Restoran && w.CihazId != null)
             .OrderBy(o => o.AcilisTarihi).Select(ToDto()).ToListAsync();
         status.Result = ort;
         return status;
-    }
-
-    public async Task<MellanexResultDto<KasaOturumRes>> AcAsync(KasaOturumAcReq req)
-    {
-        MellanexResultDto<KasaOturumRes> status = new();
-
-        Guid? personelId = await _aktifPersonelServisi.IdGetirAsync();
-        // Without a logged-in staff member, no session can be opened, because AcilisPersonelId
-        // must be set.
-        if (personelId is null)
-            return status.Set(HttpStatusCode.Forbidden, "Personel bulunamadı.");
-
-        // The current device id is taken from the active device service. Permission is then
-        // checked against that device's application.
-        Guid cihazId = await _aktifCihazServisi.EtGetirAsync();
-        if (!await CihazKasaAcabilirMiAsync(cihazId))
-            return status.Set(HttpStatusCode.Forbidden, "Bu cihaz kasa açamaz.");
-
-        // Only an open session in the same module with no device blocks opening. Sessions on other
-        // devices or in other modules do not. A missing Modul is matched as the enum's default
-        // value, the same value the new session gets below.
-        var cihazsizEngel = await Table.FirstOrDefaultAsync(w => w.Modul == req.Modul.GetValueOrDefault()
-            && w.Durum == KasaOturumDurum.Acik && w.CihazId == null && !w.RowIsDeleted);
-        if (cihazsizEngel is not null)
-            return status.Set(HttpStatusCode.Conflict, "Kasa yayını devam ediyor. Cihaz bağlantısı kesilen kasalar 1 dakika içinde otomatik kapatılacak.");
-
-        var yeni = new KasaOturum
-        {
-            AcilisKasaTutari = req.AcilisKasaTutari,
-            Modul = req.Modul.GetValueOrDefault()
-        };
-        // Default() runs first, and the opener and device are assigned after it, so these two
-        // values are the ones stored.
-        yeni.Default();
-        yeni.AcilisPersonelId = personelId.Value;
-        yeni.CihazId = cihazId;
-
-        // The opened event is published only after AddAsync, so it carries the saved Id and
-        // AcilisTarihi.
-        await AddAsync(yeni);
-        await _olayYayinServisi.YayinlaAsync(OlayKanal.Kasa, nameof(KasaOturum), yeni.Id, "KasaOturumuAcildi",
-            new { KasaOturumId = yeni.Id, yeni.Modul, yeni.AcilisKasaTutari, yeni.AcilisTarihi });
-        return await GetByIdAsync(yeni.Id);
     }
 
     /// <summary>Modülü yeni oturumla aynı olan, CihazId = null'lu (cihazsız) açık oturumların adisyonlarını yeni oturuma aktarır
@@ -149,7 +103,7 @@ public partial class KasaOturumServisi : MellanexService<RestoranDbContext, Kasa
     {
         // Query filters are bypassed so the device's application is still read when a global
         // filter would hide its row.
-        var uygulama = await _context.Cihazlar.IgnoreQueryFilters().Where(w => w.Id == cihazId).Select(s => s.Uygulama).FirstOrDefaultAsync();
+        var uygulama = await _context.Cihazlar.IgnoreQueryFilters().Where(w => w.Id == cihazId).Select(s => (CihazUygulamasi?)s.Uygulama).FirstOrDefaultAsync();
         // A device with no recorded application, or no row at all, is allowed to open a register.
         // Only a recorded application outside KasaAcabilenUygulamalar is refused.
         return uygulama == null || KasaAcabilenUygulamalar.Contains(uygulama.Value);
@@ -226,39 +180,9 @@ public partial class KasaOturumServisi : MellanexService<RestoranDbContext, Kasa
         // The event is published only after the commit, so listeners never see a close that was
         // not saved. If publishing fails, the session stays closed.
         await CommitAsync();
-        await _olayYayinServisi.YayinlaAsync(OlayKanal.KdsKasa, nameof(KasaOturum), oturum.Id, "KasaOturumuKapandi",
+        await _olayYayinServisi.YayinlaAsync(OlayKanal.Kasa, nameof(KasaOturum), oturum.Id, "KasaOturumuKapandi",
             new { KasaOturumId = oturum.Id, oturum.SayilanKapanisTutari, oturum.KapanisTarihi });
         return await GetByIdAsync(oturum.Id);
-    }
-
-    /// <summary>Kasa oturumuna bağlı adisyonların aktif (Bekliyor/Hazırlanıyor) KDS kayıtlarını toplu olarak Iptal'e çeker
-    /// (KDS ekranında takılı kalmalarını önler).</summary>
-    private async Task AktifKdsKayitlariniTemizleAsync(Guid kasaOturumId)
-    {
-        var adisyonIdleri = await _context.Adisyonlar.Where(w => w.KasaOturumId == kasaOturumId && !w.RowIsDeleted).Select(s => s.Id).ToListAsync();
-        // With no bills, or no active records, nothing is sent to the kitchen service and no alert
-        // is raised.
-        if (adisyonIdleri.Count == 0)
-            return;
-
-        // Only records in AktifKdsDurumlari (Bekliyor, Hazirlaniyor) are cancelled. Finished or
-        // already cancelled records keep their state.
-        var kayitlar = await _context.AdisyonDetayKdsKayitlari.Where(w => adisyonIdleri.Contains(w.AdisyonDetay!.AdisyonId) && AktifKdsDurumlari.Contains(w.Durum) && !w.RowIsDeleted).ToListAsync();
-        if (kayitlar.Count == 0)
-            return;
-
-        var kayitIdleri = kayitlar.Select(s => s.Id).ToList();
-        // Maps each record id to its bill's KosemId and the GrupNo of its bill group. BekleyenGrup
-        // is null when no group matches.
-        var kosem = (from k in kayitlar
-            join a in _context.Adisyonlar on k.AdisyonDetay!.AdisyonId equals a.Id
-            select new { k.Id, a.KosemId, BekleyenGrup = (int?)a.AdisyonGruplari.FirstOrDefault(g => g.Id == k.AdisyonDetay!.AdisyonGrupId)!.GrupNo }).ToDictionary(d => d.Id);
-
-        // All records are moved to Iptal in one call before the alerts are built from the same
-        // in-memory list.
-        await _kdsServisi.TopluDurumDegistirAsync(kayitIdleri, KdsDurum.Iptal);
-        await _kdsServisi.ZilliUyariAsync(
-            kayitlar.Select(k => new ZilliUyariTetikleme(kosem[k.Id].KosemId, k.AdisyonDetay!.AdisyonId, k.AdisyonDetay!.Id, kosem[k.Id].BekleyenGrup)).DistinctBy(d => d.BekleyenGrup));
     }
 
     /// <summary>

@@ -19,16 +19,16 @@ public class KdsServisi : MellanexService<RestoranDbContext, KdsKuyruk, KdsOncel
     // İzinli durum geçişleri: mevcut durum -> geçiş yapılabilecek durumlar.
     private static readonly Dictionary<KdsDurum, KdsDurum[]> GecerliGecisler = new()
     {
-        [KdsDurum.Bekliyor]    = [KdsDurum.Hazirlaniyor, KdsDurum.IptalEdildi],
-        [KdsDurum.Hazirlaniyor] = [KdsDurum.Hazirlandi, KdsDurum.IptalEdildi],
-        [KdsDurum.Hazirlandi]  = [KdsDurum.TeslimEdildi]
+        [KdsDurum.Bekliyor]    = [KdsDurum.Hazirlaniyor, KdsDurum.Iptal],
+        [KdsDurum.Hazirlaniyor] = [KdsDurum.Hazir, KdsDurum.Iptal],
+        [KdsDurum.Hazir]  = [KdsDurum.TeslimEdildi]
     };
 
     // Bir istasyon ekranında anlamlı, işlemi sürüyor sayılan durumlar.
-    private static readonly KdsDurum[] AktifDurumlar = [KdsDurum.Bekliyor, KdsDurum.Hazirlaniyor, KdsDurum.Hazirlandi];
+    private static readonly KdsDurum[] AktifDurumlar = [KdsDurum.Bekliyor, KdsDurum.Hazirlaniyor, KdsDurum.Hazir];
 
     // Bir kalemin tekrar üretilmesini engelleyen durumlar — IptalEdildi hariç tutuluyor.
-    private static readonly KdsDurum[] UretimBaslamisDurumlar = [KdsDurum.Bekliyor, KdsDurum.Hazirlaniyor, KdsDurum.Hazirlandi, KdsDurum.TeslimEdildi];
+    private static readonly KdsDurum[] UretimBaslamisDurumlar = [KdsDurum.Bekliyor, KdsDurum.Hazirlaniyor, KdsDurum.Hazir, KdsDurum.TeslimEdildi];
 
     private readonly IAktifPersonelServisi _aktifPersonelServisi;
     private readonly IOlayYayinServisi _olayYayinServisi;
@@ -57,7 +57,7 @@ public class KdsServisi : MellanexService<RestoranDbContext, KdsKuyruk, KdsOncel
 
     public Task<MellanexResultDto<KdsKuyrukRes>> HazirlamayaBaslaAsync(Guid id) => DurumDegistirAsync(id, KdsDurum.Hazirlaniyor, "HazirlanmayaBasladi");
 
-    public Task<MellanexResultDto<KdsKuyrukRes>> HazirlandiAsync(Guid id) => DurumDegistirAsync(id, KdsDurum.Hazirlandi, "Hazirlandi");
+    public Task<MellanexResultDto<KdsKuyrukRes>> HazirlandiAsync(Guid id) => DurumDegistirAsync(id, KdsDurum.Hazir, "Hazirlandi");
 
     public Task<MellanexResultDto<KdsKuyrukRes>> TeslimEtAsync(Guid id) => DurumDegistirAsync(id, KdsDurum.TeslimEdildi, "TeslimEdildi");
 
@@ -139,12 +139,12 @@ public class KdsServisi : MellanexService<RestoranDbContext, KdsKuyruk, KdsOncel
         var kayit = await Table.FirstOrDefaultAsync(w => w.AdisyonKalemId == adisyonKalemId && !w.RowIsDeleted);
         // Only Bekliyor and Hazirlaniyor list IptalEdildi. A Hazirlandi, delivered or already
         // cancelled record is left unchanged, and the caller gets no signal.
-        if (kayit is null || !GecerliGecisler.TryGetValue(kayit.Durum, out var gecisler) || !gecisler.Contains(KdsDurum.IptalEdildi))
+        if (kayit is null || !GecerliGecisler.TryGetValue(kayit.Durum, out var gecisler) || !gecisler.Contains(KdsDurum.Iptal))
         {
             return;
         }
 
-        kayit.Durum = KdsDurum.IptalEdildi;
+        kayit.Durum = KdsDurum.Iptal;
         await CommitAsync();
         await OlayYayinlaAsync(kayit.Id, "KuyruktanCikarildi", kayit);
     }
@@ -226,7 +226,7 @@ public class KdsServisi : MellanexService<RestoranDbContext, KdsKuyruk, KdsOncel
             kayit.HazirlayanPersonelId = aktifPersonelId;
             kayit.HazirlamayaBaslamaTarihi = simdi;
         }
-        else if (yeniDurum == KdsDurum.Hazirlandi)
+        else if (yeniDurum == KdsDurum.Hazir)
         {
             kayit.HazirTarihi = simdi;
         }
@@ -247,6 +247,6 @@ public class KdsServisi : MellanexService<RestoranDbContext, KdsKuyruk, KdsOncel
     /// fields must fetch the record.
     /// </summary>
     private Task OlayYayinlaAsync(Guid kuyrukId, string olayTipi, KdsKuyruk kayit) =>
-        _olayYayinServisi.YayinlaAsync(OlayKanal.KdsKuyruk, nameof(KdsKuyruk), kuyrukId, olayTipi,
+        _olayYayinServisi.YayinlaAsync(OlayKanal.Kds, nameof(KdsKuyruk), kuyrukId, olayTipi,
             new { kayit.Id, kayit.AdisyonKalemId, kayit.IstasyonId, kayit.Durum, kayit.Oncelik });
 }

@@ -33,7 +33,7 @@ public class KonaklamaServisi : IKonaklamaServisi
     public async Task<MellanexResultDto<IEnumerable<KonaklamaRes>>> AcikListeGetirAsync()
     {
         var list = await _context.Konaklamalar
-            .Where(k => k.Durum == KonaklamaDurumu.Aktif && !k.RowIsDeleted)
+            .Where(k => k.Durum == KonaklamaDurumu.Acik && !k.RowIsDeleted)
             .OrderBy(k => k.GirisZamani)
             .Select(Projeksiyon())
             .ToListAsync();
@@ -77,7 +77,7 @@ public class KonaklamaServisi : IKonaklamaServisi
         if (konaklama == null)
             return status.Set(HttpStatusCode.NotFound, "Konaklama bulunamadı.");
 
-        if (konaklama.Durum != KonaklamaDurumu.Aktif)
+        if (konaklama.Durum != KonaklamaDurumu.Acik)
             return status.Set(HttpStatusCode.Conflict, "Konaklama açık değil.");
 
         // Falls back to the stay's own staff id when no active staff member is resolved, so every
@@ -86,7 +86,7 @@ public class KonaklamaServisi : IKonaklamaServisi
 
         // An undefined numeric value sent in the request is stored and totalled as an extra charge
         // instead of being rejected.
-        var tur = Enum.IsDefined(req.Tur) ? req.Tur : KonaklamaHareketTuru.EkUcret;
+        var tur = Enum.IsDefined(req.Tur) ? req.Tur : KonaklamaHareketTuru.Ekstra;
 
         await _context.KonaklamaHareketleri.AddAsync(new KonaklamaHareket
         {
@@ -101,7 +101,7 @@ public class KonaklamaServisi : IKonaklamaServisi
         // Charges raise ToplamTutar and payments raise OdenenTutar. Any other defined type,
         // including a refund, lowers OdenenTutar, so a refund of 200 against 500 paid leaves 300
         // paid and the balance grows by 200.
-        if (tur is KonaklamaHareketTuru.OdaUcret or KonaklamaHareketTuru.EkUcret)
+        if (tur is KonaklamaHareketTuru.OdaUcreti or KonaklamaHareketTuru.Ekstra)
             konaklama.ToplamTutar += req.Tutar;
         else if (tur == KonaklamaHareketTuru.Odeme)
             konaklama.OdenenTutar += req.Tutar;
@@ -128,18 +128,18 @@ public class KonaklamaServisi : IKonaklamaServisi
 
         // Only active stays can be checked out, so a second check-out of the same stay returns
         // Conflict and leaves CikisZamani unchanged.
-        if (konaklama.Durum != KonaklamaDurumu.Aktif)
+        if (konaklama.Durum != KonaklamaDurumu.Acik)
             return status.Set(HttpStatusCode.Conflict, "Konaklama açık değil.");
 
         // Status, exit time, room and reservation changes are all saved by the single
         // SaveChangesAsync below, so they are written together.
-        konaklama.Durum = KonaklamaDurumu.Cikti;
+        konaklama.Durum = KonaklamaDurumu.Kapandi;
         konaklama.CikisZamani = DateTime.SpecifyKind(DateTime.Now, DateTimeKind.Unspecified);
 
         var oda = await _context.Odalar.FirstOrDefaultAsync(o => o.Id == konaklama.OdaId && !o.RowIsDeleted);
         // A missing or soft-deleted room does not block check-out; the stay still closes.
         if (oda != null)
-            oda.Durum = OdaDurumu.Temizleniyor;
+            oda.Durum = OdaDurumu.Temizlenecek;
 
         if (konaklama.RezervasyonId != null)
         {
@@ -147,7 +147,7 @@ public class KonaklamaServisi : IKonaklamaServisi
             // marked Tamamlandi.
             var rez = await _context.Rezervasyonlar.FirstOrDefaultAsync(r => r.Id == konaklama.RezervasyonId);
             if (rez != null)
-                rez.Durum = RezervasyonDurumu.Tamamlandi;
+                rez.Durum = RezervasyonDurumu.CikisYapildi;
         }
 
         await _context.SaveChangesAsync();
@@ -164,7 +164,7 @@ public class KonaklamaServisi : IKonaklamaServisi
         // The stays are loaded once and matched in memory, so the room loop below sends no query
         // per room.
         var aktifKonaklamalar = await _context.Konaklamalar
-            .Where(k => k.Durum == KonaklamaDurumu.Aktif && !k.RowIsDeleted)
+            .Where(k => k.Durum == KonaklamaDurumu.Acik && !k.RowIsDeleted)
             .Select(k => new { k.OdaId, k.Id, k.GirisZamani, MisafirAdi = k.Misafir != null ? k.Misafir.Ad + " " + k.Misafir.Soyad : null })
             .ToListAsync();
 

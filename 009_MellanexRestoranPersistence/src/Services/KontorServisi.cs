@@ -44,7 +44,7 @@ public class KontorServisi : IKontorServisi
         // OncekiBakiye from the current balance. For example, with 250 and a deduction of 30, the
         // log shows 250 before and 220 after. Swapping the two lines would log 220 as the balance
         // before.
-        HareketYaz(cuzdan, KontorHareketTuru.Harcama, miktar, cuzdan.Bakiye - miktar, belgeId, aciklama);
+        HareketYaz(cuzdan, KontorHareketTuru.Dusum, miktar, cuzdan.Bakiye - miktar, belgeId, aciklama);
         cuzdan.Bakiye -= miktar;
         await fac.SaveChangesAsync();
     }
@@ -94,9 +94,9 @@ public class KontorServisi : IKontorServisi
     {
         // Only the first tenant-owned, non-deleted wallet is used. When none exists, one is
         // created with balance 0 and the default low-balance threshold of 100.
-        var cuzdan = await fac.KontorCuzdanlari.FirstOrDefaultAsync(c => c.SahipTipi == KontorSahipTipi.Tenant && !c.RowIsDeleted);
+        var cuzdan = await fac.KontorCuzdanlari.FirstOrDefaultAsync(c => c.SahipTipi == KontorSahipTipi.Isletme && !c.RowIsDeleted);
         if (cuzdan != null) { return cuzdan; }
-        cuzdan = new KontorCuzdani { SahipTipi = KontorSahipTipi.Tenant, Bakiye = 0, DusukBakiyeEsigi = DusukBakiyeVarsayilan };
+        cuzdan = new KontorCuzdani { SahipTipi = KontorSahipTipi.Isletme, Bakiye = 0, DusukBakiyeEsigi = DusukBakiyeVarsayilan };
         await fac.KontorCuzdanlari.AddAsync(cuzdan);
         // This saves right away so the wallet has its Id before any movement record stores it as
         // CuzdaniId.

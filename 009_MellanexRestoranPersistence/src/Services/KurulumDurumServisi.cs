@@ -114,7 +114,7 @@ public class KurulumDurumServisi : IKurulumDurumServisi
         // requested value is used only when neither exists.
         if (kurulumTuru.BeklenenTur.HasValue)
         {
-            return kurulumTuru.BeklenenTur == KurulumTuru.SubeYerel;
+            return kurulumTuru.BeklenenTur == KurulumTuru.Sube;
         }
         return profilKaynagi.Profil?.SubeKurulumuMu ?? istenen;
     }
@@ -208,8 +208,8 @@ public class KurulumDurumServisi : IKurulumDurumServisi
             context.Yazicilar.Add(mevcut);
         }
         mevcut.Ad = yaziciAdi;
-        mevcut.Tip = YaziciTip.Ethernet;
-        mevcut.KullanimYeri = YaziciKullanimYeri.MutfakFisi;
+        mevcut.Tip = YaziciTip.Tcp;
+        mevcut.KullanimYeri = YaziciKullanimYeri.Mutfak;
         mevcut.Adres = adres;
         // A zero or negative port falls back to 9100 and a non-positive width to 48 characters.
         mevcut.Port = req.YaziciPortu > 0 ? req.YaziciPortu : 9100;
@@ -293,7 +293,7 @@ public class KurulumDurumServisi : IKurulumDurumServisi
         // codes stay unique within this request too.
         List<string> urunKodlari = await context.Urunler.IgnoreQueryFilters().Where(w => !w.RowIsDeleted).Select(w => w.UrunKodu).ToListAsync();
         // Products are tagged Normal when the restaurant module is licensed, otherwise Dukkan.
-        UrunModulu modul = lisansModulDenetleyici.ModulAcikMi(LisansModulu.Restoran) ? UrunModulu.Normal : UrunModulu.Dukkan;
+        UrunModulu modul = lisansModulDenetleyici.ModulAcikMi(LisansModulu.Restoran) ? UrunModulu.Restoran : UrunModulu.HizliSatis;
         // Sira follows the order of the request; existing products are re-sorted to their new
         // position and their price is overwritten.
         short sira = 1;
@@ -405,7 +405,7 @@ public class KurulumDurumServisi : IKurulumDurumServisi
         Sube? merkez = await context.Subeler.IgnoreQueryFilters().Where(w => !w.RowIsDeleted).OrderByDescending(o => o.MerkezMi).FirstOrDefaultAsync();
         durum.BeklenenKurulumTuru = kurulumTuru.BeklenenTur;
         durum.SubeKurulumuMu = kurulumTuru.BeklenenTur.HasValue
-            ? kurulumTuru.BeklenenTur == KurulumTuru.SubeYerel
+            ? kurulumTuru.BeklenenTur == KurulumTuru.Sube
             : profil?.SubeKurulumuMu ?? merkez?.MerkezMi == false;
         durum.KurulumSubeSlug = profil?.BuKurulumSubeSlug;
         durum.KurulumSubeAdi = profil?.Subeler.FirstOrDefault(w => w.Slug == profil.BuKurulumSubeSlug)?.Ad;

@@ -93,7 +93,7 @@ public class KurulumModulAdimlari : IKurulumModulAdimlari
             {
                 Kod = hesapKodu,
                 Ad = kasaAdi,
-                Tur = Domain.Enums.HesapTuru.Kupur,
+                Tur = Domain.Enums.HesapTuru.Kasa,
                 RowIsActive = true
             });
 

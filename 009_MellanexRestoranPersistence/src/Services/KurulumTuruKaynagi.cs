@@ -84,7 +84,7 @@ public class KurulumTuruKaynagi : IKurulumTuruKaynagi
     /// <inheritdoc />
     public async Task<PersonelRol> UstRolAsync()
     {
-        return await SubeKurulumuMuAsync() ? PersonelRol.OnMuhasebeci : PersonelRol.Yonetici;
+        return await SubeKurulumuMuAsync() ? PersonelRol.Yonetici : PersonelRol.Yonetici;
     }
 
     /// <inheritdoc />
@@ -92,7 +92,7 @@ public class KurulumTuruKaynagi : IKurulumTuruKaynagi
     {
         // OnbellekMuhasebeci counts as a top role only in branch installs; the branch check runs
         // only for that role.
-        return rol == PersonelRol.Yonetici || (rol == PersonelRol.OnMuhasebeci && await SubeKurulumuMuAsync());
+        return rol == PersonelRol.Yonetici || (rol == PersonelRol.Yonetici && await SubeKurulumuMuAsync());
     }
 
     /// <inheritdoc />

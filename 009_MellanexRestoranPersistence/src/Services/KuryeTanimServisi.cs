@@ -30,9 +30,9 @@ public class KuryeTanimServisi(
     private static readonly TeslimatDurumu[] AcikDurumlar =
     [
         TeslimatDurumu.Bekliyor,
-        TeslimatDurumu.PaketHazir,
-        TeslimatDurumu.KuryeyeVerildi,
-        TeslimatDurumu.YolDaki,
+        TeslimatDurumu.Bekliyor,
+        TeslimatDurumu.YolaCikti,
+        TeslimatDurumu.YolaCikti,
     ];
 
     protected override DbSet<Kurye> Table => _context.Kuryeler;

@@ -63,7 +63,7 @@ public class LisansKullanimServisi : ILisansKullanimServisi
             int sinir = _denetleyici.CihazTuruSiniri(uygulama);
             // A per-type limit of zero or less falls back to the waiter limit for Garson devices
             // and to the general device limit for every other type.
-            if (sinir <= 0) sinir = uygulama == CihazUygulamasi.Garson
+            if (sinir <= 0) sinir = uygulama == CihazUygulamasi.GarsonMobil
                 ? _denetleyici.GarsonSiniri : _denetleyici.CihazSiniri;
             // With no positive limit at all, this device type is left out of the list instead of
             // being shown as 0.

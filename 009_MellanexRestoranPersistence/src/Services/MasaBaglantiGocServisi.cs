@@ -23,7 +23,7 @@ public class MasaBaglantiGocServisi
         _context.TumSubeleriGoster = true;
         // Tüm şubelerin kayıtlarına bakabilmek için global süzgeçler devre dışı bırakılır.
         List<AdisyonMasa> baglantilar = await _context.AdisyonMasalari.IgnoreQueryFilters()
-            .Where(w => w.RowIsActive && !w.RowIsDeleted && (w.Adisyon == null || w.Adisyon.RowIsDeleted || w.Adisyon.Durum != AdisyonDurumu.Acik))
+            .Where(w => w.RowIsActive && !w.RowIsDeleted && (w.Adisyon == null || w.Adisyon.RowIsDeleted || w.Adisyon.Durum != AdisyonDurum.Acik))
             .ToListAsync();
         // When nothing matches, the save is skipped.
         if (baglantilar.Count == 0) return;

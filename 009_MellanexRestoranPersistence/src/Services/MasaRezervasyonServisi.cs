@@ -77,7 +77,7 @@ public class MasaRezervasyonServisi : IMasaRezervasyonServisi
             BeklemeDakika = req.BeklemeDakika,
             KisiSayisi = req.KisiSayisi < 1 ? (short)1 : req.KisiSayisi,
             Not = Kirp(req.Not, 250),
-            Durum = MasaRezervasyonDurumu.Aktif,
+            Durum = MasaRezervasyonDurumu.Bekliyor,
             PersonelId = await _aktifPersonel.IdGetirAsync()
         };
         _context.MasaRezervasyonlari.Add(kayit);
@@ -212,7 +212,7 @@ public class MasaRezervasyonServisi : IMasaRezervasyonServisi
         // The cutoff is midnight local time, so a booking made earlier today keeps the table
         // reserved until the day ends, even after its time has passed.
         var bugun = DateTime.Now.Date;
-        var rezervasyon = await _context.MasaRezervasyonlari.Where(w => w.MasaId == masaId && !w.RowIsDeleted && w.Durum == MasaRezervasyonDurumu.Aktif && w.RezervasyonSaati >= bugun).OrderBy(w => w.RezervasyonSaati).FirstOrDefaultAsync();
+        var rezervasyon = await _context.MasaRezervasyonlari.Where(w => w.MasaId == masaId && !w.RowIsDeleted && w.Durum == MasaRezervasyonDurumu.Bekliyor && w.RezervasyonSaati >= bugun).OrderBy(w => w.RezervasyonSaati).FirstOrDefaultAsync();
         masa.RezerveMi = rezervasyon != null;
         masa.RezerveSaati = rezervasyon?.RezervasyonSaati;
         masa.RezerveMusteri = rezervasyon?.MusteriAdi;
@@ -223,7 +223,7 @@ public class MasaRezervasyonServisi : IMasaRezervasyonServisi
         await _context.SaveChangesAsync();
         // This always publishes, even when no field changed, so listeners get an event on every
         // refresh.
-        await _olayYayinServisi.YayinlaAsync(OlayKanal.Masa, "Masa", masa.Id, masa.RezerveMi ? "MasaRezerveEdildi" : "MasaRezervasyonuKaldirildi", new
+        await _olayYayinServisi.YayinlaAsync(OlayKanal.Pos, "Masa", masa.Id, masa.RezerveMi ? "MasaRezerveEdildi" : "MasaRezervasyonuKaldirildi", new
         {
             Id = masa.Id,
             MasaNo = masa.MasaNo,

@@ -12,7 +12,8 @@ using Mellanex.Restoran.Domain.Entities;
 
 namespace Mellanex.Restoran.Persistence.Services;
 
-public class MasaService(IOlayYayinServisi olayYayinServisi) : RestoranCrudServisi<Masa, MasaReq, MasaRes>, IMasaService
+public class MasaService(Mellanex.Restoran.Persistence.Contexts.RestoranDbContext context, Microsoft.Extensions.Localization.IStringLocalizer<Mellanex.Library.Localization.MellanexResource> localizer, IOlayYayinServisi olayYayinServisi)
+    : RestoranCrudServisi<Masa, MasaReq, MasaRes>(context, localizer, olayYayinServisi), IMasaService
 {
     #region Fields
 
@@ -127,12 +128,12 @@ public class MasaService(IOlayYayinServisi olayYayinServisi) : RestoranCrudServi
 
     private Task<bool> MasadaAcikAdisyonVarMiAsync(Guid masaId)
         => _context.Adisyonlar.AnyAsync(w => w.MasaId == masaId
-                                             && w.Durum == AdisyonDurumu.Acik
+                                             && w.Durum == AdisyonDurum.Acik
                                              && !w.RowIsDeleted);
 
     private Task OlayYayinlaAsync(Masa masa)
         => olayYayinServisi.YayinlaAsync(
-            OlayKanal.Bilgisayar,
+            OlayKanal.Pos,
             "Masa",
             masa.Id,
             masa.RezerveMi ? "MasaRezerveEdildi" : "MasaRezervasyonuKaldirildi",
@@ -167,7 +168,7 @@ public class MasaService(IOlayYayinServisi olayYayinServisi) : RestoranCrudServi
         // checks run first and a base failure short-circuits before this query.
         return !await _context.Adisyonlar
                    .AnyAsync(w => w.MasaId == entity.Id
-                                  && w.Durum == AdisyonDurumu.Acik
+                                  && w.Durum == AdisyonDurum.Acik
                                   && !w.RowIsDeleted)
                || KullanimdaHatasiVer(status, "Masada açık adisyon olduğu için silinemez.");
     }

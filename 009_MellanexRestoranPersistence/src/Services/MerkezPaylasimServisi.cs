@@ -108,13 +108,13 @@ public class MerkezPaylasimServisi : IMerkezPaylasimServisi
 	{
 		Dictionary<PaylasimTablosu, bool> dahiller = new Dictionary<PaylasimTablosu, bool>
 		{
-			[PaylasimTablosu.Secenek] = sablon.SeceneklerDahil,
-			[PaylasimTablosu.SecenekGrubu] = sablon.SeceneklerDahil,
-			[PaylasimTablosu.UrunRecete] = sablon.RecetelerDahil,
-			[PaylasimTablosu.PorsiyonRecete] = sablon.RecetelerDahil,
-			[PaylasimTablosu.KomboBilesen] = sablon.KombolarDahil,
-			[PaylasimTablosu.Salon] = sablon.MekanDahil,
-			[PaylasimTablosu.Masa] = sablon.MekanDahil
+			[PaylasimTablosu.Secenekler] = sablon.SeceneklerDahil,
+			[PaylasimTablosu.SecenekGruplari] = sablon.SeceneklerDahil,
+			[PaylasimTablosu.Receteler] = sablon.RecetelerDahil,
+			[PaylasimTablosu.Receteler] = sablon.RecetelerDahil,
+			[PaylasimTablosu.KomboBilesenleri] = sablon.KombolarDahil,
+			[PaylasimTablosu.Salonlar] = sablon.MekanDahil,
+			[PaylasimTablosu.Masalar] = sablon.MekanDahil
 		};
 
 		// Every enum value gets an entry. Tables tied to a flag follow that flag, and all other
@@ -139,10 +139,10 @@ public class MerkezPaylasimServisi : IMerkezPaylasimServisi
 
 		// Each flag is derived from one representative table only, for example Salon for the venue
 		// flag and not Masa.
-		sablon.SeceneklerDahil = Dahil(PaylasimTablosu.Secenek);
-		sablon.RecetelerDahil = Dahil(PaylasimTablosu.UrunRecete);
-		sablon.KombolarDahil = Dahil(PaylasimTablosu.KomboBilesen);
-		sablon.MekanDahil = Dahil(PaylasimTablosu.Salon);
+		sablon.SeceneklerDahil = Dahil(PaylasimTablosu.Secenekler);
+		sablon.RecetelerDahil = Dahil(PaylasimTablosu.Receteler);
+		sablon.KombolarDahil = Dahil(PaylasimTablosu.KomboBilesenleri);
+		sablon.MekanDahil = Dahil(PaylasimTablosu.Salonlar);
 		sablon.TabloAyarlari = JsonSerializer.Serialize(ayarlar, JsonAyar);
 	}
 
@@ -273,7 +273,7 @@ public class MerkezPaylasimServisi : IMerkezPaylasimServisi
 			return status.Set(HttpStatusCode.BadRequest, "Bu istek artık beklemede değil.");
 		}
 
-		istek.Durum = PaylasimDurumu.Onayli;
+		istek.Durum = PaylasimDurumu.Onaylandi;
 		istek.YanitTarihi = DateTime.UtcNow;
 		await this.context.SaveChangesAsync();
 
@@ -332,7 +332,7 @@ public class MerkezPaylasimServisi : IMerkezPaylasimServisi
 		status.Result = new PaylasimDurumRes
 		{
 			Durum = istek.Durum,
-			Token = istek.Durum == PaylasimDurumu.Onayli ? istek.Token : null,
+			Token = istek.Durum == PaylasimDurumu.Onaylandi ? istek.Token : null,
 			RedNedeni = istek.RedNedeni
 		};
 
@@ -353,7 +353,7 @@ public class MerkezPaylasimServisi : IMerkezPaylasimServisi
 
 		// Pending, rejected and already-completed requests all get 403 here, which is what makes
 		// the token single-use.
-		if (istek == null || istek.Durum != PaylasimDurumu.Onayli)
+		if (istek == null || istek.Durum != PaylasimDurumu.Onaylandi)
 		{
 			return status.Set(HttpStatusCode.Forbidden, "Geçersiz ya da onaylanmamış paylaşım anahtarı.");
 		}
@@ -600,7 +600,7 @@ public class MerkezPaylasimServisi : IMerkezPaylasimServisi
 		// Only columns marked Serbest stay in the package; every locked column is removed for each
 		// table.
 		PaylasimPaketSuzgeci.Uygula(paket, ayarlar, tablo => this.katalog.Sutunlar(tablo)
-			.Where(w => w.Kilit == PaylasimSutunKilidi.Serbest)
+			.Where(w => w.Kilit == PaylasimSutunKilidi.Yok)
 			.Select(s => s.Ad));
 
 		return paket;
@@ -690,13 +690,13 @@ public class MerkezPaylasimServisi : IMerkezPaylasimServisi
 				: [];
 		}
 
-		paket.KdsIstasyonlari = await Cek(PaylasimTablosu.KdsIstasyon, this.katalog.KdsIstasyonlari());
-		paket.OlcuBirimleri = await Cek(PaylasimTablosu.OlcuBirimi, this.katalog.Merkezi<OlcuBirimi>());
-		paket.Tedarikciler = await Cek(PaylasimTablosu.Tedarikci, this.katalog.Merkezi<Tedarikci>());
-		paket.OdemeTipleri = await Cek(PaylasimTablosu.OdemeTipi, this.katalog.Merkezi<OdemeTipi>());
-		paket.GiderTurleri = await Cek(PaylasimTablosu.GiderTuru, this.katalog.Merkezi<GiderTuru>());
-		paket.CariGruplari = await Cek(PaylasimTablosu.CariGrup, this.katalog.Merkezi<CariGrup>());
-		paket.SecenekSablonlari = await Cek(PaylasimTablosu.SecenekSablonu, this.katalog.Merkezi<SecenekSablonu>());
+		paket.KdsIstasyonlari = await Cek(PaylasimTablosu.KdsIstasyonlari, this.katalog.KdsIstasyonlari());
+		paket.OlcuBirimleri = await Cek(PaylasimTablosu.OlcuBirimleri, this.katalog.Merkezi<OlcuBirimi>());
+		paket.Tedarikciler = await Cek(PaylasimTablosu.Tedarikciler, this.katalog.Merkezi<Tedarikci>());
+		paket.OdemeTipleri = await Cek(PaylasimTablosu.OdemeTipleri, this.katalog.Merkezi<OdemeTipi>());
+		paket.GiderTurleri = await Cek(PaylasimTablosu.GiderTurleri, this.katalog.Merkezi<GiderTuru>());
+		paket.CariGruplari = await Cek(PaylasimTablosu.CariGruplari, this.katalog.Merkezi<CariGrup>());
+		paket.SecenekSablonlari = await Cek(PaylasimTablosu.SecenekSablonlari, this.katalog.Merkezi<SecenekSablonu>());
 	}
 
 	/// <summary>Bir şablonu yönetim listesi özetine çevirir.</summary>
@@ -781,7 +781,7 @@ public class MerkezPaylasimServisi : IMerkezPaylasimServisi
 	private Task IstekDegistiAsync(MerkezPaylasimIstegi istek)
 	{
 		return this.olayYayinServisi.YayinlaAsync(
-			OlayKanal.PaylasimIstegi,
+			OlayKanal.Tanim,
 			"PaylasimIstegi",
 			istek.Id,
 			"PaylasimIstegiDegisti",

@@ -398,7 +398,7 @@ public class MuhasebeFisiServisi : MellanexService<RestoranDbContext, MuhasebeFi
     {
         var fis = new MuhasebeFisi
         {
-            FisTuru = Domain.Enums.FisTuru.Ziyan,
+            FisTuru = Domain.Enums.FisTuru.Mahsup,
             Tarih = tarih,
             Aciklama = aciklama,
             BorcToplam = Yuvarla(satirlar.Sum(s => s.Borc)),
@@ -485,7 +485,7 @@ public class MuhasebeFisiServisi : MellanexService<RestoranDbContext, MuhasebeFi
         // A period counts as closed when any non-deleted voucher of type Ziyan has a date in the
         // range. Every voucher written by KapanisFisiYazAsync has that type, so a second closing
         // of the same range is rejected while the first one is still present.
-        return Table.AsNoTracking().AnyAsync(f => !f.RowIsDeleted && f.FisTuru == Domain.Enums.FisTuru.Ziyan && f.Tarih >= bas && f.Tarih < bit);
+        return Table.AsNoTracking().AnyAsync(f => !f.RowIsDeleted && f.FisTuru == Domain.Enums.FisTuru.Mahsup && f.Tarih >= bas && f.Tarih < bit);
     }
 
     /// <summary>Hesap planındaki silinmemiş hesapların kod-ad sözlüğü.</summary>

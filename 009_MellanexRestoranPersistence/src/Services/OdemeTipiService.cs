@@ -68,7 +68,7 @@ namespace Mellanex.Restoran.Persistence.Services
             entity.NakitMi = entity.Tur == OdemeTuru.Nakit;
             // An AcikHesap type is always treated as an account (cari) payment, whatever the
             // request says.
-            entity.CariMi = dto.CariMi || entity.Tur == OdemeTuru.AcikHesap;
+            entity.CariMi = dto.CariMi || entity.Tur == OdemeTuru.Cari;
             // Account payments never count into the till, even if KasayaGirer is requested.
             entity.KasayaGirer = dto.KasayaGirer && !entity.CariMi;
             entity.OkcyeGonderilsinMi = dto.OkcyeGonderilsinMi;
@@ -91,7 +91,7 @@ namespace Mellanex.Restoran.Persistence.Services
             if (!dto.OkcyeGonderilsinMi) return null;
             return dto.OkcIslemTuru is { } tur && Enum.IsDefined(tur)
                 ? tur
-                : OkcIslemTuru.Satis;
+                : OkcIslemTuru.KartOkutulur;
         }
 
         private static void SaglayiciyiUygula(OdemeTipi entity, OdemeTipiReq dto)

@@ -93,7 +93,7 @@ public partial class OturumServisi : IOturumServisi
     /// <summary>Personelin o anki cihaz oturumunu gecerli sayar mi.</summary>
     public async Task<bool> OturumGecerliMiAsync(Guid personelId, string cihazKimligi)
     {
-        return await this.GecersizlikNedeniAsync(personelId, cihazKimligi, null) == OturumGecersizlikNedeni.Gecerli;
+        return await this.GecersizlikNedeniAsync(personelId, cihazKimligi, null) == OturumGecersizlikNedeni.Yok;
     }
 
     /// <summary>
@@ -106,7 +106,7 @@ public partial class OturumServisi : IOturumServisi
         // rejected.
         if (string.IsNullOrWhiteSpace(cihazKimligi))
         {
-            return OturumGecersizlikNedeni.Gecerli;
+            return OturumGecersizlikNedeni.Yok;
         }
         // Soft-deleted rows are excluded by hand because query filters are ignored. The same
         // applies to the other session queries in this class.
@@ -117,7 +117,7 @@ public partial class OturumServisi : IOturumServisi
         // An open session on this very device always wins, whatever the token time.
         if (oturumlar.Any(o => !o.KapanisTarihi.HasValue && o.CihazKimligi == cihazKimligi))
         {
-            return OturumGecersizlikNedeni.Gecerli;
+            return OturumGecersizlikNedeni.Yok;
         }
         bool baskaCihazdaAcik = oturumlar.Any(o => !o.KapanisTarihi.HasValue && o.CihazKimligi != cihazKimligi);
         List<DateTime> kapanislar = oturumlar
@@ -129,12 +129,12 @@ public partial class OturumServisi : IOturumServisi
         // open session anywhere, is treated as valid.
         if (!baskaCihazdaAcik || kapanislar.Count == 0)
         {
-            return OturumGecersizlikNedeni.Gecerli;
+            return OturumGecersizlikNedeni.Yok;
         }
         // The latest close on this device decides the outcome. A token issued after that close and
         // within 30 seconds still counts as valid, even though another device now holds the open
         // session.
-        return OturumServisi.TazeGirisMi(jetonUretimTarihi, kapanislar.Max()) ? OturumGecersizlikNedeni.Gecerli : OturumGecersizlikNedeni.BaskaCihazdaOturumAcildi;
+        return OturumServisi.TazeGirisMi(jetonUretimTarihi, kapanislar.Max()) ? OturumGecersizlikNedeni.Yok : OturumGecersizlikNedeni.HesapBaskaCihazda;
     }
 
     /// <summary>
@@ -172,14 +172,14 @@ public partial class OturumServisi : IOturumServisi
 
     private async Task<string> MobilUygulamaHatasiAsync(PersonelRol rol, CihazUygulamasi uygulama)
     {
-        if (uygulama == CihazUygulamasi.Mudur)
+        if (uygulama == CihazUygulamasi.MudurMobil)
         {
             // The Manager app is for branch managers only. The Boss app is refused to branch
             // managers and to anyone on a branch installation.
             string str = (rol == PersonelRol.SubeMuduru ? null : "Müdür uygulamasını yalnız şube müdürleri kullanabilir. Merkez yöneticileri Boss uygulamasını kullanır.");
             return str;
         }
-        if (uygulama != CihazUygulamasi.Boss)
+        if (uygulama != CihazUygulamasi.BossMobil)
         {
             return null;
         }
@@ -307,7 +307,7 @@ public partial class OturumServisi : IOturumServisi
 
     private static bool GarsonUygulamasiMi(CihazUygulamasi uygulama)
     {
-        return uygulama == CihazUygulamasi.Garson;
+        return uygulama == CihazUygulamasi.GarsonMobil;
     }
 
     private async Task<List<string>> DigerOturumlariKapatAsync(Guid personelId, Guid cihazId)
@@ -354,11 +354,11 @@ public partial class OturumServisi : IOturumServisi
     {
         // Only waiter devices take part in this rotation. The general device quota skips waiter
         // devices and does not reject them.
-        if (cihaz.Uygulama != CihazUygulamasi.Garson)
+        if (cihaz.Uygulama != CihazUygulamasi.GarsonMobil)
         {
             return new List<string>();
         }
-        int sinir = this._lisansModulDenetleyici.CihazTuruSiniri(CihazUygulamasi.Garson);
+        int sinir = this._lisansModulDenetleyici.CihazTuruSiniri(CihazUygulamasi.GarsonMobil);
         if (sinir <= 0)
         {
             sinir = this._lisansModulDenetleyici.GarsonSiniri;
@@ -368,7 +368,7 @@ public partial class OturumServisi : IOturumServisi
             return new List<string>();
         }
         List<PersonelOturum> list = await this._context.PersonelOturumlari.IgnoreQueryFilters().Include(i => i.Cihaz)
-            .Where(w => w.KapanisTarihi == null && !w.RowIsDeleted && w.CihazId != cihaz.Id && w.Cihaz.Uygulama == CihazUygulamasi.Garson && !w.Cihaz.RowIsDeleted)
+            .Where(w => w.KapanisTarihi == null && !w.RowIsDeleted && w.CihazId != cihaz.Id && w.Cihaz.Uygulama == CihazUygulamasi.GarsonMobil && !w.Cihaz.RowIsDeleted)
             .OrderBy(o => o.BaslangicTarihi)
             .ToListAsync(new System.Threading.CancellationToken());
         // Each device is ranked by its oldest open session, so the device that has been in use

@@ -29,15 +29,15 @@ public class PazarYeriSiparisServisi(RestoranDbContext context, IStringLocalizer
     // Geçerli durum geçişleri
     private static readonly Dictionary<PazarYeriSiparisDurum, PazarYeriSiparisDurum[]> GecerliGecisler = new()
     {
-        [PazarYeriSiparisDurum.Geldi] = [PazarYeriSiparisDurum.Onaylandi, PazarYeriSiparisDurum.IptalEdilmis],
-        [PazarYeriSiparisDurum.Onaylandi] = [PazarYeriSiparisDurum.Hazirlandi, PazarYeriSiparisDurum.IptalEdilmis],
-        [PazarYeriSiparisDurum.Hazirlandi] = [PazarYeriSiparisDurum.YolaCikti, PazarYeriSiparisDurum.IptalEdilmis],
-        [PazarYeriSiparisDurum.YolaCikti] = [PazarYeriSiparisDurum.Teslim, PazarYeriSiparisDurum.IptalEdilmis],
+        [PazarYeriSiparisDurum.Yeni] = [PazarYeriSiparisDurum.KabulEdildi, PazarYeriSiparisDurum.IptalEdildi],
+        [PazarYeriSiparisDurum.KabulEdildi] = [PazarYeriSiparisDurum.Hazir, PazarYeriSiparisDurum.IptalEdildi],
+        [PazarYeriSiparisDurum.Hazir] = [PazarYeriSiparisDurum.YolaCikti, PazarYeriSiparisDurum.IptalEdildi],
+        [PazarYeriSiparisDurum.YolaCikti] = [PazarYeriSiparisDurum.TeslimEdildi, PazarYeriSiparisDurum.IptalEdildi],
     };
 
     // Canlı görünümde yer alan durumlar
     private static readonly PazarYeriSiparisDurum[] AktifDurumlar =
-        [PazarYeriSiparisDurum.Geldi, PazarYeriSiparisDurum.Onaylandi, PazarYeriSiparisDurum.Hazirlandi, PazarYeriSiparisDurum.YolaCikti];
+        [PazarYeriSiparisDurum.Yeni, PazarYeriSiparisDurum.KabulEdildi, PazarYeriSiparisDurum.Hazir, PazarYeriSiparisDurum.YolaCikti];
 
     public Task<MellanexResultDto<IEnumerable<PazarYeriSiparisRes>>> GetAllAsync(ODataQueryOptions<PazarYeriSiparisRes> queryOptions)
         => GetODataResultAsync(queryOptions);
@@ -56,11 +56,11 @@ public class PazarYeriSiparisServisi(RestoranDbContext context, IStringLocalizer
     /// The preparation time in minutes goes only to the platform and is not stored on the order.
     /// </summary>
     public Task<MellanexResultDto<PazarYeriSiparisRes>> KabulEtAsync(Guid id, PazarYeriKabulReq req)
-        => DurumDegistirAsync(id, PazarYeriSiparisDurum.Onaylandi, (adaptor, ayar, siparis, iptalBelirteci) =>
+        => DurumDegistirAsync(id, PazarYeriSiparisDurum.KabulEdildi, (adaptor, ayar, siparis, iptalBelirteci) =>
             adaptor.KabulEtAsync(ayar, siparis, req.HazirlikSuresiDk, iptalBelirteci));
 
     public Task<MellanexResultDto<PazarYeriSiparisRes>> HazirAsync(Guid id)
-        => DurumDegistirAsync(id, PazarYeriSiparisDurum.Hazirlandi, (adaptor, ayar, siparis, iptalBelirteci) =>
+        => DurumDegistirAsync(id, PazarYeriSiparisDurum.Hazir, (adaptor, ayar, siparis, iptalBelirteci) =>
             adaptor.HazirAsync(ayar, siparis, iptalBelirteci));
 
     public Task<MellanexResultDto<PazarYeriSiparisRes>> YolaCiktiAsync(Guid id)
@@ -68,7 +68,7 @@ public class PazarYeriSiparisServisi(RestoranDbContext context, IStringLocalizer
             adaptor.YolaCiktiAsync(ayar, siparis, iptalBelirteci));
 
     public Task<MellanexResultDto<PazarYeriSiparisRes>> TeslimEtAsync(Guid id)
-        => DurumDegistirAsync(id, PazarYeriSiparisDurum.Teslim, (adaptor, ayar, siparis, iptalBelirteci) =>
+        => DurumDegistirAsync(id, PazarYeriSiparisDurum.TeslimEdildi, (adaptor, ayar, siparis, iptalBelirteci) =>
             adaptor.TeslimEtAsync(ayar, siparis, iptalBelirteci));
 
     public async Task<MellanexResultDto<PazarYeriSiparisRes>> IptalEtAsync(Guid id, PazarYeriIptalReq req)
@@ -78,7 +78,7 @@ public class PazarYeriSiparisServisi(RestoranDbContext context, IStringLocalizer
         if (!PazarYeriSabitleri.IptalNedenleri.ContainsKey(req.NedenId))
             return new MellanexResultDto<PazarYeriSiparisRes>().Set(HttpStatusCode.BadRequest, "Geçersiz pazar yeri iptal nedeni.");
 
-        return await DurumDegistirAsync(id, PazarYeriSiparisDurum.IptalEdilmis, (adaptor, ayar, siparis, iptalBelirteci) =>
+        return await DurumDegistirAsync(id, PazarYeriSiparisDurum.IptalEdildi, (adaptor, ayar, siparis, iptalBelirteci) =>
             adaptor.IptalEtAsync(ayar, siparis, req.NedenId, iptalBelirteci));
     }
 
@@ -104,7 +104,7 @@ public class PazarYeriSiparisServisi(RestoranDbContext context, IStringLocalizer
         if (adaptor is null) return status.Set(HttpStatusCode.NotFound, "Bu platform için entegrasyon adaptörü tanımlı değil.");
         // A timed close needs an opening date. The other statuses pass the date through unchecked,
         // even when it is empty.
-        if (req.Durum == MagazaDurumu.KapatiliyorTarihe
+        if (req.Durum == MagazaDurumu.TarihiKadarKapali
             && !req.AcilisTarihi.HasValue)
             return status.Set(HttpStatusCode.BadRequest, "Belirli bir tarihe kadar kapatmak için açılış tarihi girin.");
 
@@ -184,7 +184,7 @@ public class PazarYeriSiparisServisi(RestoranDbContext context, IStringLocalizer
         mevcut.Durum = paket.Durum;
         mevcut.Versiyon++;
         await CommitAsync();
-        await _olayYayinServisi.YayinlaAsync(OlayKanal.Siparis, nameof(PazarYeriSiparis), mevcut.Id,
+        await _olayYayinServisi.YayinlaAsync(OlayKanal.Pos, nameof(PazarYeriSiparis), mevcut.Id,
             "PazarYeriSiparisiGuncellendi", new { mevcut.Id, mevcut.Platform, mevcut.SiparisNo, mevcut.Durum });
     }
 
@@ -212,7 +212,7 @@ public class PazarYeriSiparisServisi(RestoranDbContext context, IStringLocalizer
         };
         await Table.AddAsync(siparis);
         await CommitAsync();
-        await _olayYayinServisi.YayinlaAsync(OlayKanal.Siparis, nameof(PazarYeriSiparis), siparis.Id,
+        await _olayYayinServisi.YayinlaAsync(OlayKanal.Pos, nameof(PazarYeriSiparis), siparis.Id,
             "PazarYeriSiparisiGeldi", new { siparis.Id, siparis.Platform, siparis.SiparisNo, siparis.ToplamTutar, siparis.KalemOzeti, siparis.Durum });
 
         // The courier delivery is created only after the order is committed and announced, because
@@ -255,7 +255,7 @@ public class PazarYeriSiparisServisi(RestoranDbContext context, IStringLocalizer
         // The event is published only after the commit, so listeners never see a status that was
         // not saved.
         await CommitAsync();
-        await _olayYayinServisi.YayinlaAsync(OlayKanal.Siparis, nameof(PazarYeriSiparis), siparis.Id,
+        await _olayYayinServisi.YayinlaAsync(OlayKanal.Pos, nameof(PazarYeriSiparis), siparis.Id,
             "PazarYeriSiparisiGuncellendi", new { siparis.Id, siparis.Platform, siparis.SiparisNo, siparis.Durum });
         // The result is read back through the DTO projection rather than built from the tracked
         // entity, so it has the same shape as the list endpoints.

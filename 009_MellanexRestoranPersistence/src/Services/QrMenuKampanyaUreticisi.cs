@@ -42,11 +42,11 @@ public class QrMenuKampanyaUreticisi
     private static bool ModuldeGecerliMi(Kampanya kampanya,UrunModulu modul)
     {
         ICollection<KampanyaKosul> kosullar=kampanya.Kosullar ?? [];
-        if(kosullar.Any(a=>a.Tip==KampanyaKosulTipi.GunSonuAcikKalemKurtarma))
+        if(kosullar.Any(a=>a.Tip==KampanyaKosulTipi.KuponKodu))
         {
             return false;
         }
-        List<string> modulBeklentileri=kosullar.Where(w=>w.Tip==KampanyaKosulTipi.AktifModulBekleniyor).Select(s=>s.Deger.Trim()).ToList();
+        List<string> modulBeklentileri=kosullar.Where(w=>w.Tip==KampanyaKosulTipi.SatisTipi).Select(s=>s.Deger.Trim()).ToList();
         if(modulBeklentileri.Count==0)
         {
             return true;
@@ -77,10 +77,10 @@ public class QrMenuKampanyaUreticisi
             string.IsNullOrWhiteSpace(kampanya.Aciklama) ? null : kampanya.Aciklama.Trim(),
             kampanya.EtkiTipi.ToString(),kampanya.EtkiDegeri,kampanya.AlAdet,kampanya.OdeAdet,kampanya.BaslangicTarihi,kampanya.BitisTarihi,
             hedefler.Count==0,etkilenenurunidleri,
-            GunleriCoz(KosulDegeri(kampanya,KampanyaKosulTipi.GecerliGunler)),
-            KosulDegeri(kampanya,KampanyaKosulTipi.GecerliSaatBaslangici),
-            SayiCoz(KosulDegeri(kampanya,KampanyaKosulTipi.MinimumSepetTutari)),
-            SayiCoz(KosulDegeri(kampanya,KampanyaKosulTipi.MaksimumEtkiliUrunSayisi)) is { } n ? (int?)n : null);
+            GunleriCoz(KosulDegeri(kampanya,KampanyaKosulTipi.HaftaGunu)),
+            KosulDegeri(kampanya,KampanyaKosulTipi.SaatAraligi),
+            SayiCoz(KosulDegeri(kampanya,KampanyaKosulTipi.MinSepetTutari)),
+            SayiCoz(KosulDegeri(kampanya,KampanyaKosulTipi.MinAdet)) is { } n ? (int?)n : null);
     }
     private static string? KosulDegeri(Kampanya kampanya,KampanyaKosulTipi tip)
     {

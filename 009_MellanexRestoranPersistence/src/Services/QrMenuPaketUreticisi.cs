@@ -45,7 +45,7 @@ public class QrMenuPaketUreticisi
         }
 
         // Retail packages carry barcode, product code and sales unit, and skip tables.
-        var barkodGonderilsin = ayar.Modul == UrunModulu.Perakende;
+        var barkodGonderilsin = ayar.Modul == UrunModulu.HizliSatis;
         // Images are keyed by hash with ordinal comparison, so an image used by several products
         // or categories is stored once.
         var gorseller = new Dictionary<string, byte[]>(StringComparer.Ordinal);
@@ -81,7 +81,7 @@ public class QrMenuPaketUreticisi
         var siparisAcik = ayar.Modul == UrunModulu.Restoran;
 
         return new QrMenuAyarlariPaketi(
-            siparisAcik ? ayar.SiparisModu : QrSiparisModu.Kapali,
+            siparisAcik ? ayar.SiparisModu : QrSiparisModu.SadeceMenu,
             wifiPaylasilsin,
             wifiPaylasilsin ? ayar.WifiAdi : null,
             wifiPaylasilsin ? ayar.WifiSifresi : null,

@@ -259,7 +259,7 @@ namespace Mellanex.Restoran.Persistence.Services
 
             // An enum value that was never defined, such as a raw number from the client, falls
             // back to table ordering.
-            ayar.SiparisModu = Enum.IsDefined(req.SiparisModu) ? req.SiparisModu : QrSiparisModu.Masa;
+            ayar.SiparisModu = Enum.IsDefined(req.SiparisModu) ? req.SiparisModu : QrSiparisModu.GarsonOnayi;
             ayar.WifiPaylasilsin = req.WifiPaylasilsin;
             ayar.WifiAdi = Kirp(req.WifiAdi);
             ayar.WifiSifresi = Kirp(req.WifiSifresi);
@@ -736,15 +736,15 @@ namespace Mellanex.Restoran.Persistence.Services
         private UrunModulu VarsayilanModul()
         {
             // Restoran satışı kapalı, bar satışı açıksa Bar; aksi halde Restoran.
-            return !lisansDenetleyici.ModulAcikMi(LisansModulu.RestoranSatis)
-                   && lisansDenetleyici.ModulAcikMi(LisansModulu.BarSatis)
-                ? UrunModulu.Bar
+            return !lisansDenetleyici.ModulAcikMi(LisansModulu.Restoran)
+                   && lisansDenetleyici.ModulAcikMi(LisansModulu.Restoran)
+                ? UrunModulu.Restoran
                 : UrunModulu.Restoran;
         }
 
         private static LisansModulu LisansModulunuCoz(UrunModulu modul)
         {
-            return modul == UrunModulu.Bar ? LisansModulu.BarSatis : LisansModulu.RestoranSatis;
+            return modul == UrunModulu.Restoran ? LisansModulu.Restoran : LisansModulu.Restoran;
         }
 
         private Task<Sube?> SubeGetirAsync(Guid subeId)

@@ -91,7 +91,7 @@ public partial class QrSiparisServisi : IQrSiparisServisi
             // The call has no stored record, so no entity id is passed. The call id travels in the
             // payload instead.
             await _olayYayinServisi.YayinlaAsync(
-                OlayKanal.Saha,
+                OlayKanal.Pos,
                 "GarsonCagrisi",
                 Guid.Empty,
                 "GarsonCagrisiKarsilandi",
@@ -137,7 +137,7 @@ public partial class QrSiparisServisi : IQrSiparisServisi
         var status = new MellanexResultDto<IEnumerable<QrSiparisRes>>();
 
         var kayitlar = await _context.QrSiparisleri
-            .Where(w => w.Durum == QrSiparisDurumu.Beklemede && !w.RowIsDeleted)
+            .Where(w => w.Durum == QrSiparisDurumu.Bekliyor && !w.RowIsDeleted)
             .OrderBy(o => o.Sira)
             .ToListAsync();
 
@@ -317,7 +317,7 @@ public partial class QrSiparisServisi : IQrSiparisServisi
 
         var sonuc = await _adisyonServisi.AcAsync(new AdisyonAcReq
         {
-            SatisTipi    = kayit.Tip == QrSiparisTipi.Masa ? SatisTipi.MasaSatisi : SatisTipi.Paket,
+            SatisTipi    = kayit.Tip == QrSiparisTipi.Masa ? SatisTipi.Masa : SatisTipi.Paket,
             MasaId       = kayit.MasaId,
             MisafirSayisi = 1,
             MusteriAdi   = kayit.MusteriAdi,
@@ -337,7 +337,7 @@ public partial class QrSiparisServisi : IQrSiparisServisi
 
     private Task<Guid?> AcikAdisyonIdGetirAsync(Guid masaId) =>
         _context.Adisyonlar
-            .Where(w => w.MasaId == masaId && w.Durum == AdisyonDurumu.Acik && !w.RowIsDeleted)
+            .Where(w => w.MasaId == masaId && w.Durum == AdisyonDurum.Acik && !w.RowIsDeleted)
             .Select(s => (Guid?)s.Id)
             .FirstOrDefaultAsync();
 
@@ -354,7 +354,7 @@ public partial class QrSiparisServisi : IQrSiparisServisi
 
         // Any decided order, whether approved or rejected, yields Conflict. This prevents a second
         // approval or rejection.
-        if (kayit.Durum != QrSiparisDurumu.Beklemede)
+        if (kayit.Durum != QrSiparisDurumu.Bekliyor)
         {
             status.Set(HttpStatusCode.Conflict, "QR sipariş zaten karara bağlanmış");
             return null;
@@ -380,7 +380,7 @@ public partial class QrSiparisServisi : IQrSiparisServisi
             DisKimlik     = gelen.Id,
             Sira          = gelen.Sira,
             Tip           = tip,
-            Durum         = QrSiparisDurumu.Beklemede,
+            Durum         = QrSiparisDurumu.Bekliyor,
             MasaNo        = gelen.MasaNo,
             MasaId = tip == QrSiparisTipi.Masa ? await MasaIdCozAsync(subeId, gelen.MasaNo, iptal) : null,
             MusteriAdi    = gelen.MusteriAdi,
@@ -433,7 +433,7 @@ public partial class QrSiparisServisi : IQrSiparisServisi
 
     private Task OlayYayinlaAsync(QrSiparis kayit, string olayTipi) =>
         _olayYayinServisi.YayinlaAsync(
-            OlayKanal.Saha,
+            OlayKanal.Pos,
             "QrSiparis",
             kayit.Id,
             olayTipi,

@@ -34,7 +34,7 @@ public partial class RaporServisi : IRaporServisi
             Tarih = gun,
             Modul = modul,
             FisSayisi = aktifler.Count,
-            IptalFisSayisi = fisler.Count(f => f.Durum == AdisyonDurum.İptal),
+            IptalFisSayisi = fisler.Count(f => f.Durum == AdisyonDurum.Iptal),
             IadeFisSayisi = iadeFisleri.Count,
             MisafirSayisi = aktifler.Sum(f => f.MisafirSayisi),
             AraToplam = aktifler.Sum(f => f.AraToplam),
@@ -63,13 +63,13 @@ public partial class RaporServisi : IRaporServisi
                 .ToList(),
             UrunKirilimi = satisFisleri
                 .SelectMany(f => f.Kalemler)
-                .Where(k => k.Durum == KalemDurum.Normal || k.Durum == KalemDurum.Kismi)
+                .Where(k => k.Durum == KalemDurum.Aktif || k.Durum == KalemDurum.Iade)
                 .GroupBy(k => new { k.UrunAdi, k.KategoriAdi })
                 .Select(g => new UrunSatisOzetRes
                 {
                     UrunAdi = g.Key.UrunAdi,
                     KategoriAdi = g.Key.KategoriAdi,
-                    ToplamMiktar = g.Sum(k => k.Durum == KalemDurum.Kismi ? -k.Miktar : k.Miktar),
+                    ToplamMiktar = g.Sum(k => k.Durum == KalemDurum.Iade ? -k.Miktar : k.Miktar),
                     ToplamTutar = g.Sum(k => k.SatirToplam)
                 })
                 .OrderByDescending(o => o.ToplamTutar)
@@ -98,74 +98,5 @@ public partial class RaporServisi : IRaporServisi
             (hizliSatisMi
                 ? w.Adisyon.SatisTipi == SatisTipi.HizliSatis
                 : w.Adisyon.SatisTipi != SatisTipi.HizliSatis));
-    }
-
-    /// <summary>
-    /// Kasa oturumunun cari ödeme tiplerinden gelen tahsilat satırları.
-    /// </summary>
-    private async Task<List<KasaTahsilatSatiri>> CariTahsilatSatirlariGetirAsync(
-        Guid kasaOturumId)
-    {
-        // Only payments whose type is flagged as an account type are taken; payments with no type
-        // are skipped by the null check.
-        var satirlar = await OdemeKirilimiGetirAsync(o =>
-            o.KasaOturumId == kasaOturumId && o.OdemeTipi != null
-            && o.OdemeTipi.CariMi);
-        // Only the cash, account and till flags plus the amount are carried over; the account and
-        // type names are dropped.
-        return satirlar
-            .Select(s => new KasaTahsilatSatiri(
-                s.NakitMi, s.CariMi, s.KasayaGirer, s.ToplamTutar))
-            .ToList();
-    }
-
-    private async Task<List<OdemeTipiOzetRes>> OdemeKirilimiGetirAsync(
-        Expression<Func<Odeme, bool>> kosul)
-    {
-        // Each payment becomes its own row; nothing is grouped here, so ToplamTutar is one
-        // payment's amount and callers aggregate if needed.
-        var son = await _oRepository.GetAll()
-            .Where(kosul)
-            .Select(a => new OdemeTipiOzetRes
-            {
-                OdemeTipiId = a.OdemeTipiId,
-                CariMi = a.OdemeTipi != null && a.OdemeTipi.CariMi,
-                NakitMi = a.OdemeTipi != null && a.OdemeTipi.NakitMi,
-                KasayaGirer = a.OdemeTipi != null && a.OdemeTipi.KasayaGirer,
-                OdemeTipiAdi = a.OdemeTipi != null ? a.OdemeTipi.Adi : null,
-                CariHesap = a.CariHesap != null
-                    ? new CariHesabaGidenOzetRes
-                    {
-                        CariHesapId = a.CariHesapId!.Value,
-                        CariHesapKodu = a.CariHesap.Kodu,
-                        CariHesapAdi = a.CariHesap.Adi
-                    }
-                    : a.CariCariHesap != null
-                        ? new CariHesabaGidenOzetRes
-                        {
-                            CariHesapId = a.CariCariHesapId!.Value,
-                            CariHesapKodu = a.CariCariHesap.Kodu,
-                            CariHesapAdi = a.CariCariHesap.Adi
-                        }
-                        : null,
-                ToplamTutar = a.Tutar
-            })
-            .ToListAsync();
-
-        // Hareket göremeyen yetkiye tutar/adet gösterme.
-        if (!_currentUser.CariHareketGorebilirMi)
-        {
-            foreach (var satir in son)
-            {
-                satir.ToplamTutar = 0;
-                // Only the amount and the account's restricted fields are cleared; the row itself
-                // stays, so each payment type is still listed for users who may not see account
-                // movements.
-                satir.CariHesap?.KisitlanacakAlanlariSifirla();
-            }
-        }
-        // When the user lacks permission, returned rows carry zero amounts, so any sum over them
-        // is zero.
-        return son;
     }
 }

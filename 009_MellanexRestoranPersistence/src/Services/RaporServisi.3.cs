@@ -1,7 +1,6 @@
 using Microsoft.EntityFrameworkCore;
 using Mellanex.Library.DTO.Common;
 using Mellanex.Restoran.Application.Abstractions.Services;
-using Mellanex.Restoran.Application.Dtos.Requests.Raporlar;
 using Mellanex.Restoran.Application.Dtos.Responses;
 using Mellanex.Restoran.Domain.Entities;
 using Mellanex.Restoran.Domain.Enums;
@@ -19,7 +18,7 @@ public partial class RaporServisi : IRaporServisi
     /// Builds one row per collection in the given cash-register session, in the order the database
     /// returns them; an empty list means the session has no live collections.
     /// </summary>
-    private async Task<List<KasaTahsilatSatiri>> KasaTahsilatlariniHazirlaAsync(Guid kasaOturumId)
+    private async Task<List<KasaTahsilatSatiri>> CariTahsilatSatirlariGetirAsync(Guid kasaOturumId)
     {
         // A collection with no payment type counts as entering the till but as neither cash nor
         // customer account.

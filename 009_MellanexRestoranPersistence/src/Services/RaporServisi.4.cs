@@ -56,7 +56,7 @@ public partial class RaporServisi : IRaporServisi
 
         // İkram edilen kalemlerin toplamı ayrı gösterilir.
         var ikramAdisyonlari = await _context.AdisyonKalemleri
-            .Where(w => w.Adisyon.KasaOturumId == kasaOturumId && !w.RowIsDeleted && w.Durum == KalemDurum.Ikramedildi)
+            .Where(w => w.Adisyon.KasaOturumId == kasaOturumId && !w.RowIsDeleted && w.Durum == KalemDurum.Ikram)
             .Select(s => new { s.Adisyon.SatisTipi, s.SatirToplam })
             .ToListAsync();
 
@@ -75,6 +75,17 @@ public partial class RaporServisi : IRaporServisi
 
         // The difference is null until a closing count is entered, so an open session never shows
         // a drawer shortfall.
+        GunSonuModulOzetRes ModulOzetiHesapla(RaporModulu modul)
+        {
+            var liste = odenenAdisyonlar.Where(w => ModuleUygunMu(w.SatisTipi, modul)).ToList();
+            return new GunSonuModulOzetRes
+            {
+                Modul = modul, AdisyonSayisi = liste.Count, AraToplam = liste.Sum(s => s.AraToplam), IndirimToplami = liste.Sum(s => s.IndirimTutari),
+                IkramToplami = ikramAdisyonlari.Where(w => ModuleUygunMu(w.SatisTipi, modul)).Sum(s => s.SatirToplam),
+                KdvToplami = liste.Sum(s => s.KdvTutari), NetCiro = liste.Sum(s => s.GenelToplam)
+            };
+        }
+
         sonuc.Result = new GunSonuRaporRes
         {
             KasaOturumId = oturum.Id,

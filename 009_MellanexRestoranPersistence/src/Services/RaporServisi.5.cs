@@ -9,7 +9,7 @@ namespace Mellanex.Restoran.Persistence.Services
     public partial class RaporServisi : IRaporServisi
     {
         // ── Ödeme tipi bazlı özet ────────────────────────────────────────────
-        private async Task<List<OdemeTipiOzetRes>> GetOdemeTipiOzetiAsync(
+        private async Task<List<OdemeTipiOzetRes>> OdemeKirilimiGetirAsync(
             Expression<Func<Odeme, bool>> kosul)
         {
             // Deleted payments are dropped before the caller's filter, so no condition passed in

@@ -24,7 +24,7 @@ public partial class RaporServisi : IRaporServisi
         var adisyonKalemleri = (await _context.AdisyonKalemleri
             .AsNoTracking()
             .Where(w => !w.RowIsDeleted
-                     && w.Durum == AdisyonKalemDurum.EKLENDI
+                     && w.Durum == KalemDurum.EKLENDI
                      && w.Adisyon.Durum == AdisyonDurum.KAPATILDI
                      && !w.Adisyon.RowIsDeleted
                      && w.Adisyon.KapanisTarihi >= baslangic

@@ -14,7 +14,7 @@ public partial class RaporServisi : IRaporServisi
     /// Reports on closed, non-deleted bills closed within the range, limited to quick sales or to
     /// everything else depending on modul.
     /// </summary>
-    public async Task<MellanexResultDto<UrunSatisRaporRes>> UrunSatislariAsync(
+    public async Task<MellanexResultDto<UrunSatisRaporRes>> UrunSatislariGetirAsync(
         DateTime baslangicTarihi, DateTime bitisTarihi, RaporModulu modul)
     {
         var sonuc = new MellanexResultDto<UrunSatisRaporRes>();
@@ -39,13 +39,13 @@ public partial class RaporServisi : IRaporServisi
         var kalemSatirlari = await _context.AdisyonKalemleri
             .AsNoTracking()
             .Where(w => !w.RowIsDeleted
-                     && w.Adisyon.Durum == (int)AdisyonDurum.Kapali
+                     && w.Adisyon.Durum == AdisyonDurum.Odendi
                      && !w.Adisyon.RowIsDeleted
                      && w.Adisyon.KapanisTarihi >= baslangic
                      && w.Adisyon.KapanisTarihi <= bitis
                      && (hizliSatisMi
-                            ? w.Adisyon.SatisTipi == (int)Siparis.HizliSatis
-                            : w.Adisyon.SatisTipi != (int)Siparis.HizliSatis))
+                            ? w.Adisyon.SatisTipi == SatisTipi.HizliSatis
+                            : w.Adisyon.SatisTipi != SatisTipi.HizliSatis))
             .GroupBy(g => new
             {
                 g.UrunId,
@@ -61,10 +61,10 @@ public partial class RaporServisi : IRaporServisi
                 UrunAdi = s.Key.UrunAdi,
                 KategoriAdi = s.Key.KategoriAdi,
                 SatisBirimi = s.Key.SatisBirimi,
-                ToplamMiktar = s.Sum(x => x.Durum == (int)KalemDurumu.Aktif ? x.Miktar : 0),
-                ToplamTutar = s.Sum(x => x.Durum == (int)KalemDurumu.Aktif ? x.SatirToplam : 0),
-                IptalMiktari = s.Sum(x => x.Durum == (int)KalemDurumu.Iptal ? x.Miktar : 0),
-                IkramMiktari = s.Sum(x => x.Durum == (int)KalemDurumu.Ikram ? x.Miktar : 0)
+                ToplamMiktar = s.Sum(x => x.Durum == KalemDurum.Aktif ? x.Miktar : 0),
+                ToplamTutar = s.Sum(x => x.Durum == KalemDurum.Aktif ? x.SatirToplam : 0),
+                IptalMiktari = s.Sum(x => x.Durum == KalemDurum.Iptal ? x.Miktar : 0),
+                IkramMiktari = s.Sum(x => x.Durum == KalemDurum.Ikram ? x.Miktar : 0)
             })
             .ToListAsync();
 

@@ -61,284 +61,36 @@ public partial class RaporServisi : IRaporServisi
         return status;
     }
 
-    public async Task<MellanexResultDto<GunSonuRaporRes>> GunSonuRaporuGetirAsync(Guid kasaOturumId)
-    {
-        var status = new MellanexResultDto<GunSonuRaporRes>();
-        var kasa = await _context.KasaOturumlari
-            .Include(i => i.KasaHareketleri)
-            .AsNoTracking()
-            .FirstOrDefaultAsync(w => w.Id == kasaOturumId);
-
-        if (kasa == null)
-        {
-            return status.Set(HttpStatusCode.NotFound, "Gün sonu raporu için kasa oturumu bulunamadı.");
-        }
-
-        // Kasa aralığı: açılıştan kapanışa (henüz kapatılmadıysa şu ana kadar)
-        var kapatilanTarih = kasa.KapatilanTarih ?? DateTime.UtcNow;
-        var donemBaslangic = KokpitDonemHesaplayici.UtcyeCevir(kasa.AcilanTarih);
-        var donemBitis = KokpitDonemHesaplayici.UtcyeCevir(kapatilanTarih);
-
-        // 1) Tüm kasa masalarının adisyonlarının özeti (Adisyon üzerinden)
-        // synchApplicationUserId: başka kasiyerin adisyonları bu kasaya yansıtılmaz
-        var adisyonlar = await _context.Adisyonlar
-            .Include(i => i.AcanPersonel)
-            .Include(i => i.Masa)
-            .Include(i => i.Kalemler.Where(w => !w.RowIsDeleted))
-                .ThenInclude(t => t.Urun)
-                    .ThenInclude(t => t!.Kategori)
-            .Include(i => i.Kalemler.Where(w => !w.RowIsDeleted))
-                .ThenInclude(t => t.Secenekler.Where(w => !w.RowIsDeleted))
-                    .ThenInclude(t => t.UrunSecenek)
-            .Include(i => i.Odemeler.Where(w => !w.RowIsDeleted))
-                .ThenInclude(t => t.OdemeTipi)
-            .Include(i => i.Odemeler.Where(w => !w.RowIsDeleted))
-                .ThenInclude(t => t.Cari)
-            .Where(w => w.KasaOturumId == kasaOturumId &&
-                        w.SynchApplicationUserId == kasa.SynchApplicationUserId &&
-                        !w.RowIsDeleted)
-            .AsNoTracking()
-            .ToListAsync();
-
-        // The three lists overlap on purpose. The total list is every bill that is not cancelled.
-        // The closed and open lists are subsets of it, split by status, so their counts need not
-        // add up to the total.
-        var toplam = adisyonlar.Where(w => w.Durum != AdisyonDurum.IptalEdildi).ToList();
-        var kapanmislar = adisyonlar.Where(w => w.Durum == AdisyonDurum.Odendi || w.Durum == AdisyonDurum.CariKapatildi).ToList();
-        var acikLar = adisyonlar.Where(w => w.Durum == AdisyonDurum.Acik || w.Durum == AdisyonDurum.UrunleriSunuldu).ToList();
-
-        // 2) Kasa hareketleri (sadece Acik olan oturumlara ait değil, bu oturumu kapsayan kasa hareketleri)
-        var kasaHareketleri = kasa.KasaHareketleri
-            .Where(w => !w.RowIsDeleted)
-            .ToList();
-
-        var odenenler = kapanmislar.SelectMany(s => s.Odemeler ?? Enumerable.Empty<Odeme>()).ToList();
-        
-        // Eğer odenenler boşsa ve toplam tutar doluysa (tutar-only kapatma sonrası sayaçlar uyumsuz olabilir)
-        decimal nakitSatisToplam;
-        decimal kartSatisToplam;
-        decimal iptalToplam;
-
-        var nakitTipleri = new[] { (int)OdemeTipiTuru.Nakit, (int)OdemeTipiTuru.HizliSatisNakit };
-        var kartTipleri  = new[] { (int)OdemeTipiTuru.Kart, (int)OdemeTipiTuru.HizliSatisKart };
-
-        // The fallback to cash-session movements applies only when closed bills exist but none of
-        // them carries a payment row. With no closed bills at all, the branch below runs and every
-        // sales total comes out zero.
-        if (odenenler.Count == 0 && kapanmislar.Count > 0)
-        {
-            nakitSatisToplam = kasaHareketleri
-                .Where(l => l.KasaHareketTuru == KasaHareketTuru.Satis && nakitTipleri.Contains((int)l.OdemeTipiTuru))
-                .Sum(s => s.Tutar);
-            kartSatisToplam = kasaHareketleri
-                .Where(l => l.KasaHareketTuru == KasaHareketTuru.Satis && kartTipleri.Contains((int)l.OdemeTipiTuru))
-                .Sum(s => s.Tutar);
-            iptalToplam = kasaHareketleri.Where(l => l.KasaHareketTuru == KasaHareketTuru.Iptal).Sum(s => s.Tutar);
-        }
-        else
-        {
-            nakitSatisToplam = odenenler.Where(w => w.OdemeTipi != null && nakitTipleri.Contains((int)w.OdemeTipi.OdemeTipiTuru)).Sum(s => s.Tutar);
-            kartSatisToplam  = odenenler.Where(w => w.OdemeTipi != null && kartTipleri.Contains((int)w.OdemeTipi.OdemeTipiTuru)).Sum(s => s.Tutar);
-            iptalToplam      = kasaHareketleri.Where(l => l.KasaHareketTuru == KasaHareketTuru.Iptal).Sum(s => s.Tutar);
-        }
-
-        // The count runs over all loaded bills, including cancelled ones. The include filter
-        // already drops deleted lines, so the RowIsDeleted test here matches nothing.
-        var iptalIkramAdet = adisyonlar
-            .SelectMany(s => s.Kalemler ?? new List<AdisyonKalem>())
-            .Count(w => w.RowIsDeleted || w.Durum == AdisyonKalemDurum.Iptal || w.Durum == AdisyonKalemDurum.Ikram);
-
-        // 3) Modül bazlı satış dağılımı
-        var modulSatisTutarlari = kapanmislar
-            .GroupBy(g => g.SatisTipi)
-            .ToDictionary(d => d.Key, d => d.Sum(s => s.ToplamTutar));
-
-        var toplamOdenen = odenenler.Sum(s => s.Tutar);
-        // BelgeleriAyri is true only when the closed bills carry their own payment rows. When it
-        // is false, the cash and card totals come from the cash-session movements instead.
-        var belgeleriAyri = odenenler.Count > 0;
-
-        var baslangic = donemBaslangic;
-        var bitis = donemBitis;
-
-        // The receipt counts use the session's UTC opening-to-closing window and are not limited
-        // to this session or cashier. They count every paid bill closed in that window.
-        var bosFisSayisi = await FisSayisiGetirAsync(baslangic, bitis, false);
-        var hizliSatisFisSayisi = await FisSayisiGetirAsync(baslangic, bitis, true);
-
-        var urunBazliFisSayisi = await UrunBasinaFisSayisiGetirAsync(baslangic, bitis, false);
-        var hizliUrunBazliFisSayisi = await UrunBasinaFisSayisiGetirAsync(baslangic, bitis, true);
-
-        return new MellanexResultDto<GunSonuRaporRes>
-        {
-            Result = new GunSonuRaporRes
-            {
-                KasaOturumId = kasa.Id,
-                KasiyerAdi = kasa.SynchApplicationUser?.Description,
-                AcilisTarihi = kasa.AcilanTarih,
-                AcilisSaati = kasa.AcilanTarih.TimeOfDay,
-                KapanisTarihi = kasa.KapatilanTarih,
-                KapanisSaati = kasa.KapatilanTarih?.TimeOfDay,
-                AcilisPara = kasa.AcilisPara,
-                BeklenenPara = kasa.BeklenenPara,
-                SayilanPara = kasa.SayilanPara,
-                KasadakiFarkta = kasa.KasadakiFarkta,
-                FarkNotu = kasa.FarkNotu,
-
-                VerilenNakitSatis = nakitSatisToplam,
-                VerilenKartliSatis = kartSatisToplam,
-                IptalToplam = iptalToplam,
-
-                OdemeIadeToplam = kasaHareketleri
-                    .Where(l => l.KasaHareketTuru == KasaHareketTuru.IkramCari)
-                    .Sum(s => s.Tutar),
-
-                BelgeliIslemToplami = odenenler.Where(w => w.OdemeTipi is { OdemeTipiTuru: OdemeTipiTuru.Cari or OdemeTipiTuru.Havale })
-                    .Sum(s => s.Tutar),
-
-                KonaklamaAlacagiToplami = odenenler.Where(w => w.OdemeTipi?.OdemeTipiTuru == OdemeTipiTuru.Oda)
-                    .Sum(s => s.Tutar),
-
-                BosFisSayisi = bosFisSayisi,
-                HizliSatisFisSayisi = hizliSatisFisSayisi,
-
-                UrunBazliDokumSayilari = urunBazliFisSayisi.Select(s => new UrunSatirReferansRes { UrunId = s.Key, ReferansAdi = s.Value }).ToList(),
-                HizliSatisUrunDokumSayilari = hizliUrunBazliFisSayisi.Select(s => new UrunSatirReferansRes { UrunId = s.Key, ReferansAdi = s.Value }).ToList(),
-
-                AdisyonSayisi = toplam.Count,
-                KapanmisAdisyonSayisi = kapanmislar.Count,
-                AcikAdisyonSayisi = acikLar.Count,
-                BrutSatisToplami = toplam.Sum(s => s.ToplamTutar),
-                OdenenToplam = toplamOdenen,
-                OdenmemisAlacak = Math.Max(0, toplam.Sum(s => s.ToplamTutar) - toplamOdenen),
-                ItemBazliNetSatis = kasaHareketleri
-                    .Where(l => l.KasaHareketTuru == KasaHareketTuru.Satis)
-                    .Sum(s => s.Tutar),
-
-                IptalIkramAdet = iptalIkramAdet,
-                BelgeleriAyri = belgeleriAyri,
-
-                ModulSatisTutarlari = new Dictionary<ModulTipi, decimal>(modulSatisTutarlari.Select(s => KeyValuePair.Create(s.Key switch
-                {
-                    SatisTipi.Restoran => ModulTipi.Restoran,
-                    SatisTipi.HizliSatis => ModulTipi.HizliSatis,
-                    SatisTipi.Oda => ModulTipi.Oda,
-                    _ => ModulTipi.Restoran
-                }, s.Value))),
-            }
-        };
-    }
-
     public async Task<MellanexResultDto<SatisOzetiRes>> SatisOzetiGetirAsync(DateTime baslangicTarihi, DateTime bitisTarihi, RaporModulu modul)
     {
         var status = new MellanexResultDto<SatisOzetiRes>();
         var baslangic = AralikBaslangici(baslangicTarihi);
         var bitis = AralikBitisi(bitisTarihi);
-
-        // Movements are selected by the opening time of their cash session, not by the time of the
-        // movement. A session opened inside the range counts in full even if it closes after the
-        // range ends.
-        var hareketler = await _context.KasaHareketleri
-            .Include(k => k.KasaOturum)
-            .Include(k => k.Sube)
-            .AsNoTracking()
-            .Where(w => !w.RowIsDeleted && w.KasaOturum != null && !w.KasaOturum.RowIsDeleted
-                && w.KasaOturum.AcilanTarih >= baslangic && w.KasaOturum.AcilanTarih <= bitis)
-            .ToListAsync();
-
-        // The module filter runs in memory after loading. A movement whose session has no sales
-        // type is treated as Restoran, so it falls into the non-quick-sale side.
-        hareketler = hareketler
-            .Where(h => ModuleUygunMu(h.KasaOturum?.SatisTipi ?? SatisTipi.Restoran, modul))
-            .ToList();
-
-        var kasaOturumIdleri = hareketler.Select(s => s.KasaOturumId).Distinct().ToList();
-        // Bill lines are taken from every session that had at least one matching movement.
-        // Sessions with no movements in the range add no lines to the product, category or option
-        // summaries.
-        var adisyonKalemleri = await _context.AdisyonKalemleri
-            .Include(k => k.Urun).ThenInclude(u => u!.Kategori)
-            .Include(k => k.Secenekler)
-            .AsNoTracking()
-            .Where(w => !w.RowIsDeleted && w.Adisyon != null && !w.Adisyon.RowIsDeleted
-                && kasaOturumIdleri.Contains(w.Adisyon.KasaOturumId))
-            .ToListAsync();
-
-        var nakitSatis = hareketler.Where(w => w.OdemeTipiTuru == OdemeTipiTuru.Nakit).Sum(s => s.Tutar);
-        var kartliSatis = hareketler.Where(w => w.OdemeTipiTuru is OdemeTipiTuru.Kart or OdemeTipiTuru.Havale).Sum(s => s.Tutar);
-        var iptal = hareketler.Where(w => w.KasaHareketTuru == KasaHareketTuru.Iptal).Sum(s => s.Tutar);
-        var ikram = hareketler.Where(w => w.KasaHareketTuru == KasaHareketTuru.IkramCari).Sum(s => s.Tutar);
-
-        var gidenAdisyonIdleri = adisyonKalemleri.Select(s => s.AdisyonId).Distinct().ToList();
-        var toplamMiktar = adisyonKalemleri.Sum(s => s.Miktar);
-        // This is the average quantity per bill. It is guarded against division by zero when no
-        // bills are found, in which case it is 0. For example, 12 units across 4 bills gives 3.
-        var ortMiktar = gidenAdisyonIdleri.Count == 0 ? 0m : toplamMiktar / gidenAdisyonIdleri.Count;
-
-        var urunleriGetir = (Func<IEnumerable<AdisyonKalem>, OzellikGrubu, IList<SatisOzetiSatirRes>>)((kalemler, grup) =>
-        {
-            return kalemler
-                .GroupBy(k => grup == OzellikGrubu.Urun ? k.Urun?.Ad ?? "Ürün" : k.Urun?.Kategori?.Ad ?? "Kategori")
-                .Select(s => new SatisOzetiSatirRes
-                {
-                    Grup = grup,
-                    Ad = s.Key,
-                    Miktar = s.Sum(x => x.Miktar),
-                    NetSatisTutari = s.Sum(x => x.NetTutar),
-                    NetSatisAdedi = s.Sum(x => x.Miktar),
-                })
-                .ToList<SatisOzetiSatirRes>();
-        });
-
-        var urunOzeti = (IList<SatisOzetiSatirRes>)urunleriGetir(adisyonKalemleri, OzellikGrubu.Urun);
-        var kategoriOzeti = (IList<SatisOzetiSatirRes>)urunleriGetir(adisyonKalemleri, OzellikGrubu.Kategori);
-
-        var secenekOzeti = adisyonKalemleri
-            .SelectMany(s => s.Secenekler)
-            .GroupBy(g => g.UrunSecenek?.Ad ?? "Seçenek")
-            .Select(s => new SatisOzetiSatirRes
-            {
-                Grup = OzellikGrubu.Secenek,
-                Ad = s.Key,
-                Miktar = s.Sum(x => x.Miktar),
-                NetSatisTutari = s.Sum(x => x.EkFiyat),
-                NetSatisAdedi = s.Sum(x => x.Miktar),
-            })
-            .ToList<SatisOzetiSatirRes>();
-
+        var hizliSatisMi = modul == RaporModulu.HizliSatis;
+        // Only paid bills closed in the range count, split between quick sale and the rest as in the other reports.
+        var ciro = await _context.Adisyonlar.AsNoTracking()
+            .Where(w => w.Durum == AdisyonDurum.Odendi && !w.RowIsDeleted && w.KapanisTarihi >= baslangic && w.KapanisTarihi <= bitis
+                && (hizliSatisMi ? w.SatisTipi == SatisTipi.HizliSatis : w.SatisTipi != SatisTipi.HizliSatis))
+            .Select(s => s.GenelToplam).ToListAsync();
+        var urunler = await _context.AdisyonKalemleri.AsNoTracking()
+            .Where(w => !w.RowIsDeleted && w.Durum == KalemDurum.Aktif && w.Adisyon.Durum == AdisyonDurum.Odendi && !w.Adisyon.RowIsDeleted
+                && w.Adisyon.KapanisTarihi >= baslangic && w.Adisyon.KapanisTarihi <= bitis
+                && (hizliSatisMi ? w.Adisyon.SatisTipi == SatisTipi.HizliSatis : w.Adisyon.SatisTipi != SatisTipi.HizliSatis))
+            .GroupBy(g => new { g.UrunId, g.Urun.Ad, KategoriAdi = g.Urun.Kategori != null ? g.Urun.Kategori.Ad : null })
+            .Select(s => new UrunSatisOzetRes { UrunId = s.Key.UrunId, UrunAdi = s.Key.Ad, KategoriAdi = s.Key.KategoriAdi, ToplamMiktar = s.Sum(x => x.Miktar), ToplamTutar = s.Sum(x => x.SatirToplam) })
+            .OrderByDescending(o => o.ToplamTutar).ToListAsync();
         status.Result = new SatisOzetiRes
         {
-            NakitSatis = nakitSatis,
-            KartliSatis = kartliSatis,
-            BrutSatis = nakitSatis + kartliSatis + iptal + ikram,
-            NetSatis = nakitSatis + kartliSatis,
-            Iptal = iptal,
-            Ikram = ikram,
-            MutfaktanGidenFisSayisi = gidenAdisyonIdleri.Count,
-            GidenKdvDahilNetTutar = adisyonKalemleri.Sum(s => s.NetTutar),
-            GidenOrtalamaMiktar = ortMiktar,
-            UrunOzetleri = urunOzeti,
-            KategoriOzetleri = kategoriOzeti,
-            SecenekOzetleri = secenekOzeti,
+            Modul = modul,
+            BaslangicTarihi = baslangic,
+            BitisTarihi = bitis,
+            AdisyonSayisi = ciro.Count,
+            ToplamCiro = ciro.Sum(),
+            OrtalamaAdisyonTutari = ciro.Count > 0 ? Math.Round(ciro.Sum() / ciro.Count, 2) : 0,
+            OdemeTipiKirilimi = await OdemeKirilimiGetirAsync(baslangic, bitis, modul),
+            UrunKirilimi = urunler
         };
         return status;
-    }
-
-    public async Task<MellanexResultDto<UrunSatisRaporRes>> UrunSatislariGetirAsync(DateTime baslangicTarihi, DateTime bitisTarihi, RaporModulu modul)
-    {
-        var satisOzeti = await SatisOzetiGetirAsync(baslangicTarihi, bitisTarihi, modul);
-        // When the summary carries no result, an empty report is returned and not an error status.
-        if (satisOzeti.Result == null)
-            return new MellanexResultDto<UrunSatisRaporRes>(new UrunSatisRaporRes());
-
-        var result = new MellanexResultDto<UrunSatisRaporRes>();
-        result.Result = new UrunSatisRaporRes
-        {
-            UrunOzetleri = satisOzeti.Result.UrunOzetleri,
-            KategoriOzetleri = satisOzeti.Result.KategoriOzetleri,
-            SecenekOzetleri = satisOzeti.Result.SecenekOzetleri,
-        };
-        return result;
     }
 
     /// <summary>
@@ -440,7 +192,7 @@ public partial class RaporServisi : IRaporServisi
                 .ThenInclude(t => t.Cari)
             .AsNoTracking()
             .Where(w => !w.RowIsDeleted
-                && w.Durum != AdisyonDurum.EntegrasyonAktarildi
+                && w.Durum != AdisyonDurum.Birlestirildi
                 && (modul == RaporModulu.HizliSatis ? w.SatisTipi == SatisTipi.HizliSatis : w.SatisTipi != SatisTipi.HizliSatis)
                 && (((w.KapanisTarihi >= baslangic && w.KapanisTarihi <= bitis)
                     || (w.KapanisTarihi == null && w.AcilisTarihi >= baslangic && w.AcilisTarihi <= bitis))))

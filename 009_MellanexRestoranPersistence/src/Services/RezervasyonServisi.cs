@@ -83,7 +83,7 @@ public class RezervasyonServisi(RestoranDbContext context, IAktifPersonelServisi
             GecelikFiyat = req.GecelikFiyat,
             ToplamTutar = req.GecelikFiyat * geceSayisi,
             Kapora = req.Kapora,
-            Kanal = Enum.IsDefined(req.Kanal) ? req.Kanal : RezervasyonKanali.Resepsiyon,
+            Kanal = Enum.IsDefined(req.Kanal) ? req.Kanal : RezervasyonKanali.Dogrudan,
             Durum = RezervasyonDurumu.Beklemede,
             Notlar = req.Notlar
         };
@@ -154,7 +154,7 @@ public class RezervasyonServisi(RestoranDbContext context, IAktifPersonelServisi
         // The room is refused if any active stay already uses it, whatever the room's own status
         // field says.
         bool odaDolu = await context.Konaklamalar
-            .AnyAsync(k => k.OdaId == oda.Id && k.Durum == KonaklamaDurumu.Aktif && !k.RowIsDeleted);
+            .AnyAsync(k => k.OdaId == oda.Id && k.Durum == KonaklamaDurumu.Acik && !k.RowIsDeleted);
         if (odaDolu)
         {
             return status.Set(System.Net.HttpStatusCode.Conflict, "Bu odada açık bir konaklama var.");
@@ -219,7 +219,7 @@ public class RezervasyonServisi(RestoranDbContext context, IAktifPersonelServisi
             GirisZamani = simdi,
             ToplamTutar = rezervasyon.ToplamTutar,
             OdenenTutar = rezervasyon.Kapora,
-            Durum = KonaklamaDurumu.Aktif,
+            Durum = KonaklamaDurumu.Acik,
             Hareketler =
             [
                 new KonaklamaHareket

@@ -48,7 +48,7 @@ public class RolTanimiService : RestoranCrudServisi<RolTanimi, RolTanimiReq, Rol
 
     private async Task SubedeUstRoluUygulaAsync(RolTanimi entity)
     {
-        if (entity.TabanRol == PersonelRol.Ust)
+        if (entity.TabanRol == PersonelRol.Yonetici)
         {
             // The concrete role comes from the install type, so the same request can yield
             // different base roles on different installs.

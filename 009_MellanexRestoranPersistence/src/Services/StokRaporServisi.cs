@@ -54,8 +54,8 @@ public class StokRaporServisi : IStokRaporServisi
         // does not allow concurrent operations on one context.
         rapor.SayimFarklari = await SayimFarklariniGetirAsync(bas, bit);
         rapor.HareketOzetleri = await HareketOzetiGetirAsync(bas, bit);
-        rapor.BekleyenTalepSayisi = await _context.StokTalepleri.CountAsync(w => !w.RowIsDeleted && w.Durum == Domain.Enums.StokTalepDurumu.Beklemede);
-        rapor.YoldakiTransferSayisi = await _context.StokTransferleri.CountAsync(w => !w.RowIsDeleted && w.Durum == Domain.Enums.StokTransferDurumu.YolaCiktiDepodan);
+        rapor.BekleyenTalepSayisi = await _context.StokTalepleri.CountAsync(w => !w.RowIsDeleted && w.Durum == Domain.Enums.StokTalepDurumu.Bekliyor);
+        rapor.YoldakiTransferSayisi = await _context.StokTransferleri.CountAsync(w => !w.RowIsDeleted && w.Durum == Domain.Enums.StokTransferDurumu.Yolda);
 
         return new MellanexResultDto<StokRaporuRes> { Result = rapor };
     }
@@ -127,7 +127,7 @@ public class StokRaporServisi : IStokRaporServisi
     private async Task<List<StokSayimFarkiRes>> SayimFarklariniGetirAsync(DateTime bas, DateTime bit)
     {
         return await _context.StokHareketleri
-            .Where(w => !w.RowIsDeleted && w.HareketTipi == Domain.Enums.StokHareketTipi.SayimDuzeltme && w.RowCreatedDate >= bas && w.RowCreatedDate < bit)
+            .Where(w => !w.RowIsDeleted && w.HareketTipi == Domain.Enums.StokHareketTipi.Sayim && w.RowCreatedDate >= bas && w.RowCreatedDate < bit)
             .OrderByDescending(o => o.RowCreatedDate)
             .Select(FarkSecimi())
             .ToListAsync();

@@ -45,7 +45,7 @@ public class StokServisi : MellanexService<RestoranDbContext, StokHareket, StokH
     {
         [StokHareketTipi.Giris] = 1,
         [StokHareketTipi.Iade] = 1,
-        [StokHareketTipi.Satis] = -1,
+        [StokHareketTipi.Cikis] = -1,
         [StokHareketTipi.Fire] = -1
     };
 
@@ -336,16 +336,16 @@ public class StokServisi : MellanexService<RestoranDbContext, StokHareket, StokH
 
     public Task ReceteDusumuUygulaAsync(Guid adisyonKalemId)
     {
-        if (!_lisansModulDenetleyici.ModulAcikMi(LisansModulu.StokReceteAlt))
+        if (!_lisansModulDenetleyici.ModulAcikMi(LisansModulu.Stok))
         {
             return Task.CompletedTask;
         }
-        return ReceteUygulaAsync(adisyonKalemId, StokHareketTipi.Satis, StokHareketKaynak.ReceteDusumu);
+        return ReceteUygulaAsync(adisyonKalemId, StokHareketTipi.Cikis, StokHareketKaynak.Satis);
     }
 
     public async Task ReceteIadesiUygulaAsync(Guid adisyonKalemId)
     {
-        if (!_lisansModulDenetleyici.ModulAcikMi(LisansModulu.StokReceteAlt))
+        if (!_lisansModulDenetleyici.ModulAcikMi(LisansModulu.Stok))
         {
             return;
         }
@@ -354,18 +354,18 @@ public class StokServisi : MellanexService<RestoranDbContext, StokHareket, StokH
             return;
         }
 
-        await ReceteUygulaAsync(adisyonKalemId, StokHareketTipi.Iade, StokHareketKaynak.Iade);
+        await ReceteUygulaAsync(adisyonKalemId, StokHareketTipi.Iade, StokHareketKaynak.IptalIade);
     }
 
     private Task<bool> ReceteDusumuVarMiAsync(Guid adisyonKalemId)
     {
-        return Table.AnyAsync(w => w.AdisyonKalemId == adisyonKalemId && w.HareketTipi == StokHareketTipi.Satis
-            && w.Kaynak == StokHareketKaynak.ReceteDusumu && !w.RowIsDeleted);
+        return Table.AnyAsync(w => w.AdisyonKalemId == adisyonKalemId && w.HareketTipi == StokHareketTipi.Cikis
+            && w.Kaynak == StokHareketKaynak.Satis && !w.RowIsDeleted);
     }
 
     public Task PerakendeStokCikisUygulaAsync(Guid adisyonKalemId)
     {
-        return PerakendeStokUygulaAsync(adisyonKalemId, StokHareketTipi.Satis, PerakendeSatisAciklama);
+        return PerakendeStokUygulaAsync(adisyonKalemId, StokHareketTipi.Cikis, PerakendeSatisAciklama);
     }
 
     public Task PerakendeStokGirisUygulaAsync(Guid adisyonKalemId)
@@ -449,7 +449,7 @@ public class StokServisi : MellanexService<RestoranDbContext, StokHareket, StokH
 
     private static StokHareketKaynak KaynakBelirle(StokHareketTipi hareketTipi, Guid? tedarikciId)
     {
-        return hareketTipi == StokHareketTipi.Giris && tedarikciId.HasValue ? StokHareketKaynak.Tedarikci : StokHareketKaynak.Manuel;
+        return hareketTipi == StokHareketTipi.Giris && tedarikciId.HasValue ? StokHareketKaynak.Alim : StokHareketKaynak.Manuel;
     }
 
     private static StokHareket HareketOlustur(StokKalem stokKalem, Guid personelId, StokHareketTipi hareketTipi, StokHareketKaynak kaynak, decimal miktar, decimal sonrakiMiktar, decimal birimFiyat, string? aciklama)
@@ -524,10 +524,10 @@ public class StokServisi : MellanexService<RestoranDbContext, StokHareket, StokH
 
     private async Task StokOlaylariniYayinlaAsync(StokKalem stokKalem, StokHareket hareket)
     {
-        await _olayYayinServisi.YayinlaAsync(OlayKanal.POS, "StokKalem", stokKalem.Id, "StokHareketiOlustu", new { stokKalem.Id, stokKalem.Ad, hareket.HareketTipi, hareket.Miktar, stokKalem.MevcutMiktar });
+        await _olayYayinServisi.YayinlaAsync(OlayKanal.Pos, "StokKalem", stokKalem.Id, "StokHareketiOlustu", new { stokKalem.Id, stokKalem.Ad, hareket.HareketTipi, hareket.Miktar, stokKalem.MevcutMiktar });
         if (stokKalem.MevcutMiktar <= stokKalem.KritikSeviye)
         {
-            await _olayYayinServisi.YayinlaAsync(OlayKanal.POS, "StokKalem", stokKalem.Id, "KritikStokSeviyesi", new { stokKalem.Id, stokKalem.Ad, stokKalem.MevcutMiktar, stokKalem.KritikSeviye });
+            await _olayYayinServisi.YayinlaAsync(OlayKanal.Pos, "StokKalem", stokKalem.Id, "KritikStokSeviyesi", new { stokKalem.Id, stokKalem.Ad, stokKalem.MevcutMiktar, stokKalem.KritikSeviye });
         }
     }
 }

@@ -102,7 +102,7 @@ public class StokTalepServisi : IStokTalepServisi
         {
             KdsIstasyonId = req.KdsIstasyonId,
             TalepEdenPersonelId = personelId.Value,
-            Durum = StokTalepDurumu.Beklemede,
+            Durum = StokTalepDurumu.Bekliyor,
             TalepTarihi = DateTime.UtcNow,
             Aciklama = req.Aciklama,
             Satirlar = satirlar.Select(s => new StokTalepSatiri
@@ -117,7 +117,7 @@ public class StokTalepServisi : IStokTalepServisi
         // describes an unsaved request.
         await _context.SaveChangesAsync();
 
-        await _olayYayinServisi.YayinlaAsync(OlayKanal.StokTalebi, "StokTalebi", talep.Id,
+        await _olayYayinServisi.YayinlaAsync(OlayKanal.Stok, "StokTalebi", talep.Id,
             "StokTalebiOlustu",
             new { talep.Id, talep.KdsIstasyonId, Satirlar = talep.Satirlar.Count });
 
@@ -135,7 +135,7 @@ public class StokTalepServisi : IStokTalepServisi
             return sonuc.Set(HttpStatusCode.NotFound, "Stok talebi bulunamadı.");
         // The Beklemede check comes before staff resolution, so an already settled request returns
         // Conflict even without an active staff member.
-        if (talep.Durum != StokTalepDurumu.Beklemede)
+        if (talep.Durum != StokTalepDurumu.Bekliyor)
             return sonuc.Set(HttpStatusCode.Conflict, "Bu talep zaten sonuçlanmış.");
 
         var personelId = await _aktifPersonelServisi.IdGetirAsync();
@@ -191,7 +191,7 @@ public class StokTalepServisi : IStokTalepServisi
         var talep = await TalebiBulAsync(id);
         if (talep is null)
             return sonuc.Set(HttpStatusCode.NotFound, "Stok talebi bulunamadı.");
-        if (talep.Durum != StokTalepDurumu.Beklemede)
+        if (talep.Durum != StokTalepDurumu.Bekliyor)
             return sonuc.Set(HttpStatusCode.Conflict, "Bu talep zaten sonuçlanmış.");
 
         var personelId = await _aktifPersonelServisi.IdGetirAsync();
@@ -216,12 +216,12 @@ public class StokTalepServisi : IStokTalepServisi
         var talep = await TalebiBulAsync(id);
         if (talep is null)
             return sonuc.Set(HttpStatusCode.NotFound, "Stok talebi bulunamadı.");
-        if (talep.Durum != StokTalepDurumu.Beklemede)
+        if (talep.Durum != StokTalepDurumu.Bekliyor)
             return sonuc.Set(HttpStatusCode.Conflict, "Bu talep zaten sonuçlanmış.");
 
         // Cancelling records no KarsilayanPersonelId and no note, and it does not need an active
         // staff member.
-        talep.Durum = StokTalepDurumu.IptalEdildi;
+        talep.Durum = StokTalepDurumu.Iptal;
         talep.SonuclanmaTarihi = DateTime.UtcNow;
         await _context.SaveChangesAsync();
 
@@ -269,14 +269,14 @@ public class StokTalepServisi : IStokTalepServisi
         // With no lines at all, All is true, so the result is Onaylandi.
         var tamamiKarsilandiMi = talep.Satirlar.All(w => w.KarsilananMiktar >= w.IstenenMiktar);
         if (tamamiKarsilandiMi)
-            return StokTalepDurumu.Onaylandi;
+            return StokTalepDurumu.Karsilandi;
 
         var hicKarsilanmadiMi = talep.Satirlar.All(w => w.KarsilananMiktar <= 0);
-        return hicKarsilanmadiMi ? StokTalepDurumu.Reddedildi : StokTalepDurumu.KismiOnaylandi;
+        return hicKarsilanmadiMi ? StokTalepDurumu.Reddedildi : StokTalepDurumu.KismenKarsilandi;
     }
 
     private Task SonucYayinlaAsync(StokTalebi talep)
-        => _olayYayinServisi.YayinlaAsync(OlayKanal.StokTalebi, "StokTalebi", talep.Id,
+        => _olayYayinServisi.YayinlaAsync(OlayKanal.Stok, "StokTalebi", talep.Id,
             "StokTalebiSonuclandi",
             new { talep.Id, talep.Durum, talep.KdsIstasyonId });
 

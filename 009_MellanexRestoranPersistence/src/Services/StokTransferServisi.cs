@@ -142,7 +142,7 @@ public partial class StokTransferServisi : IStokTransferServisi
             KaynakDepoId = req.KaynakDepoId,
             HedefDepoId = req.HedefDepoId,
             GonderenPersonelId = personel.Id,
-            Durum = StokTransferDurumu.Gonderildi,
+            Durum = StokTransferDurumu.Yolda,
             GonderimTarihi = DateTime.UtcNow,
             Aciklama = req.Aciklama
         };
@@ -183,7 +183,7 @@ public partial class StokTransferServisi : IStokTransferServisi
         await islem.CommitAsync();
 
         await _olayYayinServisi.YayinlaAsync(
-            OlayKanal.SubeEtkinlik,
+            OlayKanal.Tanim,
             "StokTransfer",
             transfer.Id,
             "StokTransferiGonderildi",
@@ -216,7 +216,7 @@ public partial class StokTransferServisi : IStokTransferServisi
             return sonuc.Set(HttpStatusCode.NotFound, "Stok transferi bulunamadı.");
         }
 
-        if (transfer.Durum != StokTransferDurumu.Gonderildi)
+        if (transfer.Durum != StokTransferDurumu.Yolda)
         {
             return sonuc.Set(HttpStatusCode.Conflict, "Bu transfer zaten sonuçlanmış.");
         }
@@ -287,7 +287,7 @@ public partial class StokTransferServisi : IStokTransferServisi
             return sonuc.Set(HttpStatusCode.NotFound, "Stok transferi bulunamadı.");
         }
 
-        if (transfer.Durum != StokTransferDurumu.Gonderildi)
+        if (transfer.Durum != StokTransferDurumu.Yolda)
         {
             return sonuc.Set(HttpStatusCode.Conflict, "Bu transfer zaten sonuçlanmış.");
         }
@@ -391,7 +391,7 @@ public partial class StokTransferServisi : IStokTransferServisi
     private Task SonucYayinlaAsync(StokTransfer transfer)
     {
         return _olayYayinServisi.YayinlaAsync(
-            OlayKanal.SubeEtkinlik,
+            OlayKanal.Tanim,
             "StokTransfer",
             transfer.Id,
             "StokTransferiSonuclandi",

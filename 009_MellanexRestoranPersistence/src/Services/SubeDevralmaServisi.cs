@@ -219,7 +219,7 @@ public class SubeDevralmaServisi : ISubeDevralmaServisi
                     "Merkeze ulaşılamadı. Bağlantı bilgisini ve merkezin açık olduğunu kontrol edin.");
             }
             // İçe aktarılmış istekler bir daha aktarılmaz; yeniden veri gerekirse yeni istek gönderilir.
-            if (durum.Durum == PaylasimDurumu.IceAktarildi)
+            if (durum.Durum == PaylasimDurumu.Tamamlandi)
             {
                 return await IstegiBitirAsync(status, HttpStatusCode.Conflict,
                     "Bu isteğin verileri daha önce alındı. Yeniden veri almak için yeni istek gönderin.");
@@ -269,7 +269,7 @@ public class SubeDevralmaServisi : ISubeDevralmaServisi
             await AyarYazAsync(IstekIdAnahtari, string.Empty);
             status.Result = new SubeDevralmaDurumRes
             {
-                Durum = PaylasimDurumu.IceAktarildi,
+                Durum = PaylasimDurumu.Tamamlandi,
                 IceAktarildi = true,
                 Asama = "Tamamlandı",
                 KategoriSayisi = kategoriSayisi,
@@ -374,7 +374,7 @@ public class SubeDevralmaServisi : ISubeDevralmaServisi
     /// </summary>
     (string? hedef, string? hata) HedefAdresiCoz(SubeBaglantiReq req)
     {
-        if (req.Tur == SubeBaglantiTuru.TekKapi)
+        if (req.Tur == SubeBaglantiTuru.SabitIp)
         {
             string tekKapi = TekKapiAdresi.Coz(req.Adres ?? string.Empty);
             return tekKapi.Length == 0 ? (null, "Merkezin sabit IP adresini girin.") : (tekKapi, null);

@@ -120,9 +120,9 @@ public class SurumServisi : ISurumServisi
             DosyaBoyutu = son.DosyaBoyutu,
             IndirmeAdresi = son.IndirmeAdresi,
             DosyaHash = son.DosyaHash,
-            GuncellemeVarMi = tur != SurumYukseltmeTuru.Yok,
+            GuncellemeVarMi = tur != SurumYukseltmeTuru.Guncel,
             YukseltmeTuru = tur,
-            UcretliYukseltmeMi = tur == SurumYukseltmeTuru.Ucretli,
+            UcretliYukseltmeMi = tur == SurumYukseltmeTuru.UcretliYukseltme,
         };
         return status;
     }

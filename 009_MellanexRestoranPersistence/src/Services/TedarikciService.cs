@@ -78,7 +78,7 @@ public class TedarikciService(RestoranDbContext context, IStringLocalizer<Mellan
         // supplier are left out of the total.
         var hareketler = await _context.StokHareketleri.AsNoTracking()
             .Where(w => w.TedarikciId == tedarikciId && w.HareketTipi == StokHareketTipi.Giris
-                        && w.Kaynak == StokHareketKaynagi.Alim && !w.RowIsDeleted)
+                        && w.Kaynak == StokHareketKaynak.Alim && !w.RowIsDeleted)
             .Select(h => new TedarikciHesapHareketRes
             {
                 Id = h.Id,

@@ -14,8 +14,8 @@ namespace Mellanex.Restoran.Persistence.Services;
 /// <summary>
 /// Ticari belge (fatura, irsaliye, sipariş, teklif, iade) servis implementasyonu.
 /// </summary>
-public class TicariBelgeServisi(RestoranDbContext context, IAktifPersonelServisi aktifPersonelServisi)
-    : MellanexService<RestoranDbContext, TicariBelge, TicariBelgeReq, TicariBelgeRes>(context), ITicariBelgeServisi
+public class TicariBelgeServisi(RestoranDbContext context, Microsoft.Extensions.Localization.IStringLocalizer<Mellanex.Library.Localization.MellanexResource> localizer, IAktifPersonelServisi aktifPersonelServisi)
+    : MellanexService<RestoranDbContext, TicariBelge, TicariBelgeReq, TicariBelgeRes>(context, localizer), ITicariBelgeServisi
 {
     private readonly IAktifPersonelServisi _aktifPersonelServisi = aktifPersonelServisi;
 
@@ -151,7 +151,7 @@ public class TicariBelgeServisi(RestoranDbContext context, IAktifPersonelServisi
 
         // Only active, non-deleted table-check lines are billed, in the order they were created.
         var kalemler = await _context.AdisyonKalemleri
-            .Where(w => w.AdisyonId == adisyonId && w.Durum == AdisyonKalemDurumu.Aktif && !w.RowIsDeleted)
+            .Where(w => w.AdisyonId == adisyonId && w.Durum == KalemDurum.Aktif && !w.RowIsDeleted)
             .OrderBy(o => o.RowCreatedDate)
             .Select(s => new
             {
@@ -302,7 +302,7 @@ public class TicariBelgeServisi(RestoranDbContext context, IAktifPersonelServisi
                 CariId = belge.CariId,
                 PersonelId = kayitPersonelId,
                 TicariBelgeId = belge.Id,
-                Tur = belge.BelgeTuru == BelgeTuru.SatisIade ? CariHareketTuru.Alacak : CariHareketTuru.Borc,
+                Tur = belge.BelgeTuru == BelgeTuru.SatisIade ? CariHareketTuru.Tahsilat : CariHareketTuru.Borc,
                 Tutar = belge.GenelToplam,
                 Aciklama = $"{NoOnekleri[belge.BelgeTuru]} {belge.BelgeNo}",
                 HareketTarihi = DateTime.SpecifyKind(DateTime.Now, DateTimeKind.Unspecified)
@@ -317,7 +317,7 @@ public class TicariBelgeServisi(RestoranDbContext context, IAktifPersonelServisi
                 CariId = belge.CariId,
                 PersonelId = kayitPersonelId,
                 TicariBelgeId = belge.Id,
-                Tur = belge.BelgeTuru == BelgeTuru.AlisIade ? CariHareketTuru.Alacak : CariHareketTuru.Borc,
+                Tur = belge.BelgeTuru == BelgeTuru.AlisIade ? CariHareketTuru.Tahsilat : CariHareketTuru.Borc,
                 Tutar = belge.GenelToplam,
                 Aciklama = $"{NoOnekleri[belge.BelgeTuru]} {belge.BelgeNo}",
                 HareketTarihi = DateTime.SpecifyKind(DateTime.Now, DateTimeKind.Unspecified)
@@ -391,7 +391,7 @@ public class TicariBelgeServisi(RestoranDbContext context, IAktifPersonelServisi
             {
                 CariId = belge.CariId,
                 PersonelId = kayitPersonelId,
-                Tur = belge.BelgeTuru == BelgeTuru.SatisIade ? CariHareketTuru.Borc : CariHareketTuru.Alacak,
+                Tur = belge.BelgeTuru == BelgeTuru.SatisIade ? CariHareketTuru.Borc : CariHareketTuru.Tahsilat,
                 Tutar = belge.GenelToplam,
                 Aciklama = $"İPTAL {belge.BelgeNo}: {neden}",
                 HareketTarihi = DateTime.SpecifyKind(DateTime.Now, DateTimeKind.Unspecified)
@@ -473,10 +473,10 @@ public class TicariBelgeServisi(RestoranDbContext context, IAktifPersonelServisi
 
     private static StokHareketTipi? StokYonu(BelgeTuru tur) => tur switch
     {
-        BelgeTuru.SatisFaturasi => StokHareketTipi.Cikan,
-        BelgeTuru.SatisIade => StokHareketTipi.Giren,
-        BelgeTuru.AlisFaturasi => StokHareketTipi.Giren,
-        BelgeTuru.AlisIade => StokHareketTipi.Cikan,
+        BelgeTuru.SatisFaturasi => StokHareketTipi.Cikis,
+        BelgeTuru.SatisIade => StokHareketTipi.Giris,
+        BelgeTuru.AlisFaturasi => StokHareketTipi.Giris,
+        BelgeTuru.AlisIade => StokHareketTipi.Cikis,
         _ => null
     };
 
@@ -756,8 +756,8 @@ public class TicariBelgeServisi(RestoranDbContext context, IAktifPersonelServisi
             {
                 UrunId = g.Key.UrunId,
                 UrunAdi = g.Key.UrunAdi,
-                GirenMiktar = g.Where(x => x.HareketTipi == StokHareketTipi.Giren).Sum(x => (decimal?)x.Miktar) ?? 0m,
-                CikanMiktar = g.Where(x => x.HareketTipi == StokHareketTipi.Cikan).Sum(x => (decimal?)x.Miktar) ?? 0m
+                GirenMiktar = g.Where(x => x.HareketTipi == StokHareketTipi.Giris).Sum(x => (decimal?)x.Miktar) ?? 0m,
+                CikanMiktar = g.Where(x => x.HareketTipi == StokHareketTipi.Cikis).Sum(x => (decimal?)x.Miktar) ?? 0m
             })
             .OrderBy(x => x.UrunAdi)
             .ToListAsync();

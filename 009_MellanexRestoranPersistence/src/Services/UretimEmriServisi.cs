@@ -110,7 +110,7 @@ public class UretimEmriServisi(
             StokKalemId = kalem.Id,
             PersonelId = personelId,
             HareketTipi = tip,
-            Kaynak = StokHareketKaynak.Uretim,
+            Kaynak = StokHareketKaynak.Manuel,
             Miktar = miktar,
             BirimFiyat = kalem.SonAlisFiyati,
             OncekiMiktar = kalem.MevcutMiktar,
@@ -144,7 +144,7 @@ public class UretimEmriServisi(
         // An edit cannot mark an order produced before stock was applied. That status is set only
         // by TamamlaAsync, so the order stays planned.
         entity.Durum = dto.Durum == UretimDurumu.Uretildi && !entity.StokUygulandiMi
-            ? UretimDurumu.Planli
+            ? UretimDurumu.Planlandi
             : dto.Durum;
         entity.Aciklama = dto.Aciklama;
         entity.RowIsActive = dto.Aktif;

@@ -100,7 +100,7 @@ public class UrunService : RestoranCrudServisi<Urun, UrunReq, UrunRes>, IUrunSer
 
         // An out-of-range module value is silently replaced by Normal, matching ToEntityAsync.
         if (!Enum.IsDefined(hedefModul))
-            hedefModul = UrunModulu.Normal;
+            hedefModul = UrunModulu.Restoran;
 
         // Benzersiz yeni kod üret (ör. BRG-0001-K1); sonuç 30 karakter sınırını aşarsa baştan kırpılır.
         string kod = await KopyaKoduUretAsync(kaynak.UrunKodu);
@@ -244,7 +244,7 @@ public class UrunService : RestoranCrudServisi<Urun, UrunReq, UrunRes>, IUrunSer
         // An undefined enum value sent by the client falls back to Adet instead of being stored.
         entity.SatisBirimi = Enum.IsDefined(dto.SatisBirimi) ? dto.SatisBirimi : SatisBirimi.Adet;
         entity.TartiPlu = string.IsNullOrWhiteSpace(dto.TartiPlu) ? null : dto.TartiPlu.Trim();
-        entity.Modul = Enum.IsDefined(dto.Modul) ? dto.Modul : UrunModulu.Normal;
+        entity.Modul = Enum.IsDefined(dto.Modul) ? dto.Modul : UrunModulu.Restoran;
         entity.MutfaktaGosterilsin = dto.MutfaktaGosterilsin;
         entity.StokTakipli = dto.StokTakipli;
         entity.KomboMu = dto.KomboMu;
@@ -329,7 +329,7 @@ public class UrunService : RestoranCrudServisi<Urun, UrunReq, UrunRes>, IUrunSer
 
         // Only items on bills in Acik state block deletion. Lines on closed bills do not.
         bool adisyondaKullanilmis = await _context.AdisyonKalemleri
-            .AnyAsync(w => w.UrunId == entity.Id && w.Adisyon.Durum == AdisyonDurumu.Acik && !w.RowIsDeleted);
+            .AnyAsync(w => w.UrunId == entity.Id && w.Adisyon.Durum == AdisyonDurum.Acik && !w.RowIsDeleted);
 
         // Returns true when the product is not in use. Otherwise KullanimdaHatasiVer sets the
         // error and its result becomes the outcome.

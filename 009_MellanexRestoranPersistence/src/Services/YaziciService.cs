@@ -75,8 +75,8 @@ namespace Mellanex.Restoran.Persistence.Services
             entity.KarakterGenisligi = dto.KarakterGenisligi;
             // A character set left as Belirsiz is stored as Cp857, so the entity never keeps the
             // undetermined value.
-            entity.KarakterKumesi = dto.KarakterKumesi == YaziciKarakterKumesi.Belirsiz
-                ? YaziciKarakterKumesi.Cp857
+            entity.KarakterKumesi = dto.KarakterKumesi == YaziciKarakterKumesi.Pc857
+                ? YaziciKarakterKumesi.Pc857
                 : dto.KarakterKumesi;
             // Blank or whitespace-only header text is stored as null rather than as an empty
             // string.
@@ -84,9 +84,9 @@ namespace Mellanex.Restoran.Persistence.Services
             entity.AltBilgi = string.IsNullOrWhiteSpace(dto.AltBilgi) ? null : dto.AltBilgi.Trim();
             // The default flag is kept only for receipt printers. For any other usage it is forced
             // to false, so the clearing step below never runs for them.
-            entity.VarsayilanMi = dto.KullanimYeri == YaziciKullanimYeri.KasaFisi && dto.VarsayilanMi;
-            entity.OtomatikMutfakFisi = dto.KullanimYeri == YaziciKullanimYeri.MutfakFisi && dto.OtomatikMutfakFisi;
-            entity.OtomatikOdemeFisi = dto.KullanimYeri == YaziciKullanimYeri.KasaFisi && dto.OtomatikOdemeFisi;
+            entity.VarsayilanMi = dto.KullanimYeri == YaziciKullanimYeri.Kasa && dto.VarsayilanMi;
+            entity.OtomatikMutfakFisi = dto.KullanimYeri == YaziciKullanimYeri.Mutfak && dto.OtomatikMutfakFisi;
+            entity.OtomatikOdemeFisi = dto.KullanimYeri == YaziciKullanimYeri.Kasa && dto.OtomatikOdemeFisi;
             entity.RowIsActive = dto.Aktif;
 
             if (!entity.VarsayilanMi)
@@ -105,11 +105,11 @@ namespace Mellanex.Restoran.Persistence.Services
             // USB and system printers have no network port, so 0 is stored whatever was sent. For
             // example, Ethernet with port 0 or -5 becomes 9100, while Ethernet with 9101 stays
             // 9101.
-            if (tip == YaziciTip.Usb || tip == YaziciTip.Sistem)
+            if (tip == YaziciTip.Windows || tip == YaziciTip.Windows)
             {
                 return 0;
             }
-            if (tip == YaziciTip.Ethernet && deger <= 0)
+            if (tip == YaziciTip.Tcp && deger <= 0)
             {
                 return 9100;
             }
@@ -119,7 +119,7 @@ namespace Mellanex.Restoran.Persistence.Services
         private async Task DigerVarsayilanlariKaldirAsync(Guid haricId)
         {
             var diger = await Table.Where(w => w.Id != haricId
-                && w.KullanimYeri == YaziciKullanimYeri.KasaFisi
+                && w.KullanimYeri == YaziciKullanimYeri.Kasa
                 && w.VarsayilanMi
                 && !w.RowIsDeleted)
                 .ToListAsync();

@@ -60,7 +60,7 @@ public class YetkiServisi : IYetkiServisi
 			return true;
 
 		// Tanımı olmayan bu rol, merkeze özel kodlar dışındaki her yetkiye sahiptir.
-		if (!rolTanimiId.HasValue && rol == PersonelRol.MerkezYonetici)
+		if (!rolTanimiId.HasValue && rol == PersonelRol.Yonetici)
 			return !YetkiSabitleri.MerkezeOzelMi(yetkiKodu);
 
 		return (await RolYetkileriAsync(rol)).Contains(yetkiKodu);
@@ -94,7 +94,7 @@ public class YetkiServisi : IYetkiServisi
 
 	public async Task<bool> RolTanimliMiAsync(PersonelRol rol)
 	{
-		if (rol == PersonelRol.MerkezYonetici || await _kurulumTuru.UstRolMuAsync(rol))
+		if (rol == PersonelRol.Yonetici || await _kurulumTuru.UstRolMuAsync(rol))
 			return true;
 
 		var harita = await HaritaOkuAsync();
@@ -387,7 +387,7 @@ public class YetkiServisi : IYetkiServisi
 		if (!kendiSubesi.HasValue) return null;
 		// This role is excluded here because, without a definition, it passes every non-central
 		// code and would otherwise always return null.
-		if (rol != PersonelRol.MerkezYonetici && await PersonelYetkiliMiAsync(rol, rolTanimiId, "kapsam.tum-subeler"))
+		if (rol != PersonelRol.Yonetici && await PersonelYetkiliMiAsync(rol, rolTanimiId, "kapsam.tum-subeler"))
 			return null;
 
 		// Every code that resolves to a branch id is kept; codes that are not branch scopes yield

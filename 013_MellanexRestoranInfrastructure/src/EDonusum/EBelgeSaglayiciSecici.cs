@@ -18,5 +18,5 @@ public class EBelgeSaglayiciSecici : IEBelgeSaglayiciSecici
     /// </summary>
     public IEBelgeSaglayici Sec(EBelgeSaglayici saglayici)
         => _saglayicilar.FirstOrDefault(s => s.Saglayici == saglayici)
-           ?? _saglayicilar.First(s => s.Saglayici == EBelgeSaglayici.TestSaglayici);
+           ?? _saglayicilar.First(s => s.Saglayici == EBelgeSaglayici.Test);
 }

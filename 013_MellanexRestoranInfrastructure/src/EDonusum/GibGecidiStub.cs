@@ -19,7 +19,7 @@ public class GibGecidiStub : IGibGecidi
         Task.FromResult(new EBelgeGonderimSonucu
         {
             Basarili = true,
-            Durum = EBelgeDurumu.Kuyrukta,
+            Durum = EBelgeDurumu.Gonderildi,
             ZarfId = Guid.NewGuid().ToString("N"),
             GibYaniti = "GİB: zarf alındı (stub)"
         });
@@ -27,7 +27,7 @@ public class GibGecidiStub : IGibGecidi
     public Task<EBelgeDurumSonucu> DurumSorgulaAsync(Guid ettn, bool sandboxMi, CancellationToken cancellationToken = default) =>
         Task.FromResult(new EBelgeDurumSonucu
         {
-            Durum = EBelgeDurumu.Kabul,
+            Durum = EBelgeDurumu.KabulEdildi,
             GibYaniti = "GİB: başarıyla işlendi (stub)"
         });
 

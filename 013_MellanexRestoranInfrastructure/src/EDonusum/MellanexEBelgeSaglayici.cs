@@ -14,7 +14,7 @@ public class MellanexEBelgeSaglayici : IEBelgeSaglayici
         _gecidi = gecidi;
     }
 
-    public EBelgeSaglayici Saglayici => EBelgeSaglayici.MellanexEBelge;
+    public EBelgeSaglayici Saglayici => EBelgeSaglayici.Mellanex;
 
     /// <summary>
     /// Signs the UBL, wraps it in an envelope keyed by the ETTN and sends it; the signed XML is

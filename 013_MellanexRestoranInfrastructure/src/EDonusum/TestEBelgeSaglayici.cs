@@ -11,7 +11,7 @@ public class TestEBelgeSaglayici : IEBelgeSaglayici
 {
     private const int VknUzunlugu = 10;
 
-    public EBelgeSaglayici Saglayici => EBelgeSaglayici.TestSaglayici;
+    public EBelgeSaglayici Saglayici => EBelgeSaglayici.Test;
 
     /// <summary>
     /// The request content is not examined, so malformed invoices still report success.
@@ -20,7 +20,7 @@ public class TestEBelgeSaglayici : IEBelgeSaglayici
         Task.FromResult(new EBelgeGonderimSonucu
         {
             Basarili = true,
-            Durum = EBelgeDurumu.Kuyrukta,
+            Durum = EBelgeDurumu.Gonderildi,
             ZarfId = Guid.NewGuid().ToString("N"),
             GibYaniti = "TEST: zarf kuyruğa alındı"
         });
@@ -28,7 +28,7 @@ public class TestEBelgeSaglayici : IEBelgeSaglayici
     public Task<EBelgeDurumSonucu> DurumSorgulaAsync(Guid ettn, EBelgeSaglayiciKimlik kimlik, CancellationToken cancellationToken = default) =>
         Task.FromResult(new EBelgeDurumSonucu
         {
-            Durum = EBelgeDurumu.Kabul,
+            Durum = EBelgeDurumu.KabulEdildi,
             GibYaniti = "TEST: kabul edildi"
         });
 

@@ -64,7 +64,7 @@ public class TekCihazOturumFilter : IAsyncAuthorizationFilter
 
     private static string MesajCoz(OturumGecersizlikNedeni neden) => neden switch
     {
-        OturumGecersizlikNedeni.FarkliKullanici =>
+        OturumGecersizlikNedeni.CihazdaBaskaKullanici =>
             "Bu cihazda başka bir kullanıcının oturumu açık. Devam etmek için önce o oturumu kapatın.",
         _ => "Hesabınız başka bir cihazda açıldı. Bu cihazdaki oturum kapatıldı.",
     };

@@ -8,9 +8,9 @@ namespace Mellanex.Restoran.Infrastructure.Filters;
 /// Bu imzayı taşıyan eylemler YetkiDenetimiFilter tarafından denetlenmez; yetki kendi içlerinde denetlenir.
 /// </summary>
 [AttributeUsage(AttributeTargets.Method)]
-public class IslemYetkisiAttribute(YaziBoyutu belirti) : Attribute
+public class IslemYetkisiAttribute(string belirti) : Attribute
 {
-    public YaziBoyutu Belirti { get; } = belirti;
+    public string Belirti { get; } = belirti;
 }
 
 /// <summary>

@@ -110,7 +110,7 @@ public class YetkiDenetimiFilter : IAsyncAuthorizationFilter
         // Üst rol sayılan personel, rol kısıtında yönetici gibi değerlendirilir.
         var ustRolMu = await context.HttpContext.RequestServices
             .GetRequiredService<IKurulumTuruKaynagi>().UstRolMuAsync(rol);
-        var etkinRol = ustRolMu ? PersonelRol.Admin : rol;
+        var etkinRol = ustRolMu ? PersonelRol.Yonetici : rol;
 
         if (kod is null)
         {

@@ -56,7 +56,7 @@ public class EtkinlestirmeBaslangicServisi : BackgroundService
     }
 
     /// <summary>Yeniden etkinleştirme yalnızca abonelik etkin değilken denenir.</summary>
-    public static bool DenenmeliMi(LisansDurumKodu kod) => kod == LisansDurumKodu.SubscriptionInactive;
+    public static bool DenenmeliMi(LisansDurumKodu kod) => kod == LisansDurumKodu.EtkinlestirmeBekliyor;
 
     /// <summary>
     /// <paramref name="deneme"/> sayısına göre sonraki denemeden önceki bekleme süresi; basamak listesinin son

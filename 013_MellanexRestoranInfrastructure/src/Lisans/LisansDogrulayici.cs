@@ -67,12 +67,12 @@ public static class LisansDogrulayici
     private static readonly IReadOnlyDictionary<byte, CihazUygulamasi> CihazTuruEslemesi =
         new Dictionary<byte, CihazUygulamasi>
         {
-            [1] = CihazUygulamasi.Mobil,
-            [2] = CihazUygulamasi.Yazar,
-            [3] = CihazUygulamasi.Mutfak,
-            [4] = CihazUygulamasi.Kiosk,
-            [5] = CihazUygulamasi.MenuBoard,
-            [6] = CihazUygulamasi.CagriButonu,
+            [1] = CihazUygulamasi.Yonetim,
+            [2] = CihazUygulamasi.Pos,
+            [3] = CihazUygulamasi.HizliSatis,
+            [4] = CihazUygulamasi.Kds,
+            [5] = CihazUygulamasi.Stok,
+            [6] = CihazUygulamasi.GarsonMobil,
         };
 
     /// <summary>
@@ -85,20 +85,20 @@ public static class LisansDogrulayici
             : (byte)(cozum.ModulMaskesi | 0xE0);
 
     /// <summary>
-    /// Each bit maps to one module, from bit 0 (0x01, Operasyon) to bit 7 (0x80, OnlineIletisim);
+    /// Each bit maps to one module, from bit 0 (0x01, Restoran) to bit 7 (0x80, Stok);
     /// the list follows bit order.
     /// </summary>
     private static List<LisansModulu> ModulleriCoz(byte maske)
     {
         var liste = new List<LisansModulu>();
-        if ((maske & 0x01) != 0) liste.Add(LisansModulu.Operasyon);
-        if ((maske & 0x02) != 0) liste.Add(LisansModulu.Siparis);
-        if ((maske & 0x04) != 0) liste.Add(LisansModulu.StokVeMenu);
-        if ((maske & 0x08) != 0) liste.Add(LisansModulu.RaporlamaVeAnalitik);
-        if ((maske & 0x10) != 0) liste.Add(LisansModulu.IkYonetimi);
-        if ((maske & 0x20) != 0) liste.Add(LisansModulu.Gorev);
-        if ((maske & 0x40) != 0) liste.Add(LisansModulu.AiAsistan);
-        if ((maske & 0x80) != 0) liste.Add(LisansModulu.OnlineIletisim);
+        if ((maske & 0x01) != 0) liste.Add(LisansModulu.Restoran);
+        if ((maske & 0x02) != 0) liste.Add(LisansModulu.HizliSatis);
+        if ((maske & 0x04) != 0) liste.Add(LisansModulu.QrMenu);
+        if ((maske & 0x08) != 0) liste.Add(LisansModulu.Boss);
+        if ((maske & 0x10) != 0) liste.Add(LisansModulu.Kurye);
+        if ((maske & 0x20) != 0) liste.Add(LisansModulu.Muhasebe);
+        if ((maske & 0x40) != 0) liste.Add(LisansModulu.Finans);
+        if ((maske & 0x80) != 0) liste.Add(LisansModulu.Stok);
         return liste;
     }
 

@@ -119,7 +119,7 @@ public class LisansDurumServisi : ILisansModulDenetleyici, ILisansSlugKaynagi
         {
             GecerliMi = false,
             Neden = "Lisans askıya alındı",
-            ZorunluKod = LisansDurumKodu.Askida,
+            ZorunluKod = LisansDurumKodu.AskiyaAlindi,
         };
     }
 
@@ -155,9 +155,9 @@ public class LisansDurumServisi : ILisansModulDenetleyici, ILisansSlugKaynagi
             return durum;
         // Only an accepted record leaves the status valid; a missing record or any other value
         // counts as not yet activated.
-        if (kayit == EtkinlestirmeKaydiDurumu.Kabul)
+        if (kayit == EtkinlestirmeKaydiDurumu.Etkin)
             return durum;
-        var cakisma = kayit == EtkinlestirmeKaydiDurumu.Cakisma;
+        var cakisma = kayit == EtkinlestirmeKaydiDurumu.BaskaKurulumda;
         return durum with
         {
             GecerliMi = false,
@@ -165,7 +165,7 @@ public class LisansDurumServisi : ILisansModulDenetleyici, ILisansSlugKaynagi
                 ? "Bu lisans anahtarı başka bir kurulumda etkin"
                 : "Lisans bu kurulumda henüz etkinleştirilmedi. İnternet bağlantısı gelince "
                   + "otomatik etkinleştirilecek; beklemek istemiyorsanız lisans anahtarını yeniden girin.",
-            ZorunluKod = cakisma ? LisansDurumKodu.AnahtarFarkli : LisansDurumKodu.Etkinlestirilmedi,
+            ZorunluKod = cakisma ? LisansDurumKodu.BaskaKurulumdaEtkin : LisansDurumKodu.EtkinlestirmeBekliyor,
         };
     }
 
@@ -173,10 +173,10 @@ public class LisansDurumServisi : ILisansModulDenetleyici, ILisansSlugKaynagi
     {
         // Any result other than success or conflict writes nothing and only recomputes, so the
         // earlier record stays in place.
-        if (sonuc == EtkinlestirmeSonucu.Basarili)
-            _etkinlestirmeKaydi.Yaz(anahtar, EtkinlestirmeKaydiDurumu.Kabul);
-        else if (sonuc == EtkinlestirmeSonucu.Cakisma)
-            _etkinlestirmeKaydi.Yaz(anahtar, EtkinlestirmeKaydiDurumu.Cakisma);
+        if (sonuc == EtkinlestirmeSonucu.Etkin)
+            _etkinlestirmeKaydi.Yaz(anahtar, EtkinlestirmeKaydiDurumu.Etkin);
+        else if (sonuc == EtkinlestirmeSonucu.BaskaKurulumda)
+            _etkinlestirmeKaydi.Yaz(anahtar, EtkinlestirmeKaydiDurumu.BaskaKurulumda);
         Yenile();
     }
 

@@ -33,7 +33,7 @@ public record LisansDurumu(
 
     /// <summary>Zorunlu kod yoksa geçerliliğe göre durum kodunu verir.</summary>
     public LisansDurumKodu Kod
-        => ZorunluKod ?? (GecerliMi ? LisansDurumKodu.Normal : LisansDurumKodu.LisansYok);
+        => ZorunluKod ?? (GecerliMi ? LisansDurumKodu.Gecerli : LisansDurumKodu.Gecersiz);
 
     /// <summary>V9 ve sonrası anahtarlar etkinleştirme gerektirir.</summary>
     public bool EtkinlestirmeGerekliMi => Surum >= 9;
@@ -51,9 +51,9 @@ public record LisansDurumu(
             ? sinir
             : 0;
 
-    /// <summary>Lisansın verdiği modüller; modül bazlı sınırlama olmayan lisanslarda Temel + Ileri kabul edilir.</summary>
+    /// <summary>Lisansın verdiği modüller; modül bazlı sınırlama olmayan geçerli lisanslarda tüm modüller, geçersiz durumda hiçbiri.</summary>
     public IReadOnlyList<LisansModulu> ModulListesi =>
-        Moduller ?? [LisansModulu.Temel, LisansModulu.Ileri];
+        Moduller ?? (GecerliMi ? Enum.GetValues<LisansModulu>() : []);
 
     /// <summary>Şube bazında sınırlama varken yalnızca bu şubelerin varlıkları çoğaltılır;
     /// sınırlama yoksa boş liste döner ve çağıranlar bunu "kısıt yok" diye okur.</summary>

@@ -63,7 +63,7 @@ public class LisansEtkinlestirici : ILisansEtkinlestirici
             _gunluk.LogWarning(
                 "Lisans etkinleştirme isteği sunucuya ulaşamadı: {Mesaj}",
                 ulasilamayan.Message);
-            return EtkinlestirmeSonucu.SunucuyaUlasilamiyor;
+            return EtkinlestirmeSonucu.Ulasilamadi;
         }
     }
 
@@ -73,9 +73,9 @@ public class LisansEtkinlestirici : ILisansEtkinlestirici
     /// </summary>
     private static EtkinlestirmeSonucu Cevir(HttpStatusCode kod) => kod switch
     {
-        HttpStatusCode.OK => EtkinlestirmeSonucu.Basarili,
-        HttpStatusCode.Conflict => EtkinlestirmeSonucu.BaskaCihaza,
-        HttpStatusCode.BadRequest or HttpStatusCode.Unauthorized => EtkinlestirmeSonucu.GecersizAnahtar,
-        _ => EtkinlestirmeSonucu.SunucuyaUlasilamiyor,
+        HttpStatusCode.OK => EtkinlestirmeSonucu.Etkin,
+        HttpStatusCode.Conflict => EtkinlestirmeSonucu.BaskaKurulumda,
+        HttpStatusCode.BadRequest or HttpStatusCode.Unauthorized => EtkinlestirmeSonucu.Gecersiz,
+        _ => EtkinlestirmeSonucu.Ulasilamadi,
     };
 }

@@ -36,7 +36,7 @@ public class LisansMiddleware
         // A suspended licence gets its own message; every other invalid state shares one generic
         // text.
         context.Response.StatusCode = StatusCodes.Status402PaymentRequired;
-        var mesaj = _lisansDurumServisi.Durum.Kod == Mellanex.Restoran.Domain.Enums.LisansDurumKodu.AskidaLisansi
+        var mesaj = _lisansDurumServisi.Durum.Kod == Mellanex.Restoran.Domain.Enums.LisansDurumKodu.AskiyaAlindi
             ? "Lisansınız askıya alındı"
             : "LISANS GECERSIZDIR";
         await context.Response.WriteAsJsonAsync(new MellanexBaseResponse<string>(mesaj));

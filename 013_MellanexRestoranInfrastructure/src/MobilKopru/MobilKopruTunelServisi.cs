@@ -33,7 +33,7 @@ public class MobilKopruTunelServisi(
     IMobilKopruKayitBildirici kayitBildirici,
     ILogger<MobilKopruTunelServisi> gunluk) : BackgroundService
 {
-    protected virtual KopruHedefi Hedef => KopruHedefi.SorumluKurum;
+    protected virtual KopruHedefi Hedef => KopruHedefi.Boss;
 
     protected IServiceScopeFactory KapsamUreteci => kapsamUreteci;
 

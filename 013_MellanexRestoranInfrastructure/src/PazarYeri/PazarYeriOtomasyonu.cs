@@ -61,7 +61,7 @@ namespace Mellanex.Restoran.Infrastructure.PazarYeri
                 return;
             }
 
-            siparis.Durum = PazarYeriSiparisDurum.Onaylandi;
+            siparis.Durum = PazarYeriSiparisDurum.KabulEdildi;
             // UTC acceptance time is what the ready-timer compares against.
             siparis.KabulTarihi = DateTime.UtcNow;
             siparis.OtomatikIslendiMi = true;
@@ -101,7 +101,7 @@ namespace Mellanex.Restoran.Infrastructure.PazarYeri
             // Orders without an acceptance time are skipped, since they cannot be timed.
             List<PazarYeriSiparis> siparisler = await context.PazarYeriSiparisleri
                 .Where(w => w.Platform == ayar.Platform
-                    && w.Durum == PazarYeriSiparisDurum.Onaylandi
+                    && w.Durum == PazarYeriSiparisDurum.KabulEdildi
                     && w.KabulTarihi != null && w.KabulTarihi <= esik
                     && !w.RowIsDeleted)
                 .ToListAsync(iptalBelirteci);
@@ -148,7 +148,7 @@ namespace Mellanex.Restoran.Infrastructure.PazarYeri
             // Published on the branch channel with the order id as key so clients can update that
             // single order.
             return olayYayinServisi.YayinlaAsync(
-                OlayKanal.Sube,
+                OlayKanal.Pos,
                 nameof(PazarYeriSiparis),
                 siparis.Id,
                 "PazarYeriSiparisiGuncellendi",

@@ -137,7 +137,7 @@ public class PazarYeriSenkronServisi : BackgroundService
         // is not yet stored.
         await context.SaveChangesAsync(CancellationToken.None);
         await olayYayinServisi.YayinlaAsync(
-            OlayKanal.PazarYeri, "PazarYeriSiparis", mevcut.Id,
+            OlayKanal.Pos, "PazarYeriSiparis", mevcut.Id,
             "PazarYeriSiparisiGuncellendi",
             new { mevcut.Id, mevcut.Platform, mevcut.SiparisNo, mevcut.Durum });
     }
@@ -171,7 +171,7 @@ public class PazarYeriSenkronServisi : BackgroundService
         // makes the order visible to the duplicate lookup for later packages.
         await context.SaveChangesAsync();
         await olayYayinServisi.YayinlaAsync(
-            OlayKanal.PazarYeri, "PazarYeriSiparis", siparis.Id, "PazarYeriSiparisiGeldi",
+            OlayKanal.Pos, "PazarYeriSiparis", siparis.Id, "PazarYeriSiparisiGeldi",
             new { siparis.Id, siparis.Platform, siparis.SiparisNo, siparis.ToplamTutar, siparis.KalemOzeti, siparis.Durum });
         return siparis;
     }

@@ -20,13 +20,13 @@ public class TrendyolGoAdaptoru : IPazarYeriAdaptoru
     private static readonly Dictionary<string, PazarYeriSiparisDurum> DurumEslemesi =
         new(StringComparer.OrdinalIgnoreCase)
         {
-            ["Created"] = PazarYeriSiparisDurum.Created,
-            ["Picking"] = PazarYeriSiparisDurum.Picking,
-            ["Invoiced"] = PazarYeriSiparisDurum.Invoiced,
-            ["Shipped"] = PazarYeriSiparisDurum.Shipped,
-            ["Delivered"] = PazarYeriSiparisDurum.Delivered,
-            ["Cancelled"] = PazarYeriSiparisDurum.Cancelled,
-            ["UnSupplied"] = PazarYeriSiparisDurum.UnSupplied
+            ["Created"] = PazarYeriSiparisDurum.Yeni,
+            ["Picking"] = PazarYeriSiparisDurum.KabulEdildi,
+            ["Invoiced"] = PazarYeriSiparisDurum.Hazir,
+            ["Shipped"] = PazarYeriSiparisDurum.YolaCikti,
+            ["Delivered"] = PazarYeriSiparisDurum.TeslimEdildi,
+            ["Cancelled"] = PazarYeriSiparisDurum.IptalEdildi,
+            ["UnSupplied"] = PazarYeriSiparisDurum.Karsilanamadi
         };
 
     private readonly System.Net.Http.IHttpClientFactory _httpClientFactory;
@@ -36,7 +36,7 @@ public class TrendyolGoAdaptoru : IPazarYeriAdaptoru
         _httpClientFactory = httpClientFactory;
     }
 
-    public PazarYeriPlatform Platform => PazarYeriPlatform.TrendyolYemek;
+    public PazarYeriPlatform Platform => PazarYeriPlatform.TrendyolGo;
 
     public async Task<IReadOnlyList<PazarYeriPaket>> SiparisleriCekAsync(
         PazarYeriAyar ayar, DateTime? baslangicTarihi, CancellationToken iptalBelirteci)
@@ -200,7 +200,7 @@ public class TrendyolGoAdaptoru : IPazarYeriAdaptoru
     private static PazarYeriSiparisDurum DurumuCoz(string? platformDurumu) =>
         platformDurumu is not null && DurumEslemesi.TryGetValue(platformDurumu, out var durum)
             ? durum
-            : PazarYeriSiparisDurum.Created;
+            : PazarYeriSiparisDurum.Yeni;
 
     private static PazarYeriTeslimatModeli TeslimatModeliniCoz(JsonNode paket)
     {
@@ -212,8 +212,8 @@ public class TrendyolGoAdaptoru : IPazarYeriAdaptoru
         }
         return string.Equals(
             paket["deliveryType"]?.GetValue<string>(), "STORE", StringComparison.OrdinalIgnoreCase)
-            ? PazarYeriTeslimatModeli.MagazaKendi
-            : PazarYeriTeslimatModeli.Platform;
+            ? PazarYeriTeslimatModeli.RestoranKuryesi
+            : PazarYeriTeslimatModeli.PlatformKuryesi;
     }
 
     private static string? AdresiBirlestir(JsonNode? adres)
@@ -326,7 +326,7 @@ public class TrendyolGoAdaptoru : IPazarYeriAdaptoru
         // Only the value "OPEN" counts as open; any other value, including null, counts as closed.
         var acik = string.Equals(ham, MagazaAcikDurumu, StringComparison.OrdinalIgnoreCase);
         return new MagazaDurumBilgisi(
-            acik ? MagazaDurumu.Acik : MagazaDurumu.Kapali,
+            acik ? MagazaDurumu.Acik : MagazaDurumu.SuresizKapali,
             null,
             ham,
             false);

@@ -19,12 +19,12 @@ public class YemeksepetiAdaptoru : IPazarYeriAdaptoru
     // Delivery Hero'nun platform durum dizeleri, paylaşılan enum'umuza dönüştürülür.
     private static readonly Dictionary<string, PazarYeriSiparisDurum> DurumEslemesi = new(StringComparer.OrdinalIgnoreCase)
     {
-        ["RECEIVED"] = PazarYeriSiparisDurum.Alindi,
-        ["ACCEPTED"] = PazarYeriSiparisDurum.Onaylandi,
+        ["RECEIVED"] = PazarYeriSiparisDurum.Yeni,
+        ["ACCEPTED"] = PazarYeriSiparisDurum.KabulEdildi,
         ["READY_FOR_PICKUP"] = PazarYeriSiparisDurum.Hazir,
         ["DISPATCHED"] = PazarYeriSiparisDurum.YolaCikti,
-        ["DELIVERED"] = PazarYeriSiparisDurum.Teslim,
-        ["CANCELLED"] = PazarYeriSiparisDurum.Iptal
+        ["DELIVERED"] = PazarYeriSiparisDurum.TeslimEdildi,
+        ["CANCELLED"] = PazarYeriSiparisDurum.IptalEdildi
     };
 
     // İptal nedeni kimlikleri Delivery Hero'nun CLOSED / ITEM_UNAVAILABLE / TOO_BUSY dizelerine eşlenir.
@@ -43,8 +43,8 @@ public class YemeksepetiAdaptoru : IPazarYeriAdaptoru
     {
         [MagazaDurumu.Acik] = "OPEN",
         [MagazaDurumu.BugunKapali] = "CLOSED_TODAY",
-        [MagazaDurumu.TarihineKadarKapali] = "CLOSED_UNTIL",
-        [MagazaDurumu.Kapali] = "CLOSED"
+        [MagazaDurumu.TarihiKadarKapali] = "CLOSED_UNTIL",
+        [MagazaDurumu.SuresizKapali] = "CLOSED"
     };
 
     // Erişim jetonları ayar başına, bitiş zamanıyla birlikte önbelleğe alınır.
@@ -199,7 +199,7 @@ public class YemeksepetiAdaptoru : IPazarYeriAdaptoru
         };
         // A CLOSED_UNTIL status needs a reopening time. When none is given, it defaults to one
         // hour from now and is sent in round-trip ISO 8601 format.
-        if (durum == MagazaDurumu.TarihineKadarKapali)
+        if (durum == MagazaDurumu.TarihiKadarKapali)
         {
             govde["closed_until"] = (acilisTarihi ?? DateTime.UtcNow.AddHours(1)).ToUniversalTime().ToString("O");
         }
@@ -370,7 +370,7 @@ public class YemeksepetiAdaptoru : IPazarYeriAdaptoru
     /// Unknown or missing platform statuses map to Alindi. Matching ignores case.
     /// </summary>
     private static PazarYeriSiparisDurum DurumuCoz(string platformDurumu) =>
-        platformDurumu != null && DurumEslemesi.TryGetValue(platformDurumu, out var durum) ? durum : PazarYeriSiparisDurum.Alindi;
+        platformDurumu != null && DurumEslemesi.TryGetValue(platformDurumu, out var durum) ? durum : PazarYeriSiparisDurum.Yeni;
 
     private static MagazaDurumu MagazaDurumunuCoz(string platformDurumu)
     {
@@ -399,7 +399,7 @@ public class YemeksepetiAdaptoru : IPazarYeriAdaptoru
 
         return string.Equals(tasimaTipi, "VENDOR_DELIVERY", StringComparison.OrdinalIgnoreCase)
             ? PazarYeriTeslimatModeli.PlatformKuryesi
-            : PazarYeriTeslimatModeli.DelivereeKurye;
+            : PazarYeriTeslimatModeli.PlatformKuryesi;
     }
 
     private static string AdresiBirlestir(JsonNode adres)

@@ -261,7 +261,7 @@ public class QrMenuDinlemeServisi : BackgroundService
     private static async Task YayindanKaldirildiIsaretleAsync(RestoranDbContext context, QrMenuAyar ayar, string? kaynakId, CancellationToken durdurmaIsareti)
     {
         // A KaynakId that is missing or does not parse as a UrunModulu falls back to Adisyon.
-        var modul = Enum.TryParse<UrunModulu>(kaynakId, out var ayrisanModul) ? ayrisanModul : UrunModulu.Adisyon;
+        var modul = Enum.TryParse<UrunModulu>(kaynakId, out var ayrisanModul) ? ayrisanModul : UrunModulu.Restoran;
 
         var kayit = await context.QrMenuAyarlari.IgnoreQueryFilters()
             .FirstOrDefaultAsync(w => w.SubeId == ayar.SubeId && w.Modul == modul && !w.RowIsDeleted, durdurmaIsareti);
@@ -375,7 +375,7 @@ public class QrMenuDinlemeServisi : BackgroundService
             // Only one registration per branch is listened to. The Adisyon row is used when it
             // exists, and rows for other modules count only for branches without an Adisyon row.
             return await kayitlilar
-                .Where(w => w.Modul == UrunModulu.Adisyon || !kayitlilar.Any(a => a.SubeId == w.SubeId && a.Modul == UrunModulu.Adisyon))
+                .Where(w => w.Modul == UrunModulu.Restoran || !kayitlilar.Any(a => a.SubeId == w.SubeId && a.Modul == UrunModulu.Restoran))
                 .Select(s => s.Id)
                 .ToListAsync(durdurmaIsareti);
         }

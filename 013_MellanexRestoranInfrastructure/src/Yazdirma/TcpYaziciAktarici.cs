@@ -13,7 +13,7 @@ public class TcpYaziciAktarici : IYaziciAktarici
     private static readonly TimeSpan BaglantiZamanAsimi = TimeSpan.FromSeconds(5);
     private static readonly TimeSpan YazmaZamanAsimi = TimeSpan.FromSeconds(5);
 
-    public YaziciTip Tip => YaziciTip.WindowsTcpIp;
+    public YaziciTip Tip => YaziciTip.Tcp;
 
     public async Task GonderAsync(Yazici yazici, byte[] veri, CancellationToken cancellationToken = default)
     {

@@ -33,7 +33,7 @@ public class AramaAyariController : MellanexController
   /// Takes no id, so it returns the single call setting rather than one picked by the caller.
   /// </summary>
   [HttpGet]
-  [RolKisiti(PersonelRol.Müdür)]
+  [RolKisiti(PersonelRol.Yonetici)]
   [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Id ile getir", Menu = "Bildirimler")]
   public async Task<ActionResult> Getir()
   {
@@ -47,7 +47,7 @@ public class AramaAyariController : MellanexController
   /// update.
   /// </summary>
   [HttpPut]
-  [RolKisiti(PersonelRol.Müdür)]
+  [RolKisiti(PersonelRol.Yonetici)]
   [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "Bildirimler")]
   public async Task<ActionResult> Guncelle([FromBody] AramaAyarReq req)
   {

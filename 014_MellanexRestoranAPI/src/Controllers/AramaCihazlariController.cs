@@ -21,7 +21,7 @@ namespace Mellanex.Restoran.API.Controllers;
 /// </summary>
 [Route("api/[controller]")]
 [ApiController]
-[ModulKisiti(LisansModulu.Restoran, LisansModulu.Market)]
+[ModulKisiti(LisansModulu.Restoran, LisansModulu.HizliSatis)]
 [Authorize(AuthenticationSchemes = "Mellanex")]
 public class AramaCihazlariController: MellanexCrudController<AramaCihaziReq, AramaCihaziRes, IAramaCihaziService>
 {
@@ -45,7 +45,7 @@ public class AramaCihazlariController: MellanexCrudController<AramaCihaziReq, Ar
 
 
   [HttpPost]
-  [RolKisiti(PersonelRol.Müdür)]
+  [RolKisiti(PersonelRol.Yonetici)]
   [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "AramaCihazlari")]
   public Task<ActionResult> Ekle([FromBody]AramaCihaziReq req) => EkleAsync(req);
 
@@ -55,7 +55,7 @@ public class AramaCihazlariController: MellanexCrudController<AramaCihaziReq, Ar
   /// controller and service.
   /// </summary>
   [HttpPost("toplu")]
-  [RolKisiti(PersonelRol.Müdür)]
+  [RolKisiti(PersonelRol.Yonetici)]
   [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Toplu ekle", Menu = "AramaCihazlari")]
   public Task<ActionResult> TopluEkle([FromBody] List<AramaCihaziReq> istekler) => TopluEkleAsync(istekler);
 
@@ -64,13 +64,13 @@ public class AramaCihazlariController: MellanexCrudController<AramaCihaziReq, Ar
   /// The id in the route, not any id in the body, selects the device to update.
   /// </summary>
   [HttpPut("{id}")]
-  [RolKisiti(PersonelRol.Müdür)]
+  [RolKisiti(PersonelRol.Yonetici)]
   [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "AramaCihazlari")]
   public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] AramaCihaziReq req) => GuncelleAsync(id, req);
 
 
   [HttpDelete("{id}")]
-  [RolKisiti(PersonelRol.Müdür)]
+  [RolKisiti(PersonelRol.Yonetici)]
   [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "AramaCihazlari")]
   public Task<ActionResult> Sil([FromRoute] Guid id) => SilAsync(id);
 }

@@ -46,7 +46,7 @@ public class BankaHareketlerController :
   /// All writes, including bulk insert, need the manager role.
   /// </summary>
   [HttpPost]
-  [RolKisiti( PersonelRol.Müdür )]
+  [RolKisiti( PersonelRol.Yonetici )]
   [AuthorizeDefinition( ActionType = ActionType.Writing, Definition = "Ekle", Menu = "BankaHareketler" )]
   public Task<ActionResult> Ekle( [FromBody] BankaHareketReq req ) => EkleAsync( req );
 
@@ -55,7 +55,7 @@ public class BankaHareketlerController :
   /// set here.
   /// </summary>
   [HttpPost( "toplu" )]
-  [RolKisiti( PersonelRol.Müdür )]
+  [RolKisiti( PersonelRol.Yonetici )]
   [AuthorizeDefinition( ActionType = ActionType.Writing, Definition = "Toplu ekle", Menu = "BankaHareketler" )]
   public Task<ActionResult> TopluEkle( [FromBody] List<BankaHareketReq> istekler ) => TopluEkleAsync( istekler );
 
@@ -63,7 +63,7 @@ public class BankaHareketlerController :
   /// The route id selects the transaction to update.
   /// </summary>
   [HttpPut( "{id}" )]
-  [RolKisiti( PersonelRol.Müdür )]
+  [RolKisiti( PersonelRol.Yonetici )]
   [AuthorizeDefinition( ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "BankaHareketler" )]
   public Task<ActionResult> Guncelle( [FromRoute] Guid id, [FromBody] BankaHareketReq req ) => GuncelleAsync( id, req );
 
@@ -72,7 +72,7 @@ public class BankaHareketlerController :
   /// there.
   /// </summary>
   [HttpDelete( "{id}" )]
-  [RolKisiti( PersonelRol.Müdür )]
+  [RolKisiti( PersonelRol.Yonetici )]
   [AuthorizeDefinition( ActionType = ActionType.Deleting, Definition = "Sil", Menu = "BankaHareketler" )]
   public Task<ActionResult> Sil( [FromRoute] Guid id ) => SilAsync( id );
 }

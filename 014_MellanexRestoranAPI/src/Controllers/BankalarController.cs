@@ -46,7 +46,7 @@ public class BankalarController :
   /// All mutations require the manager role.
   /// </summary>
   [HttpPost]
-  [RolKisiti( PersonelRol.Müdür )]
+  [RolKisiti( PersonelRol.Yonetici )]
   [AuthorizeDefinition( ActionType = ActionType.Writing, Definition = "Ekle", Menu = "Bankalar" )]
   public Task<ActionResult> Ekle( [FromBody] BankaReq req ) => EkleAsync( req );
 
@@ -54,7 +54,7 @@ public class BankalarController :
   /// Bulk insert goes through the base helper with the whole list.
   /// </summary>
   [HttpPost( "toplu" )]
-  [RolKisiti( PersonelRol.Müdür )]
+  [RolKisiti( PersonelRol.Yonetici )]
   [AuthorizeDefinition( ActionType = ActionType.Writing, Definition = "Toplu ekle", Menu = "Bankalar" )]
   public Task<ActionResult> TopluEkle( [FromBody] List<BankaReq> istekler ) => TopluEkleAsync( istekler );
 
@@ -62,7 +62,7 @@ public class BankalarController :
   /// The route id, not the body, selects the bank to update.
   /// </summary>
   [HttpPut( "{id}" )]
-  [RolKisiti( PersonelRol.Müdür )]
+  [RolKisiti( PersonelRol.Yonetici )]
   [AuthorizeDefinition( ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "Bankalar" )]
   public Task<ActionResult> Guncelle( [FromRoute] Guid id, [FromBody] BankaReq req ) => GuncelleAsync( id, req );
 
@@ -71,7 +71,7 @@ public class BankalarController :
   /// service.
   /// </summary>
   [HttpDelete( "{id}" )]
-  [RolKisiti( PersonelRol.Müdür )]
+  [RolKisiti( PersonelRol.Yonetici )]
   [AuthorizeDefinition( ActionType = ActionType.Deleting, Definition = "Sil", Menu = "Bankalar" )]
   public Task<ActionResult> Sil( [FromRoute] Guid id ) => SilAsync( id );
 }

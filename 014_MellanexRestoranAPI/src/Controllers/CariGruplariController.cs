@@ -45,7 +45,7 @@ public class CariGruplariController : MellanexCrudController<CariGrupReq, CariGr
     /// Every write, including bulk insert and delete, is limited to the Yonetim role.
     /// </summary>
     [HttpPost]
-    [RolKisiti(PersonelRol.Yonetim)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "CariGruplari")]
     public Task<ActionResult> Ekle([FromBody] CariGrupReq req)
     {
@@ -57,7 +57,7 @@ public class CariGruplariController : MellanexCrudController<CariGrupReq, CariGr
     /// is decided in the base TopluEkleAsync.
     /// </summary>
     [HttpPost("toplu")]
-    [RolKisiti(PersonelRol.Yonetim)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Toplu ekle", Menu = "CariGruplari")]
     public Task<ActionResult> TopluEkle([FromBody] List<CariGrupReq> istekler)
     {
@@ -65,7 +65,7 @@ public class CariGruplariController : MellanexCrudController<CariGrupReq, CariGr
     }
 
     [HttpPut("{id}")]
-    [RolKisiti(PersonelRol.Yonetim)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "CariGruplari")]
     public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] CariGrupReq req)
     {
@@ -73,7 +73,7 @@ public class CariGruplariController : MellanexCrudController<CariGrupReq, CariGr
     }
 
     [HttpDelete("{id}")]
-    [RolKisiti(PersonelRol.Yonetim)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "CariGruplari")]
     public Task<ActionResult> Sil([FromRoute] Guid id)
     {

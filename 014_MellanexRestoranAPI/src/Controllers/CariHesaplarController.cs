@@ -31,7 +31,7 @@ public class CariHesaplarController : MellanexController
     /// it defaults to false and all balances are returned.
     /// </summary>
     [HttpGet("bakiyeler")]
-    [RolKisiti(PersonelRol.Yonetim, PersonelRol.Muhasebe)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Cari bakiyeleri", Menu = "CariHesaplar")]
     public async Task<ActionResult> Bakiyeler([FromQuery] bool yalnizBorclular = false)
     {
@@ -40,7 +40,7 @@ public class CariHesaplarController : MellanexController
     }
 
     [HttpGet("{cariId}/ekstre")]
-    [RolKisiti(PersonelRol.Yonetim, PersonelRol.Muhasebe)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Cari ekstresi", Menu = "CariHesaplar")]
     public async Task<ActionResult> Ekstre([FromRoute] Guid cariId)
     {
@@ -53,7 +53,7 @@ public class CariHesaplarController : MellanexController
     /// grant covers both.
     /// </summary>
     [HttpGet("{cariId}/acik-belgeler")]
-    [RolKisiti(PersonelRol.Yonetim, PersonelRol.Muhasebe)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Cari ekstresi", Menu = "CariHesaplar")]
     public async Task<ActionResult> AcikBelgeler([FromRoute] Guid cariId)
     {
@@ -66,7 +66,7 @@ public class CariHesaplarController : MellanexController
     /// documents happen in TahsilatAlAsync.
     /// </summary>
     [HttpPost("tahsilat")]
-    [RolKisiti(PersonelRol.Yonetim, PersonelRol.Muhasebe)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Cari tahsilati", Menu = "CariHesaplar")]
     public async Task<ActionResult> Tahsilat([FromBody] CariTahsilatReq req)
     {

@@ -55,7 +55,7 @@ public class CarilerController : MellanexCrudController<CariReq, CariRes, ICariS
     /// the table.
     /// </summary>
     [HttpPost]
-    [RolKisiti(PersonelRol.Yonetim, PersonelRol.Muhasebe, PersonelRol.Garson)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici, PersonelRol.Garson)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "Cariler")]
     public Task<ActionResult> Ekle([FromBody] CariReq req)
     {
@@ -63,7 +63,7 @@ public class CarilerController : MellanexCrudController<CariReq, CariRes, ICariS
     }
 
     [HttpPost("toplu")]
-    [RolKisiti(PersonelRol.Yonetim, PersonelRol.Muhasebe, PersonelRol.Garson)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici, PersonelRol.Garson)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Toplu ekle", Menu = "Cariler")]
     public Task<ActionResult> TopluEkle([FromBody] List<CariReq> istekler)
     {
@@ -71,7 +71,7 @@ public class CarilerController : MellanexCrudController<CariReq, CariRes, ICariS
     }
 
     [HttpPut("{id}")]
-    [RolKisiti(PersonelRol.Yonetim, PersonelRol.Muhasebe, PersonelRol.Garson)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici, PersonelRol.Garson)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "Cariler")]
     public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] CariReq req)
     {
@@ -82,7 +82,7 @@ public class CarilerController : MellanexCrudController<CariReq, CariRes, ICariS
     /// Deletion is narrower than editing: only Yonetim may remove an account.
     /// </summary>
     [HttpDelete("{id}")]
-    [RolKisiti(PersonelRol.Yonetim)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "Cariler")]
     public Task<ActionResult> Sil([FromRoute] Guid id)
     {

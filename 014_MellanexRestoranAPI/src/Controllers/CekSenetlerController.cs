@@ -24,6 +24,7 @@ namespace Mellanex.Restoran.API.Controllers;
 public class CekSenetlerController : MellanexCrudController<CekSenetReq, CekSenetRes, ICekSenetServisi>
 {
     private ICekSenetServisi _cekSenetServisi;
+    public CekSenetlerController(ICekSenetServisi servis) : base(servis) => _cekSenetServisi = servis;
     /// <summary>
     /// Reading is open to any authenticated user who passes the licence and feature checks; every
     /// change needs Yonetim.
@@ -43,7 +44,7 @@ public class CekSenetlerController : MellanexCrudController<CekSenetReq, CekSene
     }
 
     [HttpPost]
-    [RolKisiti(PersonelRol.Yonetim)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "CekSenetler")]
     public Task<ActionResult> Ekle([FromBody] CekSenetReq req)
     {
@@ -51,7 +52,7 @@ public class CekSenetlerController : MellanexCrudController<CekSenetReq, CekSene
     }
 
     [HttpPost("toplu")]
-    [RolKisiti(PersonelRol.Yonetim)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Toplu ekle", Menu = "CekSenetler")]
     public Task<ActionResult> TopluEkle([FromBody] List<CekSenetReq> istekler)
     {
@@ -59,7 +60,7 @@ public class CekSenetlerController : MellanexCrudController<CekSenetReq, CekSene
     }
 
     [HttpPut("{id}")]
-    [RolKisiti(PersonelRol.Yonetim)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "CekSenetler")]
     public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] CekSenetReq req)
     {
@@ -67,7 +68,7 @@ public class CekSenetlerController : MellanexCrudController<CekSenetReq, CekSene
     }
 
     [HttpDelete("{id}")]
-    [RolKisiti(PersonelRol.Yonetim)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "CekSenetler")]
     public Task<ActionResult> Sil([FromRoute] Guid id)
     {
@@ -79,7 +80,7 @@ public class CekSenetlerController : MellanexCrudController<CekSenetReq, CekSene
     /// Durum from the body.
     /// </summary>
     [HttpPost("{id}/durum")]
-    [RolKisiti(PersonelRol.Yonetim)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "CekSenetler")]
     public async Task<ActionResult> DurumGuncelle([FromRoute] Guid id, [FromBody] CekSenetDurumReq req)
     {

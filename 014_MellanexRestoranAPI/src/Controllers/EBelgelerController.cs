@@ -16,7 +16,7 @@ namespace Mellanex.Restoran.API.Controllers;
 /// </summary>
 [Route("api/[controller]")]
 [ApiController]
-[ModulKisiti(LisansModulu.EFatura)]
+[ModulKisiti(LisansModulu.Muhasebe)]
 [Authorize(AuthenticationSchemes = "Mellanex")]
 public class EBelgelerController : MellanexController
 {

@@ -95,7 +95,7 @@ public class FislerController : MellanexController
     [AuthorizeDefinition(Definition = "Fis onizleme", ActionType = ActionType.Read, Menu = "Fisler")]
     public async Task<ActionResult> Onizleme(
         [FromRoute] Guid adisyonId,
-        [FromQuery] FisTipi fisTipi = FisTipi.OdemeFisi,
+        [FromQuery] FisTipi fisTipi = FisTipi.Odeme,
         [FromQuery] Guid? yaziciId = null)
     {
         var result = await _fisServisi.OnizlemeGetirAsync(adisyonId, fisTipi, yaziciId);

@@ -4,6 +4,7 @@ using Mellanex.Auth.Application.CustomAttributes;
 using Mellanex.Auth.Application.Enums;
 using Mellanex.Library.Core.API.Controllers.Common;
 using Mellanex.Restoran.Application.Abstractions.Services;
+using Mellanex.Restoran.Application.Constants;
 using Mellanex.Restoran.Application.Dtos.Gizlilik;
 using Mellanex.Restoran.Domain.Enums;
 
@@ -29,7 +30,7 @@ public class GizlilikController : MellanexController
     }
 
     [HttpPost("anonim-mod")]
-    [AuthorizeDefinition(Menu = nameof(Menuler.Profil), Definition = "Gizlilik ayarı", ActionType = ActionType.Updating)]
+    [AuthorizeDefinition(Menu = nameof(MenuAdlari.Profil), Definition = "Gizlilik ayarı", ActionType = ActionType.Updating)]
     public async Task<ActionResult> AnonimMod([FromBody] AnonimModReq req)
     {
         // When the remote address is unknown, as behind some proxies or in tests, an empty string

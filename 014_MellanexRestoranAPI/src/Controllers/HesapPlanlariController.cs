@@ -4,6 +4,7 @@ using Mellanex.Auth.Application.CustomAttributes;
 using Mellanex.Auth.Application.Enums;
 using Mellanex.Restoran.API.Controllers.Common;
 using Mellanex.Restoran.Application.Abstractions.Services;
+using Mellanex.Restoran.Application.Constants;
 using Mellanex.Restoran.Application.Dtos.Requests;
 using Mellanex.Restoran.Application.Dtos.Responses;
 using Mellanex.Restoran.Domain.Enums;
@@ -19,7 +20,7 @@ namespace Mellanex.Restoran.API.Controllers;
 [Route("api/[controller]")]
 [ApiController]
 [Authorize(AuthenticationSchemes = "Mellanex")]
-[ModulKisiti(LisansModulu.ItriyatMuhasebe)]
+[ModulKisiti(LisansModulu.Muhasebe)]
 [OzellikKisiti("muhasebe.hesapplani")]
 public class HesapPlanlariController : MellanexCrudController<HesapPlaniReq, HesapPlaniRes, IHesapPlaniServisi>
 {
@@ -30,19 +31,19 @@ public class HesapPlanlariController : MellanexCrudController<HesapPlaniReq, Hes
     /// the base list, which applies filtering and paging.
     /// </summary>
     [HttpGet]
-    [AuthorizeDefinition(Menu = nameof(Menuler.HesapPlanlari), Definition = "Listele", ActionType = ActionType.Reading)]
+    [AuthorizeDefinition(Menu = nameof(MenuAdlari.HesapPlanlari), Definition = "Listele", ActionType = ActionType.Reading)]
     public Task<ActionResult> Listele(ODataQueryOptions<HesapPlaniRes> queryOptions) => ListeleAsync(queryOptions);
 
     [HttpGet("{id}")]
-    [AuthorizeDefinition(Menu = nameof(Menuler.HesapPlanlari), Definition = "Id ile getir", ActionType = ActionType.Reading)]
+    [AuthorizeDefinition(Menu = nameof(MenuAdlari.HesapPlanlari), Definition = "Id ile getir", ActionType = ActionType.Reading)]
     public Task<ActionResult> Getir([FromRoute] Guid id) => GetirAsync(id);
 
     /// <summary>
     /// All write endpoints here are for administrators only. Read endpoints carry no RolKisiti.
     /// </summary>
     [HttpPost]
-    [RolKisiti(PersonelRol.Administrator)]
-    [AuthorizeDefinition(Menu = nameof(Menuler.HesapPlanlari), Definition = "Ekle", ActionType = ActionType.Writing)]
+    [RolKisiti(PersonelRol.Yonetici)]
+    [AuthorizeDefinition(Menu = nameof(MenuAdlari.HesapPlanlari), Definition = "Ekle", ActionType = ActionType.Writing)]
     public Task<ActionResult> Ekle([FromBody] HesapPlaniReq req) => EkleAsync(req);
 
     /// <summary>
@@ -50,17 +51,17 @@ public class HesapPlanlariController : MellanexCrudController<HesapPlaniReq, Hes
     /// base TopluEkleAsync.
     /// </summary>
     [HttpPost("toplu")]
-    [RolKisiti(PersonelRol.Administrator)]
-    [AuthorizeDefinition(Menu = nameof(Menuler.HesapPlanlari), Definition = "Toplu ekle", ActionType = ActionType.Writing)]
+    [RolKisiti(PersonelRol.Yonetici)]
+    [AuthorizeDefinition(Menu = nameof(MenuAdlari.HesapPlanlari), Definition = "Toplu ekle", ActionType = ActionType.Writing)]
     public Task<ActionResult> TopluEkle([FromBody] List<HesapPlaniReq> istekler) => TopluEkleAsync(istekler);
 
     [HttpPut("{id}")]
-    [RolKisiti(PersonelRol.Administrator)]
-    [AuthorizeDefinition(Menu = nameof(Menuler.HesapPlanlari), Definition = "Güncelle", ActionType = ActionType.Updating)]
+    [RolKisiti(PersonelRol.Yonetici)]
+    [AuthorizeDefinition(Menu = nameof(MenuAdlari.HesapPlanlari), Definition = "Güncelle", ActionType = ActionType.Updating)]
     public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] HesapPlaniReq req) => GuncelleAsync(id, req);
 
     [HttpDelete("{id}")]
-    [RolKisiti(PersonelRol.Administrator)]
-    [AuthorizeDefinition(Menu = nameof(Menuler.HesapPlanlari), Definition = "Sil", ActionType = ActionType.Deleting)]
+    [RolKisiti(PersonelRol.Yonetici)]
+    [AuthorizeDefinition(Menu = nameof(MenuAdlari.HesapPlanlari), Definition = "Sil", ActionType = ActionType.Deleting)]
     public Task<ActionResult> Sil([FromRoute] Guid id) => SilAsync(id);
 }

@@ -4,6 +4,7 @@ using Mellanex.Auth.Application.CustomAttributes;
 using Mellanex.Auth.Application.Enums;
 using Mellanex.Restoran.API.Controllers.Common;
 using Mellanex.Restoran.Application.Abstractions.Services;
+using Mellanex.Restoran.Application.Constants;
 using Mellanex.Restoran.Application.Dtos.Requests;
 using Mellanex.Restoran.Application.Dtos.Responses;
 using Mellanex.Restoran.Domain.Enums;
@@ -28,11 +29,11 @@ public class HizmetlerController : MellanexCrudController<HizmetReq, HizmetRes, 
     /// controller.
     /// </summary>
     [HttpGet]
-    [AuthorizeDefinition(Menu = nameof(Menuler.Hizmetler), Definition = "Listele", ActionType = ActionType.Reading)]
+    [AuthorizeDefinition(Menu = nameof(MenuAdlari.Hizmetler), Definition = "Listele", ActionType = ActionType.Reading)]
     public Task<ActionResult> Listele(ODataQueryOptions<HizmetRes> queryOptions) => ListeleAsync(queryOptions);
 
     [HttpGet("{id}")]
-    [AuthorizeDefinition(Menu = nameof(Menuler.Hizmetler), Definition = "Id ile getir", ActionType = ActionType.Reading)]
+    [AuthorizeDefinition(Menu = nameof(MenuAdlari.Hizmetler), Definition = "Id ile getir", ActionType = ActionType.Reading)]
     public Task<ActionResult> Getir([FromRoute] Guid id) => GetirAsync(id);
 
     /// <summary>
@@ -40,18 +41,18 @@ public class HizmetlerController : MellanexCrudController<HizmetReq, HizmetRes, 
     /// have no role restriction.
     /// </summary>
     [HttpPost]
-    [RolKisiti(PersonelRol.Administrator)]
-    [AuthorizeDefinition(Menu = nameof(Menuler.Hizmetler), Definition = "Ekle", ActionType = ActionType.Writing)]
+    [RolKisiti(PersonelRol.Yonetici)]
+    [AuthorizeDefinition(Menu = nameof(MenuAdlari.Hizmetler), Definition = "Ekle", ActionType = ActionType.Writing)]
     public Task<ActionResult> Ekle([FromBody] HizmetReq req) => EkleAsync(req);
 
     [HttpPost("toplu")]
-    [RolKisiti(PersonelRol.Administrator)]
-    [AuthorizeDefinition(Menu = nameof(Menuler.Hizmetler), Definition = "Toplu ekle", ActionType = ActionType.Writing)]
+    [RolKisiti(PersonelRol.Yonetici)]
+    [AuthorizeDefinition(Menu = nameof(MenuAdlari.Hizmetler), Definition = "Toplu ekle", ActionType = ActionType.Writing)]
     public Task<ActionResult> TopluEkle([FromBody] List<HizmetReq> istekler) => TopluEkleAsync(istekler);
 
     [HttpPut("{id}")]
-    [RolKisiti(PersonelRol.Administrator)]
-    [AuthorizeDefinition(Menu = nameof(Menuler.Hizmetler), Definition = "Güncelle", ActionType = ActionType.Updating)]
+    [RolKisiti(PersonelRol.Yonetici)]
+    [AuthorizeDefinition(Menu = nameof(MenuAdlari.Hizmetler), Definition = "Güncelle", ActionType = ActionType.Updating)]
     public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] HizmetReq req) => GuncelleAsync(id, req);
 
     /// <summary>
@@ -59,7 +60,7 @@ public class HizmetlerController : MellanexCrudController<HizmetReq, HizmetRes, 
     /// endpoint.
     /// </summary>
     [HttpDelete("{id}")]
-    [RolKisiti(PersonelRol.Administrator)]
-    [AuthorizeDefinition(Menu = nameof(Menuler.Hizmetler), Definition = "Sil", ActionType = ActionType.Deleting)]
+    [RolKisiti(PersonelRol.Yonetici)]
+    [AuthorizeDefinition(Menu = nameof(MenuAdlari.Hizmetler), Definition = "Sil", ActionType = ActionType.Deleting)]
     public Task<ActionResult> Sil([FromRoute] Guid id) => SilAsync(id);
 }

@@ -4,6 +4,7 @@ using Mellanex.Auth.Application.CustomAttributes;
 using Mellanex.Auth.Application.Enums;
 using Mellanex.Library.Core.API.Controllers.Common;
 using Mellanex.Restoran.Application.Abstractions.Services;
+using Mellanex.Restoran.Application.Constants;
 using Mellanex.Restoran.Application.Dtos.Requests;
 using Mellanex.Restoran.Domain.Enums;
 using Mellanex.Restoran.Infrastructure.Filters;
@@ -30,8 +31,8 @@ public class IadelerController : MellanexController
     /// valid is decided by the service.
     /// </summary>
     [HttpGet("fis/{fisKodu}")]
-    [RolKisiti(PersonelRol.Administrator, PersonelRol.SubeMuduru)]
-    [AuthorizeDefinition(Menu = nameof(Menuler.Iadeler), Definition = "Iade için fis getir", ActionType = ActionType.Reading)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.SubeMuduru)]
+    [AuthorizeDefinition(Menu = nameof(MenuAdlari.Iadeler), Definition = "Iade için fis getir", ActionType = ActionType.Reading)]
     public async Task<ActionResult> FisGetir([FromRoute] string fisKodu)
         => MellanexResult(await _iadeServisi.FisGetirAsync(fisKodu));
 
@@ -40,8 +41,8 @@ public class IadelerController : MellanexController
     /// also take the return.
     /// </summary>
     [HttpPost]
-    [RolKisiti(PersonelRol.Administrator, PersonelRol.SubeMuduru)]
-    [AuthorizeDefinition(Menu = nameof(Menuler.Iadeler), Definition = "Iade al", ActionType = ActionType.Writing)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.SubeMuduru)]
+    [AuthorizeDefinition(Menu = nameof(MenuAdlari.Iadeler), Definition = "Iade al", ActionType = ActionType.Writing)]
     public async Task<ActionResult> IadeAl([FromBody] IadeReq req)
         => MellanexResult(await _iadeServisi.IadeAlAsync(req));
 }

@@ -4,6 +4,7 @@ using Mellanex.Auth.Application.CustomAttributes;
 using Mellanex.Auth.Application.Enums;
 using Mellanex.Restoran.API.Controllers.Common;
 using Mellanex.Restoran.Application.Abstractions.Services;
+using Mellanex.Restoran.Application.Constants;
 using Mellanex.Restoran.Application.Dtos.Requests;
 using Mellanex.Restoran.Application.Dtos.Responses;
 using Mellanex.Restoran.Domain.Enums;
@@ -33,11 +34,11 @@ public class KasaHareketlerController : MellanexCrudController<KasaHareketReq, K
     /// paging and filtering applied by the base controller.
     /// </summary>
     [HttpGet]
-    [AuthorizeDefinition(Menu = nameof(Menuler.KasaHareketler), Definition = "Listele", ActionType = ActionType.Reading)]
+    [AuthorizeDefinition(Menu = nameof(MenuAdlari.KasaHareketler), Definition = "Listele", ActionType = ActionType.Reading)]
     public Task<ActionResult> Listele(ODataQueryOptions<KasaHareketRes> queryOptions) => ListeleAsync(queryOptions);
 
     [HttpGet("{id}")]
-    [AuthorizeDefinition(Menu = nameof(Menuler.KasaHareketler), Definition = "Id ile getir", ActionType = ActionType.Reading)]
+    [AuthorizeDefinition(Menu = nameof(MenuAdlari.KasaHareketler), Definition = "Id ile getir", ActionType = ActionType.Reading)]
     public Task<ActionResult> Getir([FromRoute] Guid id) => GetirAsync(id);
 
     /// <summary>
@@ -45,22 +46,22 @@ public class KasaHareketlerController : MellanexCrudController<KasaHareketReq, K
     /// only.
     /// </summary>
     [HttpPost]
-    [RolKisiti(PersonelRol.Administrator)]
-    [AuthorizeDefinition(Menu = nameof(Menuler.KasaHareketler), Definition = "Ekle", ActionType = ActionType.Writing)]
+    [RolKisiti(PersonelRol.Yonetici)]
+    [AuthorizeDefinition(Menu = nameof(MenuAdlari.KasaHareketler), Definition = "Ekle", ActionType = ActionType.Writing)]
     public Task<ActionResult> Ekle([FromBody] KasaHareketReq req) => EkleAsync(req);
 
     [HttpPost("toplu")]
-    [RolKisiti(PersonelRol.Administrator)]
-    [AuthorizeDefinition(Menu = nameof(Menuler.KasaHareketler), Definition = "Toplu ekle", ActionType = ActionType.Writing)]
+    [RolKisiti(PersonelRol.Yonetici)]
+    [AuthorizeDefinition(Menu = nameof(MenuAdlari.KasaHareketler), Definition = "Toplu ekle", ActionType = ActionType.Writing)]
     public Task<ActionResult> TopluEkle([FromBody] List<KasaHareketReq> istekler) => TopluEkleAsync(istekler);
 
     [HttpPut("{id}")]
-    [RolKisiti(PersonelRol.Administrator)]
-    [AuthorizeDefinition(Menu = nameof(Menuler.KasaHareketler), Definition = "Güncelle", ActionType = ActionType.Updating)]
+    [RolKisiti(PersonelRol.Yonetici)]
+    [AuthorizeDefinition(Menu = nameof(MenuAdlari.KasaHareketler), Definition = "Güncelle", ActionType = ActionType.Updating)]
     public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] KasaHareketReq req) => GuncelleAsync(id, req);
 
     [HttpDelete("{id}")]
-    [RolKisiti(PersonelRol.Administrator)]
-    [AuthorizeDefinition(Menu = nameof(Menuler.KasaHareketler), Definition = "Sil", ActionType = ActionType.Deleting)]
+    [RolKisiti(PersonelRol.Yonetici)]
+    [AuthorizeDefinition(Menu = nameof(MenuAdlari.KasaHareketler), Definition = "Sil", ActionType = ActionType.Deleting)]
     public Task<ActionResult> Sil([FromRoute] Guid id) => SilAsync(id);
 }

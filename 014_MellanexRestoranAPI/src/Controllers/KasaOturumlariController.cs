@@ -67,7 +67,7 @@ public class KasaOturumlariController : MellanexController
     /// </summary>
     [HttpGet]
     [Route("odeme-kasalari")]
-    [RolKisiti(PersonelRol.YoneticiRol, PersonelRol.KasiyerRol, PersonelRol.GarsonRol)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Kasiyer, PersonelRol.Garson)]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Acik kasa oturumlari", Menu = "KasaOturumlari")]
     public async Task<ActionResult> OdemeKasalari()
     {
@@ -81,7 +81,7 @@ public class KasaOturumlariController : MellanexController
     /// </summary>
     [HttpGet]
     [Route("anlik-durum")]
-    [RolKisiti(PersonelRol.YoneticiRol)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Kasalarin anlik nakit, kart ve baglanti durumu", Menu = "KasaOturumlari")]
     public async Task<ActionResult> AnlikDurum()
     {
@@ -102,7 +102,7 @@ public class KasaOturumlariController : MellanexController
     /// permission; holding the role alone is not enough.
     /// </summary>
     [HttpPost("ac")]
-    [RolKisiti(PersonelRol.YoneticiRol, PersonelRol.KasiyerRol)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Kasiyer)]
     [IslemYetkisi("islem.kasa-ac")]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Kasa oturumu ac", Menu = "KasaOturumlari")]
     public async Task<ActionResult> Ac([FromBody] KasaOturumAcReq req)
@@ -116,7 +116,7 @@ public class KasaOturumlariController : MellanexController
     /// "islem.gun-sonu", which the actual close requires.
     /// </summary>
     [HttpGet("{id}/kapanis-on-kontrol")]
-    [RolKisiti(PersonelRol.YoneticiRol, PersonelRol.KasiyerRol)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Kasiyer)]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Kasa kapanis on kontrolu", Menu = "KasaOturumlari")]
     public async Task<ActionResult> KapanisOnKontrol([FromRoute] Guid id)
     {
@@ -129,7 +129,7 @@ public class KasaOturumlariController : MellanexController
     /// close-specific one, so granting that permission also allows register sessions to be closed.
     /// </summary>
     [HttpPost("{id}/kapat")]
-    [RolKisiti(PersonelRol.YoneticiRol, PersonelRol.KasiyerRol)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Kasiyer)]
     [IslemYetkisi("islem.gun-sonu")]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Kasa oturumu kapat", Menu = "KasaOturumlari")]
     public async Task<ActionResult> Kapat([FromRoute] Guid id, [FromBody] KasaOturumKapatReq req)

@@ -19,7 +19,7 @@ namespace Mellanex.Restoran.API.Controllers;
 [Route("api/[controller]")]
 [ApiController]
 [Authorize(AuthenticationSchemes = "Mellanex")]
-[ModulKisiti(LisansModulu.Kasa)]
+[ModulKisiti(LisansModulu.Finans)]
 [OzellikKisiti("finans.kasa")]
 public class KasalarController : MellanexCrudController<KasaReq, KasaRes, IKasaServisi>
 {
@@ -44,7 +44,7 @@ public class KasalarController : MellanexCrudController<KasaReq, KasaRes, IKasaS
     /// itself comes from the shared base controller and the service.
     /// </summary>
     [HttpPost]
-    [RolKisiti(PersonelRol.YoneticiRol)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "Kasalar")]
     public Task<ActionResult> Ekle([FromBody] KasaReq req) => EkleAsync(req);
 
@@ -53,17 +53,17 @@ public class KasalarController : MellanexCrudController<KasaReq, KasaRes, IKasaS
     /// partly failing batch are handled is decided there.
     /// </summary>
     [HttpPost("toplu")]
-    [RolKisiti(PersonelRol.YoneticiRol)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Toplu ekle", Menu = "Kasalar")]
     public Task<ActionResult> TopluEkle([FromBody] List<KasaReq> istekler) => TopluEkleAsync(istekler);
 
     [HttpPut("{id}")]
-    [RolKisiti(PersonelRol.YoneticiRol)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "Kasalar")]
     public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] KasaReq req) => GuncelleAsync(id, req);
 
     [HttpDelete("{id}")]
-    [RolKisiti(PersonelRol.YoneticiRol)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "Kasalar")]
     public Task<ActionResult> Sil([FromRoute] Guid id) => SilAsync(id);
 }

@@ -37,7 +37,7 @@ public class KdsIstasyonlariController : MellanexCrudController<KdsIstasyonReq, 
     /// other CRUD controllers built on it.
     /// </summary>
     [HttpPost]
-    [RolKisiti(PersonelRol.YoneticiRol)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "KdsIstasyonlari")]
     public Task<ActionResult> Ekle([FromBody] KdsIstasyonReq req) => EkleAsync(req);
 
@@ -46,12 +46,12 @@ public class KdsIstasyonlariController : MellanexCrudController<KdsIstasyonReq, 
     /// stations or a partial failure is decided there.
     /// </summary>
     [HttpPost("toplu")]
-    [RolKisiti(PersonelRol.YoneticiRol)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Toplu ekle", Menu = "KdsIstasyonlari")]
     public Task<ActionResult> TopluEkle([FromBody] List<KdsIstasyonReq> istekler) => TopluEkleAsync(istekler);
 
     [HttpPut("{id}")]
-    [RolKisiti(PersonelRol.YoneticiRol)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "KdsIstasyonlari")]
     public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] KdsIstasyonReq req) => GuncelleAsync(id, req);
 
@@ -60,7 +60,7 @@ public class KdsIstasyonlariController : MellanexCrudController<KdsIstasyonReq, 
     /// here.
     /// </summary>
     [HttpDelete("{id}")]
-    [RolKisiti(PersonelRol.YoneticiRol)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "KdsIstasyonlari")]
     public Task<ActionResult> Sil([FromRoute] Guid id) => SilAsync(id);
 }

@@ -52,7 +52,7 @@ public class KdsKuyrugController : MellanexController
     /// cannot move an order forward on the kitchen side.
     /// </summary>
     [HttpPost("{id}/hazirlamaya-basla")]
-    [RolKisiti(PersonelRol.YoneticiRol, PersonelRol.MutfakRol)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Mutfak)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Hazirlamaya basla", Menu = "KdsKuyrugu")]
     public async Task<ActionResult> HazirlamayaBasla([FromRoute] Guid id)
     {
@@ -61,7 +61,7 @@ public class KdsKuyrugController : MellanexController
     }
 
     [HttpPost("{id}/hazirlandi")]
-    [RolKisiti(PersonelRol.YoneticiRol, PersonelRol.MutfakRol)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Mutfak)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Hazir olarak isaretle", Menu = "KdsKuyrugu")]
     public async Task<ActionResult> Hazirlandi([FromRoute] Guid id)
     {
@@ -74,7 +74,7 @@ public class KdsKuyrugController : MellanexController
     /// permission can be granted without giving access to the rest of the queue.
     /// </summary>
     [HttpPost("{id}/teslim-et")]
-    [RolKisiti(PersonelRol.YoneticiRol, PersonelRol.MutfakRol, PersonelRol.GarsonRol)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Mutfak, PersonelRol.Garson)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Teslim et", Menu = "KdsTeslimi")]
     public async Task<ActionResult> TeslimEt([FromRoute] Guid id)
     {
@@ -87,7 +87,7 @@ public class KdsKuyrugController : MellanexController
     /// permission entry with any other action defined that way.
     /// </summary>
     [HttpPut("{id}/oncelik")]
-    [RolKisiti(PersonelRol.YoneticiRol, PersonelRol.MutfakRol)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Mutfak)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "KdsKuyrugu")]
     public async Task<ActionResult> OncelikDegistir([FromRoute] Guid id, [FromBody] KdsOncelikReq req)
     {

@@ -37,7 +37,7 @@ namespace Mellanex.Restoran.API.Controllers
         }
 
         [HttpPost]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "KomboBilesenleri")]
         public Task<ActionResult> Ekle([FromBody] KomboBilesenReq req)
         {
@@ -45,7 +45,7 @@ namespace Mellanex.Restoran.API.Controllers
         }
 
         [HttpPut("{id}")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "KomboBilesenleri")]
         public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] KomboBilesenReq req)
         {
@@ -53,7 +53,7 @@ namespace Mellanex.Restoran.API.Controllers
         }
 
         [HttpDelete("{id}")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "KomboBilesenleri")]
         public Task<ActionResult> Sil([FromRoute] Guid id)
         {

@@ -20,27 +20,27 @@ namespace Mellanex.Restoran.API.Controllers
         public KonaklamalarController(IKonaklamaServisi servis) { rz = servis; }
 
         [HttpGet("acik")]
-        [RolKisiti(PersonelRol.Admin, PersonelRol.Manager)]
+        [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Listele", Menu = "Konaklamalar")]
         public async Task<ActionResult> AcikListe() => MellanexResult(await rz.AcikListeGetirAsync());
 
         [HttpGet("rack")]
-        [RolKisiti(PersonelRol.Admin, PersonelRol.Manager)]
+        [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Oda rack", Menu = "Konaklamalar")]
         public async Task<ActionResult> Rack() => MellanexResult(await rz.RackGetirAsync());
 
         [HttpGet("{id}")]
-        [RolKisiti(PersonelRol.Admin, PersonelRol.Manager)]
+        [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Konaklama folyo", Menu = "Konaklamalar")]
         public async Task<ActionResult> Folyo([FromRoute] Guid id) => MellanexResult(await rz.FolyoGetirAsync(id));
 
         [HttpPost("{id}/hareket")]
-        [RolKisiti(PersonelRol.Admin, PersonelRol.Manager)]
+        [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Konaklama hareket", Menu = "Konaklamalar")]
         public async Task<ActionResult> Hareket([FromRoute] Guid id, [FromBody] KonaklamaHareketReq req) => MellanexResult(await rz.HareketEkleAsync(id, req));
 
         [HttpPost("{id}/cikis")]
-        [RolKisiti(PersonelRol.Admin, PersonelRol.Manager)]
+        [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Konaklama cikis (check-out)", Menu = "Konaklamalar")]
         public async Task<ActionResult> Cikis([FromRoute] Guid id) => MellanexResult(await rz.CikisYapAsync(id));
     }

@@ -16,7 +16,7 @@ namespace Mellanex.Restoran.API.Controllers
     [Route("api/[controller]")]
     [ApiController]
     [Authorize(AuthenticationSchemes = "Mellanex")]
-    [ModulKisiti(LisansModulu.StokTakip)]
+    [ModulKisiti(LisansModulu.Stok)]
     public class KontorController : MellanexController
     {
         private IKontorServisi sa;
@@ -39,7 +39,7 @@ namespace Mellanex.Restoran.API.Controllers
         }
 
         [HttpPost("yukle")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "Kontor")]
         public async Task<ActionResult> Yukle([FromBody] KontorYukleReq req)
         {

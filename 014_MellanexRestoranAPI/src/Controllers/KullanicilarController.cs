@@ -39,7 +39,7 @@ namespace Mellanex.Restoran.API.Controllers
 
         [HttpGet("GetAllUsers")]
         [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Kullanıcı listesi", Menu = "Users")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         public async Task<ActionResult> GetAllUsers([FromQuery] GetAllUsersQueryRequest istek)
         {
             GetAllUsersQueryResponse response = await _mediator.Send(istek);
@@ -72,7 +72,7 @@ namespace Mellanex.Restoran.API.Controllers
 
         [HttpPost("CreateUser")]
         [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Kullanıcı ekle", Menu = "Users")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         public async Task<ActionResult> CreateUser([FromBody] CreateUserCommandRequest istek)
         {
             CreateUserCommandResponse response = await _mediator.Send(istek);
@@ -81,7 +81,7 @@ namespace Mellanex.Restoran.API.Controllers
 
         [HttpPost("UpdateUser")]
         [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Kullanıcı güncelle", Menu = "Users")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         public async Task<ActionResult> UpdateUser([FromBody] UpdateUserCommandRequest istek)
         {
             UpdateUserCommandResponse response = await _mediator.Send(istek);
@@ -90,7 +90,7 @@ namespace Mellanex.Restoran.API.Controllers
 
         [HttpPost("AssignRoleToUser")]
         [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Rol ata", Menu = "Users")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         public async Task<ActionResult> AssignRoleToUser([FromBody] AssignRoleToUserCommandRequest istek)
         {
             AssignRoleToUserCommandResponse response = await _mediator.Send(istek);
@@ -99,7 +99,7 @@ namespace Mellanex.Restoran.API.Controllers
 
         [HttpPost("UpdatePassword")]
         [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Şifre güncelle", Menu = "Users")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         public async Task<ActionResult> UpdatePassword([FromBody] UpdatePassordWithNoResetTokenCommandRequest istek)
         {
             UpdatePassordWithNoResetTokenCommandResponse response = await _mediator.Send(istek);
@@ -108,7 +108,7 @@ namespace Mellanex.Restoran.API.Controllers
 
         [HttpDelete("DeleteUser/{id}")]
         [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Kullanıcı sil", Menu = "Users")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         public async Task<ActionResult> DeleteUser([FromRoute] string id)
         {
             var response = await _mediator.Send((object)new DeleteUserCommandRequest { Id = id });

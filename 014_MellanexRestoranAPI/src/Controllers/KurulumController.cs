@@ -122,7 +122,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// </summary>
         [HttpPost("stok")]
         [ModulKisiti(LisansModulu.Stok)]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinitionAttribute(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "Kurulum")]
         public async Task<IActionResult> Stok([FromBody] KurulumStokReq req)
         {
@@ -135,8 +135,8 @@ namespace Mellanex.Restoran.API.Controllers
         /// filter, not by this action.
         /// </summary>
         [HttpPost("muhasebe")]
-        [ModulKisiti(LisansModulu.Muhasebe, LisansModulu.Fatura)]
-        [RolKisiti(PersonelRol.Admin)]
+        [ModulKisiti(LisansModulu.Muhasebe, LisansModulu.Muhasebe)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinitionAttribute(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "Kurulum")]
         public async Task<IActionResult> Muhasebe([FromBody] KurulumMuhasebeReq req)
         {

@@ -25,7 +25,7 @@ namespace Mellanex.Restoran.API.Controllers
     [Route("api/[controller]")]
     [ApiController]
     [Authorize(AuthenticationSchemes = "Mellanex")]
-    [ModulKisiti(LisansModulu.Paket)]
+    [ModulKisiti(LisansModulu.Restoran)]
     public class KuryelerController : MellanexCrudController<KuryeReq, KuryeRes, IKuryeTanimServisi>
     {
         /// <summary>
@@ -54,7 +54,7 @@ namespace Mellanex.Restoran.API.Controllers
         }
 
         [HttpPost]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "Kuryeler")]
         public Task<ActionResult> Ekle([FromBody] KuryeReq req)
         {
@@ -66,7 +66,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// item is handled depends on the base controller and definition service.
         /// </summary>
         [HttpPost("toplu")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Toplu ekle", Menu = "Kuryeler")]
         public Task<ActionResult> TopluEkle([FromBody] List<KuryeReq> istekler)
         {
@@ -74,7 +74,7 @@ namespace Mellanex.Restoran.API.Controllers
         }
 
         [HttpPut("{id}")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "Kuryeler")]
         public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] KuryeReq req)
         {
@@ -82,7 +82,7 @@ namespace Mellanex.Restoran.API.Controllers
         }
 
         [HttpDelete("{id}")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "Kuryeler")]
         public Task<ActionResult> Sil([FromRoute] Guid id)
         {
@@ -95,7 +95,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// </summary>
         [HttpGet("durumlar")]
         [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Kurye durumlari", Menu = "Kuryeler")]
-        [RolKisiti(PersonelRol.Admin, PersonelRol.Koordinator, PersonelRol.Kurye)]
+        [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici, PersonelRol.Kurye)]
         public async Task<ActionResult> Durumlar()
         {
             var sonuc = await _kuryeServisi.KuryeleriGetirAsync();
@@ -108,7 +108,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// </summary>
         [HttpPost("{id}/durum")]
         [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Kurye durumu", Menu = "Kuryeler")]
-        [RolKisiti(PersonelRol.Admin, PersonelRol.Koordinator, PersonelRol.Kurye)]
+        [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici, PersonelRol.Kurye)]
         public async Task<ActionResult> DurumDegistir(Guid id, [FromBody] KuryeDurumReq req)
         {
             var sonuc = await _kuryeServisi.DurumDegistirAsync(id, req);
@@ -122,7 +122,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// </summary>
         [HttpPost("{id}/konum")]
         [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Kurye konumu", Menu = "Kuryeler")]
-        [RolKisiti(PersonelRol.Kurye, PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Kurye, PersonelRol.Yonetici)]
         public async Task<ActionResult> KonumBildir(Guid id, [FromBody] KuryeKonumReq req)
         {
             var sonuc = await _kuryeServisi.KonumBildirAsync(id, req);
@@ -131,7 +131,7 @@ namespace Mellanex.Restoran.API.Controllers
 
         [HttpGet("ayarlar")]
         [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Kurye ayarlari", Menu = "Kuryeler")]
-        [RolKisiti(PersonelRol.Admin, PersonelRol.Koordinator, PersonelRol.Kurye)]
+        [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici, PersonelRol.Kurye)]
         public async Task<ActionResult> Ayarlar()
         {
             var sonuc = await _kuryeServisi.AyarlariGetirAsync();
@@ -140,7 +140,7 @@ namespace Mellanex.Restoran.API.Controllers
 
         [HttpPut("ayarlar")]
         [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Kurye ayarlari", Menu = "Kuryeler")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         public async Task<ActionResult> AyarlariKaydet([FromBody] KuryeAyarReq req)
         {
             var sonuc = await _kuryeServisi.AyarlariKaydetAsync(req);

@@ -19,7 +19,7 @@ namespace Mellanex.Restoran.API.Controllers;
 /// </summary>
 [Route("api/[controller]")]
 [ApiController]
-[ModulKisiti(LisansModulu.PosGenel)]
+[ModulKisiti(LisansModulu.HizliSatis)]
 [Authorize(AuthenticationSchemes = "Mellanex")]
 public class MarkalarController : MellanexCrudController<MarkaReq, MarkaRes, IMarkaServisi>
 {
@@ -54,7 +54,7 @@ public class MarkalarController : MellanexCrudController<MarkaReq, MarkaRes, IMa
     /// <param name="req">Eklenmesi istenen Markalar bilgisi</param>
     /// <returns>Ekleme işleminin sonucu</returns>
     [HttpPost]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(Menu = "Markalar", Definition = "Ekle", ActionType = ActionType.Writing)]
     public Task<ActionResult> Ekle([FromBody] MarkaReq req) => EkleAsync(req);
 
@@ -64,7 +64,7 @@ public class MarkalarController : MellanexCrudController<MarkaReq, MarkaRes, IMa
     /// <param name="istekler">Eklenmesi istenen Markalar bilgisi</param>
     /// <returns>Toplu ekleme işleminin sonucu</returns>
     [HttpPost("toplu")]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(Menu = "Markalar", Definition = "Toplu ekle", ActionType = ActionType.Writing)]
     public Task<ActionResult> TopluEkle([FromBody] List<MarkaReq> istekler) => TopluEkleAsync(istekler);
 
@@ -75,7 +75,7 @@ public class MarkalarController : MellanexCrudController<MarkaReq, MarkaRes, IMa
     /// <param name="req">Güncellenmesi istenen Markalar bilgisi</param>
     /// <returns>Güncelleme işleminin sonucu</returns>
     [HttpPut("{id}")]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(Menu = "Markalar", Definition = "Güncelle", ActionType = ActionType.Updating)]
     public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] MarkaReq req) => GuncelleAsync(id, req);
 
@@ -85,7 +85,7 @@ public class MarkalarController : MellanexCrudController<MarkaReq, MarkaRes, IMa
     /// <param name="id">Silinmesi istenen Markalar ait id bilgisi</param>
     /// <returns>Silme işleminin sonucu</returns>
     [HttpDelete("{id}")]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(Menu = "Markalar", Definition = "Sil", ActionType = ActionType.Deleting)]
     public Task<ActionResult> Sil([FromRoute] Guid id) => SilAsync(id);
 }

@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Mvc;
 using Mellanex.Library.Core.API.Controllers.Common;
 using Mellanex.Restoran.Application.Abstractions.Services;
 using Mellanex.Restoran.Domain.Enums;
@@ -14,7 +15,7 @@ namespace Mellanex.Restoran.API.Controllers;
 /// </summary>
 [Route("api/[controller]")]
 [ApiController]
-[ModulKisiti(LisansModulu.Temel)]
+[ModulKisiti(LisansModulu.Restoran)]
 [Authorize(AuthenticationSchemes = "Mellanex")]
 public class MasaRezervasyonlariController(IMasaRezervasyonServisi servis) : MellanexController
 {
@@ -41,7 +42,7 @@ public class MasaRezervasyonlariController(IMasaRezervasyonServisi servis) : Mel
     /// Masa rezervasyonu oluşturur.
     /// </summary>
     [ModelBaglamOzelligi(Definition = "Ekle", ActionType = ModelBaglamEnum.Writing, Menu = "Masalar")]
-    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Cashier, PersonelRol.Garson)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Kasiyer, PersonelRol.Garson)]
     [HttpPost]
     public async Task<ActionResult> Olustur([FromBody] Application.Dtos.Requests.MasaRezervasyonOlusturReq req)
     {
@@ -53,7 +54,7 @@ public class MasaRezervasyonlariController(IMasaRezervasyonServisi servis) : Mel
     /// Masa rezervasyonu bilgilerini günceller.
     /// </summary>
     [ModelBaglamOzelligi(Definition = "Güncelle", ActionType = ModelBaglamEnum.Updating, Menu = "Masalar")]
-    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Cashier, PersonelRol.Garson)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Kasiyer, PersonelRol.Garson)]
     [HttpPut("{id}")]
     public async Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] Application.Dtos.Requests.MasaRezervasyonGuncelleReq req)
     {
@@ -65,7 +66,7 @@ public class MasaRezervasyonlariController(IMasaRezervasyonServisi servis) : Mel
     /// Masa rezervasyonunu tamamla, aktiye çek gibi durum değişimleri yapabilirsiniz.
     /// </summary>
     [ModelBaglamOzelligi(Definition = "Güncelle", ActionType = ModelBaglamEnum.Updating, Menu = "Masalar")]
-    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Cashier, PersonelRol.Garson)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Kasiyer, PersonelRol.Garson)]
     [HttpPost("{id}/durum")]
     public async Task<ActionResult> DurumGuncelle([FromRoute] Guid id, [FromBody] Application.Dtos.Requests.MasaRezervasyonDurumReq req)
     {
@@ -79,7 +80,7 @@ public class MasaRezervasyonlariController(IMasaRezervasyonServisi servis) : Mel
     /// Masa rezervasyonu iptal eder.
     /// </summary>
     [ModelBaglamOzelligi(Definition = "Güncelle", ActionType = ModelBaglamEnum.Updating, Menu = "Masalar")]
-    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Cashier, PersonelRol.Garson)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Kasiyer, PersonelRol.Garson)]
     [HttpPost("{id}/iptal")]
     public async Task<ActionResult> Iptal([FromRoute] Guid id)
     {

@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Mvc;
 using Mellanex.Restoran.API.Controllers.Common;
 using Mellanex.Restoran.Application.Abstractions.Services;
 using Mellanex.Restoran.Application.Dtos.Requests;
@@ -16,7 +17,7 @@ namespace Mellanex.Restoran.API.Controllers;
 /// </summary>
 [Route("api/[controller]")]
 [ApiController]
-[ModulKisiti(LisansModulu.Temel)]
+[ModulKisiti(LisansModulu.Restoran)]
 [Authorize(AuthenticationSchemes = "Mellanex")]
 public class MasalarController : MellanexCrudController<MasaReq, MasaRes, IMasaService>
 {
@@ -51,7 +52,7 @@ public class MasalarController : MellanexCrudController<MasaReq, MasaRes, IMasaS
     /// Belirtilen masanın rezervasyon bilgisini kaydeder.
     /// </summary>
     [ModelBaglamOzelligi(Definition = "Güncelle", ActionType = ModelBaglamEnum.Updating, Menu = "Masalar")]
-    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Cashier, PersonelRol.Garson)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Kasiyer, PersonelRol.Garson)]
     [HttpPost("{id}/rezervasyon")]
     public async Task<ActionResult> Rezervasyon([FromRoute] Guid id, [FromBody] MasaRezervasyonReq req)
     {

@@ -18,7 +18,7 @@ namespace Mellanex.Restoran.API.Controllers;
 /// </summary>
 [Route("api/[controller]")]
 [ApiController]
-[ModulKisiti(LisansModulu.Odeme, LisansModulu.Rapor)]
+[ModulKisiti(LisansModulu.Finans, LisansModulu.Boss)]
 [Authorize(AuthenticationSchemes = "Mellanex")]
 public class MobilKopruController : Mellanex.Library.Core.API.Controllers.Common.MellanexController {
     /// <summary>

@@ -16,12 +16,12 @@ using Mellanex.Restoran.API.Controllers.Common;
 namespace Mellanex.Restoran.API.Controllers;
 
 /// <summary>
-/// Every endpoint here sits behind the LisansModulu.Model license check at class level, on top of
+/// Every endpoint here sits behind the LisansModulu.HizliSatis license check at class level, on top of
 /// authentication.
 /// </summary>
 [Route("api/[controller]")]
 [ApiController]
-[ModulKisiti(LisansModulu.Model)]
+[ModulKisiti(LisansModulu.HizliSatis)]
 [Authorize(AuthenticationSchemes = "Mellanex")]
 public class ModellerController : MellanexCrudController<ModelReq, ModelRes, IModelServisi>
 {

@@ -107,7 +107,7 @@ public class MuhasebeFisleriController : MellanexController
     /// closing entries.
     /// </summary>
     [HttpPost("donem-kapanis/uygula")]
-    [RolKisiti(PersonelRol.Muhasebeci)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [IslemYetkisi("islem.donem-kapanis")]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "MuhasebeFisleri")]
     public async Task<ActionResult> DonemKapanisUygula([FromBody] DonemKapanisReq req)
@@ -117,7 +117,7 @@ public class MuhasebeFisleriController : MellanexController
     }
 
     [HttpPost]
-    [RolKisiti(PersonelRol.Muhasebeci)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "MuhasebeFisleri")]
     public async Task<ActionResult> Olustur([FromBody] MuhasebeFisiReq req)
     {
@@ -126,7 +126,7 @@ public class MuhasebeFisleriController : MellanexController
     }
 
     [HttpPut("{id}")]
-    [RolKisiti(PersonelRol.Muhasebeci)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "MuhasebeFisleri")]
     public async Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] MuhasebeFisiReq req)
     {
@@ -135,7 +135,7 @@ public class MuhasebeFisleriController : MellanexController
     }
 
     [HttpDelete("{id}")]
-    [RolKisiti(PersonelRol.Muhasebeci)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "MuhasebeFisleri")]
     public async Task<ActionResult> Sil([FromRoute] Guid id)
     {

@@ -37,17 +37,17 @@ public class MusteriTurleriController : MellanexCrudController<
     /// Only writes need the accountant role; reads need just a sign-in.
     /// </summary>
     [HttpPost]
-    [RolKisiti(PersonelRol.Muhasebeci)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "MusteriTurleri")]
     public Task<ActionResult> Ekle([FromBody] MusteriTuruReq req) => EkleAsync(req);
 
     [HttpPut("{id}")]
-    [RolKisiti(PersonelRol.Muhasebeci)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "MusteriTurleri")]
     public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] MusteriTuruReq req) => GuncelleAsync(id, req);
 
     [HttpDelete("{id}")]
-    [RolKisiti(PersonelRol.Muhasebeci)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "MusteriTurleri")]
     public Task<ActionResult> Sil([FromRoute] Guid id) => SilAsync(id);
 }

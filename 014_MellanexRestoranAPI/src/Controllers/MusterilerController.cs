@@ -35,7 +35,7 @@ public class MusterilerController : ControllerBase
     /// </summary>
     [HttpGet("GetAllCustomers")]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Müşteri listesi", Menu = "Customers")]
-    [RolKisiti(PersonelRol.Muhasebeci)]
+    [RolKisiti(PersonelRol.Yonetici)]
     public async Task<ActionResult> GetAllCustomers([FromQuery] GetAllCustomersQueryRequest istek)
     {
         GetAllCustomersQueryResponse response = await _mediator.Send(istek);
@@ -47,7 +47,7 @@ public class MusterilerController : ControllerBase
 
     [HttpGet("GetCustomerById/{id}")]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Id ile getir", Menu = "Customers")]
-    [RolKisiti(PersonelRol.Muhasebeci)]
+    [RolKisiti(PersonelRol.Yonetici)]
     public async Task<ActionResult> GetCustomerById([FromRoute] string id)
     {
         GetCustomerByIdQueryResponse response = await _mediator.Send(new GetCustomerByIdQueryRequest()
@@ -59,7 +59,7 @@ public class MusterilerController : ControllerBase
 
     [HttpGet("GetAllUsersByCustomerId/{id}")]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Kullanıcı listesi", Menu = "Customers")]
-    [RolKisiti(PersonelRol.Muhasebeci)]
+    [RolKisiti(PersonelRol.Yonetici)]
     public async Task<ActionResult> GetAllUsersByCustomerId([FromRoute] string id)
     {
         GetAllUsersByCustomerIdQueryResponse response = await _mediator.Send(new GetAllUsersByCustomerIdQueryRequest()
@@ -71,7 +71,7 @@ public class MusterilerController : ControllerBase
 
     [HttpPost("CreateCustomer")]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Müşteri ekle", Menu = "Customers")]
-    [RolKisiti(PersonelRol.Muhasebeci)]
+    [RolKisiti(PersonelRol.Yonetici)]
     public async Task<ActionResult> CreateCustomer([FromBody] CreateCustomerCommandRequest istek)
     {
         CreateCustomerCommandResponse response = await _mediator.Send(istek);
@@ -84,7 +84,7 @@ public class MusterilerController : ControllerBase
     /// </summary>
     [HttpPost("UpdateCustomer")]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Müşteri güncelle", Menu = "Customers")]
-    [RolKisiti(PersonelRol.Muhasebeci)]
+    [RolKisiti(PersonelRol.Yonetici)]
     public async Task<ActionResult> UpdateCustomer([FromBody] UpdateCustomerCommandRequest istek)
     {
         UpdateCustomerCommandResponse response = await _mediator.Send(istek);
@@ -94,7 +94,7 @@ public class MusterilerController : ControllerBase
 
     [HttpDelete("RemoveCustomer/{id}")]
     [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Müşteri sil", Menu = "Customers")]
-    [RolKisiti(PersonelRol.Muhasebeci)]
+    [RolKisiti(PersonelRol.Yonetici)]
     public async Task<ActionResult> RemoveCustomer([FromRoute] string id)
     {
         DeleteCustomerCommandResponse response = await _mediator.Send(new DeleteCustomerCommandRequest()

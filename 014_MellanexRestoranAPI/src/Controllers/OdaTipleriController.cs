@@ -36,7 +36,7 @@ namespace Mellanex.Restoran.API.Controllers
         public Task<ActionResult> Getir([FromRoute] Guid id) => GetirAsync(id);
 
         [HttpPost]
-        [RolKisiti(new[] { PersonelRol.Admin })]
+        [RolKisiti(new[] { PersonelRol.Yonetici })]
         [AuthorizeDefinition(Menu = "OdaTipleri", ActionType = ActionType.Writing, Definition = "Ekle")]
         public Task<ActionResult> Ekle([FromBody] OdaTipiReq req) => EkleAsync(req);
 
@@ -45,12 +45,12 @@ namespace Mellanex.Restoran.API.Controllers
         /// single add.
         /// </summary>
         [HttpPost("toplu")]
-        [RolKisiti(new[] { PersonelRol.Admin })]
+        [RolKisiti(new[] { PersonelRol.Yonetici })]
         [AuthorizeDefinition(Menu = "OdaTipleri", ActionType = ActionType.Writing, Definition = "Toplu ekle")]
         public Task<ActionResult> TopluEkle([FromBody] List<OdaTipiReq> istekler) => TopluEkleAsync(istekler);
 
         [HttpPut("{id}")]
-        [RolKisiti(new[] { PersonelRol.Admin })]
+        [RolKisiti(new[] { PersonelRol.Yonetici })]
         [AuthorizeDefinition(Menu = "OdaTipleri", ActionType = ActionType.Updating, Definition = "Güncelle")]
         public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] OdaTipiReq req) => GuncelleAsync(id, req);
 
@@ -59,7 +59,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// still forbidding deletes.
         /// </summary>
         [HttpDelete("{id}")]
-        [RolKisiti(new[] { PersonelRol.Admin })]
+        [RolKisiti(new[] { PersonelRol.Yonetici })]
         [AuthorizeDefinition(Menu = "OdaTipleri", ActionType = ActionType.Deleting, Definition = "Sil")]
         public Task<ActionResult> Sil([FromRoute] Guid id) => SilAsync(id);
     }

@@ -37,7 +37,7 @@ namespace Mellanex.Restoran.API.Controllers
         public Task<ActionResult> Getir([FromRoute] Guid id) => GetirAsync(id);
 
         [HttpPost]
-        [RolKisiti(new[] { PersonelRol.Admin })]
+        [RolKisiti(new[] { PersonelRol.Yonetici })]
         [AuthorizeDefinition(Menu = "Odalar", ActionType = ActionType.Writing, Definition = "Ekle")]
         public Task<ActionResult> Ekle([FromBody] OdaReq req) => EkleAsync(req);
 
@@ -46,7 +46,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// path, and it takes the same Admin-only restriction.
         /// </summary>
         [HttpPost("toplu")]
-        [RolKisiti(new[] { PersonelRol.Admin })]
+        [RolKisiti(new[] { PersonelRol.Yonetici })]
         [AuthorizeDefinition(Menu = "Odalar", ActionType = ActionType.Writing, Definition = "Toplu ekle")]
         public Task<ActionResult> TopluEkle([FromBody] List<OdaReq> istekler) => TopluEkleAsync(istekler);
 
@@ -55,12 +55,12 @@ namespace Mellanex.Restoran.API.Controllers
         /// base class together.
         /// </summary>
         [HttpPut("{id}")]
-        [RolKisiti(new[] { PersonelRol.Admin })]
+        [RolKisiti(new[] { PersonelRol.Yonetici })]
         [AuthorizeDefinition(Menu = "Odalar", ActionType = ActionType.Updating, Definition = "Güncelle")]
         public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] OdaReq req) => GuncelleAsync(id, req);
 
         [HttpDelete("{id}")]
-        [RolKisiti(new[] { PersonelRol.Admin })]
+        [RolKisiti(new[] { PersonelRol.Yonetici })]
         [AuthorizeDefinition(Menu = "Odalar", ActionType = ActionType.Deleting, Definition = "Sil")]
         public Task<ActionResult> Sil([FromRoute] Guid id) => SilAsync(id);
     }

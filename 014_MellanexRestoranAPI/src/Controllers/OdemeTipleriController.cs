@@ -62,7 +62,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// payment type itself.
         /// </summary>
         [HttpPut("{id}/parametreler")]
-        [RolKisiti(new[] { PersonelRol.Admin })]
+        [RolKisiti(new[] { PersonelRol.Yonetici })]
         [AuthorizeDefinition(Menu = "OdemeTipleri", ActionType = ActionType.Updating, Definition = "Güncelle")]
         public async Task<ActionResult> ParametreleriKaydet([FromRoute] Guid id, [FromBody] OdemeParametreleriReq req)
         {
@@ -80,22 +80,22 @@ namespace Mellanex.Restoran.API.Controllers
         public Task<ActionResult> Getir([FromRoute] Guid id) => GetirAsync(id);
 
         [HttpPost]
-        [RolKisiti(new[] { PersonelRol.Admin })]
+        [RolKisiti(new[] { PersonelRol.Yonetici })]
         [AuthorizeDefinition(Menu = "OdemeTipleri", ActionType = ActionType.Writing, Definition = "Ekle")]
         public Task<ActionResult> Ekle([FromBody] OdemeTipiReq req) => EkleAsync(req);
 
         [HttpPost("toplu")]
-        [RolKisiti(new[] { PersonelRol.Admin })]
+        [RolKisiti(new[] { PersonelRol.Yonetici })]
         [AuthorizeDefinition(Menu = "OdemeTipleri", ActionType = ActionType.Writing, Definition = "Toplu ekle")]
         public Task<ActionResult> TopluEkle([FromBody] List<OdemeTipiReq> istekler) => TopluEkleAsync(istekler);
 
         [HttpPut("{id}")]
-        [RolKisiti(new[] { PersonelRol.Admin })]
+        [RolKisiti(new[] { PersonelRol.Yonetici })]
         [AuthorizeDefinition(Menu = "OdemeTipleri", ActionType = ActionType.Updating, Definition = "Güncelle")]
         public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] OdemeTipiReq req) => GuncelleAsync(id, req);
 
         [HttpDelete("{id}")]
-        [RolKisiti(new[] { PersonelRol.Admin })]
+        [RolKisiti(new[] { PersonelRol.Yonetici })]
         [AuthorizeDefinition(Menu = "OdemeTipleri", ActionType = ActionType.Deleting, Definition = "Sil")]
         public Task<ActionResult> Sil([FromRoute] Guid id) => SilAsync(id);
     }

@@ -18,7 +18,7 @@ namespace Mellanex.Restoran.API.Controllers
     /// </summary>
     [Route("api/[controller]")]
     [ApiController]
-    [ModulKisiti(new[] { LisansModulu.AktifMarket, LisansModulu.AktifPerakende })]
+    [ModulKisiti(new[] { LisansModulu.HizliSatis, LisansModulu.HizliSatis })]
     [Authorize(AuthenticationSchemes = "Mellanex")]
     public class OkcCihazlariController : MellanexCrudController<OkcCihazReq, OkcCihazRes, IOkcCihazService>
     {
@@ -36,26 +36,26 @@ namespace Mellanex.Restoran.API.Controllers
         public Task<ActionResult> Getir([FromRoute] Guid id) => GetirAsync(id);
 
         [HttpPost]
-        [RolKisiti(new[] { PersonelRol.Admin })]
+        [RolKisiti(new[] { PersonelRol.Yonetici })]
         [AuthorizeDefinition(Menu = "OkcCihazlari", ActionType = ActionType.Writing, Definition = "Ekle")]
         public Task<ActionResult> Ekle([FromBody] OkcCihazReq req) => EkleAsync(req);
 
         // Bulk add of devices needs the Admin role, the Writing definition and a licensed module.
         [HttpPost("toplu")]
-        [RolKisiti(new[] { PersonelRol.Admin })]
+        [RolKisiti(new[] { PersonelRol.Yonetici })]
         [AuthorizeDefinition(Menu = "OkcCihazlari", ActionType = ActionType.Writing, Definition = "Toplu ekle")]
         public Task<ActionResult> TopluEkle([FromBody] List<OkcCihazReq> istekler) => TopluEkleAsync(istekler);
 
         // Updates are keyed by the route id, and the body is bound to OkcCihazReq.
         [HttpPut("{id}")]
-        [RolKisiti(new[] { PersonelRol.Admin })]
+        [RolKisiti(new[] { PersonelRol.Yonetici })]
         [AuthorizeDefinition(Menu = "OkcCihazlari", ActionType = ActionType.Updating, Definition = "Güncelle")]
         public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] OkcCihazReq req) => GuncelleAsync(id, req);
 
         // Delete uses the Deleting action type, which is granted separately from Writing and
         // Updating.
         [HttpDelete("{id}")]
-        [RolKisiti(new[] { PersonelRol.Admin })]
+        [RolKisiti(new[] { PersonelRol.Yonetici })]
         [AuthorizeDefinition(Menu = "OkcCihazlari", ActionType = ActionType.Deleting, Definition = "Sil")]
         public Task<ActionResult> Sil([FromRoute] Guid id) => SilAsync(id);
     }

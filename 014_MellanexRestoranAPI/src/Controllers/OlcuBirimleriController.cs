@@ -17,7 +17,7 @@ namespace Mellanex.Restoran.API.Controllers
     /// </summary>
     [Route("api/[controller]")]
     [ApiController]
-    [ModulKisiti(new[] { LisansModulu.AktifBakkal })]
+    [ModulKisiti(new[] { LisansModulu.HizliSatis })]
     [Authorize(AuthenticationSchemes = "Mellanex")]
     public class OlcuBirimleriController : MellanexCrudController<OlcuBirimiReq, OlcuBirimiRes, IOlcuBirimiServisi>
     {
@@ -35,27 +35,27 @@ namespace Mellanex.Restoran.API.Controllers
         public Task<ActionResult> Getir([FromRoute] Guid id) => GetirAsync(id);
 
         [HttpPost]
-        [RolKisiti(new[] { PersonelRol.Admin })]
+        [RolKisiti(new[] { PersonelRol.Yonetici })]
         [AuthorizeDefinition(Menu = "OlcuBirimleri", ActionType = ActionType.Writing, Definition = "Ekle")]
         public Task<ActionResult> Ekle([FromBody] OlcuBirimiReq req) => EkleAsync(req);
 
         // Bulk add shares the Writing definition with single add, so the same permission grants
         // both.
         [HttpPost("toplu")]
-        [RolKisiti(new[] { PersonelRol.Admin })]
+        [RolKisiti(new[] { PersonelRol.Yonetici })]
         [AuthorizeDefinition(Menu = "OlcuBirimleri", ActionType = ActionType.Writing, Definition = "Toplu ekle")]
         public Task<ActionResult> TopluEkle([FromBody] List<OlcuBirimiReq> istekler) => TopluEkleAsync(istekler);
 
         // The route id selects the unit to update, and Admin is required.
         [HttpPut("{id}")]
-        [RolKisiti(new[] { PersonelRol.Admin })]
+        [RolKisiti(new[] { PersonelRol.Yonetici })]
         [AuthorizeDefinition(Menu = "OlcuBirimleri", ActionType = ActionType.Updating, Definition = "Güncelle")]
         public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] OlcuBirimiReq req) => GuncelleAsync(id, req);
 
         // Deleting requires Admin as well as a separate Deleting permission under the
         // OlcuBirimleri menu.
         [HttpDelete("{id}")]
-        [RolKisiti(new[] { PersonelRol.Admin })]
+        [RolKisiti(new[] { PersonelRol.Yonetici })]
         [AuthorizeDefinition(Menu = "OlcuBirimleri", ActionType = ActionType.Deleting, Definition = "Sil")]
         public Task<ActionResult> Sil([FromRoute] Guid id) => SilAsync(id);
     }

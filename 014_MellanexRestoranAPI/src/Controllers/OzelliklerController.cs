@@ -27,7 +27,7 @@ public class OzelliklerController : ControllerBase
     /// The catalogue is read-only and built from IOzellikKatalogu in memory, with no service call.
     /// </summary>
     [HttpGet("katalog")]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Listele", Menu = "Lisans")]
     public ActionResult Katalog()
     {

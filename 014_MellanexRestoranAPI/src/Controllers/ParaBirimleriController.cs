@@ -38,7 +38,7 @@ public class ParaBirimleriController : MellanexCrudController<ParaBirimiReq, Par
         => GetirAsync(id);
 
     [HttpPost]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "ParaBirimleri")]
     public Task<ActionResult> Ekle([FromBody] ParaBirimiReq req)
         => EkleAsync(req);
@@ -48,7 +48,7 @@ public class ParaBirimleriController : MellanexCrudController<ParaBirimiReq, Par
     /// handled by the service through the base controller.
     /// </summary>
     [HttpPost("toplu")]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Toplu ekle", Menu = "ParaBirimleri")]
     public Task<ActionResult> TopluEkle([FromBody] List<ParaBirimiReq> istekler)
         => TopluEkleAsync(istekler);
@@ -57,13 +57,13 @@ public class ParaBirimleriController : MellanexCrudController<ParaBirimiReq, Par
     /// The id is taken from the route, and the body carries only the new values.
     /// </summary>
     [HttpPut("{id}")]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "ParaBirimleri")]
     public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] ParaBirimiReq req)
         => GuncelleAsync(id, req);
 
     [HttpDelete("{id}")]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "ParaBirimleri")]
     public Task<ActionResult> Sil([FromRoute] Guid id)
         => SilAsync(id);

@@ -15,7 +15,7 @@ namespace Mellanex.Restoran.API.Controllers;
 /// KDS modülüne bağlıdır; ekleme, güncelleme ve silme yalnız Admin içindir.</summary>
 [Route("api/[controller]")]
 [ApiController]
-[ModulKisiti(LisansModulu.KDS)]
+[ModulKisiti(LisansModulu.Restoran)]
 [Authorize(AuthenticationSchemes = "Mellanex")]
 public class PazarYeriAyarlariController : MellanexCrudController<PazarYeriAyarReq, PazarYeriAyarRes, IPazarYeriAyarService>
 {
@@ -42,7 +42,7 @@ public class PazarYeriAyarlariController : MellanexCrudController<PazarYeriAyarR
     /// RolKisiti would let any licensed staff member change platform settings.
     /// </summary>
     [HttpPost]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "PazarYeriAyarlari")]
     public Task<ActionResult> Ekle([FromBody] PazarYeriAyarReq req)
         => EkleAsync(req);
@@ -51,13 +51,13 @@ public class PazarYeriAyarlariController : MellanexCrudController<PazarYeriAyarR
     /// Bulk add has the same Admin and module restrictions as a single add.
     /// </summary>
     [HttpPost("toplu")]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Toplu ekle", Menu = "PazarYeriAyarlari")]
     public Task<ActionResult> TopluEkle([FromBody] List<PazarYeriAyarReq> istekler)
         => TopluEkleAsync(istekler);
 
     [HttpPut("{id}")]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "PazarYeriAyarlari")]
     public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] PazarYeriAyarReq req)
         => GuncelleAsync(id, req);
@@ -66,7 +66,7 @@ public class PazarYeriAyarlariController : MellanexCrudController<PazarYeriAyarR
     /// Deleting a setting requires Admin, the same as the other write operations.
     /// </summary>
     [HttpDelete("{id}")]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "PazarYeriAyarlari")]
     public Task<ActionResult> Sil([FromRoute] Guid id)
         => SilAsync(id);

@@ -20,7 +20,7 @@ namespace Mellanex.Restoran.API.Controllers;
 /// aciktir, digerleri Admin ve Kasiyer icindir.</summary>
 [Route("api/[controller]")]
 [ApiController]
-[ModulKisiti(LisansModulu.KDS)]
+[ModulKisiti(LisansModulu.Restoran)]
 [Authorize(AuthenticationSchemes = "Mellanex")]
 public class PazarYeriSiparisleriController : MellanexController
 {
@@ -64,7 +64,7 @@ public class PazarYeriSiparisleriController : MellanexController
     /// the order id.
     /// </summary>
     [HttpPost("{id}/kabul-et")]
-    [RolKisiti(PersonelRol.Admin, PersonelRol.Kasiyer)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Kasiyer)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Pazar yeri siparisini kabul et", Menu = "PazarYeriSiparisleri")]
     public async Task<ActionResult> KabulEt([FromRoute] Guid id, [FromBody] PazarYeriKabulReq req)
     {
@@ -77,7 +77,7 @@ public class PazarYeriSiparisleriController : MellanexController
     /// can close its own step. Other phases stay with Admin and Kasiyer.
     /// </summary>
     [HttpPost("{id}/hazir")]
-    [RolKisiti(PersonelRol.Admin, PersonelRol.Kasiyer, PersonelRol.Mutfak)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Kasiyer, PersonelRol.Mutfak)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Pazar yeri siparisini hazır isaretle", Menu = "PazarYeriSiparisleri")]
     public async Task<ActionResult> Hazir([FromRoute] Guid id)
     {
@@ -90,7 +90,7 @@ public class PazarYeriSiparisleriController : MellanexController
     /// controller only checks role and module.
     /// </summary>
     [HttpPost("{id}/yola-cikti")]
-    [RolKisiti(PersonelRol.Admin, PersonelRol.Kasiyer)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Kasiyer)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Pazar yeri siparisini yola cikar", Menu = "PazarYeriSiparisleri")]
     public async Task<ActionResult> YolaCikti([FromRoute] Guid id)
     {
@@ -99,7 +99,7 @@ public class PazarYeriSiparisleriController : MellanexController
     }
 
     [HttpPost("{id}/teslim-et")]
-    [RolKisiti(PersonelRol.Admin, PersonelRol.Kasiyer)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Kasiyer)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Pazar yeri siparisini teslim et", Menu = "PazarYeriSiparisleri")]
     public async Task<ActionResult> TeslimEt([FromRoute] Guid id)
     {
@@ -112,7 +112,7 @@ public class PazarYeriSiparisleriController : MellanexController
     /// POST that returns the updated order.
     /// </summary>
     [HttpPost("{id}/iptal")]
-    [RolKisiti(PersonelRol.Admin, PersonelRol.Kasiyer)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Kasiyer)]
     [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Pazar yeri siparisini iptal et", Menu = "PazarYeriSiparisleri")]
     public async Task<ActionResult> Iptal([FromRoute] Guid id, [FromBody] PazarYeriIptalReq req)
     {
@@ -133,7 +133,7 @@ public class PazarYeriSiparisleriController : MellanexController
     /// enum does not bind.
     /// </summary>
     [HttpPost("magaza-durumu/{platform}")]
-    [RolKisiti(PersonelRol.Admin, PersonelRol.Kasiyer)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Kasiyer)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Mağaza durumunu ayarla", Menu = "PazarYeriSiparisleri")]
     public async Task<ActionResult> MagazaDurumuAyarla([FromRoute] PazarYeriPlatform platform, [FromBody] MagazaDurumReq req)
     {

@@ -19,7 +19,7 @@ namespace Mellanex.Restoran.API.Controllers;
 [Route("api/[controller]")]
 [ApiController]
 [Authorize(AuthenticationSchemes = "Mellanex")]
-[ModulKisiti(LisansModulu.PersonelAvans)]
+[ModulKisiti(LisansModulu.Finans)]
 [OzellikKisiti("finans.personelavans")]
 public class PersonelAvanslariController : MellanexCrudController<PersonelAvansReq, PersonelAvansRes, IPersonelAvansServisi>
 {

@@ -16,7 +16,7 @@ namespace Mellanex.Restoran.API.Controllers
     /// </summary>
     [Route("api/[controller]")]
     [ApiController]
-    [ModulKisitiAttribute(LisansModulu.Menu)]
+    [ModulKisitiAttribute(LisansModulu.QrMenu)]
     [Authorize(AuthenticationSchemes = "Mellanex")]
     public class QrMenuController : MellanexController
     {

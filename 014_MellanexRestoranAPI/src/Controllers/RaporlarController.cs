@@ -109,7 +109,7 @@ namespace Mellanex.Restoran.API.Controllers
         {
             // Only Kuafor maps to the Kuafor licence. Every other RaporModulu value, including
             // values added later, is checked against Restoran.
-            var lisansModulu = modul == RaporModulu.Kuafor ? LisansModulu.Kuafor : LisansModulu.Restoran;
+            var lisansModulu = modul == RaporModulu.HizliSatis ? LisansModulu.HizliSatis : LisansModulu.Restoran;
             if (_lisansModulDenetleyici.ModulAcikMi(lisansModulu))
             {
                 // null! silences the nullable warning. Callers only read hata when the method

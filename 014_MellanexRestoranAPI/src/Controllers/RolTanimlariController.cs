@@ -33,17 +33,17 @@ public class RolTanimlariController(IRolTanimiService servis) : MellanexCrudCont
     public Task<ActionResult> Getir([FromRoute] Guid id) => GetirAsync(id);
 
     [HttpPost]
-    [RolKisiti(PersonelRol.SalonYoneticisi)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "RolTanimlari")]
     public Task<ActionResult> Ekle([FromBody] RolTanimiReq req) => EkleAsync(req);
 
     [HttpPut("{id}")]
-    [RolKisiti(PersonelRol.SalonYoneticisi)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "RolTanimlari")]
     public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] RolTanimiReq req) => GuncelleAsync(id, req);
 
     [HttpDelete("{id}")]
-    [RolKisiti(PersonelRol.SalonYoneticisi)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "RolTanimlari")]
     public Task<ActionResult> Sil([FromRoute] Guid id) => SilAsync(id);
 }

@@ -35,7 +35,7 @@ public class RollerController : ControllerBase
     /// </summary>
     [HttpGet("GetRoles")]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Rol listesi", Menu = "Roles")]
-    [RolKisiti(PersonelRol.SalonYoneticisi)]
+    [RolKisiti(PersonelRol.Yonetici)]
     public async Task<ActionResult> GetRoles([FromQuery] GetRolesQueryRequest istek)
     {
         GetRolesQueryResponse response = await _mediator.Send(istek);
@@ -44,7 +44,7 @@ public class RollerController : ControllerBase
 
     [HttpGet("GetRoles/{id}")]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Id ile getir", Menu = "Roles")]
-    [RolKisiti(PersonelRol.SalonYoneticisi)]
+    [RolKisiti(PersonelRol.Yonetici)]
     public async Task<ActionResult> GetRoleById([FromRoute] string id)
     {
         GetRoleByIdQueryResponse response = await _mediator.Send(new GetRoleByIdQueryRequest { Id = id });
@@ -53,7 +53,7 @@ public class RollerController : ControllerBase
 
     [HttpGet("RolePermissions/{roleId}")]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Rol yetkileri", Menu = "Roles")]
-    [RolKisiti(PersonelRol.SalonYoneticisi)]
+    [RolKisiti(PersonelRol.Yonetici)]
     public async Task<ActionResult> RolePermissions([FromRoute] string roleId)
     {
         GetRolesPermissionsQueryResponse response = await _mediator.Send(new GetRolesPermissionsQueryRequest { RoleId = roleId });
@@ -62,7 +62,7 @@ public class RollerController : ControllerBase
 
     [HttpPost("CreateRole")]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Rol ekle", Menu = "Roles")]
-    [RolKisiti(PersonelRol.SalonYoneticisi)]
+    [RolKisiti(PersonelRol.Yonetici)]
     public async Task<ActionResult> CreateRole([FromBody] CreateRoleCommandRequest istek)
     {
         CreateRoleCommandResponse response = await _mediator.Send(istek);
@@ -75,7 +75,7 @@ public class RollerController : ControllerBase
     /// </summary>
     [HttpPost("UpdateRole")]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Rol güncelle", Menu = "Roles")]
-    [RolKisiti(PersonelRol.SalonYoneticisi)]
+    [RolKisiti(PersonelRol.Yonetici)]
     public async Task<ActionResult> UpdateRole([FromBody] UpdateRoleCommandRequest istek)
     {
         UpdateRoleCommandResponse response = await _mediator.Send(istek);
@@ -84,7 +84,7 @@ public class RollerController : ControllerBase
 
     [HttpDelete("DeleteRole/{id}")]
     [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Rol sil", Menu = "Roles")]
-    [RolKisiti(PersonelRol.SalonYoneticisi)]
+    [RolKisiti(PersonelRol.Yonetici)]
     public async Task<ActionResult> DeleteRole([FromRoute] string id)
     {
         DeleteRoleCommandResponse response = await _mediator.Send(new DeleteRoleCommandRequest { Id = id });

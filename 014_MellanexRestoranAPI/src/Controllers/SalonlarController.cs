@@ -17,7 +17,7 @@ namespace Mellanex.Restoran.API.Controllers;
 /// </summary>
 [Route("api/[controller]")]
 [ApiController]
-[ModulKisiti(LisansModulu.Restaurant)]
+[ModulKisiti(LisansModulu.Restoran)]
 [Authorize(AuthenticationSchemes = "Mellanex")]
 public class SalonlarController(ISalonService servis) : MellanexCrudController<SalonReq, SalonRes, ISalonService>(servis)
 {
@@ -30,7 +30,7 @@ public class SalonlarController(ISalonService servis) : MellanexCrudController<S
     public Task<ActionResult> Getir([FromRoute] Guid id) => GetirAsync(id);
 
     [HttpPost]
-    [RolKisiti(PersonelRol.SalonYoneticisi)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "Salonlar")]
     public Task<ActionResult> Ekle([FromBody] SalonReq req) => EkleAsync(req);
 
@@ -39,7 +39,7 @@ public class SalonlarController(ISalonService servis) : MellanexCrudController<S
     /// handled is left to the base TopluEkleAsync.
     /// </summary>
     [HttpPost("toplu")]
-    [RolKisiti(PersonelRol.SalonYoneticisi)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Toplu ekle", Menu = "Salonlar")]
     public Task<ActionResult> TopluEkle([FromBody] List<SalonReq> istekler) => TopluEkleAsync(istekler);
 
@@ -47,12 +47,12 @@ public class SalonlarController(ISalonService servis) : MellanexCrudController<S
     /// The id comes from the route and the body is a SalonReq.
     /// </summary>
     [HttpPut("{id}")]
-    [RolKisiti(PersonelRol.SalonYoneticisi)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "Salonlar")]
     public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] SalonReq req) => GuncelleAsync(id, req);
 
     [HttpDelete("{id}")]
-    [RolKisiti(PersonelRol.SalonYoneticisi)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "Salonlar")]
     public Task<ActionResult> Sil([FromRoute] Guid id) => SilAsync(id);
 }

@@ -16,7 +16,7 @@ namespace Mellanex.Restoran.API.Controllers
     /// </summary>
     [Route("api/[controller]")]
     [ApiController]
-    [ModulKisiti(LisansModulu.StokuTakipEt)]
+    [ModulKisiti(LisansModulu.Stok)]
     [Authorize(AuthenticationSchemes = "Mellanex")]
     public class SatinAlmaSiparisleriController : MellanexController
     {
@@ -68,7 +68,7 @@ namespace Mellanex.Restoran.API.Controllers
         }
 
         [HttpPost]
-        [RolKisiti(PersonelRol.Admin, PersonelRol.Sistem, PersonelRol.StokKontrol)]
+        [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici, PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "SatinAlmaSiparisleri")]
         public async Task<ActionResult> Olustur([FromBody] SatinAlmaSiparisiReq req)
         {
@@ -81,7 +81,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// allowed to create an order can also move it through every later state.
         /// </summary>
         [HttpPut("{id:guid}")]
-        [RolKisiti(PersonelRol.Admin, PersonelRol.Sistem, PersonelRol.StokKontrol)]
+        [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici, PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "SatinAlmaSiparisleri")]
         public async Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] SatinAlmaSiparisiReq req)
         {
@@ -93,7 +93,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// Send takes no body; only the order id from the route is passed on.
         /// </summary>
         [HttpPost("{id:guid}/gonder")]
-        [RolKisiti(PersonelRol.Admin, PersonelRol.Sistem, PersonelRol.StokKontrol)]
+        [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici, PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Satin alma siparisini gonder", Menu = "SatinAlmaSiparisleri")]
         public async Task<ActionResult> Gonder([FromRoute] Guid id)
         {
@@ -106,7 +106,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// how stock changes are decided by the service.
         /// </summary>
         [HttpPost("{id:guid}/teslim-al")]
-        [RolKisiti(PersonelRol.Admin, PersonelRol.Sistem, PersonelRol.StokKontrol)]
+        [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici, PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Satin alma siparisini teslim al", Menu = "SatinAlmaSiparisleri")]
         public async Task<ActionResult> TeslimAl([FromRoute] Guid id, [FromBody] SatinAlmaTeslimReq req)
         {
@@ -119,7 +119,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// same request shape.
         /// </summary>
         [HttpPost("{id:guid}/kapat")]
-        [RolKisiti(PersonelRol.Admin, PersonelRol.Sistem, PersonelRol.StokKontrol)]
+        [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici, PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Satin alma siparisini kapat", Menu = "SatinAlmaSiparisleri")]
         public async Task<ActionResult> Kapat([FromRoute] Guid id, [FromBody] SatinAlmaKapatReq req)
         {
@@ -132,7 +132,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// POST and no record is removed here.
         /// </summary>
         [HttpPost("{id:guid}/iptal")]
-        [RolKisiti(PersonelRol.Admin, PersonelRol.Sistem, PersonelRol.StokKontrol)]
+        [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici, PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Satin alma siparisini iptal et", Menu = "SatinAlmaSiparisleri")]
         public async Task<ActionResult> IptalEt([FromRoute] Guid id, [FromBody] SatinAlmaKapatReq req)
         {

@@ -47,7 +47,7 @@ namespace Mellanex.Restoran.API.Controllers
         }
 
         [HttpPost]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "SecenekSablonlari")]
         public async Task<ActionResult> Olustur([FromBody] SecenekSablonOlusturReq req)
         {
@@ -60,7 +60,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// other.
         /// </summary>
         [HttpPost("icerik")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "SecenekSablonlari")]
         public async Task<ActionResult> IcerikleOlustur([FromBody] SecenekSablonKaydetReq req)
         {
@@ -69,7 +69,7 @@ namespace Mellanex.Restoran.API.Controllers
         }
 
         [HttpPut("{id}")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "SecenekSablonlari")]
         public async Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] SecenekSablonKaydetReq req)
         {
@@ -82,7 +82,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// contrast to Uygula, which takes its targets in the body.
         /// </summary>
         [HttpPost("{id}/tum-urunlere-uygula")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Şablon uygula", Menu = "SecenekSablonlari")]
         public async Task<ActionResult> TumUrunlereUygula([FromRoute] Guid id)
         {
@@ -95,7 +95,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// actions fall under different permission types.
         /// </summary>
         [HttpPost("{id}/uygula")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Şablon uygula", Menu = "SecenekSablonlari")]
         public async Task<ActionResult> Uygula([FromRoute] Guid id, [FromBody] SecenekSablonUygulaReq req)
         {
@@ -104,7 +104,7 @@ namespace Mellanex.Restoran.API.Controllers
         }
 
         [HttpDelete("{id}")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "SecenekSablonlari")]
         public async Task<ActionResult> Sil([FromRoute] Guid id)
         {

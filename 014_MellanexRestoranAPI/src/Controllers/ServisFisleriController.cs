@@ -48,7 +48,7 @@ namespace Mellanex.Restoran.API.Controllers
         }
 
         [HttpPost]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "ServisFisleri")]
         public Task<ActionResult> Ekle([FromBody] ServisFisiReq req)
         {
@@ -60,7 +60,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// handled is left to the base class.
         /// </summary>
         [HttpPost("toplu")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Toplu ekle", Menu = "ServisFisleri")]
         public Task<ActionResult> TopluEkle([FromBody] List<ServisFisiReq> istekler)
         {
@@ -68,7 +68,7 @@ namespace Mellanex.Restoran.API.Controllers
         }
 
         [HttpPut("{id}")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "ServisFisleri")]
         public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] ServisFisiReq req)
         {
@@ -76,7 +76,7 @@ namespace Mellanex.Restoran.API.Controllers
         }
 
         [HttpDelete("{id}")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "ServisFisleri")]
         public Task<ActionResult> Sil([FromRoute] Guid id)
         {

@@ -51,7 +51,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// PUT on the collection with no id; the keys to save come from the request body.
         /// </summary>
         [HttpPut]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "SistemAyarlari")]
         public async Task<ActionResult> Guncelle([FromBody] SistemAyarGuncelleReq req)
         {
@@ -64,7 +64,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// constrained by the route.
         /// </summary>
         [HttpDelete("{anahtar}")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "SistemAyarlari")]
         public async Task<ActionResult> Sil([FromRoute] string anahtar)
         {

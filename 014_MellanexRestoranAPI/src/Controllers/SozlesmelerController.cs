@@ -39,7 +39,7 @@ public class SozlesmelerController(ISozlesmeServisi servis) :
         => GetirAsync(id);
 
     [HttpPost]
-    [RolKisiti(PersonelRol.Sahip)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "Sozlesmeler")]
     public Task<ActionResult> Ekle([FromBody] SozlesmeReq req)
         => EkleAsync(req);
@@ -49,7 +49,7 @@ public class SozlesmelerController(ISozlesmeServisi servis) :
     /// item is handled is decided by the base controller and service.
     /// </summary>
     [HttpPost("toplu")]
-    [RolKisiti(PersonelRol.Sahip)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Toplu ekle", Menu = "Sozlesmeler")]
     public Task<ActionResult> TopluEkle([FromBody] List<SozlesmeReq> istekler)
         => TopluEkleAsync(istekler);
@@ -59,13 +59,13 @@ public class SozlesmelerController(ISozlesmeServisi servis) :
     /// to change.
     /// </summary>
     [HttpPut("{id}")]
-    [RolKisiti(PersonelRol.Sahip)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "Sozlesmeler")]
     public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] SozlesmeReq req)
         => GuncelleAsync(id, req);
 
     [HttpDelete("{id}")]
-    [RolKisiti(PersonelRol.Sahip)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "Sozlesmeler")]
     public Task<ActionResult> Sil([FromRoute] Guid id)
         => SilAsync(id);

@@ -39,7 +39,7 @@ public class StokHareketleriController : MellanexController
     }
 
     [HttpGet("analiz")]
-    [RolKisiti(PersonelRol.Sahip, PersonelRol.Mudur)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Stok analizi", Menu = "StokHareketleri")]
     public async Task<ActionResult> Analiz([FromQuery] StokAnalizSorgusu sorgu)
     {
@@ -52,7 +52,7 @@ public class StokHareketleriController : MellanexController
     /// both.
     /// </summary>
     [HttpGet("siparis-onerisi")]
-    [RolKisiti(PersonelRol.Sahip, PersonelRol.Mudur)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Stok sipariş önerisi", Menu = "StokHareketleri")]
     public async Task<ActionResult> SiparisOnerisi([FromQuery] StokAnalizSorgusu sorgu)
     {
@@ -64,7 +64,7 @@ public class StokHareketleriController : MellanexController
     /// The guid route constraint sends a malformed id to no match here instead of to model binding.
     /// </summary>
     [HttpGet("partiler/{stokKalemId:guid}")]
-    [RolKisiti(PersonelRol.Sahip, PersonelRol.Mudur)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Stok partileri", Menu = "StokHareketleri")]
     public async Task<ActionResult> Partiler(Guid stokKalemId)
     {
@@ -77,7 +77,7 @@ public class StokHareketleriController : MellanexController
     /// slash does not reach this action.
     /// </summary>
     [HttpGet("barkod/{barkod}")]
-    [RolKisiti(PersonelRol.Sahip, PersonelRol.Mudur)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Stok barkod sorgusu", Menu = "StokHareketleri")]
     public async Task<ActionResult> Barkod(string barkod)
     {
@@ -110,7 +110,7 @@ public class StokHareketleriController : MellanexController
     /// are owner-only.
     /// </summary>
     [HttpPost]
-    [RolKisiti(PersonelRol.Sahip, PersonelRol.Mudur)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Stok hareketi olustur", Menu = "StokHareketleri")]
     public async Task<ActionResult> Ekle([FromBody] StokHareketReq req)
     {
@@ -123,7 +123,7 @@ public class StokHareketleriController : MellanexController
     /// decided by the report service.
     /// </summary>
     [HttpGet("rapor")]
-    [RolKisiti(PersonelRol.Sahip)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Stok raporu", Menu = "StokHareketleri")]
     public async Task<ActionResult> Rapor(
         [FromQuery] DateTime? baslangicTarihi,
@@ -134,7 +134,7 @@ public class StokHareketleriController : MellanexController
     }
 
     [HttpGet("sayimlar")]
-    [RolKisiti(PersonelRol.Sahip)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Sayim gecmisi", Menu = "StokHareketleri")]
     public async Task<ActionResult> SayimGecmisi(
         [FromQuery] DateTime? baslangicTarihi,
@@ -145,7 +145,7 @@ public class StokHareketleriController : MellanexController
     }
 
     [HttpGet("sayimlar/{sayimId:guid}")]
-    [RolKisiti(PersonelRol.Sahip)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Sayim detayi", Menu = "StokHareketleri")]
     public async Task<ActionResult> SayimDetayi(Guid sayimId)
     {
@@ -169,7 +169,7 @@ public class StokHareketleriController : MellanexController
     /// Bulk and single counts are separate routes under the same roles.
     /// </summary>
     [HttpPost("sayim/toplu")]
-    [RolKisiti(PersonelRol.Sahip, PersonelRol.Mudur)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Toplu sayim gir", Menu = "StokHareketleri")]
     public async Task<ActionResult> TopluSayim([FromBody] StokTopluSayimReq req)
     {
@@ -178,7 +178,7 @@ public class StokHareketleriController : MellanexController
     }
 
     [HttpPost("sayim")]
-    [RolKisiti(PersonelRol.Sahip, PersonelRol.Mudur)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Stok sayimi gir", Menu = "StokHareketleri")]
     public async Task<ActionResult> Sayim([FromBody] StokSayimReq req)
     {

@@ -39,7 +39,7 @@ public class StokKalemleriController(IStokKalemService servis) :
         => GetirAsync(id);
 
     [HttpPost]
-    [RolKisiti(PersonelRol.Sahip)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "StokKalemleri")]
     public Task<ActionResult> Ekle([FromBody] StokKalemReq req)
         => EkleAsync(req);
@@ -49,7 +49,7 @@ public class StokKalemleriController(IStokKalemService servis) :
     /// live there.
     /// </summary>
     [HttpPost("toplu")]
-    [RolKisiti(PersonelRol.Sahip)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Toplu ekle", Menu = "StokKalemleri")]
     public Task<ActionResult> TopluEkle([FromBody] List<StokKalemReq> istekler)
         => TopluEkleAsync(istekler);
@@ -58,13 +58,13 @@ public class StokKalemleriController(IStokKalemService servis) :
     /// The route id, not any id in the body, is what the update is given as its key.
     /// </summary>
     [HttpPut("{id}")]
-    [RolKisiti(PersonelRol.Sahip)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "StokKalemleri")]
     public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] StokKalemReq req)
         => GuncelleAsync(id, req);
 
     [HttpDelete("{id}")]
-    [RolKisiti(PersonelRol.Sahip)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "StokKalemleri")]
     public Task<ActionResult> Sil([FromRoute] Guid id)
         => SilAsync(id);

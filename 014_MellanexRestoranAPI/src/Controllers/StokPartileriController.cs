@@ -17,7 +17,7 @@ namespace Mellanex.Restoran.API.Controllers;
 /// </summary>
 [Route("api/[controller]")]
 [ApiController]
-[ModulKisiti(LisansModulu.GelismisStok)]
+[ModulKisiti(LisansModulu.Stok)]
 [StokMiktariGizle]
 [Authorize(AuthenticationSchemes = "Mellanex")]
 public class StokPartileriController : MellanexController
@@ -34,28 +34,28 @@ public class StokPartileriController : MellanexController
 
     /// <summary>SKT takibi</summary>
     [HttpGet("skt-takibi")]
-    [RolKisiti(PersonelRol.MerkezDepoSorumlusu, PersonelRol.Admin, PersonelRol.TemsilciYoneticisi)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici, PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "SKT takibi", Menu = "StokHareketleri")]
     public async Task<ActionResult> SktTakibi([FromQuery] bool tumunuGoster = false)
         => MellanexResult(await _servis.TakipAsync(tumunuGoster));
 
     /// <summary>GS1 etiketini cozer</summary>
     [HttpGet("gs1")]
-    [RolKisiti(PersonelRol.MerkezDepoSorumlusu, PersonelRol.Admin, PersonelRol.TemsilciYoneticisi)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici, PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "GS1 etiketi coz", Menu = "StokHareketleri")]
     public async Task<ActionResult> Gs1Coz([FromQuery] string kod)
         => MellanexResult(await _servis.Gs1CozAsync(kod));
 
     /// <summary>SKT uyarilarini tara</summary>
     [HttpPost("skt-tara")]
-    [RolKisiti(PersonelRol.MerkezDepoSorumlusu, PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "SKT taramasi baslat", Menu = "StokHareketleri")]
     public async Task<ActionResult> SktTara(CancellationToken jeton)
         => Ok(await _servis.UyarilariTaraAsync(jeton));
 
     /// <summary>Partinin konumunu degistir</summary>
     [HttpPost("{id:guid}/konum")]
-    [RolKisiti(PersonelRol.MerkezDepoSorumlusu, PersonelRol.Admin, PersonelRol.TemsilciYoneticisi)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici, PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Parti konumu degistir", Menu = "StokHareketleri")]
     public async Task<ActionResult> KonumDegistir(Guid id, [FromBody] PartiKonumReq req)
         => MellanexResult(await _servis.KonumDegistirAsync(id, req));

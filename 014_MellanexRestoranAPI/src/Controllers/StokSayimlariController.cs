@@ -17,7 +17,7 @@ namespace Mellanex.Restoran.API.Controllers;
 /// </summary>
 [Route("api/[controller]")]
 [ApiController]
-[ModulKisiti(LisansModulu.GelismisStok)]
+[ModulKisiti(LisansModulu.Stok)]
 [Authorize(AuthenticationSchemes = "Mellanex")]
 public class StokSayimlariController : MellanexController
 {
@@ -40,20 +40,20 @@ public class StokSayimlariController : MellanexController
 
     /// <summary>Tum sayim oturumlari</summary>
     [HttpGet]
-    [RolKisiti(PersonelRol.MerkezDepoSorumlusu, PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Sayim oturumlari", Menu = "StokSayimlari")]
     public async Task<ActionResult> Listele() => MellanexResult(await _servis.ListeleAsync());
 
     /// <summary>Sayim baslat</summary>
     [HttpPost]
-    [RolKisiti(PersonelRol.MerkezDepoSorumlusu, PersonelRol.Admin, PersonelRol.TemsilciYoneticisi)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici, PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Sayim baslat", Menu = "StokSayimlari")]
     public async Task<ActionResult> Baslat([FromBody] SayimBaslatReq req)
         => MellanexResult(await _servis.BaslatAsync(req));
 
     /// <summary>Sayim girisi</summary>
     [HttpPost("{id:guid}/giris")]
-    [RolKisiti(PersonelRol.MerkezDepoSorumlusu, PersonelRol.Admin, PersonelRol.TemsilciYoneticisi)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici, PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Sayim girisi", Menu = "StokSayimlari")]
     public async Task<ActionResult> Giris(Guid id, [FromBody] SayimGirisReq req)
         => MellanexResult(await _servis.GirisAsync(id, req));
@@ -65,19 +65,19 @@ public class StokSayimlariController : MellanexController
 
     /// <summary>Sayimi kapat</summary>
     [HttpPost("{id:guid}/kapat")]
-    [RolKisiti(PersonelRol.MerkezDepoSorumlusu, PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Sayimi kapat", Menu = "StokSayimlari")]
     public async Task<ActionResult> Kapat(Guid id) => MellanexResult(await _servis.KapatAsync(id));
 
     /// <summary>Sayimi iptal et</summary>
     [HttpPost("{id:guid}/iptal")]
-    [RolKisiti(PersonelRol.MerkezDepoSorumlusu, PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sayimi iptal et", Menu = "StokSayimlari")]
     public async Task<ActionResult> IptalEt(Guid id) => MellanexResult(await _servis.IptalEtAsync(id));
 
     /// <summary>Sayimi bitir</summary>
     [HttpPost("{id:guid}/bitir")]
-    [RolKisiti(PersonelRol.MerkezDepoSorumlusu, PersonelRol.Admin, PersonelRol.TemsilciYoneticisi)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici, PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Sayimi bitir", Menu = "StokSayimlari")]
     public async Task<ActionResult> Bitir(Guid id) => MellanexResult(await _servis.BitirAsync(id));
 
@@ -88,14 +88,14 @@ public class StokSayimlariController : MellanexController
 
     /// <summary>Kalemleri tekrar sayima dondurur</summary>
     [HttpPost("{id:guid}/tekrar-say")]
-    [RolKisiti(PersonelRol.MerkezDepoSorumlusu, PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Kalemleri tekrar saydir", Menu = "StokSayimlari")]
     public async Task<ActionResult> TekrarSaydir(Guid id, [FromBody] SayimEksikReq req)
         => MellanexResult(await _servis.TekrarSaydirAsync(id, req));
 
     /// <summary>Sayilmayan kalemleri gonderir</summary>
     [HttpPost("{id:guid}/eksikler")]
-    [RolKisiti(PersonelRol.MerkezDepoSorumlusu, PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Sayilmayan kalemleri gonder", Menu = "StokSayimlari")]
     public async Task<ActionResult> EksikleriGonder(Guid id, [FromBody] SayimEksikReq req)
         => MellanexResult(await _servis.EksikleriGonderAsync(id, req));

@@ -18,7 +18,7 @@ namespace Mellanex.Restoran.API.Controllers;
 /// </summary>
 [Route("api/[controller]")]
 [ApiController]
-[ModulKisiti(LisansModulu.GelismisStok)]
+[ModulKisiti(LisansModulu.Stok)]
 [StokMiktariGizle]
 [Authorize(AuthenticationSchemes = "Mellanex")]
 public class StokTalepleriController : MellanexController
@@ -49,28 +49,28 @@ public class StokTalepleriController : MellanexController
 
     /// <summary>Stok talebi olustur</summary>
     [HttpPost]
-    [RolKisiti(PersonelRol.MerkezDepoSorumlusu, PersonelRol.TemsilciYoneticisi, PersonelRol.Personel)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici, PersonelRol.Kasiyer, PersonelRol.Garson, PersonelRol.Mutfak, PersonelRol.Kurye)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Stok talebi olustur", Menu = "StokTalepleri")]
     public async Task<ActionResult> Olustur([FromBody] StokTalebiReq req)
         => MellanexResult(await _servis.OlusturAsync(req));
 
     /// <summary>Stok talebini karsilar</summary>
     [HttpPost("{id:guid}/karsila")]
-    [RolKisiti(PersonelRol.MerkezDepoSorumlusu, PersonelRol.TemsilciYoneticisi)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Stok talebini karsila", Menu = "StokTalepleri")]
     public async Task<ActionResult> Karsila(Guid id, [FromBody] StokTalepKarsilaReq req)
         => MellanexResult(await _servis.KarsilaAsync(id, req));
 
     /// <summary>Stok talebini reddeder</summary>
     [HttpPost("{id:guid}/reddet")]
-    [RolKisiti(PersonelRol.MerkezDepoSorumlusu, PersonelRol.TemsilciYoneticisi)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Stok talebini reddet", Menu = "StokTalepleri")]
     public async Task<ActionResult> Reddet(Guid id, [FromBody] StokTalepReddetReq req)
         => MellanexResult(await _servis.ReddetAsync(id, req));
 
     /// <summary>Talebi iptal eder</summary>
     [HttpPost("{id:guid}/iptal")]
-    [RolKisiti(PersonelRol.MerkezDepoSorumlusu, PersonelRol.TemsilciYoneticisi, PersonelRol.Personel)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Yonetici, PersonelRol.Kasiyer, PersonelRol.Garson, PersonelRol.Mutfak, PersonelRol.Kurye)]
     [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Stok talebini iptal et", Menu = "StokTalepleri")]
     public async Task<ActionResult> IptalEt(Guid id) => MellanexResult(await _servis.IptalEtAsync(id));
 }

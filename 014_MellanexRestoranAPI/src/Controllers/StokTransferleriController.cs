@@ -55,7 +55,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// listing and reading have no role restriction here.
         /// </summary>
         [HttpPost]
-        [RolKisiti(PersonelRol.Kasiyer, PersonelRol.Yonetici, PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Kasiyer, PersonelRol.Yonetici, PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Stok transferi gonder", Menu = "StokTransferleri")]
         public async Task<ActionResult> Gonder([FromBody] StokTransferReq req)
         {
@@ -68,7 +68,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// id in the body are passed separately.
         /// </summary>
         [HttpPost("{id:guid}/teslim-al")]
-        [RolKisiti(PersonelRol.Kasiyer, PersonelRol.Yonetici, PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Kasiyer, PersonelRol.Yonetici, PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Stok transferini teslim al", Menu = "StokTransferleri")]
         public async Task<ActionResult> TeslimAl(Guid id, [FromBody] StokTransferTeslimReq req)
         {
@@ -81,7 +81,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// action type for permission checks.
         /// </summary>
         [HttpPost("{id:guid}/iptal")]
-        [RolKisiti(PersonelRol.Kasiyer, PersonelRol.Yonetici, PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Kasiyer, PersonelRol.Yonetici, PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Stok transferini iptal et", Menu = "StokTransferleri")]
         public async Task<ActionResult> IptalEt(Guid id)
         {

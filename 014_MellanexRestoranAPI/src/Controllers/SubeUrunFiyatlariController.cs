@@ -42,7 +42,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// read permission.
         /// </summary>
         [HttpPost]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "SubeUrunFiyatlari")]
         public Task<ActionResult> Ekle([FromBody] SubeUrunFiyatReq req) => EkleAsync(req);
 
@@ -51,7 +51,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// failure is handled depends on TopluEkleAsync.
         /// </summary>
         [HttpPost("toplu")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Toplu ekle", Menu = "SubeUrunFiyatlari")]
         public Task<ActionResult> TopluEkle([FromBody] List<SubeUrunFiyatReq> istekler) => TopluEkleAsync(istekler);
 
@@ -60,12 +60,12 @@ namespace Mellanex.Restoran.API.Controllers
         /// binding after the route is matched.
         /// </summary>
         [HttpPut("{id}")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "SubeUrunFiyatlari")]
         public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] SubeUrunFiyatReq req) => GuncelleAsync(id, req);
 
         [HttpDelete("{id}")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "SubeUrunFiyatlari")]
         public Task<ActionResult> Sil([FromRoute] Guid id) => SilAsync(id);
     }

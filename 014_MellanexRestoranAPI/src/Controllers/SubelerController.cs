@@ -41,7 +41,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// handled by model binding rather than route matching.
         /// </summary>
         [HttpPost("{subeId}/merkezi-menuyu-devral")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Merkezi menuyu subeye devral", Menu = "Subeler")]
         public async Task<ActionResult> MerkeziMenuyuDevral([FromRoute] Guid subeId)
         {
@@ -50,7 +50,7 @@ namespace Mellanex.Restoran.API.Controllers
         }
 
         [HttpPost("devralma/istek-gonder")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Merkezi menuyu subeye devral", Menu = "Subeler")]
         public async Task<ActionResult> DevralmaIstekGonder([FromBody] SubeDevralmaIstekReq req)
         {
@@ -63,7 +63,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// calling it can change data.
         /// </summary>
         [HttpGet("devralma/durum")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Id ile getir", Menu = "Subeler")]
         public async Task<ActionResult> DevralmaDurum()
         {
@@ -75,7 +75,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// The connection GET and PUT share one route and differ only by verb; both are admin only.
         /// </summary>
         [HttpGet("devralma/baglanti")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Id ile getir", Menu = "Subeler")]
         public async Task<ActionResult> DevralmaBaglantisi()
         {
@@ -84,7 +84,7 @@ namespace Mellanex.Restoran.API.Controllers
         }
 
         [HttpPut("devralma/baglanti")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Merkezi menuyu subeye devral", Menu = "Subeler")]
         public async Task<ActionResult> DevralmaBaglantisiKaydet([FromBody] SubeBaglantiReq req)
         {
@@ -98,7 +98,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// permission setup must treat it as a read.
         /// </summary>
         [HttpPost("devralma/merkez-sablonlari")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Listele", Menu = "Subeler")]
         public async Task<ActionResult> MerkezSablonlari([FromBody] MerkezSablonIstegi req)
         {
@@ -110,7 +110,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// Sync is allowed only when the license profile explicitly grants branch management.
         /// </summary>
         [HttpPost("senkron")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "Subeler")]
         public async Task<ActionResult> Senkronla()
         {
@@ -152,22 +152,22 @@ namespace Mellanex.Restoran.API.Controllers
         /// fail before the Forbidden reply.
         /// </summary>
         [HttpPost]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "Subeler")]
         public Task<ActionResult> Ekle([FromBody] SubeReq req) => Task.FromResult(YazmaKapali());
 
         [HttpPost("toplu")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Toplu ekle", Menu = "Subeler")]
         public Task<ActionResult> TopluEkle([FromBody] List<SubeReq> istekler) => Task.FromResult(YazmaKapali());
 
         [HttpPut("{id}")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "Subeler")]
         public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] SubeReq req) => Task.FromResult(YazmaKapali());
 
         [HttpDelete("{id}")]
-        [RolKisiti(PersonelRol.Admin)]
+        [RolKisiti(PersonelRol.Yonetici)]
         [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "Subeler")]
         public Task<ActionResult> Sil([FromRoute] Guid id) => Task.FromResult(YazmaKapali());
     }

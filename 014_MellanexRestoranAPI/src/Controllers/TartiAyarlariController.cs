@@ -15,7 +15,7 @@ namespace Mellanex.Restoran.API.Controllers;
 /// </summary>
 [Route("api/[controller]")]
 [ApiController]
-[ModulKisiti(LisansModulu.Yazarkasa)]
+[ModulKisiti(LisansModulu.HizliSatis)]
 [Authorize(AuthenticationSchemes = "Mellanex")]
 public class TartiAyarlariController(ITartiAyariService servis) : MellanexCrudController<TartiAyariReq, TartiAyariRes, ITartiAyariService>(servis)
 {

@@ -15,11 +15,12 @@ namespace Mellanex.Restoran.API.Controllers;
 /// </summary>
 [Route("api/[controller]")]
 [ApiController]
-[ModulKisiti(LisansModulu.Stok, LisansModulu.Malzeme, LisansModulu.Pazarlama)]
+[ModulKisiti(LisansModulu.Stok, LisansModulu.Stok, LisansModulu.Stok)]
 [Authorize(AuthenticationSchemes = "Mellanex")]
 public class TedarikcilerController : MellanexCrudController<TedarikciReq, TedarikciRes, ITedarikciService>
 {
     ITedarikciService _servis;
+    public TedarikcilerController(ITedarikciService servis) : base(servis) => _servis = servis;
 
     /// <summary>
     /// Listing and single fetch come from the generic CRUD base. The supply list, account and

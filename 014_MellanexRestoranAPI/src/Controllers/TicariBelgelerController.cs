@@ -17,7 +17,7 @@ namespace Mellanex.Restoran.API.Controllers;
 [Route("api/[controller]")]
 [ApiController]
 [Authorize(AuthenticationSchemes="Mellanex")]
-[ModulKisiti(LisansModulu.Ticari)]
+[ModulKisiti(LisansModulu.Muhasebe)]
 public class TicariBelgelerController : MellanexController
 {
     /// <summary>
@@ -67,7 +67,7 @@ public class TicariBelgelerController : MellanexController
     }
 
     [HttpPost]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "TicariBelgeler")]
     public async Task<ActionResult> Olustur([FromBody] TicariBelgeReq req)
     {
@@ -79,7 +79,7 @@ public class TicariBelgelerController : MellanexController
     /// Adisyondan ticari belge olusturur.
     /// </summary>
     [HttpPost("adisyondan-fatura")]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "TicariBelgeler")]
     public async Task<ActionResult> AdisyondanFatura([FromBody] AdisyondanFaturaReq req)
     {
@@ -89,7 +89,7 @@ public class TicariBelgelerController : MellanexController
     }
 
     [HttpPut("{id}")]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "TicariBelgeler")]
     public async Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] TicariBelgeReq req)
     {
@@ -99,7 +99,7 @@ public class TicariBelgelerController : MellanexController
     }
 
     [HttpDelete("{id}")]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "TicariBelgeler")]
     public async Task<ActionResult> Sil([FromRoute] Guid id)
     {
@@ -111,7 +111,7 @@ public class TicariBelgelerController : MellanexController
     /// Belgeyi onaylar.
     /// </summary>
     [HttpPost("{id}/onayla")]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Belge onayla", Menu = "TicariBelgeler")]
     public async Task<ActionResult> Onayla([FromRoute] Guid id)
     {
@@ -123,7 +123,7 @@ public class TicariBelgelerController : MellanexController
     /// Belgeyi verilen nedenle iptal eder.
     /// </summary>
     [HttpPost("{id}/iptal")]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [IslemYetkisi("islem.belge-iptal")]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Belge iptal", Menu = "TicariBelgeler")]
     public async Task<ActionResult> Iptal([FromRoute] Guid id, [FromBody] BelgeIptalReq req)
@@ -138,7 +138,7 @@ public class TicariBelgelerController : MellanexController
     /// Belgeyi donusturur.
     /// </summary>
     [HttpPost("{id}/donustur")]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Belge onayla", Menu = "TicariBelgeler")]
     public async Task<ActionResult> Donustur([FromRoute] Guid id)
     {

@@ -19,7 +19,7 @@ namespace Mellanex.Restoran.API.Controllers;
 [Route("api/[controller]")]
 [ApiController]
 [Authorize(AuthenticationSchemes="Mellanex")]
-[ModulKisiti(LisansModulu.Ticari)]
+[ModulKisiti(LisansModulu.Stok)]
 [OzellikKisiti("stok.uretim")]
 public class UretimBilesenleriController : MellanexCrudController<UretimBilesenReq, UretimBilesenRes, IUretimBilesenServisi>
 {
@@ -46,19 +46,19 @@ public class UretimBilesenleriController : MellanexCrudController<UretimBilesenR
     /// Creating, updating and deleting components are limited to the Admin role.
     /// </summary>
     [HttpPost]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "UretimBilesenleri")]
     public Task<ActionResult> Ekle([FromBody] UretimBilesenReq req)
         => EkleAsync(req);
 
     [HttpPut("{id}")]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "UretimBilesenleri")]
     public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] UretimBilesenReq req)
         => GuncelleAsync(id, req);
 
     [HttpDelete("{id}")]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "UretimBilesenleri")]
     public Task<ActionResult> Sil([FromRoute] Guid id)
         => SilAsync(id);

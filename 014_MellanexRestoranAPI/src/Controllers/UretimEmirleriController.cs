@@ -19,7 +19,7 @@ namespace Mellanex.Restoran.API.Controllers;
 [Route("api/[controller]")]
 [ApiController]
 [Authorize(AuthenticationSchemes="Mellanex")]
-[ModulKisiti(LisansModulu.Ticari)]
+[ModulKisiti(LisansModulu.Stok)]
 [OzellikKisiti("stok.uretim")]
 public class UretimEmirleriController : MellanexCrudController<UretimEmriReq, UretimEmriRes, IUretimEmriServisi>
 {
@@ -39,7 +39,7 @@ public class UretimEmirleriController : MellanexCrudController<UretimEmriReq, Ur
         => GetirAsync(id);
 
     [HttpPost]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "UretimEmirleri")]
     public Task<ActionResult> Ekle([FromBody] UretimEmriReq req)
         => EkleAsync(req);
@@ -49,20 +49,20 @@ public class UretimEmirleriController : MellanexCrudController<UretimEmriReq, Ur
     /// its own "Toplu ekle" definition.
     /// </summary>
     [HttpPost("toplu")]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Toplu ekle", Menu = "UretimEmirleri")]
     public Task<ActionResult> TopluEkle([FromBody] List<UretimEmriReq> istekler)
         => TopluEkleAsync(istekler);
 
     [HttpPut("{id}")]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "UretimEmirleri")]
     public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] UretimEmriReq req)
         => GuncelleAsync(id, req);
 
     /// <summary>Uretim emrini tamamlar.</summary>
     [HttpPost("{id}/tamamla")]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [Mellanex.Auth.Application.CustomAttributes.AuthorizeDefinition(
         ActionType = Mellanex.Auth.Application.Enums.ActionType.Updating,
         Definition = "Güncelle", Menu = "UretimEmirleri")]
@@ -79,7 +79,7 @@ public class UretimEmirleriController : MellanexCrudController<UretimEmriReq, Ur
     /// Deletion is Admin only and goes through the base SilAsync.
     /// </summary>
     [HttpDelete("{id}")]
-    [RolKisiti(PersonelRol.Admin)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "UretimEmirleri")]
     public Task<ActionResult> Sil([FromRoute] Guid id)
         => SilAsync(id);

@@ -21,6 +21,7 @@ namespace Mellanex.Restoran.API.Controllers;
 public class UrunKategorileriController : MellanexCrudController<UrunKategoriReq, UrunKategoriRes, IUrunKategoriService>
 {
     private IUrunKategoriService _kategoriServisi;
+    public UrunKategorileriController(IUrunKategoriService servis) : base(servis) => _kategoriServisi = servis;
 
 	/// <summary>Kategori fotografi (WebP).</summary>
 	[HttpGet("{id}/foto")]
@@ -55,7 +56,7 @@ public class UrunKategorileriController : MellanexCrudController<UrunKategoriReq
 		=> GetirAsync(id);
 
 	[HttpPost]
-	[RolKisiti(PersonelRol.Admin)]
+	[RolKisiti(PersonelRol.Yonetici)]
 	[Mellanex.Auth.Application.CustomAttributes.AuthorizeDefinition(
 		ActionType = Mellanex.Auth.Application.Enums.ActionType.Writing,
 		Definition = "Ekle", Menu = "UrunKategorileri")]
@@ -67,7 +68,7 @@ public class UrunKategorileriController : MellanexCrudController<UrunKategoriReq
 	/// create.
 	/// </summary>
 	[HttpPost("toplu")]
-	[RolKisiti(PersonelRol.Admin)]
+	[RolKisiti(PersonelRol.Yonetici)]
 	[Mellanex.Auth.Application.CustomAttributes.AuthorizeDefinition(
 		ActionType = Mellanex.Auth.Application.Enums.ActionType.Writing,
 		Definition = "Toplu ekle", Menu = "UrunKategorileri")]
@@ -78,7 +79,7 @@ public class UrunKategorileriController : MellanexCrudController<UrunKategoriReq
 	/// The id comes from the route. The body carries only the new values.
 	/// </summary>
 	[HttpPut("{id}")]
-	[RolKisiti(PersonelRol.Admin)]
+	[RolKisiti(PersonelRol.Yonetici)]
 	[Mellanex.Auth.Application.CustomAttributes.AuthorizeDefinition(
 		ActionType = Mellanex.Auth.Application.Enums.ActionType.Updating,
 		Definition = "Güncelle", Menu = "UrunKategorileri")]
@@ -86,7 +87,7 @@ public class UrunKategorileriController : MellanexCrudController<UrunKategoriReq
 		=> GuncelleAsync(id, req);
 
 	[HttpDelete("{id}")]
-	[RolKisiti(PersonelRol.Admin)]
+	[RolKisiti(PersonelRol.Yonetici)]
 	[Mellanex.Auth.Application.CustomAttributes.AuthorizeDefinition(
 		ActionType = Mellanex.Auth.Application.Enums.ActionType.Deleting,
 		Definition = "Sil", Menu = "UrunKategorileri")]

@@ -22,6 +22,7 @@ namespace Mellanex.Restoran.API.Controllers;
 public class UrunSecenekGruplariController : MellanexCrudController<UrunSecenekGrubuReq, UrunSecenekGrubuRes, IUrunSecenekGrubuService>
 {
     private readonly IUrunSecenekGrubuService _grupServis;
+    public UrunSecenekGruplariController(IUrunSecenekGrubuService servis) : base(servis) => _grupServis = servis;
 
     /// <summary>
     /// OData filtering and paging run against UrunSecenekGrubuRes fields.

@@ -22,6 +22,7 @@ namespace Mellanex.Restoran.API.Controllers;
 public class UrunSecenekleriController : MellanexCrudController<UrunSecenekReq, UrunSecenekRes, IUrunSecenekService>
 {
     private readonly IUrunSecenekService _secenekServis;
+    public UrunSecenekleriController(IUrunSecenekService servis) : base(servis) => _secenekServis = servis;
 
     /// <summary>
     /// OData query options bind to UrunSecenekRes, so queries use response field names.

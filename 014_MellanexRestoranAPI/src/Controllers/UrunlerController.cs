@@ -23,6 +23,7 @@ public class UrunlerController
     : MellanexCrudController<UrunReq, UrunRes, IUrunService>
 {
     private readonly IUrunService _urunServis;
+    public UrunlerController(IUrunService servis) : base(servis) => _urunServis = servis;
 
     /// <summary>
     /// Urune atanmis fotografi WebP byte olarak doner.
@@ -60,7 +61,7 @@ public class UrunlerController
     /// Bir urun icin kombo onerilerini doner.
     /// </summary>
     [HttpGet("{id}/kombo-onerileri")]
-    [RolKisiti(PersonelRol.Kasiyer, PersonelRol.GarsonSorumlu, PersonelRol.Yonetici)]
+    [RolKisiti(PersonelRol.Kasiyer, PersonelRol.Garson, PersonelRol.Yonetici)]
     [AuthorizeDefinition(Menu = "Urunler", ActionType = ActionType.Reading, Definition = "Urunun kombo menu onerileri")]
     public async Task<ActionResult> KomboOnerileri([FromRoute] Guid id)
     {

@@ -46,7 +46,7 @@ public class VirmanlarController
     /// Creating, bulk creating, updating and deleting a transfer are limited to managers.
     /// </summary>
     [HttpPost]
-    [RolKisiti(PersonelRol.Manager)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writting, Definition = "Ekle", Menu = "Virmanlar")]
     public Task<ActionResult> Ekle([FromBody] VirmanReq req)
         => EkleAsync(req);
@@ -55,19 +55,19 @@ public class VirmanlarController
     /// The whole list is handed to the base bulk insert in one call.
     /// </summary>
     [HttpPost("toplu")]
-    [RolKisiti(PersonelRol.Manager)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writting, Definition = "Toplu ekle", Menu = "Virmanlar")]
     public Task<ActionResult> TopluEkle([FromBody] List<VirmanReq> istekler)
         => TopluEkleAsync(istekler);
 
     [HttpPut("{id}")]
-    [RolKisiti(PersonelRol.Manager)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "Virmanlar")]
     public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] VirmanReq req)
         => GuncelleAsync(id, req);
 
     [HttpDelete("{id}")]
-    [RolKisiti(PersonelRol.Manager)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "Virmanlar")]
     public Task<ActionResult> Sil([FromRoute] Guid id)
         => SilAsync(id);

@@ -54,19 +54,19 @@ public class YazicilarController
     /// Cashiers and waiters may add and edit printers, but deleting one is limited to managers.
     /// </summary>
     [HttpPost]
-    [RolKisiti(PersonelRol.Manager, PersonelRol.Cashier, PersonelRol.Waiter)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Kasiyer, PersonelRol.Garson)]
     [AuthorizeDefinition(ActionType = ActionType.Writting, Definition = "Ekle", Menu = "Yazicilar")]
     public Task<ActionResult> Ekle([FromBody] YaziciReq req)
         => EkleAsync(req);
 
     [HttpPost("toplu")]
-    [RolKisiti(PersonelRol.Manager, PersonelRol.Cashier, PersonelRol.Waiter)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Kasiyer, PersonelRol.Garson)]
     [AuthorizeDefinition(ActionType = ActionType.Writting, Definition = "Toplu ekle", Menu = "Yazicilar")]
     public Task<ActionResult> TopluEkle([FromBody] List<YaziciReq> istekler)
         => TopluEkleAsync(istekler);
 
     [HttpPut("{id}")]
-    [RolKisiti(PersonelRol.Manager, PersonelRol.Cashier, PersonelRol.Waiter)]
+    [RolKisiti(PersonelRol.Yonetici, PersonelRol.Kasiyer, PersonelRol.Garson)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "Yazicilar")]
     public Task<ActionResult> Guncelle([FromRoute] Guid id, [FromBody] YaziciReq req)
         => GuncelleAsync(id, req);
@@ -75,7 +75,7 @@ public class YazicilarController
     /// Deleting is stricter than adding or updating.
     /// </summary>
     [HttpDelete("{id}")]
-    [RolKisiti(PersonelRol.Manager)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Sil", Menu = "Yazicilar")]
     public Task<ActionResult> Sil([FromRoute] Guid id)
         => SilAsync(id);

@@ -30,7 +30,7 @@ public class YedekController : MellanexController
     }
 
     [HttpGet("sema")]
-    [RolKisiti(PersonelRol.Manager)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Yedek semasi", Menu = "Yedek")]
     public async Task<ActionResult> Sema()
     {
@@ -39,7 +39,7 @@ public class YedekController : MellanexController
     }
 
     [HttpPost("veri-al")]
-    [RolKisiti(PersonelRol.Manager)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writting, Definition = "Veri yedegi al", Menu = "Yedek")]
     public async Task<ActionResult> VeriAl([FromBody] YedekAlReq req, CancellationToken iptal)
     {
@@ -56,7 +56,7 @@ public class YedekController : MellanexController
     /// endpoints.
     /// </summary>
     [HttpPost("veri-incele")]
-    [RolKisiti(PersonelRol.Manager)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [RequestSizeLimit(1024 * 1024 * 1024)]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Veri yedegini incele", Menu = "Yedek")]
     public async Task<ActionResult> VeriIncele(IFormFile arsiv, CancellationToken iptal)
@@ -69,7 +69,7 @@ public class YedekController : MellanexController
     }
 
     [HttpPost("veri-geri-yukle")]
-    [RolKisiti(PersonelRol.Manager)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [IslemYetkisi("islem.yedek-geri-yukle")]
     [RequestSizeLimit(1024 * 1024 * 1024)]
     [AuthorizeDefinition(ActionType = ActionType.Writting, Definition = "Veri yedegini geri yukle", Menu = "Yedek")]
@@ -95,7 +95,7 @@ public class YedekController : MellanexController
     /// Hata, mapped here to 400 with a fallback message.
     /// </summary>
     [HttpPost("olustur")]
-    [RolKisiti(PersonelRol.Manager)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Writting, Definition = "Ekle", Menu = "Yedek")]
     public async Task<ActionResult> Olustur(CancellationToken iptal)
     {
@@ -108,7 +108,7 @@ public class YedekController : MellanexController
     }
 
     [HttpPost("geri-yukle")]
-    [RolKisiti(PersonelRol.Manager)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [IslemYetkisi("islem.yedek-geri-yukle")]
     [RequestSizeLimit(1024 * 1024 * 1024)]
     [AuthorizeDefinition(ActionType = ActionType.Writting, Definition = "Ekle", Menu = "Yedek")]

@@ -34,7 +34,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// </summary>
         [HttpGet("GetRolesToEndpoint")]
         [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Uc rolleri", Menu = "AuthorizationEndpoints")]
-        [RolKisiti(PersonelRol.Sahip)]
+        [RolKisiti(PersonelRol.Yonetici)]
         public async Task<ActionResult> GetRolesToEndpoint([FromQuery] GetRolesToEndpointQueryRequest istek)
         {
             var ciktı = await _mediator.Send(istek);
@@ -48,7 +48,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// </summary>
         [HttpPost("AssignEndpointsToRole")]
         [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Uc yetkisi ata", Menu = "AuthorizationEndpoints")]
-        [RolKisiti(PersonelRol.Sahip)]
+        [RolKisiti(PersonelRol.Yonetici)]
         public async Task<ActionResult> AssignEndpointsToRole([FromBody] AssignEndpointsToRoleCommandRequest istek)
         {
             var ciktı = await _mediator.Send(istek);
@@ -61,7 +61,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// </summary>
         [HttpPost("UpdateEndpointsFromRole")]
         [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Uc yetkisi güncelle", Menu = "AuthorizationEndpoints")]
-        [RolKisiti(PersonelRol.Sahip)]
+        [RolKisiti(PersonelRol.Yonetici)]
         public async Task<ActionResult> UpdateEndpointsFromRole([FromBody] UpdateEndpointsToRoleCommandRequest istek)
         {
             var ciktı = await _mediator.Send(istek);
@@ -74,7 +74,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// </summary>
         [HttpPost("RemoveEndpointsFromRole")]
         [AuthorizeDefinition(ActionType = ActionType.Deleting, Definition = "Uc yetkisi kaldir", Menu = "AuthorizationEndpoints")]
-        [RolKisiti(PersonelRol.Sahip)]
+        [RolKisiti(PersonelRol.Yonetici)]
         public async Task<ActionResult> RemoveEndpointsFromRole([FromBody] RemoveEndpointsFromRoleCommandRequest istek)
         {
             var ciktı = await _mediator.Send(istek);

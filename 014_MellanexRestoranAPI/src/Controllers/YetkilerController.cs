@@ -42,7 +42,7 @@ public class YetkilerController : MellanexController
     /// Reading the full permission map and saving role permissions are limited to managers.
     /// </summary>
     [HttpGet("harita")]
-    [RolKisiti(PersonelRol.Manager)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Id ile getir", Menu = "Yetkiler")]
     public async Task<ActionResult> Harita()
     {
@@ -51,7 +51,7 @@ public class YetkilerController : MellanexController
     }
 
     [HttpPut("rol")]
-    [RolKisiti(PersonelRol.Manager)]
+    [RolKisiti(PersonelRol.Yonetici)]
     [AuthorizeDefinition(ActionType = ActionType.Updating, Definition = "Güncelle", Menu = "Yetkiler")]
     public async Task<ActionResult> RolKaydet([FromBody] RolYetkiKaydetReq req)
     {

@@ -7,6 +7,8 @@ using Mellanex.Restoran.Domain.Enums;
 using Mellanex.Library.CRUD.Services.Common;
 using Mellanex.Library.Domain.Entities.Common;
 using Mellanex.Library.DTO.Common;
+using Mellanex.Library.Localization;
+using Microsoft.Extensions.Localization;
 using System.Linq.Expressions;
 using System.Net;
 using Mellanex.Restoran.Domain.Entities.Common;
@@ -15,7 +17,7 @@ using Mellanex.Restoran.Persistence.Contexts;
 
 namespace Mellanex.Restoran.Persistence.Services.Common;
 
-public abstract partial class RestoranCrudServisi<TEntity, TReq, TRes>(RestoranDbContext context) : MellanexService<RestoranDbContext, TEntity, TReq, TRes>(context)
+public abstract partial class RestoranCrudServisi<TEntity, TReq, TRes>(RestoranDbContext context, IStringLocalizer<MellanexResource> localizer, IOlayYayinServisi olayYayinServisi) : MellanexService<RestoranDbContext, TEntity, TReq, TRes>(context, localizer)
     where TEntity : MellanexBaseEntity, IMellanexEntity
     where TReq : MellanexDto
     where TRes : MellanexDto, IMellanexIdDto
@@ -27,10 +29,10 @@ public abstract partial class RestoranCrudServisi<TEntity, TReq, TRes>(RestoranD
     protected Guid AktifSubeId => _restoranContext.AktifSubeId ?? Guid.Empty;
 
     /// <summary>Tanım değiştiği için açık adisyonlara «tanım değişti» bilgisi yayınlar.</summary>
-    private readonly IOlayYayinServisi _olayYayinServisi = context.YayinServisi;
+    private readonly IOlayYayinServisi _olayYayinServisi = olayYayinServisi;
 
     protected Task TanimDegisikligiYayinlaAsync(Guid kayitId) => _olayYayinServisi.YayinlaAsync(
-        OlayKanal.Siparis, typeof(TEntity).Name, kayitId, "TanimDegisti",
+        OlayKanal.Pos, typeof(TEntity).Name, kayitId, "TanimDegisti",
         new { Varlik = typeof(TEntity).Name, Id = kayitId });
 
     public Task<MellanexResultDto<IEnumerable<TRes>>> GetAllAsync(ODataQueryOptions<TRes> queryOptions)
@@ -241,6 +243,12 @@ public abstract partial class RestoranCrudServisi<TEntity, TReq, TRes>(RestoranD
             ? eskiSira
             : (short)(kardesler.OfType<ISiraliVarlik>().Max(w => w.Sira) + 1);
         await _context.SaveChangesAsync();
+    }
+
+    private async Task<List<TEntity>> SiraKardesleriniOkuAsync(TEntity kayit)
+    {
+        var suzgec = SiraKardesSuzgeci(kayit);
+        return suzgec == null ? [] : await Table.Where(suzgec).Where(w => w.Id != kayit.Id && !w.RowIsDeleted).ToListAsync();
     }
 
     /// <summary>Sırası birlikte değerlendirilecek kayıtları belirleyen süzgeç; varsayılanı yoktur.</summary>

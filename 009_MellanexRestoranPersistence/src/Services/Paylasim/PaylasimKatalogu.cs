@@ -87,7 +87,7 @@ namespace Mellanex.Restoran.Persistence.Services.Paylasim
                     .Select(s => new PaylasimKayitRes { Id = s.Id, Ad = s.StokKalem == null ? string.Empty : s.StokKalem.Ad, UstAd = s.Urun == null ? null : s.Urun.Ad }).ToListAsync(),
                 PaylasimTablosu.StokKalemleri => await StokKalemleri().OrderBy(o => o.Ad)
                     .Select(s => new PaylasimKayitRes { Id = s.Id, Ad = s.Ad }).ToListAsync(),
-                PaylasimTablosu.Kombolar => await Kombolar()
+                PaylasimTablosu.KomboBilesenleri => await Kombolar()
                     .Select(s => new PaylasimKayitRes { Id = s.Id, Ad = s.BilesenUrun == null ? string.Empty : s.BilesenUrun.Ad, UstAd = s.KomboUrun == null ? null : s.KomboUrun.Ad }).ToListAsync(),
                 PaylasimTablosu.Salonlar => await Salonlar().OrderBy(o => o.Ad)
                     .Select(s => new PaylasimKayitRes { Id = s.Id, Ad = s.Ad }).ToListAsync(),
@@ -101,7 +101,7 @@ namespace Mellanex.Restoran.Persistence.Services.Paylasim
                     .Select(s => new PaylasimKayitRes { Id = s.Id, Ad = s.Ad }).ToListAsync(),
                 PaylasimTablosu.GiderTurleri => await Merkezi<GiderTuru>().OrderBy(o => o.Ad)
                     .Select(s => new PaylasimKayitRes { Id = s.Id, Ad = s.Ad }).ToListAsync(),
-                PaylasimTablosu.CariGruplar => await Merkezi<CariGrup>().OrderBy(o => o.Ad)
+                PaylasimTablosu.CariGruplari => await Merkezi<CariGrup>().OrderBy(o => o.Ad)
                     .Select(s => new PaylasimKayitRes { Id = s.Id, Ad = s.Ad }).ToListAsync(),
                 PaylasimTablosu.SecenekSablonlari => await Merkezi<SecenekSablonu>().OrderBy(o => o.Ad)
                     .Select(s => new PaylasimKayitRes { Id = s.Id, Ad = s.Ad }).ToListAsync(),
@@ -116,9 +116,9 @@ namespace Mellanex.Restoran.Persistence.Services.Paylasim
         /// </summary>
         private static PaylasimSutunKilidi KilitCoz(string ad)
         {
-            if (PaylasimKatalogSabitleri.KodDegerleri.Contains(ad)) { return PaylasimSutunKilidi.Kod; }
+            if (PaylasimKatalogSabitleri.KodDegerleri.Contains(ad)) { return PaylasimSutunKilidi.KodDegeri; }
             if (PaylasimKatalogSabitleri.ZorunluSutunlar.Contains(ad)) { return PaylasimSutunKilidi.Zorunlu; }
-            return PaylasimSutunKilidi.Serbest;
+            return PaylasimSutunKilidi.Yok;
         }
 
         private IQueryable<UrunKategori> Kategoriler()
@@ -222,7 +222,7 @@ namespace Mellanex.Restoran.Persistence.Services.Paylasim
             [PaylasimTablosu.Secenekler] = typeof(UrunSecenek),
             [PaylasimTablosu.Receteler] = typeof(UrunRecete),
             [PaylasimTablosu.StokKalemleri] = typeof(StokKalem),
-            [PaylasimTablosu.Kombolar] = typeof(KomboBilesen),
+            [PaylasimTablosu.KomboBilesenleri] = typeof(KomboBilesen),
             [PaylasimTablosu.Salonlar] = typeof(Salon),
             [PaylasimTablosu.Masalar] = typeof(Masa),
             [PaylasimTablosu.KdsIstasyonlari] = typeof(KdsIstasyon),
@@ -230,7 +230,7 @@ namespace Mellanex.Restoran.Persistence.Services.Paylasim
             [PaylasimTablosu.Tedarikciler] = typeof(Tedarikci),
             [PaylasimTablosu.OdemeTipleri] = typeof(OdemeTipi),
             [PaylasimTablosu.GiderTurleri] = typeof(GiderTuru),
-            [PaylasimTablosu.CariGruplar] = typeof(CariGrup),
+            [PaylasimTablosu.CariGruplari] = typeof(CariGrup),
             [PaylasimTablosu.SecenekSablonlari] = typeof(SecenekSablonu),
         };
     }

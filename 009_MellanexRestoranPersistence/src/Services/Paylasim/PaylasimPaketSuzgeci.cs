@@ -47,54 +47,54 @@ public static class PaylasimPaketSuzgeci
         // parent, so a dropped category removes its products, then their option groups, then their
         // options.
         paket.Kategoriler = paket.Kategoriler
-            .Where(w => !HaricKayitlar(PaylasimTablosu.MenuKategorisi).Contains(w.Id)).ToList();
+            .Where(w => !HaricKayitlar(PaylasimTablosu.Kategoriler).Contains(w.Id)).ToList();
         var kategoriler = paket.Kategoriler.Select(s => s.Id).ToHashSet();
         paket.Urunler = paket.Urunler
-            .Where(w => kategoriler.Contains(w.KategoriId) && !HaricKayitlar(PaylasimTablosu.Urun).Contains(w.Id))
+            .Where(w => kategoriler.Contains(w.KategoriId) && !HaricKayitlar(PaylasimTablosu.Urunler).Contains(w.Id))
             .ToList();
         var urunler = paket.Urunler.Select(s => s.Id).ToHashSet();
         // Categories and products have no Dahil check here, so they are only thinned by excluded
         // record ids, never emptied wholesale.
-        paket.SecenekGruplari = Dahil(PaylasimTablosu.SecenekGrubu)
+        paket.SecenekGruplari = Dahil(PaylasimTablosu.SecenekGruplari)
             ? paket.SecenekGruplari.Where(w => urunler.Contains(w.UrunId)
-                && !HaricKayitlar(PaylasimTablosu.SecenekGrubu).Contains(w.Id)).ToList() : [];
+                && !HaricKayitlar(PaylasimTablosu.SecenekGruplari).Contains(w.Id)).ToList() : [];
         var gruplar = paket.SecenekGruplari.Select(s => s.Id).ToHashSet();
-        paket.Secenekler = Dahil(PaylasimTablosu.Secenek)
+        paket.Secenekler = Dahil(PaylasimTablosu.Secenekler)
             ? paket.Secenekler.Where(w => gruplar.Contains(w.GrupId)
-                && !HaricKayitlar(PaylasimTablosu.Secenek).Contains(w.Id)).ToList() : [];
+                && !HaricKayitlar(PaylasimTablosu.Secenekler).Contains(w.Id)).ToList() : [];
         // A combo row needs both the combo product and the component product to remain; losing
         // either drops the row.
-        paket.KomboBilesenleri = Dahil(PaylasimTablosu.Kombo)
+        paket.KomboBilesenleri = Dahil(PaylasimTablosu.KomboBilesenleri)
             ? paket.KomboBilesenleri.Where(w => urunler.Contains(w.KomboUrunId)
                 && urunler.Contains(w.BilesenUrunId)
-                && !HaricKayitlar(PaylasimTablosu.Kombo).Contains(w.Id)).ToList() : [];
-        var stokAktarilir = Dahil(PaylasimTablosu.StokKalemi);
+                && !HaricKayitlar(PaylasimTablosu.KomboBilesenleri).Contains(w.Id)).ToList() : [];
+        var stokAktarilir = Dahil(PaylasimTablosu.StokKalemleri);
         paket.StokKalemleri = stokAktarilir
-            ? paket.StokKalemleri.Where(w => !HaricKayitlar(PaylasimTablosu.StokKalemi).Contains(w.Id)).ToList() : [];
+            ? paket.StokKalemleri.Where(w => !HaricKayitlar(PaylasimTablosu.StokKalemleri).Contains(w.Id)).ToList() : [];
         var kalemler = paket.StokKalemleri.Select(s => s.Id).ToHashSet();
         // A recipe survives only if both its product and its stock item survived, so excluding
         // stock items removes every recipe too.
-        paket.Receteler = Dahil(PaylasimTablosu.Recete)
+        paket.Receteler = Dahil(PaylasimTablosu.Receteler)
             ? paket.Receteler.Where(w => urunler.Contains(w.UrunId) && kalemler.Contains(w.StokKalemId)
-                && !HaricKayitlar(PaylasimTablosu.Recete).Contains(w.Id)).ToList() : [];
-        paket.Salonlar = Dahil(PaylasimTablosu.Salon)
-            ? paket.Salonlar.Where(w => !HaricKayitlar(PaylasimTablosu.Salon).Contains(w.Id)).ToList() : [];
+                && !HaricKayitlar(PaylasimTablosu.Receteler).Contains(w.Id)).ToList() : [];
+        paket.Salonlar = Dahil(PaylasimTablosu.Salonlar)
+            ? paket.Salonlar.Where(w => !HaricKayitlar(PaylasimTablosu.Salonlar).Contains(w.Id)).ToList() : [];
         var salonlar = paket.Salonlar.Select(s => s.Id).ToHashSet();
-        paket.Masalar = Dahil(PaylasimTablosu.Masa)
+        paket.Masalar = Dahil(PaylasimTablosu.Masalar)
             ? paket.Masalar.Where(w => salonlar.Contains(w.SalonId)
-                && !HaricKayitlar(PaylasimTablosu.Masa).Contains(w.Id)).ToList() : [];
+                && !HaricKayitlar(PaylasimTablosu.Masalar).Contains(w.Id)).ToList() : [];
         List<T> Filtrele<T>(List<T> liste, PaylasimTablosu tablo) where T : MellanexBaseEntity
         {
             if (!Dahil(tablo)) return [];
             return liste.Where(w => !HaricKayitlar(tablo).Contains(w.Id)).ToList();
         }
-        paket.KdsIstasyonlari = Filtrele(paket.KdsIstasyonlari, PaylasimTablosu.KdsIstasyonu);
-        paket.OlcuBirimleri = Filtrele(paket.OlcuBirimleri, PaylasimTablosu.OlcuBirimi);
-        paket.Tedarikciler = Filtrele(paket.Tedarikciler, PaylasimTablosu.Tedarikci);
-        paket.OdemeTipleri = Filtrele(paket.OdemeTipleri, PaylasimTablosu.OdemeTipi);
-        paket.GiderTurleri = Filtrele(paket.GiderTurleri, PaylasimTablosu.GiderTuru);
-        paket.CariGruplari = Filtrele(paket.CariGruplari, PaylasimTablosu.CariGrup);
-        paket.SecenekSablonlari = Filtrele(paket.SecenekSablonlari, PaylasimTablosu.SecenekSablonu);
+        paket.KdsIstasyonlari = Filtrele(paket.KdsIstasyonlari, PaylasimTablosu.KdsIstasyonlari);
+        paket.OlcuBirimleri = Filtrele(paket.OlcuBirimleri, PaylasimTablosu.OlcuBirimleri);
+        paket.Tedarikciler = Filtrele(paket.Tedarikciler, PaylasimTablosu.Tedarikciler);
+        paket.OdemeTipleri = Filtrele(paket.OdemeTipleri, PaylasimTablosu.OdemeTipleri);
+        paket.GiderTurleri = Filtrele(paket.GiderTurleri, PaylasimTablosu.GiderTurleri);
+        paket.CariGruplari = Filtrele(paket.CariGruplari, PaylasimTablosu.CariGruplari);
+        paket.SecenekSablonlari = Filtrele(paket.SecenekSablonlari, PaylasimTablosu.SecenekSablonlari);
     }
 
     /// <summary>
@@ -104,22 +104,22 @@ public static class PaylasimPaketSuzgeci
     private static IEnumerable<(PaylasimTablosu Tablo, IEnumerable<MellanexBaseEntity> Liste)> Listeler(
         MenuPaylasimPaketi paket)
     {
-        yield return (PaylasimTablosu.MenuKategorisi, paket.Kategoriler);
-        yield return (PaylasimTablosu.Urun, paket.Urunler);
-        yield return (PaylasimTablosu.SecenekGrubu, paket.SecenekGruplari);
-        yield return (PaylasimTablosu.Secenek, paket.Secenekler);
-        yield return (PaylasimTablosu.Recete, paket.Receteler);
-        yield return (PaylasimTablosu.StokKalemi, paket.StokKalemleri);
-        yield return (PaylasimTablosu.Kombo, paket.KomboBilesenleri);
-        yield return (PaylasimTablosu.Salon, paket.Salonlar);
-        yield return (PaylasimTablosu.Masa, paket.Masalar);
-        yield return (PaylasimTablosu.KdsIstasyonu, paket.KdsIstasyonlari);
-        yield return (PaylasimTablosu.OlcuBirimi, paket.OlcuBirimleri);
-        yield return (PaylasimTablosu.Tedarikci, paket.Tedarikciler);
-        yield return (PaylasimTablosu.OdemeTipi, paket.OdemeTipleri);
-        yield return (PaylasimTablosu.GiderTuru, paket.GiderTurleri);
-        yield return (PaylasimTablosu.CariGrup, paket.CariGruplari);
-        yield return (PaylasimTablosu.SecenekSablonu, paket.SecenekSablonlari);
+        yield return (PaylasimTablosu.Kategoriler, paket.Kategoriler);
+        yield return (PaylasimTablosu.Urunler, paket.Urunler);
+        yield return (PaylasimTablosu.SecenekGruplari, paket.SecenekGruplari);
+        yield return (PaylasimTablosu.Secenekler, paket.Secenekler);
+        yield return (PaylasimTablosu.Receteler, paket.Receteler);
+        yield return (PaylasimTablosu.StokKalemleri, paket.StokKalemleri);
+        yield return (PaylasimTablosu.KomboBilesenleri, paket.KomboBilesenleri);
+        yield return (PaylasimTablosu.Salonlar, paket.Salonlar);
+        yield return (PaylasimTablosu.Masalar, paket.Masalar);
+        yield return (PaylasimTablosu.KdsIstasyonlari, paket.KdsIstasyonlari);
+        yield return (PaylasimTablosu.OlcuBirimleri, paket.OlcuBirimleri);
+        yield return (PaylasimTablosu.Tedarikciler, paket.Tedarikciler);
+        yield return (PaylasimTablosu.OdemeTipleri, paket.OdemeTipleri);
+        yield return (PaylasimTablosu.GiderTurleri, paket.GiderTurleri);
+        yield return (PaylasimTablosu.CariGruplari, paket.CariGruplari);
+        yield return (PaylasimTablosu.SecenekSablonlari, paket.SecenekSablonlari);
     }
 
     private static HashSet<string> KorunanBaglar(

@@ -51,7 +51,7 @@ public class AlimAnaliziOkuyucu(RestoranDbContext context)
     {
         var sorgular = context.StokHareketleri.Where(w => !w.RowIsDeleted
             && w.HareketTipi == StokHareketTipi.Giris
-            && w.Kaynak == StokHareketKaynak.SatinalmaAlim
+            && w.Kaynak == StokHareketKaynak.Alim
             && w.RowCreatedDate >= bas && w.RowCreatedDate < bit
             && w.StokKalem != null && !w.StokKalem!.RowIsDeleted);
         if (sorgu.TedarikciId is { } tedarikci) sorgular = sorgular.Where(w => w.TedarikciId == tedarikci);
@@ -133,7 +133,7 @@ public class AlimAnaliziOkuyucu(RestoranDbContext context)
         // by order date, while receipts are filtered by creation date.
         var sorgular = context.SatinAlmaSiparisleri.Where(w => !w.RowIsDeleted
             && w.Durum != Domain.Enums.SatinAlmaDurumu.Taslak
-            && w.Durum != Domain.Enums.SatinAlmaDurumu.IptalEdildi
+            && w.Durum != Domain.Enums.SatinAlmaDurumu.Iptal
             && w.SiparisTarihi >= bas && w.SiparisTarihi < bit);
         if (sorgu.TedarikciId is { } tedarikci) sorgular = sorgular.Where(w => w.TedarikciId == tedarikci);
 
@@ -150,8 +150,8 @@ public class AlimAnaliziOkuyucu(RestoranDbContext context)
     /// </summary>
     private static AlimTedarikcisiRes Tedarikci(string ad, List<AlimHareketiRes> hareketler, List<AlimSiparisOzeti> siparisler, DateTime simdi)
     {
-        var tamam = siparisler.Where(w => w.Durum is Domain.Enums.SatinAlmaDurumu.Tamamlandi
-            or Domain.Enums.SatinAlmaDurumu.KapatildiEksik).ToList();
+        var tamam = siparisler.Where(w => w.Durum is Domain.Enums.SatinAlmaDurumu.TeslimAlindi
+            or Domain.Enums.SatinAlmaDurumu.Kapandi).ToList();
         var zamaninda = tamam.Where(w => w.Beklenen.HasValue && w.SonTeslim.HasValue).ToList();
 
         return new AlimTedarikcisiRes
@@ -162,9 +162,9 @@ public class AlimAnaliziOkuyucu(RestoranDbContext context)
             ToplamTutar = hareketler.Sum(s => s.Tutar),
             SiparisSayisi = siparisler.Count,
             TamamlananSiparis = tamam.Count,
-            GecikenSiparis = siparisler.Count(w => w.Durum == Domain.Enums.SatinAlmaDurumu.TeslimatBekliyor
+            GecikenSiparis = siparisler.Count(w => w.Durum == Domain.Enums.SatinAlmaDurumu.Gonderildi
                 && w.Beklenen.HasValue && w.Beklenen.Value.Date < simdi.Date),
-            EksikTeslimTutari = siparisler.Where(w => w.Durum == Domain.Enums.SatinAlmaDurumu.KapatildiEksik)
+            EksikTeslimTutari = siparisler.Where(w => w.Durum == Domain.Enums.SatinAlmaDurumu.Kapandi)
                 .Sum(s => Math.Max(0m, s.Toplam - s.Teslim)),
             ZamanindaTeslimOrani = zamaninda.Count == 0
                 ? null
@@ -173,3 +173,7 @@ public class AlimAnaliziOkuyucu(RestoranDbContext context)
         };
     }
 }
+
+/// <summary>Tedarikçi puanlaması için sipariş özeti.</summary>
+internal sealed record AlimSiparisOzeti(Guid? TedarikciId, string? TedarikciAdi, Domain.Enums.SatinAlmaDurumu Durum,
+    decimal Toplam, decimal Teslim, DateTime? Beklenen, DateTime? SonTeslim);

@@ -24,7 +24,7 @@ public class SatinAlmaServisi : ISatinAlmaServisi
     /// <summary>
     /// Gönderilmiş ama gelişini henüz tamamlamamış sipariş durumları.
     /// </summary>
-    private static readonly SatinAlmaDurumu[] AcikDurumlar = { SatinAlmaDurumu.AlindiBekliyor, SatinAlmaDurumu.KismenTeslim };
+    private static readonly SatinAlmaDurumu[] AcikDurumlar = { SatinAlmaDurumu.Gonderildi, SatinAlmaDurumu.KismenTeslimAlindi };
 
     public SatinAlmaServisi(RestoranDbContext context, IAktifPersonelServisi aktifPersonelServisi, IOlayYayinServisi olayYayinServisi)
     {
@@ -71,7 +71,7 @@ public class SatinAlmaServisi : ISatinAlmaServisi
             {
                 AcikSiparis = acik.Count,
                 GecikenSiparis = acik.Count(w => w.BeklenenTeslimTarihi is { } t && t.Date < bugun),
-                KismenTeslim = acik.Count(w => w.Durum == SatinAlmaDurumu.KismenTeslim),
+                KismenTeslim = acik.Count(w => w.Durum == SatinAlmaDurumu.KismenTeslimAlindi),
                 TaslakSiparis = acikSiparisler.Count(w => w.Durum == SatinAlmaDurumu.Taslak),
                 AcikTutar = acik.Sum(s => s.ToplamTutar),
                 BekleyenTutar = acik.Sum(s => Math.Max(0m, s.ToplamTutar - s.Teslim))
@@ -154,12 +154,12 @@ public class SatinAlmaServisi : ISatinAlmaServisi
 
     public Task<MellanexResultDto<SatinAlmaSiparisiRes>> GonderAsync(Guid id) => DurumDegistirAsync(
         id,
-        SatinAlmaDurumu.AlindiBekliyor,
+        SatinAlmaDurumu.Gonderildi,
         siparis => siparis.GonderimTarihi = DateTime.UtcNow);
 
     public Task<MellanexResultDto<SatinAlmaSiparisiRes>> KapatAsync(Guid id, SatinAlmaKapatReq req) => DurumDegistirAsync(
         id,
-        SatinAlmaDurumu.KapaliEksikli,
+        SatinAlmaDurumu.Kapandi,
         siparis => Sonlandir(siparis, req.Neden));
 
     public Task<MellanexResultDto<SatinAlmaSiparisiRes>> IptalEtAsync(Guid id, SatinAlmaKapatReq req) => DurumDegistirAsync(
@@ -377,7 +377,7 @@ public class SatinAlmaServisi : ISatinAlmaServisi
 
     private async Task<MellanexResultDto<SatinAlmaSiparisiRes>> YayinlaVeGetirAsync(SatinAlmaSiparisi siparis, string olayTipi)
     {
-        await _olayYayinServisi.YayinlaAsync(OlayKanal.Personel, "SatinAlmaSiparisi", siparis.Id, olayTipi, new
+        await _olayYayinServisi.YayinlaAsync(OlayKanal.Oturum, "SatinAlmaSiparisi", siparis.Id, olayTipi, new
         {
             siparis.Id,
             siparis.SubeId,

@@ -143,7 +143,7 @@ public class SatinAlmaTeslimIsleyici
         TedarikciId = siparis.TedarikciId,
         SatinAlmaSiparisSatiriId = satirId,
         HareketTipi = StokHareketTipi.Giris,
-        Kaynak = StokHareketKaynak.SatinAlma,
+        Kaynak = StokHareketKaynak.Alim,
         Miktar = miktar,
         BirimFiyat = fiyat,
         OncekiMiktar = kalem.MevcutMiktar,

@@ -92,7 +92,3 @@ public class SayimOturumuOkuyucu
         };
     }
 }
-
-/// <summary>Sayım girişi projeksiyonu; gruplama bellekte yapılır.</summary>
-internal record SayimGirisSatiri(Guid StokKalemId, string Ad, Domain.Enums.StokBirim Birim, string? Barkod,
-    decimal Miktar, string Sayan, Guid? CihazId, DateTime Tarih);

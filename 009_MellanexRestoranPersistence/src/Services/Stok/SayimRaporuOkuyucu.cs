@@ -45,7 +45,7 @@ public class SayimRaporuOkuyucu
     {
         // While the count is open, or for an item nobody counted, the expected value is the live
         // quantity.
-        if (sayim.Durum != Domain.Enums.StokSayimDurumu.Tamamlandi || !sayilanlar.TryGetValue(kalem.Id, out _))
+        if (sayim.Durum != Domain.Enums.StokSayimDurumu.Kapandi || !sayilanlar.TryGetValue(kalem.Id, out _))
         {
             return kalem.MevcutMiktar;
         }

@@ -19,9 +19,9 @@ public class SktTakipServisi : ISktTakipServisi
 
     private static readonly PersonelRol[] BildirilecekRoller =
     {
-        PersonelRol.SubeSahibi,
-        PersonelRol.Mudur,
-        PersonelRol.Sef
+        PersonelRol.Yonetici,
+        PersonelRol.Yonetici,
+        PersonelRol.Mutfak
     };
 
     public SktTakipServisi(RestoranDbContext context, IOlayYayinServisi olayYayinServisi, IPersonelBildirimServisi bildirimServisi)
@@ -39,7 +39,7 @@ public class SktTakipServisi : ISktTakipServisi
         // cover every batch.
         var gosterilen = tumunuGoster
             ? tum
-            : tum.Where(k => k.Seviye != SktSeviyesi.GuvenliSinir || k.Konum == StokKonumu.Karantina).ToList();
+            : tum.Where(k => k.Seviye != SktSeviyesi.Normal || k.Konum == StokKonumu.Karantina).ToList();
 
         return new MellanexResultDto<SktTakibiRes>
         {

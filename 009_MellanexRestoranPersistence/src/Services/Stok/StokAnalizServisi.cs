@@ -269,7 +269,7 @@ public class StokAnalizServisi : IStokAnalizServisi
             if (d < 0 || d >= gun) continue;
             // A correction (Duzeltme) returns stock and is subtracted from that day's consumption.
             // Counting differences were already mapped to Tuketim or Duzeltme when they were read.
-            seri[d] += h.Tip == StokHareketTipi.Duzeltme ? -h.Miktar : h.Miktar;
+            seri[d] += h.Tip == StokHareketTipi.Sayim ? -h.Miktar : h.Miktar;
         }
         // Days with net returns are floored at zero so the series holds no negative consumption.
         // For example, 5 used and 8 corrected on the same day gives 0, not -3.
@@ -288,8 +288,8 @@ public class StokAnalizServisi : IStokAnalizServisi
             {
                 s.StokKalemId,
                 Gun = s.RowCreatedDate.Date,
-                HareketTipi = s.Tip == StokHareketTipi.SayimFarki
-                    ? (s.Miktar < 0 ? StokHareketTipi.Tuketim : StokHareketTipi.Duzeltme)
+                HareketTipi = s.Tip == StokHareketTipi.Sayim
+                    ? (s.Miktar < 0 ? StokHareketTipi.Cikis : StokHareketTipi.Sayim)
                     : s.Tip,
                 s.Miktar
             })
@@ -318,7 +318,7 @@ public class StokAnalizServisi : IStokAnalizServisi
             .IgnoreQueryFilters()
             .Where(w => !w.RowIsDeleted && w.StokTransfer != null
                 && w.StokTransfer.HedefSubeId == sube
-                && w.StokTransfer.Durum == StokTransferDurumu.TamamlandiStoktaGirildi)
+                && w.StokTransfer.Durum == StokTransferDurumu.TeslimAlindi)
             .Select(s => new { Ad = s.StokKalem != null ? s.StokKalem.Ad : string.Empty, s.Miktar });
         var transferGirisleri = await transferGirisiHareketi.ToListAsync();
         var transferGirisCozum = transferGirisleri
@@ -333,7 +333,7 @@ public class StokAnalizServisi : IStokAnalizServisi
 
     private Task<Dictionary<Guid, decimal>> SiparistekileriOkuAsync()
     {
-        var acik = new[] { SatinAlmaDurumu.OnaylandiSiparisVerildi, SatinAlmaDurumu.KismiTeslim };
+        var acik = new[] { SatinAlmaDurumu.Gonderildi, SatinAlmaDurumu.KismenTeslimAlindi };
         return _context.SatinAlmaSiparisSatirlari
             .Where(w => !w.RowIsDeleted && w.SatinAlmaSiparisi != null && !w.SatinAlmaSiparisi.RowIsDeleted
                 && acik.Contains(w.SatinAlmaSiparisi.Durum)

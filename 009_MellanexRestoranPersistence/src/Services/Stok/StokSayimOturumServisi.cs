@@ -37,7 +37,7 @@ public class StokSayimOturumServisi : IStokSayimOturumServisi
     {
         // When more than one count is open, the one with the latest count date is returned.
         // NoContent, not NotFound, signals that no count is open.
-        StokSayimi? sayim = await _context.StokSayimlari.Where(w => !w.RowIsDeleted && (w.Durum == StokSayimDurumu.SayimAktif || w.Durum == StokSayimDurumu.OnayBekliyor)).OrderByDescending(o => o.SayimTarihi).FirstOrDefaultAsync();
+        StokSayimi? sayim = await _context.StokSayimlari.Where(w => !w.RowIsDeleted && (w.Durum == StokSayimDurumu.Acik || w.Durum == StokSayimDurumu.OnayBekliyor)).OrderByDescending(o => o.SayimTarihi).FirstOrDefaultAsync();
         if (sayim is null)
             return new MellanexResultDto<SayimOturumuRes>().Set(HttpStatusCode.NoContent);
 
@@ -80,7 +80,7 @@ public class StokSayimOturumServisi : IStokSayimOturumServisi
             return Hata(HttpStatusCode.Forbidden, "Personel bulunamadı.");
 
         // Şube başına en fazla bir açık sayım ekranı olur.
-        bool acikVar = await _context.StokSayimlari.AnyAsync(w => !w.RowIsDeleted && (w.Durum == StokSayimDurumu.SayimAktif || w.Durum == StokSayimDurumu.OnayBekliyor));
+        bool acikVar = await _context.StokSayimlari.AnyAsync(w => !w.RowIsDeleted && (w.Durum == StokSayimDurumu.Acik || w.Durum == StokSayimDurumu.OnayBekliyor));
         // Users with the result permission can open a further count even while one is open.
         // Everyone else gets Conflict.
         if (acikVar && !await SonucYetkisiVarMiAsync())
@@ -91,7 +91,7 @@ public class StokSayimOturumServisi : IStokSayimOturumServisi
             PersonelId = personel.Id,
             Ad = req.Ad.Trim(),
             SayimTarihi = req.SayimTarihi?.ToUniversalTime() ?? DateTime.UtcNow,
-            Durum = StokSayimDurumu.SayimAktif,
+            Durum = StokSayimDurumu.Acik,
             Aciklama = string.IsNullOrWhiteSpace(req.Aciklama) ? null : req.Aciklama.Trim()
         };
 
@@ -117,7 +117,7 @@ public class StokSayimOturumServisi : IStokSayimOturumServisi
         if (sayim.Durum == StokSayimDurumu.OnayBekliyor)
             return Hata(HttpStatusCode.Conflict, "Sayım bitirildi ve onay bekliyor; yeni giriş yapılamaz.");
 
-        if (sayim.Durum != StokSayimDurumu.SayimAktif)
+        if (sayim.Durum != StokSayimDurumu.Acik)
             return Hata(HttpStatusCode.Conflict, "Sayım kapanmış; yeni giriş yapılamaz.");
 
         // Entries are accepted only for existing, undeleted stock items.
@@ -128,7 +128,7 @@ public class StokSayimOturumServisi : IStokSayimOturumServisi
         // is added, so the new quantity replaces them. In any other mode, entries accumulate and
         // are summed at closing. For example, 3 and 2 give 5, while a Duzelt entry of 4 leaves
         // just 4.
-        if (req.Kip == SayimGirisKipi.Duzelt)
+        if (req.Kip == SayimGirisKipi.Degistir)
             await OncekiGirisleriSilAsync(sayimId, req.StokKalemId);
 
         await _context.StokSayimGirisleri.AddAsync(new StokSayimGirisi
@@ -184,7 +184,7 @@ public class StokSayimOturumServisi : IStokSayimOturumServisi
         // Closing fields are set on the tracked entity before the stock service is called. The
         // service therefore receives the count already marked approved, with the closer and time
         // filled in.
-        sayim.Durum = StokSayimDurumu.Onaylandi;
+        sayim.Durum = StokSayimDurumu.Kapandi;
         sayim.KapatanPersonelId = personelId;
         sayim.KapanisTarihi = DateTime.UtcNow;
         // Stock is updated from the summed lines, not from individual entries.
@@ -232,7 +232,7 @@ public class StokSayimOturumServisi : IStokSayimOturumServisi
         if (sayim is null)
             return Hata(HttpStatusCode.NotFound, "Sayım bulunamadı.");
 
-        if (sayim.Durum != StokSayimDurumu.SayimAktif)
+        if (sayim.Durum != StokSayimDurumu.Acik)
             return Hata(HttpStatusCode.Conflict, "Sayım kapanmış; yeni giriş yapılamaz.");
 
         // Finishing needs at least one live entry. An empty count can only be cancelled.
@@ -274,7 +274,7 @@ public class StokSayimOturumServisi : IStokSayimOturumServisi
         // Sending items back reopens the count for entry. The finisher fields are cleared so the
         // next BitirAsync records who finished it again.
         sayim.EksikKalemIdleri = eksikler;
-        sayim.Durum = StokSayimDurumu.SayimAktif;
+        sayim.Durum = StokSayimDurumu.Acik;
         sayim.BitirenPersonelId = null;
         sayim.BitisTarihi = null;
 
@@ -312,7 +312,7 @@ public class StokSayimOturumServisi : IStokSayimOturumServisi
 
         // Eksik listesini korunur; sayım listelenenler sayılmadan bitmeyecektir.
         sayim.EksikKalemIdleri = sayim.EksikKalemIdleri.Union(secilenler).ToList();
-        sayim.Durum = StokSayimDurumu.SayimAktif;
+        sayim.Durum = StokSayimDurumu.Acik;
         sayim.BitirenPersonelId = null;
         sayim.BitisTarihi = null;
 
@@ -377,7 +377,7 @@ public class StokSayimOturumServisi : IStokSayimOturumServisi
     private Task YayinlaAsync(StokSayimi sayim)
     {
         // Only the id and state are broadcast. Listeners must fetch details themselves.
-        return _olayYayinServisi.YayinlaAsync(OlayKanal.Sayim, nameof(StokSayimi), sayim.Id, "SayimGuncellendi", new { sayim.Id, sayim.Durum });
+        return _olayYayinServisi.YayinlaAsync(OlayKanal.Stok, nameof(StokSayimi), sayim.Id, "SayimGuncellendi", new { sayim.Id, sayim.Durum });
     }
 
     /// <summary>

@@ -29,21 +29,21 @@ namespace Mellanex.Restoran.API.Controllers.Common
         [NonAction]
         protected async Task<ActionResult> ListeleAsync(ODataQueryOptions<TRes> queryOptions)
         {
-            MellanexResultDto<IEnumerable<TRes>> sonuc = await _servis.ListeleAsync(queryOptions);
+            MellanexResultDto<IEnumerable<TRes>> sonuc = await _servis.GetAllAsync(queryOptions);
             return MellanexResult(sonuc);
         }
 
         [NonAction]
         protected async Task<ActionResult> GetirAsync(Guid id)
         {
-            MellanexResultDto<TRes> sonuc = await _servis.GetirAsync(id);
+            MellanexResultDto<TRes> sonuc = await _servis.GetByIdAsync(id);
             return MellanexResult(sonuc);
         }
 
         [NonAction]
         protected async Task<ActionResult> EkleAsync(TReq req)
         {
-            MellanexResultDto<TRes> sonuc = await _servis.EkleAsync(req);
+            MellanexResultDto<TRes> sonuc = await _servis.AddAsync(req);
             return MellanexResult(sonuc);
         }
 
@@ -157,14 +157,14 @@ namespace Mellanex.Restoran.API.Controllers.Common
         [NonAction]
         protected async Task<ActionResult> GuncelleAsync(Guid id, TReq req)
         {
-            MellanexResultDto<TRes> sonuc = await _servis.GuncelleAsync(id, req);
+            MellanexResultDto<TRes> sonuc = await _servis.UpdateAsync(id, req);
             return MellanexResult(sonuc);
         }
 
         [NonAction]
         protected async Task<ActionResult> SilAsync(Guid id)
         {
-            MellanexResultDto sonuc = await _servis.SilAsync(id);
+            MellanexResultDto sonuc = await _servis.RemoveAsync(id);
             return MellanexResult(sonuc);
         }
     }

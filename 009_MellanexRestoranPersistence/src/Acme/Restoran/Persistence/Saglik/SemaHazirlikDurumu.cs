@@ -1,4 +1,4 @@
-namespace Acme.Restoran.Persistence.Saglik
+namespace Mellanex.Restoran.Persistence.Saglik
 {
     /// <summary>
     /// Şema ve seed verisinin hazır olup olmadığını tutan statik bayrak.

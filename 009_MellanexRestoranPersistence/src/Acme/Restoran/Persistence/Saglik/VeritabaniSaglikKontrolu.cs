@@ -1,9 +1,9 @@
-using Acme.Restoran.Persistence.Contexts;
+using Mellanex.Restoran.Persistence.Contexts;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Diagnostics.HealthChecks;
 using Microsoft.Extensions.Logging;
 
-namespace Acme.Restoran.Persistence.Saglik
+namespace Mellanex.Restoran.Persistence.Saglik
 {
     /// <summary>
     /// Şema hazırsa veritabanı bağlantısını açıp kapatarak sağlığı denetler.

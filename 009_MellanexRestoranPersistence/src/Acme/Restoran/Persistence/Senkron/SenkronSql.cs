@@ -1,4 +1,4 @@
-namespace Acme.Restoran.Persistence.Senkron
+namespace Mellanex.Restoran.Persistence.Senkron
 {
     /// <summary>
     /// Senkron aktarımında PostgreSQL'e gönderilen sorgu şablonları.

@@ -1,4 +1,4 @@
-namespace Acme.Restoran.Persistence.Senkron;
+namespace Mellanex.Restoran.Persistence.Senkron;
 
 /// <summary>
 /// Bir senkron tablosunun SQL üretimi için gereken özeti.

@@ -1,4 +1,4 @@
-namespace Acme.Restoran.Persistence.Senkron;
+namespace Mellanex.Restoran.Persistence.Senkron;
 
 /// <summary>
 /// Değişiklik olduğunda senkron yayıncısını beklemeden uyandıran işaret

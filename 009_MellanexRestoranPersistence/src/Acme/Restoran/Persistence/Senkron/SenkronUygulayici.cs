@@ -1,6 +1,6 @@
 using Npgsql;
 
-namespace Acme.Restoran.Persistence.Senkron;
+namespace Mellanex.Restoran.Persistence.Senkron;
 
 /// <summary>
 /// Bir paket parçasını tek tabloya uygular: satırları geçici tabloya koyar,

@@ -1,6 +1,6 @@
 using Npgsql;
 
-namespace Acme.Restoran.Persistence.Senkron;
+namespace Mellanex.Restoran.Persistence.Senkron;
 
 /// <summary>
 /// Aktarım için ince veri erişimi: parametreli komut, satır okuyucu ve
