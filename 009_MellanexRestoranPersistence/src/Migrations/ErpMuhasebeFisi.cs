@@ -85,6 +85,13 @@ namespace Mellanex.Restoran.Persistence.Migrations
                 schema: "restoran",
                 table: "MuhasebeFisSatirlari",
                 columns: new[] { "RowIsActive", "RowIsDeleted" });
+
+            migrationBuilder.CreateIndex(
+                name: "IX_MuhasebeFisleri_SubeId_FisNo",
+                schema: "restoran",
+                table: "MuhasebeFisleri",
+                columns: new[] { "SubeId", "FisNo" },
+                unique: true);
         }
 
         /// <inheritdoc />

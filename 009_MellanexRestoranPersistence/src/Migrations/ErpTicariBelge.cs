@@ -143,6 +143,13 @@ namespace Mellanex.Restoran.Persistence.Migrations
                 schema: "restoran",
                 table: "TicariBelgeler",
                 columns: new[] { "SubeId", "BelgeTuru", "Tarih" });
+
+            migrationBuilder.CreateIndex(
+                name: "IX_TicariBelgeler_SubeId_BelgeTuru_BelgeNo",
+                schema: "restoran",
+                table: "TicariBelgeler",
+                columns: new[] { "SubeId", "BelgeTuru", "BelgeNo" },
+                unique: true);
         }
 
         /// <inheritdoc />

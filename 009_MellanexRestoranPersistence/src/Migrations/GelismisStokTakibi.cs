@@ -107,6 +107,14 @@ namespace Mellanex.Restoran.Persistence.Migrations {
                 schema: "restoran",
                 table: "StokPartileri",
                 columns: new[] { "StokKalemId", "KalanMiktar" });
+
+            migrationBuilder.CreateIndex(
+                name: "IX_StokPartileri_StokKalemId_PartiNo",
+                schema: "restoran",
+                table: "StokPartileri",
+                columns: new[] { "StokKalemId", "PartiNo" },
+                unique: true,
+                filter: "\"RowIsDeleted\" = false");
         }
 
         /// <inheritdoc />

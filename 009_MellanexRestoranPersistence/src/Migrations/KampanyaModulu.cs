@@ -131,6 +131,22 @@ namespace Mellanex.Restoran.Persistence.Migrations
                 schema: "restoran",
                 table: "Kampanyalar",
                 columns: new[] { "RowIsActive", "RowIsDeleted" });
+
+            migrationBuilder.CreateIndex(
+                name: "IX_Kampanyalar_Kod",
+                schema: "restoran",
+                table: "Kampanyalar",
+                column: "Kod",
+                unique: true,
+                filter: "\"Kod\" <> '' AND \"RowIsDeleted\" = false");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_Kampanyalar_KuponKodu",
+                schema: "restoran",
+                table: "Kampanyalar",
+                column: "KuponKodu",
+                unique: true,
+                filter: "\"KuponKodu\" IS NOT NULL AND \"RowIsDeleted\" = false");
         }
 
         /// <inheritdoc />

@@ -25,7 +25,6 @@ namespace Mellanex.Restoran.Persistence.Migrations
                     RecetelerDahil = table.Column<bool>(type: "boolean", nullable: false),
                     KombolarDahil = table.Column<bool>(type: "boolean", nullable: false),
                     MekanDahil = table.Column<bool>(type: "boolean", nullable: false),
-                    TabloAyarlari = table.Column<string>(type: "text", nullable: true),
                     KategoriIdleri = table.Column<string>(type: "text", nullable: false, defaultValue: ""),
                     RowCreatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
                     RowUpdatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),

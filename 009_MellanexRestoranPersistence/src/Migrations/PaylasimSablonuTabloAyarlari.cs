@@ -17,13 +17,13 @@ namespace Mellanex.Restoran.Persistence.Migrations
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
         {
-            // Nullable so existing rows in restoran.TabloAyarlari need no default value and the
-            // migration applies without touching their data; readers of PaylasimSablonlari must
+            // Nullable so existing rows in restoran.PaylasimSablonlari need no default value and the
+            // migration applies without touching their data; readers of TabloAyarlari must
             // handle null.
             migrationBuilder.AddColumn<string>(
-                name: "PaylasimSablonlari",
+                name: "TabloAyarlari",
                 schema: "restoran",
-                table: "TabloAyarlari",
+                table: "PaylasimSablonlari",
                 type: "text",
                 nullable: true);
         }
@@ -34,9 +34,9 @@ namespace Mellanex.Restoran.Persistence.Migrations
             // Rolling back drops the column and every value stored in it, so templates saved after
             // Up are lost.
             migrationBuilder.DropColumn(
-                name: "PaylasimSablonlari",
+                name: "TabloAyarlari",
                 schema: "restoran",
-                table: "TabloAyarlari");
+                table: "PaylasimSablonlari");
         }
     }
 }

@@ -86,6 +86,13 @@ namespace Mellanex.Restoran.Persistence.Migrations
                 schema: "restoran",
                 table: "PersonelBildirimTercihleri",
                 columns: new[] { "RowIsActive", "RowIsDeleted" });
+
+            migrationBuilder.CreateIndex(
+                name: "IX_PersonelBildirimTercihleri_PersonelId_Tur",
+                schema: "restoran",
+                table: "PersonelBildirimTercihleri",
+                columns: new[] { "PersonelId", "Tur" },
+                unique: true);
         }
 
         /// <inheritdoc />

@@ -34,6 +34,13 @@ public partial class SistemAyar : Migration
             schema: "restoran",
             table: "SistemAyarlari",
             columns: new[] { "RowIsActive", "RowIsDeleted" });
+
+        migrationBuilder.CreateIndex(
+            name: "IX_SistemAyarlari_Anahtar",
+            schema: "restoran",
+            table: "SistemAyarlari",
+            column: "Anahtar",
+            unique: true);
     }
 
     protected override void Down(MigrationBuilder migrationBuilder)

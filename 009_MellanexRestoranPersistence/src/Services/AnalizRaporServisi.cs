@@ -107,6 +107,8 @@ public sealed partial class AnalizRaporServisi
             : null;
     }
 
+    private static bool KalemSuzgeciVarMi(AnalizSorgusuReq sorgu) => sorgu.UrunId.HasValue || sorgu.KategoriId.HasValue;
+
     private static bool ZamanKirilimiMi(RaporKirilimi kirilim) =>
         kirilim is RaporKirilimi.Saat or RaporKirilimi.HaftaGunu or RaporKirilimi.Gun or RaporKirilimi.Hafta or RaporKirilimi.Ay;
 

@@ -236,7 +236,7 @@ public class ArayuzTercihiServisi : IArayuzTercihiServisi
         {
             Uygulama = uygulama,
             AdisyonKonumu = tercih?.AdisyonKonumu ?? PanelKonumu.Sag,
-            KategoriKonumu = tercih?.KategoriKonumu ?? KategoriKonumu.Ust,
+            KategoriKonumu = tercih?.KategoriKonumu ?? KategoriKonumu.Alt,
             UrunFotograflari = tercih?.UrunFotograflari ?? false,
             UrunSutunSayisi = tercih?.UrunSutunSayisi ?? 4,
             NumpadOlcegi = tercih?.NumpadOlcegi ?? 100

@@ -661,7 +661,7 @@ public class FisServisi : IFisServisi
     {
         // For example, a bill numbered 1052 gets the barcode "F1052". Refund copies of a bill
         // never get a barcode.
-        if (fisTipi != FisTipi.Odeme || adisyon.SatisTipi != SatisTipi.Paket || adisyon.IadeKaynakAdisyonId.HasValue)
+        if (fisTipi != FisTipi.Odeme || adisyon.SatisTipi != SatisTipi.HizliSatis || adisyon.IadeKaynakAdisyonId.HasValue)
             return null;
 
         return "F" + adisyon.AdisyonNo;

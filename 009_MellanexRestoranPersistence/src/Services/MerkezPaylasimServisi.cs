@@ -238,11 +238,9 @@ public class MerkezPaylasimServisi : IMerkezPaylasimServisi
 
 		List<PaylasimIstekSatiri> satirlar = await sorgu.Select(s => new PaylasimIstekSatiri
 		{
-			IstekId = s.Id,
+			Id = s.Id,
 			SubeAdi = s.SubeAdi,
-			SubeKimligi = s.SubeKimligi,
-			SablonId = s.SablonId,
-			SablonAdi = s.Sablon != null ? s.Sablon.Ad : null,
+			SablonAdi = this.context.PaylasimSablonlari.Where(w => w.Id == s.SablonId).Select(x => x.Ad).FirstOrDefault(),
 			Durum = s.Durum,
 			IstekTarihi = s.IstekTarihi,
 			YanitTarihi = s.YanitTarihi,

@@ -170,6 +170,10 @@ public partial class OturumServisi : IOturumServisi
         return new MellanexResultDto();
     }
 
+    private string UygulamaLisansHatasi(CihazUygulamasi uygulama) =>
+        Mellanex.Restoran.Application.Lisans.UygulamaLisansKurali.AcikMi(uygulama, this._lisansModulDenetleyici.AnahtarSurumu, this._lisansModulDenetleyici.ModulAcikMi)
+            ? null : LisansSabitleri.UygulamaLisansiYok;
+
     private async Task<string> MobilUygulamaHatasiAsync(PersonelRol rol, CihazUygulamasi uygulama)
     {
         if (uygulama == CihazUygulamasi.MudurMobil)

@@ -324,8 +324,8 @@ public class PersonelBildirimServisi : IPersonelBildirimServisi
         var gizliler = BildirimUygulamalari.GizliTurler(await UygulamaAsync());
 
         sonuc.Result = BildirimTurleri.Katalog
-            .Where(k => !gizliler.Contains(k.Tur))
-            .Select(k => new BildirimTercihiRes { Tur = k.Tur, Ad = k.Ad, PushAcik = !kapalilar.Contains(k.Tur) })
+            .Where(k => !gizliler.Contains(k.Kod))
+            .Select(k => new BildirimTercihiRes { Tur = k.Kod, Ad = k.Ad, PushAcik = !kapalilar.Contains(k.Kod) })
             .ToList();
 
         return sonuc;
@@ -345,7 +345,7 @@ public class PersonelBildirimServisi : IPersonelBildirimServisi
             .ToListAsync();
 
         // Types not in the catalogue are skipped without any error.
-        foreach (var tercih in tercihler.Where(t => BildirimTurleri.Katalog.Any(k => k.Tur == t.Tur)))
+        foreach (var tercih in tercihler.Where(t => BildirimTurleri.Katalog.Any(k => k.Kod == t.Tur)))
         {
             TercihUygula(mevcutlar, personelId.Value, tercih);
         }

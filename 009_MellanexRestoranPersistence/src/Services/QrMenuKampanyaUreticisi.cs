@@ -42,7 +42,7 @@ public class QrMenuKampanyaUreticisi
     private static bool ModuldeGecerliMi(Kampanya kampanya,UrunModulu modul)
     {
         ICollection<KampanyaKosul> kosullar=kampanya.Kosullar ?? [];
-        if(kosullar.Any(a=>a.Tip==KampanyaKosulTipi.KuponKodu))
+        if(kosullar.Any(a=>a.Tip==KampanyaKosulTipi.GunSonuAcikKalemKurtarma))
         {
             return false;
         }

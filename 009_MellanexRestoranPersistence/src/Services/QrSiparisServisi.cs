@@ -431,6 +431,14 @@ public partial class QrSiparisServisi : IQrSiparisServisi
         }
     }
 
+    private Task SorumlulariBilgilendirAsync(QrSiparis kayit, CancellationToken iptal) =>
+        _personelBildirimServisi.RolleriBilgilendirAsync(
+            [PersonelRol.Garson, PersonelRol.Kasiyer],
+            Application.Constants.BildirimMesajlari.YeniQrSiparisiBasligi,
+            string.Format(Application.Constants.BildirimMesajlari.YeniQrSiparisiGovdesi, kayit.MasaNo ?? kayit.Adres ?? kayit.MusteriAdi ?? PaketTipi),
+            new Dictionary<string, string> { ["tip"] = "QrSiparisiGeldi", ["qrSiparisId"] = kayit.Id.ToString() },
+            iptal);
+
     private Task OlayYayinlaAsync(QrSiparis kayit, string olayTipi) =>
         _olayYayinServisi.YayinlaAsync(
             OlayKanal.Pos,

@@ -224,6 +224,17 @@ public partial class RaporServisi : IRaporServisi
         }
     }
 
+    private static GunlukFisRes FisiDtoyaCevir(Adisyon adisyon) => new()
+    {
+        AdisyonId = adisyon.Id, AdisyonNo = adisyon.AdisyonNo, SubeId = adisyon.SubeId, SatisTipi = adisyon.SatisTipi, Durum = adisyon.Durum,
+        IadeMi = adisyon.IadeKaynakAdisyonId != null, CariyeYazildiMi = adisyon.Odemeler.Any(o => o.CariId != null || o.OdemeTipi?.CariMi == true),
+        MasaAdi = adisyon.Masa?.MasaNo, PersonelAdi = adisyon.AcanPersonel == null ? null : (adisyon.AcanPersonel.Ad + " " + adisyon.AcanPersonel.Soyad).Trim(),
+        MusteriAdi = adisyon.MusteriAdi, MisafirSayisi = adisyon.MisafirSayisi, AcilisTarihi = adisyon.AcilisTarihi, KapanisTarihi = adisyon.KapanisTarihi,
+        AraToplam = adisyon.AraToplam, IndirimTutari = adisyon.IndirimTutari, KdvTutari = adisyon.KdvTutari, GenelToplam = adisyon.GenelToplam,
+        Kalemler = adisyon.Kalemler.Select(KalemiDtoyaCevir).ToList(),
+        Odemeler = adisyon.Odemeler.Select(o => new GunlukFisOdemeRes { OdemeTipiAdi = o.OdemeTipi?.Ad, CariAdi = o.Cari?.Ad, CariMi = o.OdemeTipi?.CariMi == true, Tutar = o.Tutar }).ToList(),
+    };
+
     private static GunlukFisKalemRes KalemiDtoyaCevir(AdisyonKalem kalem)
     {
         // Options with a blank name are dropped. An item with no options gets null, not an empty

@@ -319,6 +319,21 @@ public partial class StokTransferServisi : IStokTransferServisi
         return await GetirAsync(transfer.Id);
     }
 
+    private System.Linq.Expressions.Expression<Func<StokTransfer, StokTransferRes>> DtoSecimi() => t => new StokTransferRes
+    {
+        Id = t.Id, SubeId = t.SubeId, KaynakSubeAdi = _context.Subeler.Where(w => w.Id == t.SubeId).Select(s => s.Ad).FirstOrDefault(),
+        HedefSubeId = t.HedefSubeId, HedefSubeAdi = t.HedefSube.Ad,
+        KaynakDepoId = t.KaynakDepoId, KaynakDepoAdi = _context.Depolar.Where(w => w.Id == t.KaynakDepoId).Select(s => s.Ad).FirstOrDefault(),
+        HedefDepoId = t.HedefDepoId, HedefDepoAdi = _context.Depolar.Where(w => w.Id == t.HedefDepoId).Select(s => s.Ad).FirstOrDefault(),
+        GonderenAdi = t.GonderenPersonel.Ad + " " + t.GonderenPersonel.Soyad,
+        TeslimAlanAdi = t.TeslimAlanPersonel != null ? t.TeslimAlanPersonel.Ad + " " + t.TeslimAlanPersonel.Soyad : null,
+        Durum = t.Durum, GonderimTarihi = t.GonderimTarihi, TeslimTarihi = t.TeslimTarihi, Aciklama = t.Aciklama, SonucNotu = t.SonucNotu,
+        Satirlar = t.Satirlar.Where(w => !w.RowIsDeleted).Select(s => new StokTransferSatiriRes
+        {
+            Id = s.Id, StokKalemId = s.StokKalemId, StokKalemAdi = s.StokKalem.Ad, Birim = s.StokKalem.Birim, Miktar = s.Miktar, TeslimAlinanMiktar = s.TeslimAlinanMiktar
+        }).ToList()
+    };
+
     private Task<StokTransfer> TransferiBulAsync(Guid id)
     {
         return _context.StokTransferleri

@@ -25,7 +25,7 @@ public static class PaylasimPaketSuzgeci
             var haric = harita.TryGetValue(tablo, out var ayar)
                 ? ayar.HaricSutunlar.Intersect(serbestSutunlar(tablo)).ToHashSet()
                 : new HashSet<string>();
-            var baglar = PaylasimKatalogSabitleri.Baglar.Where(w => w.Tablo == tablo).ToList();
+            var baglar = PaylasimKatalogSabitleri.Baglar.Where(w => w.Alt == tablo).ToList();
             foreach (var kayit in liste)
             {
                 SutunlariTemizle(kayit, haric, KorunanBaglar(kayit, baglar, kimlikler));

@@ -41,7 +41,7 @@ public class SayimBildirimci
             SayimAkisSabitleri.OnaylayanRoller,
             "Sayım onay bekliyor",
             $"{Ad(sayim)} sayımı bitirildi; kontrol ve onay bekliyor.",
-            Veri(sayim, "SayimOnayBekliyor")));
+            Veri(sayim, "SayimOnayBekliyor"), CancellationToken.None));
 
     public Task EksikleriBildirAsync(StokSayimi sayim, int adet) => PersonellereAsync(
         sayim, Array.Empty<Guid>(),
@@ -67,7 +67,7 @@ public class SayimBildirimci
             // skip the rest.
             await GuvenliAsync(
                 () => _bildirimServisi.PersoneliBilgilendirAsync(
-                    personelId, baslik, govde, Veri(sayim, "SayimEksikKalem")));
+                    personelId, baslik, govde, Veri(sayim, "SayimEksikKalem"), CancellationToken.None));
         }
     }
 
@@ -76,7 +76,7 @@ public class SayimBildirimci
             sayim.PersonelId,
             "Sayım onaylandı",
             $"{Ad(sayim)} sayımı onaylandı ve stoklara işlendi.",
-            Veri(sayim, "SayimOnaylandi")));
+            Veri(sayim, "SayimOnaylandi"), CancellationToken.None));
 
     /// <summary>
     /// Akışın personelleri: sayımın personeli ve sayıma giriş yapanlar.

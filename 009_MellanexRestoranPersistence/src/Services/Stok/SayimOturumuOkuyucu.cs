@@ -21,9 +21,13 @@ public class SayimOturumuOkuyucu
         var sayim = await context.StokSayimlari
             .AsNoTracking()
             .IgnoreQueryFilters()
-            .Include(s => s.KonumKategori)
-            .Include(s => s.KonumKalem)
             .Where(s => s.Id == sayimId && !s.RowIsDeleted)
+            .Select(s => new
+            {
+                s.Id, s.Durum, s.Ad, s.Aciklama, s.BitisTarihi, s.SayimTarihi, s.KapanisTarihi,
+                BaslatanAdi = s.Personel.Ad + " " + s.Personel.Soyad,
+                BitirenAdi = context.Personeller.Where(p => p.Id == s.BitirenPersonelId).Select(p => p.Ad + " " + p.Soyad).FirstOrDefault()
+            })
             .FirstOrDefaultAsync();
         if (sayim == null) return null;
 
@@ -31,15 +35,16 @@ public class SayimOturumuOkuyucu
         // The set of counted item ids only marks which expected items already have entries; an
         // item with several entries still counts once.
         var eksikle = await EksikleriOkuAsync(sayimId, girisler.Select(g => g.StokKalemId).ToHashSet());
-        return new SayimOturumuRes(sayim.Id,
-            sayim.KonumKategori == null ? null : new AliasEtiketi(sayim.KonumKategori.Ad, sayim.KonumKategori.AdEs),
-            sayim.KonumKalem == null ? null : new AliasEtiketi(sayim.KonumKalem.Ad, sayim.KonumKalem.AdEs),
-            sayim.Durum.ToString(), sayim.BaslangicTarihi, sayim.BitisTarihi, sayim.Not,
-            girisler.GroupBy(g => g.StokKalemId).Select(Kalem).OrderBy(o => o.SonGirisTarihi).ToList(),
-            girisler.OrderByDescending(g => g.Tarih)
-                .Select(s => new SayimGirisiRes(s.Id, s.StokKalemId, s.Ad, s.Birim, s.Miktar, s.Sayan,
-                    s.CihazId?.ToString() ?? s.Sayan, s.Tarih))
-                .ToList(), eksikle);
+        var kalemler = girisler.GroupBy(g => g.StokKalemId).Select(Kalem).OrderBy(o => o.SonGirisTarihi).ToList();
+        return new SayimOturumuRes
+        {
+            Id = sayim.Id, Durum = sayim.Durum, Ad = sayim.Ad, Aciklama = sayim.Aciklama, BitirenAdi = sayim.BitirenAdi, BitisTarihi = sayim.BitisTarihi,
+            BaslatanAdi = sayim.BaslatanAdi, BaslangicTarihi = sayim.SayimTarihi, KapanisTarihi = sayim.KapanisTarihi,
+            SayilanKalem = kalemler.Count, GirisSayisi = girisler.Count,
+            // Entries without a device count by the person who made them.
+            CihazSayisi = girisler.Select(s => s.CihazId?.ToString() ?? s.Sayan).Distinct().Count(),
+            EksikKalemler = eksikle, Kalemler = kalemler
+        };
     }
 
     // Eksik kalemler: henüz sayılmayanlar listenin üstünde, sonra ada göre sıralanır.

@@ -279,18 +279,16 @@ public class StokAnalizServisi : IStokAnalizServisi
     private async Task<ILookup<Guid, GunlukHareket>> HareketleriOkuAsync(DateTime baslangic, DateTime bitis)
     {
         var hareketler = await _context.StokHareketleri
-            .Include(i => i.SatinAlmaSiparisi)
             .Where(w => !w.RowIsDeleted && w.RowCreatedDate >= baslangic && w.RowCreatedDate < bitis)
-            .Where(w => w.Tip != StokHareketTipi.Transfer
-                || (w.SatinAlmaSiparisi != null && w.SatinAlmaSiparisi.SubeId == _context.AktifSubeId))
+            .Where(w => w.Kaynak != StokHareketKaynak.Transfer)
             .OrderBy(o => o.RowCreatedDate)
             .Select(s => new
             {
                 s.StokKalemId,
                 Gun = s.RowCreatedDate.Date,
-                HareketTipi = s.Tip == StokHareketTipi.Sayim
+                HareketTipi = s.HareketTipi == StokHareketTipi.Sayim
                     ? (s.Miktar < 0 ? StokHareketTipi.Cikis : StokHareketTipi.Sayim)
-                    : s.Tip,
+                    : s.HareketTipi,
                 s.Miktar
             })
             .ToListAsync();

@@ -30,10 +30,10 @@ public class StokPartiYoneticisi
         // üzerine eklenir.
         StokParti? parti = await Partiler(kalem.Id)
             .FirstOrDefaultAsync(w => w.PartiNo == no
-                && w.Konum == StokKonumu.Arac)
+                && w.Konum == StokKonumu.Depo)
             ?? _context.StokPartileri.Local.FirstOrDefault(w =>
                 w.StokKalemId == kalem.Id && w.PartiNo == no
-                && w.Konum == StokKonumu.Arac);
+                && w.Konum == StokKonumu.Depo);
 
         if (parti == null)
         {

@@ -101,6 +101,22 @@ public partial class VeriYedekServisi : IVeriYedekServisi
         return await YukleAsync(veriler, katalog, req.MevcutlariKaldir, iptal);
     }
 
+    private async Task<MellanexResultDto<YedekGeriYuklemeRes>> YukleAsync(Dictionary<string, JsonElement> veriler, Dictionary<string, YedekTablosu> katalog, bool mevcutlariKaldir, CancellationToken iptal)
+    {
+        // Referenced tables are loaded first, all in one transaction.
+        await using var islem = await context.Database.BeginTransactionAsync(iptal);
+        var yukleyici = new YedekYukleyici(await BaglamAsync(islem));
+        var sonuc = new YedekGeriYuklemeRes();
+        foreach (var tablo in YedekSiralayici.Sirala(veriler.Keys.Select(k => katalog[k]).ToList()))
+        {
+            if (mevcutlariKaldir)
+                await yukleyici.KaldirAsync(tablo, iptal);
+            sonuc.Tablolar.Add(await yukleyici.TabloyuYukleAsync(tablo, veriler[tablo.Tablo], iptal));
+        }
+        await islem.CommitAsync(iptal);
+        return new MellanexResultDto<YedekGeriYuklemeRes> { Result = sonuc };
+    }
+
     private static MellanexResultDto<YedekGeriYuklemeRes> GeriYuklemeHatasi(string mesaj)
         => new MellanexResultDto<YedekGeriYuklemeRes>().Set(HttpStatusCode.BadRequest, mesaj);
 
