@@ -43,5 +43,10 @@ public enum KampanyaKosulTipi
     /// <summary>
     /// Kupon kodu.
     /// </summary>
-    KuponKodu = 8
+    KuponKodu = 8,
+
+    /// <summary>
+    /// Gün sonu açık kalem kurtarma; QR menüde gösterilmez.
+    /// </summary>
+    GunSonuAcikKalemKurtarma = 9
 }

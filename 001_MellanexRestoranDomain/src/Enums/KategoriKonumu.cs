@@ -18,5 +18,10 @@ public enum KategoriKonumu
     /// <summary>
     /// Sağdaki dikey şerit.
     /// </summary>
-    Sag = 3
+    Sag = 3,
+
+    /// <summary>
+    /// Alt şerit.
+    /// </summary>
+    Alt = 4
 }

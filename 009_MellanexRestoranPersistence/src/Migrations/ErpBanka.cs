@@ -17,8 +17,8 @@ namespace Mellanex.Restoran.Persistence.Migrations
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
         {
-            // Id has no database default, so every insert must supply the Guid. SubeKodu is
-            // required and capped at 3 characters, and BakiyeBorc at numeric(14,2) holds up to 12
+            // Id has no database default, so every insert must supply the Guid. DovizKodu is
+            // required and capped at 3 characters, and AcilisBakiyesi at numeric(14,2) holds up to 12
             // integer digits, e.g. 999999999999.99.
             migrationBuilder.CreateTable(
                 name: "Bankalar",
@@ -28,13 +28,13 @@ namespace Mellanex.Restoran.Persistence.Migrations
                     Id = table.Column<Guid>(type: "uuid", nullable: false),
                     SubeId = table.Column<Guid>(type: "uuid", nullable: false),
                     Ad = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: false),
-                    BankaKodu = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: true),
-                    SwiftKodu = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: true),
-                    DovizCinsi = table.Column<string>(type: "character varying(40)", maxLength: 40, nullable: true),
-                    IbanNo = table.Column<string>(type: "character varying(34)", maxLength: 34, nullable: true),
-                    SubeKodu = table.Column<string>(type: "character varying(3)", maxLength: 3, nullable: false),
-                    BakiyeBorc = table.Column<decimal>(type: "numeric(14,2)", precision: 14, scale: 2, nullable: false),
-                    Not = table.Column<string>(type: "character varying(500)", maxLength: 500, nullable: true),
+                    BankaAdi = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: true),
+                    Sube = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: true),
+                    HesapNo = table.Column<string>(type: "character varying(40)", maxLength: 40, nullable: true),
+                    Iban = table.Column<string>(type: "character varying(34)", maxLength: 34, nullable: true),
+                    DovizKodu = table.Column<string>(type: "character varying(3)", maxLength: 3, nullable: false),
+                    AcilisBakiyesi = table.Column<decimal>(type: "numeric(14,2)", precision: 14, scale: 2, nullable: false),
+                    Aciklama = table.Column<string>(type: "character varying(500)", maxLength: 500, nullable: true),
                     RowCreatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
                     RowUpdatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
                     RowIsDeleted = table.Column<bool>(type: "boolean", nullable: false),

@@ -53,19 +53,19 @@ namespace Mellanex.Restoran.Persistence.Migrations
                     Id = table.Column<Guid>(type: "uuid", nullable: false),
                     SubeId = table.Column<Guid>(type: "uuid", nullable: false),
                     Saglayici = table.Column<string>(type: "character varying(40)", unicode: false, maxLength: 40, nullable: false),
-                    EndpointUrl = table.Column<string>(type: "character varying(512)", maxLength: 512, nullable: true),
-                    KullaniciAdi = table.Column<string>(type: "character varying(64)", maxLength: 64, nullable: true),
-                    Sifre = table.Column<string>(type: "character varying(512)", maxLength: 512, nullable: true),
-                    EntegratorKodu = table.Column<string>(type: "character varying(64)", maxLength: 64, nullable: true),
-                    TestModuMu = table.Column<bool>(type: "boolean", nullable: false),
-                    GonderenVknTckn = table.Column<string>(type: "character varying(11)", maxLength: 11, nullable: true),
-                    GonderenUnvan = table.Column<string>(type: "character varying(200)", maxLength: 200, nullable: true),
-                    GonderenGbEtiketi = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: true),
-                    EFaturaAktifMi = table.Column<bool>(type: "boolean", nullable: false),
-                    EArsivAktifMi = table.Column<bool>(type: "boolean", nullable: false),
-                    OtomatikGonder = table.Column<bool>(type: "boolean", nullable: false),
-                    RowCreatedDateTime = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
-                    RowUpdatedDateTime = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
+                    ApiAnahtari = table.Column<string>(type: "character varying(512)", maxLength: 512, nullable: true),
+                    ApiAnahtariMaskeli = table.Column<string>(type: "character varying(64)", maxLength: 64, nullable: true),
+                    ApiSifresi = table.Column<string>(type: "character varying(512)", maxLength: 512, nullable: true),
+                    ApiSifresiMaskeli = table.Column<string>(type: "character varying(64)", maxLength: 64, nullable: true),
+                    GondericiVkn = table.Column<string>(type: "character varying(11)", maxLength: 11, nullable: true),
+                    GondericiUnvan = table.Column<string>(type: "character varying(200)", maxLength: 200, nullable: true),
+                    GondericiEtiket = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: true),
+                    EFaturaAktif = table.Column<bool>(type: "boolean", nullable: false),
+                    EArsivAktif = table.Column<bool>(type: "boolean", nullable: false),
+                    EIrsaliyeAktif = table.Column<bool>(type: "boolean", nullable: false),
+                    SandboxMi = table.Column<bool>(type: "boolean", nullable: false),
+                    RowCreatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
+                    RowUpdatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
                     RowIsActive = table.Column<bool>(type: "boolean", nullable: false),
                     RowIsDeleted = table.Column<bool>(type: "boolean", nullable: false)
                 },
@@ -75,8 +75,7 @@ namespace Mellanex.Restoran.Persistence.Migrations
                     table.PrimaryKey("PK_EBelgeAyarlari", x => x.Id);
                 });
 
-            // SubeId and CariId have no foreign key constraint. Only TicariBelgeId is enforced,
-            // below.
+            // SubeId has no foreign key constraint. Only TicariBelgeId is enforced, below.
             migrationBuilder.CreateTable(
                 name: "EBelgeler",
                 schema: "restoran",
@@ -85,22 +84,22 @@ namespace Mellanex.Restoran.Persistence.Migrations
                     Id = table.Column<Guid>(type: "uuid", nullable: false),
                     SubeId = table.Column<Guid>(type: "uuid", nullable: false),
                     TicariBelgeId = table.Column<Guid>(type: "uuid", nullable: false),
-                    CariId = table.Column<Guid>(type: "uuid", nullable: false),
-                    BelgeTipi = table.Column<string>(type: "character varying(40)", unicode: false, maxLength: 40, nullable: false),
-                    Profile = table.Column<string>(type: "character varying(40)", unicode: false, maxLength: 40, nullable: false),
+                    Ettn = table.Column<Guid>(type: "uuid", nullable: false),
+                    Tip = table.Column<string>(type: "character varying(40)", unicode: false, maxLength: 40, nullable: false),
+                    Senaryo = table.Column<string>(type: "character varying(40)", unicode: false, maxLength: 40, nullable: false),
                     Durum = table.Column<string>(type: "character varying(40)", unicode: false, maxLength: 40, nullable: false),
                     BelgeNo = table.Column<string>(type: "character varying(32)", maxLength: 32, nullable: true),
-                    AlanUnvan = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: true),
-                    AlanAliasPostaKutusu = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: true),
-                    Ettn = table.Column<string>(type: "character varying(64)", maxLength: 64, nullable: true),
-                    GibDurumAciklamasi = table.Column<string>(type: "character varying(500)", maxLength: 500, nullable: true),
-                    SonHataMesaji = table.Column<string>(type: "character varying(1000)", maxLength: 1000, nullable: true),
-                    GonderilenXml = table.Column<string>(type: "text", nullable: true),
+                    GondericiEtiket = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: true),
+                    AliciEtiket = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: true),
+                    ZarfId = table.Column<string>(type: "character varying(64)", maxLength: 64, nullable: true),
+                    GibYaniti = table.Column<string>(type: "character varying(500)", maxLength: 500, nullable: true),
+                    HataMesaji = table.Column<string>(type: "character varying(1000)", maxLength: 1000, nullable: true),
+                    ImzaliXml = table.Column<string>(type: "text", nullable: true),
                     GonderimTarihi = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
-                    OnayTarihi = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
-                    IptalAciklamasi = table.Column<string>(type: "character varying(500)", maxLength: 500, nullable: true),
-                    RowCreatedDateTime = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
-                    RowUpdatedDateTime = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
+                    YanitTarihi = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
+                    IptalNedeni = table.Column<string>(type: "character varying(500)", maxLength: 500, nullable: true),
+                    RowCreatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
+                    RowUpdatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
                     RowIsActive = table.Column<bool>(type: "boolean", nullable: false),
                     RowIsDeleted = table.Column<bool>(type: "boolean", nullable: false)
                 },
@@ -140,8 +139,7 @@ namespace Mellanex.Restoran.Persistence.Migrations
                 filter: "\"RowIsDeleted\" = false");
 
             // Unique only among rows not soft-deleted, so a soft-deleted document keeps its Ettn
-            // while a live row may reuse it. PostgreSQL treats NULLs as distinct in a unique
-            // index, so any number of rows may have no Ettn yet.
+            // while a live row may reuse it.
             migrationBuilder.CreateIndex(
                 name: "IX_EBelgeler_Ettn",
                 schema: "restoran",

@@ -17,8 +17,7 @@ namespace Mellanex.Restoran.Persistence.Migrations
         protected override void Up(MigrationBuilder migrationBuilder)
         {
             // Every string column is capped by character varying(n); a longer value makes the
-            // insert or update fail rather than being cut short. Adres is unbounded text, while
-            // WebSitesi holds at most 20 characters.
+            // insert or update fail rather than being cut short. SubelerJson is unbounded text.
             migrationBuilder.CreateTable(
                 name: "IsletmeProfilleri",
                 schema: "restoran",
@@ -26,20 +25,20 @@ namespace Mellanex.Restoran.Persistence.Migrations
                 {
                     Id = table.Column<Guid>(type: "uuid", nullable: false),
                     IsletmeNo = table.Column<string>(type: "character varying(16)", maxLength: 16, nullable: false),
-                    Telefon = table.Column<string>(type: "character varying(24)", maxLength: 24, nullable: false),
-                    Eposta = table.Column<string>(type: "character varying(200)", maxLength: 200, nullable: false),
-                    WebSitesi = table.Column<string>(type: "character varying(20)", maxLength: 20, nullable: true),
-                    Il = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: true),
-                    Ilce = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: true),
-                    Semt = table.Column<string>(type: "character varying(30)", maxLength: 30, nullable: true),
-                    Mahalle = table.Column<string>(type: "character varying(120)", maxLength: 120, nullable: true),
-                    Sokak = table.Column<string>(type: "character varying(400)", maxLength: 400, nullable: true),
-                    Adres = table.Column<string>(type: "text", nullable: true),
-                    RowInsertDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
-                    RowModDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
-                    RowNote = table.Column<string>(type: "character varying(400)", maxLength: 400, nullable: true),
-                    RowDocDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
-                    RowDeleteDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
+                    IsletmeSlug = table.Column<string>(type: "character varying(24)", maxLength: 24, nullable: false),
+                    Unvan = table.Column<string>(type: "character varying(200)", maxLength: 200, nullable: false),
+                    VergiNo = table.Column<string>(type: "character varying(20)", maxLength: 20, nullable: true),
+                    VergiDairesi = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: true),
+                    Yetkili = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: true),
+                    Telefon = table.Column<string>(type: "character varying(30)", maxLength: 30, nullable: true),
+                    Eposta = table.Column<string>(type: "character varying(120)", maxLength: 120, nullable: true),
+                    Adres = table.Column<string>(type: "character varying(400)", maxLength: 400, nullable: true),
+                    SubelerJson = table.Column<string>(type: "text", nullable: true),
+                    LisansBitisTarihi = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
+                    SonSenkronTarihi = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
+                    SonSenkronHatasi = table.Column<string>(type: "character varying(400)", maxLength: 400, nullable: true),
+                    RowCreatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
+                    RowUpdatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
                     RowIsActive = table.Column<bool>(type: "boolean", nullable: false),
                     RowIsDeleted = table.Column<bool>(type: "boolean", nullable: false)
                 },

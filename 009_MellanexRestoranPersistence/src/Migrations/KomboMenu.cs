@@ -44,7 +44,7 @@ public partial class KomboMenu : Migration
                 BilesenUrunId = table.Column<Guid>(type: "uuid", nullable: false),
                 Adet = table.Column<decimal>(type: "numeric(12,3)", precision: 12, scale: 3, nullable: false),
                 RowCreatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
-                RowModifiedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
+                RowUpdatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
                 RowIsDeleted = table.Column<bool>(type: "boolean", nullable: false),
                 RowIsActive = table.Column<bool>(type: "boolean", nullable: false),
             },

@@ -23,9 +23,9 @@ namespace Mellanex.Restoran.Persistence.Migrations
                     Id = table.Column<Guid>(type: "uuid", nullable: false),
                     PersonelId = table.Column<Guid>(type: "uuid", nullable: false),
                     Jeton = table.Column<string>(type: "character varying(512)", maxLength: 512, nullable: false),
-                    RowCreatedAt = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
-                    RowUpdatedAt = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
-                    RowDeletedAt = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
+                    SonKayitTarihi = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
+                    RowCreatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
+                    RowUpdatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
                     RowIsActive = table.Column<bool>(type: "boolean", nullable: false),
                     RowIsDeleted = table.Column<bool>(type: "boolean", nullable: false)
                 },

@@ -46,6 +46,8 @@ public class KokpitRaporServisi(RestoranDbContext context)
                 var masa = d.Where(f => f.SatisTipi == SatisTipi.Masa).ToList();
                 var ciro = d.Sum(f => f.GenelToplam);
                 var misafir = d.Sum(f => f.MisafirSayisi);
+                var onceki = Aralikta(a.OncekiBaslangic, a.OncekiBitis);
+                var oncekiCiro = onceki.Sum(f => f.GenelToplam);
                 return new DonemOzetRes
                 {
                     Donem = a.Donem, BaslangicTarihi = a.Baslangic, BitisTarihi = a.Bitis, NetCiro = ciro, KdvHaricCiro = ciro - d.Sum(f => f.KdvTutari),
@@ -53,7 +55,8 @@ public class KokpitRaporServisi(RestoranDbContext context)
                     OrtalamaAdisyonTutari = d.Count > 0 ? Math.Round(ciro / d.Count, 2) : 0, KisiBasiOrtalama = misafir > 0 ? Math.Round(ciro / misafir, 2) : 0,
                     OrtalamaMasaSuresiDk = masa.Count > 0 ? (int)masa.Average(f => (f.Kapanis - f.Acilis).TotalMinutes) : null,
                     IptalAdisyonSayisi = iptal.Count, IptalTutari = iptal.Sum(f => f.GenelToplam),
-                    OncekiBaslangicTarihi = a.OncekiBaslangic, OncekiBitisTarihi = a.OncekiBitis, OncekiNetCiro = Aralikta(a.OncekiBaslangic, a.OncekiBitis).Sum(f => f.GenelToplam)
+                    OncekiBaslangicTarihi = a.OncekiBaslangic, OncekiBitisTarihi = a.OncekiBitis, OncekiNetCiro = oncekiCiro,
+                    OncekiAdisyonSayisi = onceki.Count, DegisimTutari = ciro - oncekiCiro, DegisimYuzdesi = KokpitDonemHesaplayici.DegisimYuzdesi(ciro, oncekiCiro)
                 };
             }).ToList(),
             GunlukTrend = Enumerable.Range(0, 30).Select(i => simdi.Date.AddDays(i - 29)).Select(g =>
