@@ -1,5 +1,5 @@
 using Microsoft.EntityFrameworkCore;
-using Microsoft.EntityFrameworkCore.Diagnostics;
+using Microsoft.EntityFrameworkCore.Migrations;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Mellanex.Library.EFCore;
@@ -15,7 +15,7 @@ public static class ServiceRegistration
     {
         string? baglanti = configuration.GetConnectionString("PostgreSQL");
         services.AddBelsatecDbContext<RestoranDbContext>(o => o.UseNpgsql(baglanti)
-            .ConfigureWarnings(w => w.Ignore(RelationalEventId.PendingModelChangesWarning)));
+            .ReplaceService<IMigrationsSqlGenerator, Migrations.Guvenli.GuvenliMigrationSqlUretici>());
         services.AddCekirdekModulu().AddSatisModulu().AddTanimlarModulu().AddCariModulu().AddKampanyaModulu()
             .AddPazarYeriModulu().AddQrMenuModulu().AddMutfakModulu().AddStokModulu().AddOtelModulu().AddKopruModulu()
             .AddRaporModulu().AddTicariModulu().AddKuryeModulu().AddYetkiModulu();

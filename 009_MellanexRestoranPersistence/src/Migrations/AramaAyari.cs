@@ -15,20 +15,20 @@ namespace Mellanex.Restoran.Persistence.Migrations
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
         {
-            // Id has no database default, so every insert must supply its own uuid. AiSaglayici is
-            // capped at 64 characters and AiAnahtar is the only nullable column.
+            // Id has no database default, so every insert must supply its own uuid. GizliAnahtar is
+            // capped at 64 characters and RowUpdatedDate is the only nullable column.
             migrationBuilder.CreateTable(
                 name: "AramaAyar",
                 schema: "restoran",
                 columns: table => new
                 {
                     Id = table.Column<Guid>(type: "uuid", nullable: false),
-                    UygulamaAc = table.Column<bool>(type: "boolean", nullable: false),
-                    AiSaglayici = table.Column<string>(type: "character varying(64)", maxLength: 64, nullable: false),
-                    AiModel = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
-                    AiAnahtar = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
-                    AiAktif = table.Column<bool>(type: "boolean", nullable: false),
-                    AygoAc = table.Column<bool>(type: "boolean", nullable: false)
+                    Etkin = table.Column<bool>(type: "boolean", nullable: false),
+                    GizliAnahtar = table.Column<string>(type: "character varying(64)", maxLength: 64, nullable: false),
+                    RowCreatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
+                    RowUpdatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
+                    RowIsActive = table.Column<bool>(type: "boolean", nullable: false),
+                    RowIsDeleted = table.Column<bool>(type: "boolean", nullable: false)
                 },
                 constraints: table =>
                 {

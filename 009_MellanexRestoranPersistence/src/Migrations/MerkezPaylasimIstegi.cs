@@ -26,15 +26,15 @@ public class MerkezPaylasimIstegi : Migration
                 SubeKimligi = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: true),
                 SubeAdi = table.Column<string>(type: "character varying(160)", maxLength: 160, nullable: false),
                 Durum = table.Column<string>(type: "character varying(40)", unicode: false, maxLength: 40, nullable: false),
+                Token = table.Column<string>(type: "character varying(64)", maxLength: 64, nullable: false),
                 IstekTarihi = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
                 YanitTarihi = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
-                SablonId = table.Column<Guid>(type: "uuid", nullable: true),
-                RedNedeni = table.Column<string>(type: "character varying(300)", maxLength: 300, nullable: true),
-                Token = table.Column<string>(type: "character varying(64)", maxLength: 64, nullable: false),
                 RowCreatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
                 RowUpdatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
                 RowIsActive = table.Column<bool>(type: "boolean", nullable: false),
-                RowIsDeleted = table.Column<bool>(type: "boolean", nullable: false)
+                RowIsDeleted = table.Column<bool>(type: "boolean", nullable: false),
+                SablonId = table.Column<Guid>(type: "uuid", nullable: true),
+                RedNedeni = table.Column<string>(type: "character varying(300)", maxLength: 300, nullable: true)
             },
             constraints: table =>
             {

@@ -53,10 +53,10 @@ namespace Mellanex.Restoran.Persistence.Migrations
                     StokSayimiId = table.Column<Guid>(type: "uuid", nullable: false),
                     StokKalemId = table.Column<Guid>(type: "uuid", nullable: false),
                     PersonelId = table.Column<Guid>(type: "uuid", nullable: false),
-                    RowCreUserId = table.Column<Guid>(type: "uuid", nullable: true),
+                    CihazId = table.Column<Guid>(type: "uuid", nullable: true),
                     Miktar = table.Column<decimal>(type: "numeric(12,3)", precision: 12, scale: 3, nullable: false),
-                    RowCreDateTime = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
-                    RowUpdDateTime = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
+                    RowCreatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
+                    RowUpdatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
                     RowIsActive = table.Column<bool>(type: "boolean", nullable: false),
                     RowIsDeleted = table.Column<bool>(type: "boolean", nullable: false)
                 },

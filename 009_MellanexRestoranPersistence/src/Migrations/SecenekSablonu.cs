@@ -22,9 +22,9 @@ namespace Mellanex.Restoran.Persistence.Migrations
                 {
                     Id = table.Column<Guid>(type: "uuid", nullable: false),
                     Ad = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: false),
-                    Aciklama = table.Column<string>(type: "text", nullable: false),
-                    RowCreatedAt = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
-                    RowModifiedAt = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
+                    Icerik = table.Column<string>(type: "text", nullable: false),
+                    RowCreatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
+                    RowUpdatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
                     RowIsDeleted = table.Column<bool>(type: "boolean", nullable: false),
                     RowIsActive = table.Column<bool>(type: "boolean", nullable: false)
                 },

@@ -48,9 +48,9 @@ namespace Mellanex.Restoran.Persistence.Migrations
                     Tablo = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: false),
                     KayitId = table.Column<Guid>(type: "uuid", nullable: false),
                     SubeId = table.Column<Guid>(type: "uuid", nullable: false),
-                    IslemTarihi = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
-                    KayitTarihi = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
-                    MerkezeIslenmeTarihi = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
+                    UygulananDegisim = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
+                    RowCreatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
+                    RowUpdatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
                     RowIsActive = table.Column<bool>(type: "boolean", nullable: false),
                     RowIsDeleted = table.Column<bool>(type: "boolean", nullable: false)
                 },
@@ -95,8 +95,7 @@ namespace Mellanex.Restoran.Persistence.Migrations
         /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)
         {
-            // Dropping the log table discards every pending change record, including ones with no
-            // MerkezeIslenmeTarihi yet.
+            // Dropping the log table discards every pending change record.
             migrationBuilder.DropTable(
                 name: "SenkronKayitlari",
                 schema: "restoran");

@@ -93,7 +93,7 @@ namespace Mellanex.Restoran.Persistence.Migrations
                     Aciklama = table.Column<string>(type: "character varying(1000)", maxLength: 1000, nullable: true),
                     OdemeTarihi = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
                     RowCreatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
-                    RowLastModifiedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
+                    RowUpdatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
                     RowIsActive = table.Column<bool>(type: "boolean", nullable: false),
                     RowIsDeleted = table.Column<bool>(type: "boolean", nullable: false)
                 },

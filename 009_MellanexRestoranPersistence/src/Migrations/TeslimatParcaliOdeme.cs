@@ -26,9 +26,9 @@ namespace Mellanex.Restoran.Persistence.Migrations
                     TeslimatId = table.Column<Guid>(type: "uuid", nullable: false),
                     OdemeTipiId = table.Column<Guid>(type: "uuid", nullable: false),
                     Tutar = table.Column<decimal>(type: "numeric(12,2)", precision: 12, scale: 2, nullable: false),
-                    RowCreatedBy = table.Column<Guid>(type: "uuid", nullable: true),
-                    RowCreatedAt = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
-                    RowUpdatedAt = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
+                    AdisyonOdemeId = table.Column<Guid>(type: "uuid", nullable: true),
+                    RowCreatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: false),
+                    RowUpdatedDate = table.Column<DateTime>(type: "timestamp without time zone", nullable: true),
                     RowIsActive = table.Column<bool>(type: "boolean", nullable: false),
                     RowIsDeleted = table.Column<bool>(type: "boolean", nullable: false)
                 },

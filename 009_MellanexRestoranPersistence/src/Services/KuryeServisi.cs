@@ -346,12 +346,11 @@ public class KuryeServisi(RestoranDbContext context, IAktifSubeSaglayici aktifSu
     {
         if (teslimat.AdisyonId is not { } adisyonId || odemeler.Count == 0
             || !await context.Adisyonlar.AnyAsync(w => w.Id == adisyonId && w.Durum == AdisyonDurum.Acik)) return;
-        var adisyonServisi = saglayici.GetRequiredService<IAdisyonServisi>();
         for (var i = 0; i < odemeler.Count; i++)
         {
             try
             {
-                var sonuc = await adisyonServisi.OdemeAlAsync(adisyonId, new OdemeAlReq
+                var sonuc = await saglayici.GetRequiredService<IAdisyonServisi>().OdemeAlAsync(adisyonId, new OdemeAlReq
                 {
                     OdemeTipiId = satirlar[i].OdemeTipiId, Tutar = satirlar[i].Tutar, OdenenTutar = satirlar[i].OdenenTutar ?? satirlar[i].Tutar,
                     Aciklama = $"Teslimat {teslimat.TeslimatNo}"

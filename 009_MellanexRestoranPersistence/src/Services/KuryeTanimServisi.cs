@@ -31,7 +31,7 @@ public class KuryeTanimServisi(
     [
         TeslimatDurumu.Bekliyor,
         TeslimatDurumu.Bekliyor,
-        TeslimatDurumu.YolaCikti,
+        TeslimatDurumu.Atandi,
         TeslimatDurumu.YolaCikti,
     ];
 

@@ -23,7 +23,8 @@ public class CurrentUserService : ICurrentUserService
     }
 
     public Guid? GetUserId() => Guid.TryParse(UserData()?.UserId, out Guid id) ? id : null;
-    public string? GetUsername() => _httpContextAccessor.HttpContext?.User?.Identity?.Name;
+    // Work with no signed-in user (start-up moves, background jobs) is audited under an empty name: the column is required.
+    public string? GetUsername() => _httpContextAccessor.HttpContext?.User?.Identity?.Name ?? string.Empty;
     public string? GetCustomerId() => UserData()?.CustomerId;
     public string? GetIpAddress() => _httpContextAccessor.HttpContext?.Connection?.RemoteIpAddress?.ToString();
 }
