@@ -44,7 +44,7 @@ public class AramaController : ControllerBase
     }
     // In local mode only loopback callers pass and no key is checked; in any other mode the shared
     // key is required.
-    if(ayar.BaglantiTipi == AramaBaglantiTipi.Yerel)
+    if(ayar.BaglantiTipi == AramaBaglantiTipi.UsbModem)
     {
       if(!YerelIstekMi())
       {

@@ -44,7 +44,7 @@ public class KasaOturumlariController : MellanexController
     [AuthorizeDefinition(ActionType = ActionType.Reading, Definition = "Aktif kasa oturumunu getir", Menu = "KasaOturumlari")]
     public async Task<ActionResult> AktifOturum([FromQuery] RaporModulu? modul)
     {
-        var sonuc = await _kasaOturumServisi.AktifOturumGetirAsync(modul ?? RaporModulu.Pos);
+        var sonuc = await _kasaOturumServisi.AktifOturumGetirAsync(modul ?? RaporModulu.Restoran);
         return MellanexResult(sonuc);
     }
 

@@ -116,8 +116,8 @@ public class LisansController : MellanexController
         // 503, because a first activation cannot finish offline.
         return sonuc switch
         {
-            EtkinlestirmeSonucu.Tamam => null,
-            EtkinlestirmeSonucu.KurulumUyusmuyor => EtkinlestirmeYaniti(HttpStatusCode.Conflict, "Bu lisans anahtarı başka bir kurulumda kullanılıyor."),
+            EtkinlestirmeSonucu.Etkin => null,
+            EtkinlestirmeSonucu.BaskaKurulumda => EtkinlestirmeYaniti(HttpStatusCode.Conflict, "Bu lisans anahtarı başka bir kurulumda kullanılıyor."),
             EtkinlestirmeSonucu.Gecersiz => EtkinlestirmeYaniti(HttpStatusCode.BadRequest, "Lisans anahtarı geçersiz."),
             _ => EtkinlestirmeYaniti(HttpStatusCode.ServiceUnavailable, "Lisans sunucusuna ulaşılamadı; ilk etkinleştirme için internet gerekir.")
         };
@@ -253,7 +253,7 @@ public class LisansController : MellanexController
         var sonuc = await this.lisansEtkinlestirici.EtkinlestirAsync(anahtar, this.HttpContext.RequestAborted);
         // An unreachable server is not recorded. The stored activation state is kept and only a
         // warning is returned, so refreshing offline does not invalidate a working license.
-        if (sonuc == EtkinlestirmeSonucu.SunucuErisilemedi)
+        if (sonuc == EtkinlestirmeSonucu.Ulasilamadi)
             return "Lisans sunucusuna ulaşılamadı; etkinleştirme denetlenemedi.";
         this.lisansDurumServisi.EtkinlestirmeSonucunuIsle(anahtar, sonuc);
         return null;

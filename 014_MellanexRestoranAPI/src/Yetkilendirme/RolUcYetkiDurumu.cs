@@ -30,7 +30,7 @@ public sealed class RolUcYetkiDurumu
         // Duplicates are dropped so the two distinct counts can be compared directly.
         var dizi = kodlar.Distinct().ToArray();
         var eklenecek = await _baglam.Database
-            .SqlQueryRaw<int>("select count(distinct \"Code\")::int as \"Value\" from auth.\"Endpoints\" where \"Code\" = any({0})", dizi)
+            .SqlQueryRaw<int>("select count(distinct \"Code\")::int as \"Value\" from auth.\"Endpoints\" where \"Code\" = any({0})", (object)dizi)
             .FirstAsync();
         var mevcutlu = await _baglam.Database
             .SqlQueryRaw<int>("select count(distinct e.\"Code\")::int as \"Value\" from auth.\"AppRoleEndpoint\" x join auth.\"AspNetRoles\" r on r.\"Id\" = x.\"RolesId\" join auth.\"Endpoints\" e on e.\"Id\" = x.\"EndpointsId\" where r.\"NormalizedName\" = {0} and e.\"Code\" = any({1})", rolAdi.ToUpperInvariant(), dizi)
