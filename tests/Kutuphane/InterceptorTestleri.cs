@@ -19,7 +19,7 @@ internal sealed class SabitKullanici : ICurrentUserService
     public Guid? GetUserId() => null;
     public string? GetUsername() => "kasiyer";
     public string? GetCustomerId() => "musteri-1";
-    public string? GetIpAddress() => "10.0.0.5";
+    public string? GetIpAddress() => "127.0.0.5";
 }
 
 /// <summary>The 012 interceptors registered as the program does (AddZemellanexsoftEFCore + AddBelsatecDbContext), on PostgreSQL.</summary>
@@ -67,7 +67,7 @@ public sealed class InterceptorTestleri : IAsyncLifetime
         Assert.NotNull(satir.RowUpdatedDate);
         var denetim = await okuma.Audits.OrderBy(a => a.RowCreatedDate).ToListAsync();
         Assert.Equal(["Insert", "Update"], denetim.Select(a => a.Action));
-        Assert.All(denetim, a => Assert.Equal((kayit.Id, "DenemeKaydi", "kasiyer", "musteri-1", "10.0.0.5"),
+        Assert.All(denetim, a => Assert.Equal((kayit.Id, "DenemeKaydi", "kasiyer", "musteri-1", "127.0.0.5"),
             (a.RecordId, a.TableName, a.Username, a.CustomerId, a.IpAddress)));
         Assert.Contains("Çay", denetim[1].OldValues);
         Assert.Contains("Kahve", denetim[1].NewValues);

@@ -68,10 +68,10 @@ public class DogrulayiciTestleri
     [Fact]
     public void Yazici_portu_baglanti_tipine_gore_denetlenir()
     {
-        var ag = new YaziciReq { Ad = "Kasa", Tip = YaziciTip.Tcp, Adres = "192.168.1.50", Port = 9100 };
+        var ag = new YaziciReq { Ad = "Kasa", Tip = YaziciTip.Tcp, Adres = "127.0.0.1", Port = 9100 };
         Assert.True(Gecerli(ag));
         Assert.False(Gecerli(new YaziciReq { Ad = "Kasa", Tip = YaziciTip.Com, Adres = "COM3", Port = 9100 }));
         Assert.True(Gecerli(new YaziciReq { Ad = "Kasa", Tip = YaziciTip.Com, Adres = "COM3", Port = 9600 }));
-        Assert.False(Gecerli(new YaziciReq { Ad = "Kasa", Tip = YaziciTip.Tcp, Adres = "192.168.1.50", Port = 9100, KarakterGenisligi = 40 }));
+        Assert.False(Gecerli(new YaziciReq { Ad = "Kasa", Tip = YaziciTip.Tcp, Adres = "127.0.0.1", Port = 9100, KarakterGenisligi = 40 }));
     }
 }
