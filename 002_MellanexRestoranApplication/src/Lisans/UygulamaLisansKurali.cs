@@ -20,8 +20,8 @@ public static class UygulamaLisansKurali
             return true;
         }
 
-        // Eski anahtarlarda bu uygulamalar modül denetimi olmadan açık kabul edilir.
-        if (anahtarSurumu <= 8
+        // Eski anahtarlarda bu uygulamalar modül denetimi olmadan açık kabul edilir (0: anahtar yok, eski sayılmaz).
+        if (anahtarSurumu is > 0 and <= 8
             && LisansSabitleri.EskiAnahtardaKapisizUygulamalar.Contains(uygulama))
         {
             return true;

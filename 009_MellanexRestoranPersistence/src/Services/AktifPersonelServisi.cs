@@ -42,6 +42,7 @@ public class AktifPersonelServisi : IAktifPersonelServisi
                 SubeId = s.SubeId,
                 AuthUserId = s.AuthUserId,
                 PersonelKodu = s.PersonelKodu,
+                KullaniciAdi = s.KullaniciAdi,
                 Ad = s.Ad,
                 Soyad = s.Soyad,
                 Rol = s.Rol,

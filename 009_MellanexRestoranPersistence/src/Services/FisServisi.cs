@@ -95,8 +95,8 @@ public class FisServisi : IFisServisi
     {
         var status = new MellanexResultDto();
 
-        // OdemeAlindi is not Mutfak, so the day-end report picks from the payment printers.
-        var yazici = await YaziciGetirAsync(yaziciId, FisTipi.Odeme);
+        // GunSonu is not Mutfak, so the day-end report picks from the payment printers.
+        var yazici = await YaziciGetirAsync(yaziciId, FisTipi.GunSonu);
 
         if (yazici is null)
             return status.Set(HttpStatusCode.NotFound,
@@ -650,7 +650,7 @@ public class FisServisi : IFisServisi
         FisTipi.Adisyon => "ADISYON FISI",
         FisTipi.Iade => "IADE FISI",
         FisTipi.Mutfak => "MUTFAK FISI",
-        FisTipi.Odeme => "GUN SONU RAPORU",
+        FisTipi.GunSonu => "GUN SONU RAPORU",
         _ => "SATIS FISI"
     };
 

@@ -129,16 +129,15 @@ public class MuhasebeFisiServisi : MellanexService<RestoranDbContext, MuhasebeFi
             return dto.Set(System.Net.HttpStatusCode.NotFound, "Kayıt bulunamadı.");
 
         // Soft delete marks only the voucher. Its lines keep RowIsDeleted false, but reports that
-        // join on non-deleted vouchers exclude them. MizanAsync reads lines without that join.
+        // check the voucher exclude them.
         entity.RowIsDeleted = true;
         await _context.SaveChangesAsync();
         return dto;
     }
     public async Task<MellanexResultDto<IEnumerable<MizanSatiriRes>>> MizanAsync()
     {
-        // The trial balance covers all dates and filters only on deleted lines. It does not check
-        // the parent voucher, so lines of soft-deleted vouchers are still counted here.
-        var ozet = await _context.MuhasebeFisSatirlari.AsNoTracking().Where(s => !s.RowIsDeleted)
+        // The trial balance covers all dates; lines of soft-deleted vouchers are left out.
+        var ozet = await _context.MuhasebeFisSatirlari.AsNoTracking().Where(s => !s.RowIsDeleted && !s.Fis!.RowIsDeleted)
             .GroupBy(s => s.HesapKodu)
             .Select(g => new MizanSatiriRes
             {
@@ -398,7 +397,7 @@ public class MuhasebeFisiServisi : MellanexService<RestoranDbContext, MuhasebeFi
     {
         var fis = new MuhasebeFisi
         {
-            FisTuru = Domain.Enums.FisTuru.Mahsup,
+            FisTuru = Domain.Enums.FisTuru.Kapanis,
             Tarih = tarih,
             Aciklama = aciklama,
             BorcToplam = Yuvarla(satirlar.Sum(s => s.Borc)),
@@ -482,10 +481,10 @@ public class MuhasebeFisiServisi : MellanexService<RestoranDbContext, MuhasebeFi
     /// <summary>Seçilen aralıkta silinmemiş bir kapanış fişi var mı?</summary>
     private Task<bool> DonemKapaliMiAsync(DateTime bas, DateTime bit)
     {
-        // A period counts as closed when any non-deleted voucher of type Ziyan has a date in the
+        // A period counts as closed when any non-deleted voucher of type Kapanis has a date in the
         // range. Every voucher written by KapanisFisiYazAsync has that type, so a second closing
         // of the same range is rejected while the first one is still present.
-        return Table.AsNoTracking().AnyAsync(f => !f.RowIsDeleted && f.FisTuru == Domain.Enums.FisTuru.Mahsup && f.Tarih >= bas && f.Tarih < bit);
+        return Table.AsNoTracking().AnyAsync(f => !f.RowIsDeleted && f.FisTuru == Domain.Enums.FisTuru.Kapanis && f.Tarih >= bas && f.Tarih < bit);
     }
 
     /// <summary>Hesap planındaki silinmemiş hesapların kod-ad sözlüğü.</summary>

@@ -63,9 +63,9 @@ public class VeritabaniYedekServisi(IConfiguration yapilandirma) : IVeritabaniYe
                 foreach (var ad in new[] { YedekSabitleri.ArsivVeritabaniAdi, YedekSabitleri.ArsivKimlikVeritabaniAdi })
                     zip.GetEntry(ad)?.ExtractToFile(Path.Combine(klasor, ad));
             }
-            catch (InvalidDataException)
+            catch (Exception hata) when (hata is InvalidDataException or IOException or ArgumentOutOfRangeException)
             {
-                // Zip olmayan dosya: içinde veritabanı dosyası yok sayılır.
+                // Zip olmayan (ya da zip sonu kaydından kısa) dosya: içinde veritabanı dosyası yok sayılır.
             }
             var veritabani = Path.Combine(klasor, YedekSabitleri.ArsivVeritabaniAdi);
             if (!File.Exists(veritabani)) return new(false, YedekSabitleri.ArsivVeritabaniYok);

@@ -107,7 +107,7 @@ namespace Mellanex.Restoran.API.Controllers
         /// </summary>
         private bool ModulKapaliMi(RaporModulu modul, out ActionResult hata)
         {
-            // Only Kuafor maps to the Kuafor licence. Every other RaporModulu value, including
+            // Only HizliSatis maps to the HizliSatis licence. Every other RaporModulu value, including
             // values added later, is checked against Restoran.
             var lisansModulu = modul == RaporModulu.HizliSatis ? LisansModulu.HizliSatis : LisansModulu.Restoran;
             if (_lisansModulDenetleyici.ModulAcikMi(lisansModulu))

@@ -1,0 +1,55 @@
+using Mellanex.Restoran.API.Controllers;
+using Mellanex.Restoran.Application.Dtos.Requests;
+using Mellanex.Restoran.Application.Dtos.Responses;
+using Mellanex.Restoran.Domain.Enums;
+using Mellanex.Tests.Api;
+using Microsoft.AspNetCore.Mvc;
+
+namespace Mellanex.Tests.Isler;
+
+[Collection("Api")]
+public class J21CariTestleri(ApiFabrikasi api)
+{
+    [Fact]
+    public async Task Cari_acilir_tahsilat_alinir_ekstrede_bakiye_duser()
+    {
+        using var k = api.Kapsam();
+        var ek = Guid.NewGuid().ToString("N")[..6];
+        var tur = (MusteriTuruRes)((OkObjectResult)await api.Denetleyici<MusteriTurleriController>(k)
+            .Ekle(new MusteriTuruReq { Ad = "Toptan " + ek, KodOneki = "T" + ek, KodAyraci = "-", KodBasamak = 3 })).Value!;
+        Assert.IsType<OkObjectResult>(await api.Denetleyici<CariGruplariController>(k).Ekle(new CariGrupReq { Ad = "Grup " + ek }));
+
+        // Toplu cari: adsız satır doğrulamada düşer; kodu müşteri türünün şablonundan gelir.
+        var cariler = api.Denetleyici<CarilerController>(k);
+        var toplu = (TopluEklemeSonucRes)((OkObjectResult)await cariler.TopluEkle([
+            new CariReq { Ad = "Cari " + ek, Telefon = "555" + ek, MusteriTuruId = tur.Id, AcilisBakiyesi = 300 },
+            new CariReq { Ad = "", Telefon = "556" + ek }])).Value!;
+        Assert.Equal((1, 1), (toplu.BasariliSayisi, toplu.HataliSayisi));
+        var bulunan = (CariAramaRes)((OkObjectResult)await cariler.Ara(CariTuru.Musteri, ek)).Value!;
+        var cari = Assert.Single(bulunan.Kayitlar);
+        Assert.Equal($"T{ek}-001", cari.Kod);
+
+        var nakit = (OdemeTipiRes)((OkObjectResult)await api.Denetleyici<OdemeTipleriController>(k)
+            .Ekle(new OdemeTipiReq { Ad = "Nakit " + ek, NakitMi = true })).Value!;
+        var kasa = api.Denetleyici<KasaOturumlariController>(k);
+        var oturum = (KasaOturumRes)((OkObjectResult)await kasa.Ac(new KasaOturumAcReq { Ad = "Kasa " + ek })).Value!;
+        try
+        {
+            var hesap = api.Denetleyici<CariHesaplarController>(k);
+            // Bakiyeyi aşan tahsilat reddedilir.
+            Assert.Equal(409, ((ObjectResult)await hesap.Tahsilat(new CariTahsilatReq { CariId = cari.Id, OdemeTipiId = nakit.Id, Tutar = 500 })).StatusCode);
+            var tahsilat = (CariHareketRes)((OkObjectResult)await hesap.Tahsilat(new CariTahsilatReq { CariId = cari.Id, OdemeTipiId = nakit.Id, Tutar = 120 })).Value!;
+            Assert.Equal(180m, tahsilat.YuruyenBakiye);
+
+            var ekstre = (CariEkstreRes)((OkObjectResult)await hesap.Ekstre(cari.Id)).Value!;
+            Assert.Equal((CariHareketTuru.Tahsilat, 120m), (Assert.Single(ekstre.Hareketler).Tur, ekstre.Ozet.TahsilatToplami));
+            Assert.Equal(180m, ekstre.Ozet.Bakiye);
+            var bakiyeler = (IEnumerable<CariBakiyeRes>)((OkObjectResult)await hesap.Bakiyeler(true)).Value!;
+            Assert.Equal(180m, bakiyeler.Single(b => b.CariId == cari.Id).Bakiye);
+        }
+        finally
+        {
+            await kasa.Kapat(oturum.Id, new KasaOturumKapatReq { SayilanKapanisTutari = 120 });
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using Mellanex.Restoran.API.Controllers;
+using Mellanex.Restoran.Application.Dtos.Requests;
+using Mellanex.Restoran.Application.Dtos.Responses;
+using Mellanex.Restoran.Domain.Enums;
+using Mellanex.Tests.Api;
+using Microsoft.AspNetCore.Mvc;
+
+namespace Mellanex.Tests.Isler;
+
+[Collection("Api")]
+public class J30RaporTestleri(ApiFabrikasi api)
+{
+    [Fact]
+    public async Task Gun_sonu_kapanan_kasanin_beklenen_tutarini_ve_farkini_verir_satis_raporlari_lisans_modulu_olmadan_reddedilir()
+    {
+        using var k = api.Kapsam();
+        var kasa = api.Denetleyici<KasaOturumlariController>(k);
+        var oturum = (KasaOturumRes)((OkObjectResult)await kasa.Ac(new KasaOturumAcReq { AcilisTutari = 150 })).Value!;
+        await kasa.Kapat(oturum.Id, new KasaOturumKapatReq { SayilanKapanisTutari = 140 });
+
+        var raporlar = api.Denetleyici<RaporlarController>(k);
+        var gunSonu = (GunSonuRaporRes)((OkObjectResult)await raporlar.GunSonu(oturum.Id)).Value!;
+        Assert.Equal((KasaOturumDurum.Kapali, 0, 0m, 150m, -10m), (gunSonu.Durum, gunSonu.AdisyonSayisi, gunSonu.ToplamCiro, gunSonu.BeklenenKasaTutari, gunSonu.KasaFarki));
+        Assert.Equal(404, ((ObjectResult)await raporlar.GunSonu(Guid.NewGuid())).StatusCode);
+
+        // Satış raporları modülü eylemin içinde sorar; lisans anahtarı olmadığından Restoran kapalıdır.
+        var bugun = DateTime.UtcNow.Date;
+        foreach (var r in new[] { await raporlar.Kokpit(), await raporlar.SatisOzeti(bugun, bugun.AddDays(1)), await raporlar.UrunSatislari(bugun, bugun.AddDays(1)),
+                     await raporlar.GunlukSatislar(bugun), await raporlar.Analiz(new AnalizSorgusuReq { BaslangicTarihi = bugun, BitisTarihi = bugun.AddDays(1), Modul = RaporModulu.HizliSatis }) })
+            Assert.Equal("Bu modul lisansa dahil degil", ((ProblemDetails)((ObjectResult)r).Value!).Title);
+    }
+}

@@ -1,0 +1,40 @@
+using Mellanex.Restoran.API.Controllers;
+using Mellanex.Restoran.Application.Abstractions.Bildirim;
+using Mellanex.Restoran.Application.Abstractions.Services;
+using Mellanex.Restoran.Application.Dtos.Requests;
+using Mellanex.Restoran.Application.Dtos.Responses;
+using Mellanex.Restoran.Persistence.Contexts;
+using Mellanex.Tests.Api;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace Mellanex.Tests.Isler;
+
+[Collection("Api")]
+public class J31BildirimTestleri(ApiFabrikasi api)
+{
+    [Fact]
+    public async Task Jeton_kaydolur_bildirimler_listelenir_biri_okunur()
+    {
+        using var k = api.Kapsam();
+        var ek = Guid.NewGuid().ToString("N")[..8];
+        var c = api.Denetleyici<BildirimlerController>(k);
+        Assert.Equal(400, ((ObjectResult)await c.CihazJetonu(new CihazJetonuReq { Jeton = "  " })).StatusCode);
+        Assert.IsType<OkObjectResult>(await c.CihazJetonu(new CihazJetonuReq { Jeton = " jeton-" + ek + " " }));
+        Assert.True(await k.ServiceProvider.GetRequiredService<RestoranDbContext>().PersonelCihazJetonlari.AnyAsync(j => j.Jeton == "jeton-" + ek));
+
+        var personelId = (await k.ServiceProvider.GetRequiredService<IAktifPersonelServisi>().IdGetirAsync())!.Value;
+        var servis = k.ServiceProvider.GetRequiredService<IPersonelBildirimServisi>();
+        foreach (var baslik in new[] { "A " + ek, "B " + ek })
+            await servis.PersoneliBilgilendirAsync(personelId, baslik, "Govde", null, default);
+
+        var benim = ((List<PersonelBildirimRes>)((OkObjectResult)await c.Listele()).Value!).Where(b => b.Baslik.EndsWith(ek)).ToList();
+        Assert.Equal(2, benim.Count);
+        Assert.IsType<OkObjectResult>(await c.Okundu(new BildirimOkunduReq { Id = benim[0].Id }));
+        var sonra = ((List<PersonelBildirimRes>)((OkObjectResult)await c.Listele()).Value!).Where(b => b.Baslik.EndsWith(ek));
+        Assert.Equal([true, false], sonra.OrderBy(b => b.Id != benim[0].Id).Select(b => b.OkunduMu));
+        // FCM hizmet hesabı yok: gönderim kapalı.
+        Assert.False((bool)((OkObjectResult)c.Durum()).Value!);
+    }
+}
