@@ -73,9 +73,9 @@ namespace Mellanex.Restoran.Persistence.Services
             entity.Adres = dto.Adres.Trim();
             entity.Port = BaglantiDegeri(dto.Tip, dto.Port);
             entity.KarakterGenisligi = dto.KarakterGenisligi;
-            // A character set left as Belirsiz is stored as Cp857, so the entity never keeps the
+            // A character set left undetermined (0) is stored as Pc857, so the entity never keeps the
             // undetermined value.
-            entity.KarakterKumesi = dto.KarakterKumesi == YaziciKarakterKumesi.Pc857
+            entity.KarakterKumesi = dto.KarakterKumesi == 0
                 ? YaziciKarakterKumesi.Pc857
                 : dto.KarakterKumesi;
             // Blank or whitespace-only header text is stored as null rather than as an empty
