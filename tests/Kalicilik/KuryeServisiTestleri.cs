@@ -1,6 +1,7 @@
 using System.Net;
 using Mellanex.Restoran.Application.Abstractions.Services;
 using Mellanex.Restoran.Application.Constants;
+using Mellanex.Restoran.Application.Dtos.Common;
 using Mellanex.Restoran.Application.Dtos.Requests;
 using Mellanex.Restoran.Domain.Entities;
 using Mellanex.Restoran.Domain.Enums;
@@ -14,25 +15,24 @@ public class KuryeServisiTestleri(KalicilikVeritabani vt)
 {
     private sealed record Kurulum(IKuryeServisi Servis, Kurye Kurye, Guid TeslimatId, OdemeTipi Nakit);
 
-    /// <summary>Kurye modülü açık şubede boşta bir kurye ve mutfağa giden 80 TL'lik paket adisyonunun teslimatı.</summary>
+    /// <summary>Kurye modülü açık, pazar yeri paketleri dahil şubede boşta bir kurye ve restoran kuryesiyle gelen 80 TL'lik paketin teslimatı.</summary>
     private async Task<Kurulum> KurAsync(IServiceProvider sp)
     {
         var ctx = sp.GetRequiredService<RestoranDbContext>();
         var servis = sp.GetRequiredService<IKuryeServisi>();
-        await servis.AyarlariKaydetAsync(new KuryeAyarReq { ModulAcikMi = true, OtomatikAtamaAcikMi = false });
-        var (personelId, oturumId) = await KalicilikVeritabani.PersonelVeOturumAsync(ctx, PersonelRol.Kurye);
+        await servis.AyarlariKaydetAsync(new KuryeAyarReq { ModulAcikMi = true, PazarYeriPaketleriDahilMi = true, OtomatikAtamaAcikMi = false });
+        var (personelId, _) = await KalicilikVeritabani.PersonelVeOturumAsync(ctx, PersonelRol.Kurye);
         var kurye = new Kurye { PersonelId = personelId, Durum = KuryeDurumu.Bosta };
-        var adisyon = new Adisyon
-        {
-            KasaOturumId = oturumId, AcanPersonelId = personelId, SatisTipi = SatisTipi.Paket, Durum = AdisyonDurum.Acik, GenelToplam = 80m,
-            MusteriAdi = "Ali", MusteriTelefon = "5550000000", MusteriAdres = "Cadde 1", AcilisTarihi = DateTime.UtcNow
-        };
         var nakit = new OdemeTipi { Ad = $"Kurye nakit {Guid.NewGuid():N}", NakitMi = true };
-        ctx.AddRange(kurye, adisyon, nakit);
+        ctx.AddRange(kurye, nakit);
         await ctx.SaveChangesAsync();
-        var teslimatId = await servis.AdisyondanTeslimatOlusturAsync(adisyon.Id);
+        var paketId = "P" + Guid.NewGuid().ToString("N");
+        await sp.GetRequiredService<IPazarYeriSiparisServisi>().DisPaketIsleAsync(PazarYeriPlatform.Yemeksepeti, new PazarYeriPaket
+        { PaketId = paketId, SiparisNo = paketId, Durum = PazarYeriSiparisDurum.Yeni, TeslimatModeli = PazarYeriTeslimatModeli.RestoranKuryesi,
+          MusteriAdi = "Ali", TeslimatAdresi = "Cadde 1", KalemOzeti = "2x Cay", ToplamTutar = 80m, SiparisTarihi = DateTime.UtcNow });
+        var siparisId = ctx.PazarYeriSiparisleri.Single(w => w.PaketId == paketId).Id;
+        var teslimatId = await servis.PazarYeriSiparisindenTeslimatOlusturAsync(siparisId);
         Assert.NotNull(teslimatId);
-        Assert.Equal(teslimatId, await servis.AdisyondanTeslimatOlusturAsync(adisyon.Id));
         return new Kurulum(servis, kurye, teslimatId.Value, nakit);
     }
 
@@ -47,22 +47,22 @@ public class KuryeServisiTestleri(KalicilikVeritabani vt)
         Assert.Equal((KuryeDurumu.Pakette, 1), await KuryeDurumuAsync(servis, kurye.Id));
 
         Assert.True((await servis.YolaCiktiAsync(teslimatId)).IsSuccess);
-        var teslim = await servis.TeslimEttiAsync(teslimatId, new TeslimatTeslimReq { Odemeler = [new() { OdemeTipiId = nakit.Id, Tutar = 80m }] });
+        var teslim = await servis.TeslimEttiAsync(teslimatId, new TeslimatTeslimReq { Odemeler = [] });
 
-        Assert.Equal((TeslimatDurumu.TeslimEdildi, 80m), (teslim.Result!.Durum, teslim.Result.TahsilEdilenToplam));
+        Assert.Equal(TeslimatDurumu.TeslimEdildi, teslim.Result!.Durum);
         Assert.Equal((KuryeDurumu.Donuyor, 0), await KuryeDurumuAsync(servis, kurye.Id));
     }
 
     [Fact]
-    public async Task Tahsilat_tutarini_tutmayan_odeme_ile_teslim_reddedilir()
+    public async Task On_odemeli_pakette_odeme_ile_teslim_reddedilir()
     {
         using var kapsam = vt.Kapsam();
         var (servis, kurye, teslimatId, nakit) = await KurAsync(kapsam.ServiceProvider);
         await servis.AtaAsync(teslimatId, new TeslimatAtamaReq { KuryeId = kurye.Id });
 
-        var sonuc = await servis.TeslimEttiAsync(teslimatId, new TeslimatTeslimReq { Odemeler = [new() { OdemeTipiId = nakit.Id, Tutar = 50m }] });
+        var sonuc = await servis.TeslimEttiAsync(teslimatId, new TeslimatTeslimReq { Odemeler = [new() { OdemeTipiId = nakit.Id, Tutar = 80m }] });
 
-        Assert.Equal(((int)HttpStatusCode.BadRequest, HataMesajlari.TeslimatOdemeToplamiUyusmuyor), (sonuc.Code, sonuc.Msg));
+        Assert.Equal(((int)HttpStatusCode.BadRequest, HataMesajlari.TeslimatOnOdemeliOdemeAlinmaz), (sonuc.Code, sonuc.Msg));
         Assert.Equal(TeslimatDurumu.Atandi, (await servis.TeslimatlariGetirAsync(null, kurye.Id, null)).Result!.Single().Durum);
     }
 
