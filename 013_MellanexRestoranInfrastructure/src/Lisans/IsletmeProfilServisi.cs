@@ -69,22 +69,11 @@ public class IsletmeProfilServisi(
     {
         try
         {
-            var metin = LisansIptalKaydi.Yollar(KopyaDosyaAdi).Select(LisansAnahtarDosyasi.Oku).FirstOrDefault(m => !string.IsNullOrWhiteSpace(m));
+            var metin = LisansIptalKaydi.Oku(KopyaDosyaAdi);
             return metin is null ? null : JsonSerializer.Deserialize<IsletmeProfilBilgisi>(metin, JsonSecenekleri)! with { CevrimdisiKopyaMi = true };
         }
         catch (JsonException) { return null; }
     }
 
-    private static void KopyaYaz(IsletmeProfilBilgisi bilgi)
-    {
-        foreach (var yol in LisansIptalKaydi.Yollar(KopyaDosyaAdi))
-        {
-            try
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(yol)!);
-                File.WriteAllText(yol, JsonSerializer.Serialize(bilgi, JsonSecenekleri));
-            }
-            catch (Exception ex) when (ex is IOException or UnauthorizedAccessException) { }
-        }
-    }
+    private static void KopyaYaz(IsletmeProfilBilgisi bilgi) => LisansIptalKaydi.Yaz(JsonSerializer.Serialize(bilgi, JsonSecenekleri), KopyaDosyaAdi);
 }

@@ -22,12 +22,11 @@ public class KurulumKimligiKaynagi(IConfiguration yapilandirma, ILogger<KurulumK
             if (kimlik is not null) return kimlik;
             var ayar = yapilandirma[EtkinlestirmeSabitleri.KurulumKimligiAyari];
             if (!string.IsNullOrWhiteSpace(ayar)) return kimlik = ayar.Trim();
-            var yollar = LisansIptalKaydi.Yollar(EtkinlestirmeSabitleri.KurulumKimligiDosyaAdi).ToList();
-            kimlik = yollar.Select(LisansAnahtarDosyasi.Oku).FirstOrDefault(k => !string.IsNullOrWhiteSpace(k));
+            kimlik = LisansIptalKaydi.Oku(EtkinlestirmeSabitleri.KurulumKimligiDosyaAdi);
             if (kimlik is not null) return kimlik;
             var makine = Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(MakineKimligiKaynagi.Oku())));
             kimlik = $"{makine[..EtkinlestirmeSabitleri.MakineParcasiUzunlugu]}-{Guid.NewGuid():N}";
-            foreach (var yol in yollar)
+            foreach (var yol in LisansIptalKaydi.Yollar(EtkinlestirmeSabitleri.KurulumKimligiDosyaAdi))
             {
                 try
                 {

@@ -50,9 +50,9 @@ public static class LisansIptalKaydi
     /// Writes the same digest to every location and overwrites any existing record, so only one
     /// revoked key is held at a time. A failure at one location does not stop the others.
     /// </summary>
-    public static void Yaz(string anahtarOzeti)
+    public static void Yaz(string anahtarOzeti, string dosyaAdi = "lisans-iptal.key")
     {
-        foreach (var yol in Yollar())
+        foreach (var yol in Yollar(dosyaAdi))
         {
             try
             {
@@ -75,9 +75,9 @@ public static class LisansIptalKaydi
     /// Returns the first non-empty record in path order; a file holding only whitespace is skipped
     /// as if absent. Null means no revocation was found anywhere.
     /// </summary>
-    public static string? Oku()
+    public static string? Oku(string dosyaAdi = "lisans-iptal.key")
     {
-        foreach (var yol in Yollar())
+        foreach (var yol in Yollar(dosyaAdi))
         {
             try
             {
@@ -97,10 +97,10 @@ public static class LisansIptalKaydi
     /// <summary>
     /// Bilinen tüm konumlardaki iptal kaydını siler.
     /// </summary>
-    public static void Temizle()
+    public static void Temizle(string dosyaAdi = "lisans-iptal.key")
     {
         // Deletes at every location so a stale copy elsewhere cannot be picked up later by Oku.
-        foreach (var yol in Yollar())
+        foreach (var yol in Yollar(dosyaAdi))
         {
             try
             {
