@@ -14,7 +14,7 @@ using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Options;
-using Npgsql;
+using Mellanex.Tests.Kalicilik;
 
 namespace Mellanex.Tests.Api;
 
@@ -23,7 +23,7 @@ namespace Mellanex.Tests.Api;
 /// <summary>Gerçek programı kendi veritabanlarında başlatır; sysadmin programın giriş komutu ve cihaz oturumuyla açılır.</summary>
 public sealed class ApiFabrikasi : WebApplicationFactory<Program>, IAsyncLifetime
 {
-    private const string Sunucu = "Host=localhost;Port=5432;Username=postgres;Password=postgres;";
+    private const string Sunucu = KalicilikVeritabani.Sunucu + ";";
     public const string CihazBasligi = "X-Cihaz-Kimligi";
     private readonly string _ek = Guid.NewGuid().ToString("N")[..12];
     public string RestoranDb => "mellanex_api_test_" + _ek;
@@ -95,11 +95,8 @@ public sealed class ApiFabrikasi : WebApplicationFactory<Program>, IAsyncLifetim
     async Task IAsyncLifetime.DisposeAsync()
     {
         await base.DisposeAsync();
-        NpgsqlConnection.ClearAllPools();
-        await using var baglanti = new NpgsqlConnection(Sunucu + "Database=postgres");
-        await baglanti.OpenAsync();
         foreach (var db in new[] { RestoranDb, AuthDb })
-            await new NpgsqlCommand($"DROP DATABASE IF EXISTS \"{db}\" WITH (FORCE)", baglanti).ExecuteNonQueryAsync();
+            await KalicilikVeritabani.KomutAsync($"DROP DATABASE IF EXISTS \"{db}\" WITH (FORCE)");
         try { Directory.Delete(KayitKlasoru, true); } catch (IOException) { }
     }
 }

@@ -5,7 +5,6 @@ using Mellanex.Tests.Kalicilik;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.Extensions.DependencyInjection;
-using Npgsql;
 
 namespace Mellanex.Tests.Gocler;
 
@@ -34,10 +33,7 @@ public class GocZinciriTestleri
         }
         finally
         {
-            NpgsqlConnection.ClearAllPools();
-            await using var yonetim = new NpgsqlConnection($"{KalicilikVeritabani.Sunucu};Database=postgres");
-            await yonetim.OpenAsync();
-            await new NpgsqlCommand($"DROP DATABASE IF EXISTS \"{ad}\" WITH (FORCE)", yonetim).ExecuteNonQueryAsync();
+            await KalicilikVeritabani.KomutAsync($"DROP DATABASE IF EXISTS \"{ad}\" WITH (FORCE)");
         }
     }
 }
