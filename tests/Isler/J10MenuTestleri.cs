@@ -1,6 +1,7 @@
 using Mellanex.Restoran.API.Controllers;
 using Mellanex.Restoran.Application.Dtos.Requests;
 using Mellanex.Restoran.Application.Dtos.Responses;
+using Mellanex.Restoran.Domain.Enums;
 using Mellanex.Tests.Api;
 using Microsoft.AspNetCore.Mvc;
 
@@ -43,5 +44,11 @@ public class J10MenuTestleri(ApiFabrikasi api)
         var kombo = (KomboBilesenRes)((OkObjectResult)await api.Denetleyici<KomboBilesenlerController>(k)
             .Ekle(new KomboBilesenReq { KomboUrunId = tost.Id, BilesenUrunId = cay.Id, Adet = 2 })).Value!;
         Assert.Equal(("Tost " + ek, "Cay " + ek), (kombo.KomboUrunAdi, kombo.BilesenUrunAdi));
+
+        // Reçete satırı gram, stok kalemi kilogram: stok biriminde miktar çevrilmiş okunur.
+        var peynir = (StokKalemRes)((OkObjectResult)await api.Denetleyici<StokKalemleriController>(k).Ekle(new StokKalemReq { Ad = "Peynir " + ek, Birim = StokBirim.Kg })).Value!;
+        var recete = (UrunReceteRes)((OkObjectResult)await api.Denetleyici<UrunReceteleriController>(k)
+            .Ekle(new UrunReceteReq { UrunId = tost.Id, StokKalemId = peynir.Id, Miktar = 150, Birim = StokBirim.Gr })).Value!;
+        Assert.Equal(0.15m, recete.StokBirimindeMiktar);
     }
 }

@@ -20,7 +20,7 @@ public class J16KampanyaTestleri(ApiFabrikasi api)
         var kampanya = (KampanyaRes)((OkObjectResult)await kampanyalar.Olustur(new KampanyaReq
         {
             Ad = "Yuzde10 " + ek, EtkiTipi = KampanyaEtkiTipi.YuzdeIndirim, EtkiDegeri = 10,
-            Kosullar = [new() { Tip = KampanyaKosulTipi.KuponKodu, Deger = "K" + ek }]
+            KuponKodu = "K" + ek
         })).Value!;
 
         KampanyaDegerlendirReq Sepet(string? kupon) => new()
@@ -32,5 +32,7 @@ public class J16KampanyaTestleri(ApiFabrikasi api)
         Assert.Equal(10m, sonuc.Kampanyalar.Single(s => s.KampanyaId == kampanya.Id).IndirimTutari);
         var kuponsuz = (KampanyaDegerlendirRes)((OkObjectResult)await kampanyalar.Degerlendir(Sepet(null))).Value!;
         Assert.DoesNotContain(kuponsuz.Kampanyalar, s => s.KampanyaId == kampanya.Id);
+        var baskaKupon = (KampanyaDegerlendirRes)((OkObjectResult)await kampanyalar.Degerlendir(Sepet("BASKA"))).Value!;
+        Assert.DoesNotContain(baskaKupon.Kampanyalar, s => s.KampanyaId == kampanya.Id);
     }
 }

@@ -35,6 +35,9 @@ public class J18PazarYeriTestleri(ApiFabrikasi api)
                 webhook.Request.Headers.Authorization = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("gizli-" + ek));
                 webhook.Request.Body = new MemoryStream(Encoding.UTF8.GetBytes("{\"order\":{}}"));
                 Assert.IsType<BadRequestResult>(await webhook.Yemeksepeti());
+                // Restoranın kendi teslimatı (VENDOR_DELIVERY) restoran kuryesine düşer.
+                webhook.Request.Body = new MemoryStream(Encoding.UTF8.GetBytes("{\"order\":{\"order_id\":\"W" + ek + "\",\"transport_type\":\"VENDOR_DELIVERY\"}}"));
+                Assert.IsType<OkResult>(await webhook.Yemeksepeti());
             }
 
             // Platformdan gelen iki kalemli paket (webhook ve yoklamanın dış sunucudan sonraki adımı) kaydedilir ve kabul edilir.
@@ -42,6 +45,7 @@ public class J18PazarYeriTestleri(ApiFabrikasi api)
             { PaketId = "P" + ek, SiparisNo = ek, Durum = PazarYeriSiparisDurum.Yeni, TeslimatModeli = PazarYeriTeslimatModeli.PlatformKuryesi,
               KalemOzeti = "2x Cay, 1x Tost", ToplamTutar = 100, SiparisTarihi = DateTime.UtcNow });
             var siparisler = api.Denetleyici<PazarYeriSiparisleriController>(k);
+            Assert.Equal(PazarYeriTeslimatModeli.RestoranKuryesi, ((IEnumerable<PazarYeriSiparisRes>)((OkObjectResult)await siparisler.AktifSiparisler()).Value!).Single(s => s.PaketId == "W" + ek).TeslimatModeli);
             var siparis = ((IEnumerable<PazarYeriSiparisRes>)((OkObjectResult)await siparisler.AktifSiparisler()).Value!).Single(s => s.PaketId == "P" + ek);
             Assert.Equal(400, ((ObjectResult)await siparisler.Iptal(siparis.Id, new PazarYeriIptalReq { NedenId = -1 })).StatusCode);
             var kabul = (PazarYeriSiparisRes)((OkObjectResult)await siparisler.KabulEt(siparis.Id, new PazarYeriKabulReq())).Value!;

@@ -17,8 +17,9 @@ public class J29OtelTestleri(ApiFabrikasi api)
         var ek = Guid.NewGuid().ToString("N")[..6];
         var tip = (OdaTipiRes)((OkObjectResult)await api.Denetleyici<OdaTipleriController>(k).Ekle(new OdaTipiReq { Ad = "Tip " + ek, VarsayilanGecelikFiyat = 200 })).Value!;
         var odalar = (TopluEklemeSonucRes)((OkObjectResult)await api.Denetleyici<OdalarController>(k)
-            .TopluEkle([new OdaReq { OdaNo = "1" + ek, OdaTipiId = tip.Id }, new OdaReq { OdaNo = "2" + ek, OdaTipiId = tip.Id }])).Value!;
-        Assert.Equal(2, odalar.BasariliSayisi);
+            .TopluEkle([new OdaReq { OdaNo = "1" + ek, OdaTipiId = tip.Id }, new OdaReq { OdaNo = "1" + ek, OdaTipiId = tip.Id }, new OdaReq { OdaNo = "2" + ek, OdaTipiId = tip.Id }])).Value!;
+        // Aynı oda numarası veritabanında reddedilir; o satır hatalı döner, kalan satır yine kaydedilir.
+        Assert.Equal((2, 1, false), (odalar.BasariliSayisi, odalar.HataliSayisi, odalar.Satirlar.Single(s => s.Sira == 1).Basarili));
         var misafir = (MisafirRes)((OkObjectResult)await api.Denetleyici<MisafirlerController>(k).Ekle(new MisafirReq { Ad = "Ada", Soyad = ek })).Value!;
 
         var rez = api.Denetleyici<RezervasyonlarController>(k);

@@ -171,7 +171,8 @@ public class KampanyaServisi : IKampanyaServisi
     private async Task<List<KampanyaKurali>> KurallariYukleAsync()
     {
         // Only campaigns that are both not deleted and active become rules. Date windows, coupons
-        // and conditions are left to KampanyaDegerlendirici.
+        // and conditions are left to KampanyaDegerlendirici; a campaign's coupon is handed on as a
+        // KuponKodu condition.
         var kampanyalar = await _context.Kampanyalar
             .Where(k => !k.RowIsDeleted && k.RowIsActive)
             .Include(k => k.Kosullar.Where(x => !x.RowIsDeleted))
@@ -183,7 +184,8 @@ public class KampanyaServisi : IKampanyaServisi
             k.BaslangicTarihi, k.BitisTarihi,
             k.EtkiTipi, k.EtkiDegeri, k.AlAdet, k.OdeAdet,
             (k.Kosullar ?? new List<KampanyaKosul>())
-                .Select(x => new KampanyaKosulKurali(x.Tip, x.Deger)).ToList(),
+                .Select(x => new KampanyaKosulKurali(x.Tip, x.Deger))
+                .Concat(k.KuponKodu == null ? [] : [new KampanyaKosulKurali(Domain.Enums.KampanyaKosulTipi.KuponKodu, k.KuponKodu)]).ToList(),
             (k.Hedefler ?? new List<KampanyaHedef>())
                 .Select(x => new KampanyaHedefKurali(x.UrunId, x.KategoriId)).ToList()
         )).ToList();

@@ -89,7 +89,9 @@ public class UrunReceteService : RestoranCrudServisi<UrunRecete, UrunReceteReq, 
             StokBirim = entity.StokKalem == null ? default : entity.StokKalem.Birim,
             PaketIciAdet = entity.StokKalem == null ? 0 : entity.StokKalem.PaketIciAdet,
             Miktar = entity.Miktar,
-            Birim = entity.Birim
+            Birim = entity.Birim,
+            StokBirimindeMiktar = entity.StokKalem == null ? 0
+                : BirimDonusturucu.Cevir(entity.Miktar, entity.Birim, entity.StokKalem.Birim, entity.StokKalem.PaketIciAdet) ?? 0
         };
     }
 

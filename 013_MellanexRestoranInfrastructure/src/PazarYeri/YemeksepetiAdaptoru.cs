@@ -388,7 +388,7 @@ public class YemeksepetiAdaptoru : IPazarYeriAdaptoru
 
     /// <summary>
     /// PICKUP orders are always GelAl. Otherwise, only transport type VENDOR_DELIVERY maps to
-    /// PlatformKuryesi, and every other value, including null, maps to DelivereeKurye.
+    /// RestoranKuryesi, and every other value, including null, maps to PlatformKuryesi.
     /// </summary>
     private static PazarYeriTeslimatModeli TeslimatModeliniCoz(string siparisTipi, string tasimaTipi)
     {
@@ -398,7 +398,7 @@ public class YemeksepetiAdaptoru : IPazarYeriAdaptoru
         }
 
         return string.Equals(tasimaTipi, "VENDOR_DELIVERY", StringComparison.OrdinalIgnoreCase)
-            ? PazarYeriTeslimatModeli.PlatformKuryesi
+            ? PazarYeriTeslimatModeli.RestoranKuryesi
             : PazarYeriTeslimatModeli.PlatformKuryesi;
     }
 

@@ -107,7 +107,8 @@ public abstract partial class RestoranCrudServisi<TEntity, TReq, TRes>(RestoranD
         catch (Exception e)
         {
             // A thrown exception becomes a failed row, so the loop goes on with the remaining
-            // rows.
+            // rows; the refused entity is dropped from the context so it is not saved again with them.
+            _restoranContext.ChangeTracker.Clear();
             return new TopluSatirSonucRes { Sira = sira, Basarili = false, Hata = e.Message };
         }
     }
