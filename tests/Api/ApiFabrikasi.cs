@@ -7,6 +7,7 @@ using Mellanex.Restoran.Domain.Enums;
 using Mellanex.Restoran.Persistence.Contexts;
 using Mellanex.Restoran.Persistence.Saglik;
 using Microsoft.AspNetCore.Authentication.JwtBearer;
+using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -20,7 +21,8 @@ namespace Mellanex.Tests.Api;
 
 [CollectionDefinition("Api")] public class ApiKoleksiyonu : ICollectionFixture<ApiFabrikasi> { }
 
-/// <summary>Gerçek programı kendi veritabanlarında başlatır; sysadmin programın giriş komutu ve cihaz oturumuyla açılır.</summary>
+/// <summary>Gerçek programı kendi veritabanlarında ve dış sunucu yerine geçenlere (stubs/DisSunucular) yönelik başlatır;
+/// sysadmin programın giriş komutu ve cihaz oturumuyla açılır.</summary>
 public sealed class ApiFabrikasi : WebApplicationFactory<Program>, IAsyncLifetime
 {
     private const string Sunucu = KalicilikVeritabani.Sunucu + ";";
@@ -32,6 +34,9 @@ public sealed class ApiFabrikasi : WebApplicationFactory<Program>, IAsyncLifetim
     public ClaimsPrincipal Kullanici { get; private set; } = new();
     public string Jeton { get; private set; } = "";
     public string CihazKimligi { get; } = "test-" + Guid.NewGuid().ToString("N");
+    public string KurDosyasi => Path.Combine(KayitKlasoru, "kurlar.txt");
+    public WebApplication DisSunucu { get; private set; } = null!;
+    public string DisSunucuAdresi => DisSunucu.Urls.First();
 
     protected override void ConfigureWebHost(IWebHostBuilder builder)
     {
@@ -40,10 +45,19 @@ public sealed class ApiFabrikasi : WebApplicationFactory<Program>, IAsyncLifetim
         builder.UseSetting("ConnectionStrings:PostgreSQL", Sunucu + "Database=" + RestoranDb);
         builder.UseSetting("Auth:ConnectionString", Sunucu + "Database=" + AuthDb);
         builder.UseSetting("Lisans:KayitKlasoru", KayitKlasoru);
+        builder.UseSetting("Doviz:TcmbAdresi", DisSunucuAdresi + "/kurlar/today.xml");
+        builder.UseSetting("PazarYeri:TrendyolGoAdresi", DisSunucuAdresi + "/trendyolgo");
+        builder.UseSetting("PazarYeri:YemeksepetiAdresi", DisSunucuAdresi + "/yemeksepeti");
+        builder.UseSetting("Bildirim:JetonAdresi", DisSunucuAdresi + "/fcm/token");
+        builder.UseSetting("Bildirim:GonderimAdresi", DisSunucuAdresi + "/fcm/v1/projects/{0}/messages:send");
+        builder.UseSetting("Bildirim:ServisHesabiDosyasi", Path.Combine(AppContext.BaseDirectory, "servis-hesabi.json"));
     }
 
     public async Task InitializeAsync()
     {
+        // Dış sunucular programdan önce boş bir loopback kapısında başlar; program ayarlarla onlara yönelir.
+        DisSunucu = DisSunucular.Sunucu.Olustur(["--urls", "http://127.0.0.1:0", "--Kurlar:Dosya", KurDosyasi]);
+        await DisSunucu.StartAsync();
         _ = Services;
         var bitis = DateTime.UtcNow.AddSeconds(120);
         LoginUserCommandResponse? giris = null;
@@ -95,6 +109,7 @@ public sealed class ApiFabrikasi : WebApplicationFactory<Program>, IAsyncLifetim
     async Task IAsyncLifetime.DisposeAsync()
     {
         await base.DisposeAsync();
+        await DisSunucu.DisposeAsync();
         foreach (var db in new[] { RestoranDb, AuthDb })
             await KalicilikVeritabani.KomutAsync($"DROP DATABASE IF EXISTS \"{db}\" WITH (FORCE)");
         try { Directory.Delete(KayitKlasoru, true); } catch (IOException) { }

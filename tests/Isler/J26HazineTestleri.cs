@@ -35,4 +35,16 @@ public class J26HazineTestleri(ApiFabrikasi api)
         Assert.Equal((KasaHareketTuru.Cikis, 120m), (kasaHareketi.Tur, kasaHareketi.Tutar));
         Assert.Equal((BankaHareketTuru.Giris, 120m), (bankaHareketi.Tur, bankaHareketi.Tutar));
     }
+
+    [Fact]
+    public async Task Kurlar_merkez_bankasi_dosyasindan_birim_basina_okunur()
+    {
+        await File.WriteAllLinesAsync(api.KurDosyasi, ["USD;1;38.10;38.25;ABD DOLARI", "JPY;100;25.50;25.70;JAPON YENI"]);
+        using var k = api.Kapsam();
+        var kurlar = api.Denetleyici<KurlarController>(k);
+        var tumu = (IEnumerable<KurRes>)((OkObjectResult)await kurlar.Tumu(default)).Value!;
+        Assert.Equal([("JPY", 0.255m, 0.257m), ("USD", 38.10m, 38.25m)], tumu.Select(x => (x.Kod, x.Alis, x.Satis)).OrderBy(x => x.Kod));
+        Assert.Equal("ABD Doları", ((KurRes)((OkObjectResult)await kurlar.Kur("usd", default)).Value!).Ad);
+        Assert.IsType<NotFoundResult>(await kurlar.Kur("XYZ", default));
+    }
 }

@@ -1,3 +1,4 @@
+using System.Text.Json.Nodes;
 using Mellanex.Restoran.API.Controllers;
 using Mellanex.Restoran.Application.Abstractions.Bildirim;
 using Mellanex.Restoran.Application.Abstractions.Services;
@@ -34,7 +35,12 @@ public class J31BildirimTestleri(ApiFabrikasi api)
         Assert.IsType<OkObjectResult>(await c.Okundu(new BildirimOkunduReq { Id = benim[0].Id }));
         var sonra = ((List<PersonelBildirimRes>)((OkObjectResult)await c.Listele()).Value!).Where(b => b.Baslik.EndsWith(ek));
         Assert.Equal([true, false], sonra.OrderBy(b => b.Id != benim[0].Id).Select(b => b.OkunduMu));
-        // FCM hizmet hesabı yok: gönderim kapalı.
-        Assert.False((bool)((OkObjectResult)c.Durum()).Value!);
+        // Hizmet hesabı dış sunucu yerine geçeninki: gönderim açık, iki bildirim de cihaz jetonuna başlık ve gövdesiyle ulaşır.
+        Assert.True((bool)((OkObjectResult)c.Durum()).Value!);
+        using var http = new HttpClient();
+        var gelen = JsonNode.Parse(await http.GetStringAsync(api.DisSunucuAdresi + "/fcm/mesajlar"))!.AsArray()
+            .Select(m => m!["mesaj"]!).Where(m => (string?)m["token"] == "jeton-" + ek)
+            .Select(m => ((string?)m["notification"]?["title"], (string?)m["notification"]?["body"]));
+        Assert.Equal([("A " + ek, "Govde"), ("B " + ek, "Govde")], gelen);
     }
 }

@@ -20,6 +20,8 @@ public class FcmPushServisi : IPushBildirimServisi
     private readonly ILogger<FcmPushServisi> _gunluk;
     private readonly ServisHesabi _hesap;
     private readonly string _projeKimligi;
+    private readonly string _jetonAdresi;
+    private readonly string _gonderimAdresi;
     private readonly SemaphoreSlim _kilit = new(1, 1);
 
     private string _erisimJetonu;
@@ -31,6 +33,8 @@ public class FcmPushServisi : IPushBildirimServisi
         _gunluk = gunluk;
         _hesap = ServisHesabiOku(yapilandirma["Bildirim:ServisHesabiDosyasi"], gunluk);
         _projeKimligi = yapilandirma["Bildirim:ProjeKimligi"] ?? _hesap?.ProjeKimligi;
+        _jetonAdresi = yapilandirma["Bildirim:JetonAdresi"] ?? BildirimSabitleri.JetonAdresi;
+        _gonderimAdresi = yapilandirma["Bildirim:GonderimAdresi"] ?? BildirimSabitleri.GonderimAdresi;
     }
 
     /// <summary>
@@ -75,7 +79,7 @@ public class FcmPushServisi : IPushBildirimServisi
     private async Task TekGonderAsync(string erisimJetonu, string cihazJetonu, string baslik, string govde, IReadOnlyDictionary<string, string> veri, CancellationToken jeton)
     {
         var istemci = _istemciUretici.CreateClient("FcmBildirim");
-        var adres = $"https://fcm.googleapis.com/v1/projects/{_projeKimligi}/messages:send";
+        var adres = string.Format(_gonderimAdresi, _projeKimligi);
 
         object yuk;
         // Events listed in VeriPushOlaylari go as data-only messages with high Android priority,
@@ -174,7 +178,7 @@ public class FcmPushServisi : IPushBildirimServisi
             };
 
             using var govde = new FormUrlEncodedContent(alanlar);
-            using var yanit = await istemci.PostAsync("https://oauth2.googleapis.com/token", govde, jeton);
+            using var yanit = await istemci.PostAsync(_jetonAdresi, govde, jeton);
             var icerik = await yanit.Content.ReadAsStringAsync(jeton);
             if (!yanit.IsSuccessStatusCode)
             {

@@ -1,3 +1,4 @@
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Logging;
 using Mellanex.Restoran.Application.Abstractions.Services;
 using Mellanex.Restoran.Application.Dtos.Responses;
@@ -33,13 +34,15 @@ public class KurServisi : IKurServisi
 
     private readonly IHttpClientFactory _istemciUretici;
     private readonly ILogger<KurServisi> _gunluk;
+    private readonly string _tcmbAdresi;
     private volatile IReadOnlyList<KurRes> _onbellek;
     private DateTime _sonCekme;
 
-    public KurServisi(IHttpClientFactory httpClientFactory, ILogger<KurServisi> logger)
+    public KurServisi(IHttpClientFactory httpClientFactory, IConfiguration yapilandirma, ILogger<KurServisi> logger)
     {
         _istemciUretici = httpClientFactory;
         _gunluk = logger;
+        _tcmbAdresi = yapilandirma["Doviz:TcmbAdresi"] ?? TcmbAdresi;
         _onbellek = Array.Empty<KurRes>();
         _sonCekme = DateTime.MinValue;
     }
@@ -104,7 +107,7 @@ public class KurServisi : IKurServisi
         // throws and falls back to the cache.
         istemci.Timeout = TimeSpan.FromSeconds(10);
 
-        var xml = await istemci.GetStringAsync(TcmbAdresi, iptal);
+        var xml = await istemci.GetStringAsync(_tcmbAdresi, iptal);
         var kok = XDocument.Parse(xml).Root;
         if (kok == null)
         {

@@ -1,6 +1,7 @@
 using System.Net.Http.Headers;
 using System.Net.Http.Json;
 using System.Text.Json.Nodes;
+using Microsoft.Extensions.Configuration;
 using Mellanex.Restoran.Application.Abstractions.PazarYeri;
 using Mellanex.Restoran.Application.Constants;
 using Mellanex.Restoran.Application.Dtos.Common;
@@ -30,10 +31,12 @@ public class TrendyolGoAdaptoru : IPazarYeriAdaptoru
         };
 
     private readonly System.Net.Http.IHttpClientFactory _httpClientFactory;
+    private readonly string? _kokAdres;
 
-    public TrendyolGoAdaptoru(System.Net.Http.IHttpClientFactory httpClientFactory)
+    public TrendyolGoAdaptoru(System.Net.Http.IHttpClientFactory httpClientFactory, IConfiguration yapilandirma)
     {
         _httpClientFactory = httpClientFactory;
+        _kokAdres = yapilandirma["PazarYeri:TrendyolGoAdresi"];
     }
 
     public PazarYeriPlatform Platform => PazarYeriPlatform.TrendyolGo;
@@ -123,7 +126,7 @@ public class TrendyolGoAdaptoru : IPazarYeriAdaptoru
         // A new client comes from the factory on every call, and it is configured per store
         // settings. Default headers are therefore never shared between stores.
         var istemci = _httpClientFactory.CreateClient("TrendyolGoAdaptoru");
-        var taban = ayar.SandboxMi ? "https://stageapi.tgoapis.com" : "https://api.tgoapis.com";
+        var taban = _kokAdres ?? (ayar.SandboxMi ? PazarYeriSabitleri.TgoStageKokAdresi : PazarYeriSabitleri.TgoApiKokAdresi);
         // The prefix ends with '/', so relative paths like "suppliers/..." are appended to it.
         // Without the slash, the last segment of the prefix would be replaced.
         istemci.BaseAddress = new Uri($"{taban}/{yolOneki}");

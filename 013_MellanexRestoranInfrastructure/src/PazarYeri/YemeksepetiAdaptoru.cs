@@ -3,6 +3,8 @@ using System.Net;
 using System.Net.Http.Headers;
 using System.Net.Http.Json;
 using System.Text.Json.Nodes;
+using Microsoft.Extensions.Configuration;
+using Mellanex.Restoran.Application.Constants;
 using Mellanex.Restoran.Application.Abstractions.PazarYeri;
 using Mellanex.Restoran.Application.Dtos.PazarYeri;
 using Mellanex.Restoran.Application.Dtos.Common;
@@ -51,10 +53,12 @@ public class YemeksepetiAdaptoru : IPazarYeriAdaptoru
     private static readonly ConcurrentDictionary<Guid, (string Jeton, DateTime Bitis)> TokenOnbellegi = new();
 
     private readonly IHttpClientFactory _httpClientFactory;
+    private readonly string _kokAdres;
 
-    public YemeksepetiAdaptoru(IHttpClientFactory httpClientFactory)
+    public YemeksepetiAdaptoru(IHttpClientFactory httpClientFactory, IConfiguration yapilandirma)
     {
         _httpClientFactory = httpClientFactory;
+        _kokAdres = yapilandirma["PazarYeri:YemeksepetiAdresi"];
     }
 
     public PazarYeriPlatform Platform => PazarYeriPlatform.Yemeksepeti;
@@ -272,9 +276,9 @@ public class YemeksepetiAdaptoru : IPazarYeriAdaptoru
         return istemci;
     }
 
-    private static string KokAdres(PazarYeriAyar ayar) => ayar.SandboxMi
-        ? "https://sandbox.partner.deliveryhero.io"
-        : "https://yemeksepeti.partner.deliveryhero.io";
+    private string KokAdres(PazarYeriAyar ayar) => _kokAdres ?? (ayar.SandboxMi
+        ? PazarYeriSabitleri.YemeksepetiSandboxKokAdresi
+        : PazarYeriSabitleri.YemeksepetiApiKokAdresi);
 
     private async Task<string> TokenGetirAsync(PazarYeriAyar ayar, CancellationToken iptalBelirteci)
     {
