@@ -9,7 +9,7 @@ namespace DisSunucular;
 public sealed class FcmDeposu
 {
     internal readonly object Kilit = new();
-    internal readonly Dictionary<string, DateTime> Jetonlar = new();
+    internal readonly JetonDeposu Jetonlar = new();
     internal readonly List<(string Proje, DateTime Zaman, JsonObject Mesaj)> Mesajlar = new();
 }
 
@@ -24,21 +24,14 @@ internal static class FcmUclari
             {
                 return Results.Json(new { error = "invalid_grant" }, statusCode: 400);
             }
-            var jeton = Sunucu.YeniJeton();
-            lock (d.Kilit)
-            {
-                d.Jetonlar[jeton] = DateTime.UtcNow.AddSeconds(3600);
-            }
-            return Results.Json(new { access_token = jeton, token_type = "Bearer", expires_in = 3600 });
+            return d.Jetonlar.Ver();
         });
 
         app.MapPost("/fcm/v1/projects/{project}/messages:send", (string project, HttpRequest istek, JsonObject g, FcmDeposu d) =>
         {
-            var baslik = istek.Headers.Authorization.ToString();
             lock (d.Kilit)
             {
-                if (!baslik.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase)
-                    || !d.Jetonlar.TryGetValue(baslik[7..].Trim(), out var bitis) || bitis <= DateTime.UtcNow)
+                if (!d.Jetonlar.GecerliMi(istek.Headers.Authorization.ToString()))
                 {
                     return Results.Json(new { error = new { code = 401, status = "UNAUTHENTICATED" } }, statusCode: 401);
                 }

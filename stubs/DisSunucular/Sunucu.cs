@@ -33,5 +33,34 @@ public static class Sunucu
         return string.IsNullOrWhiteSpace(metin) ? null : metin.Trim();
     }
 
-    internal static string YeniJeton() => Convert.ToHexStringLower(RandomNumberGenerator.GetBytes(24));
+}
+
+/// <summary>Bearer tokens a stand-in issues, each valid for an hour.</summary>
+public sealed class JetonDeposu
+{
+    private readonly Dictionary<string, DateTime> _bitisler = new();
+
+    /// <summary>Issues a new token and answers it in the OAuth token response shape.</summary>
+    internal IResult Ver()
+    {
+        var jeton = Convert.ToHexStringLower(RandomNumberGenerator.GetBytes(24));
+        lock (_bitisler)
+        {
+            _bitisler[jeton] = DateTime.UtcNow.AddSeconds(3600);
+        }
+        return Results.Json(new { access_token = jeton, token_type = "Bearer", expires_in = 3600 });
+    }
+
+    /// <summary>True when the Authorization header is "Bearer " plus an issued, unexpired token.</summary>
+    internal bool GecerliMi(string baslik)
+    {
+        if (!baslik.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase))
+        {
+            return false;
+        }
+        lock (_bitisler)
+        {
+            return _bitisler.TryGetValue(baslik[7..].Trim(), out var bitis) && bitis > DateTime.UtcNow;
+        }
+    }
 }

@@ -8,7 +8,7 @@ namespace DisSunucular;
 public sealed class YemeksepetiDeposu
 {
     internal readonly object Kilit = new();
-    internal readonly Dictionary<string, (string IstemciId, DateTime Bitis)> Jetonlar = new();
+    internal readonly JetonDeposu Jetonlar = new();
     internal readonly List<(string Zincir, string Magaza, DateTime Olusturma, JsonObject Siparis)> Siparisler = new();
     internal readonly Dictionary<(string Zincir, string Magaza), (string Durum, string? KapaliBitis)> MagazaDurumlari = new();
     internal long SonSiparisKodu;
@@ -37,12 +37,7 @@ internal static class YemeksepetiUclari
             {
                 return Results.Json(new { error = "invalid_client" }, statusCode: 401);
             }
-            var jeton = Sunucu.YeniJeton();
-            lock (d.Kilit)
-            {
-                d.Jetonlar[jeton] = (istemci!, DateTime.UtcNow.AddSeconds(3600));
-            }
-            return Results.Json(new { access_token = jeton, token_type = "Bearer", expires_in = 3600 });
+            return d.Jetonlar.Ver();
         });
 
         // Stand-in only: what a customer ordering on the marketplace does (no auth).
@@ -189,16 +184,9 @@ internal static class YemeksepetiUclari
     // Authorization: Bearer <a token issued by /v2/oauth/token and not expired>.
     private static async ValueTask<object?> Yetki(EndpointFilterInvocationContext c, EndpointFilterDelegate sonraki)
     {
-        var baslik = c.HttpContext.Request.Headers.Authorization.ToString();
         var d = c.HttpContext.RequestServices.GetRequiredService<YemeksepetiDeposu>();
-        var gecerli = false;
-        if (baslik.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase))
-        {
-            lock (d.Kilit)
-            {
-                gecerli = d.Jetonlar.TryGetValue(baslik[7..].Trim(), out var j) && j.Bitis > DateTime.UtcNow;
-            }
-        }
-        return gecerli ? await sonraki(c) : Results.Json(new { error = "invalid_token" }, statusCode: 401);
+        return d.Jetonlar.GecerliMi(c.HttpContext.Request.Headers.Authorization.ToString())
+            ? await sonraki(c)
+            : Results.Json(new { error = "invalid_token" }, statusCode: 401);
     }
 }
