@@ -76,9 +76,9 @@ public static class BirimDonusturucu
         // Stok birimi Paket degilse Paket listeden cikarilir.
         if (stokBirimi != StokBirim.Paket)
         {
-            // A non-Paket stock unit keeps Adet and Porsiyon together even though Cevrilebilir
-            // rejects converting between them.
-            uyumlu.Remove(StokBirim.Paket);
+            // A non-Paket stock unit keeps only itself, since Cevrilebilir rejects converting
+            // between Adet and Porsiyon.
+            uyumlu.RemoveAll(r => r != stokBirimi);
         }
 
         return [.. uyumlu];
