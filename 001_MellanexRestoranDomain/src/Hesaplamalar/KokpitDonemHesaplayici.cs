@@ -30,9 +30,10 @@ public static class KokpitDonemHesaplayici
         var baslangic = DonemBaslangici(donem, yerelSimdi);
         var oncekiBaslangic = OncekiDonemBaslangici(donem, baslangic);
         var gecenSure = yerelSimdi - baslangic;
-        // The previous range is cut to the same elapsed length, so Tuesday 10:00 in a weekly view
+        // The previous range is cut to the same elapsed length, never past the current start, so Tuesday 10:00 in a weekly view
         // compares with last Monday 00:00 to last Tuesday 10:00.
-        return new DonemAraligi(donem, baslangic, yerelSimdi, oncekiBaslangic, oncekiBaslangic + gecenSure);
+        var oncekiBitis = oncekiBaslangic + gecenSure;
+        return new DonemAraligi(donem, baslangic, yerelSimdi, oncekiBaslangic, oncekiBitis < baslangic ? oncekiBitis : baslangic);
     }
 
     /// <summary>Önceki dönemle yüzde değişim; önceki sıfırsa null.</summary>
