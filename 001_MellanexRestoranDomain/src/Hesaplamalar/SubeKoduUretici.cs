@@ -29,7 +29,8 @@ public static class SubeKoduUretici
     {
         var temiz = Temizle(kod);
         // Codes without digits get the padded number, e.g. "MRK" and 4 give "MRK004".
-        return RakamIceriyorMu(temiz) ? temiz : Temizle(temiz + sira.ToString($"D{SiraBasamagi}"));
+        var ek = sira.ToString($"D{SiraBasamagi}");
+        return RakamIceriyorMu(temiz) ? temiz : Temizle(temiz[..Math.Clamp(10 - ek.Length, 0, temiz.Length)] + ek);
     }
 
     public static bool RakamIceriyorMu(string? kod) => !string.IsNullOrEmpty(kod) && kod.Any(char.IsDigit);
