@@ -96,5 +96,10 @@ public sealed class SoketBaglantiYoneticisi
             // token fires during shutdown.
             Cikar(baglanti.Id);
         }
+        catch (ObjectDisposedException)
+        {
+            // The connection was disposed by a concurrent removal; make sure it is out of the registry.
+            Cikar(baglanti.Id);
+        }
     }
 }
