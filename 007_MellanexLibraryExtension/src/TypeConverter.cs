@@ -80,7 +80,7 @@ namespace Mellanex.Library.Extension
                     {
                         return default(T);
                     }
-                    else if (Ttype == typeof(bool))
+                    else if (Ttype == typeof(bool) || Ttype == typeof(bool?))
                     {
                         String strBool = (String)value;
                         // This maps the library's own flag spellings onto the strings
