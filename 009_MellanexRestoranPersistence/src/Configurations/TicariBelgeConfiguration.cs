@@ -22,9 +22,9 @@ public class TicariBelgeConfiguration : MellanexEntityConfiguration<TicariBelge>
         builder.Property(p => p.IskontoToplam).HasPrecision(14, 2);
         builder.Property(p => p.KdvToplam).HasPrecision(14, 2);
         builder.Property(p => p.GenelToplam).HasPrecision(14, 2);
-        // The rate is also stored with 2 decimals, so any finer digits of an exchange rate are
-        // rounded when saved.
-        builder.Property(p => p.Kur).HasPrecision(14, 2);
+        // The rate keeps the same 12 integer digits and 6 decimals, so the finer digits of an
+        // exchange rate are kept when saved.
+        builder.Property(p => p.Kur).HasPrecision(18, 6);
 
         // (sube + belgeTuru + tarih) indeksi.
         builder.HasIndex(i => new { i.SubeId, i.BelgeTuru, i.Tarih });

@@ -6677,8 +6677,8 @@ namespace Mellanex.Restoran.Persistence.Migrations
                         .HasColumnType("numeric(14,2)");
 
                     b.Property<decimal>("Kur")
-                        .HasPrecision(14, 2)
-                        .HasColumnType("numeric(14,2)");
+                        .HasPrecision(18, 6)
+                        .HasColumnType("numeric(18,6)");
 
                     b.Property<Guid>("PersonelId")
                         .HasColumnType("uuid");
