@@ -9,8 +9,6 @@ using Mellanex.Restoran.Persistence.Contexts;
 namespace Mellanex.Restoran.Persistence.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(RestoranDbContext))]
-    [Migration("20261111145403_CihazIpAdresi")]
     public partial class CihazIpAdresi : Migration
     {
         /// <inheritdoc />
