@@ -10,8 +10,6 @@ using Mellanex.Restoran.Persistence.Contexts;
 namespace Mellanex.Restoran.Persistence.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(RestoranDbContext))]
-    [Migration("20261027154419_ErpEDonusum")]
     public partial class ErpEDonusum : Migration
     {
         /// <inheritdoc />
