@@ -46,7 +46,10 @@ public sealed class GuvenliMigrationSqlUretici : NpgsqlMigrationsSqlGenerator
         {
             // The transaction-suppression flag of each command is kept, so commands the provider
             // runs outside a transaction still do.
-            builder.Append(GuvenliIslemTuru.Sar(komut.CommandText, tur.Value))
+            // Such commands are appended unwrapped, since they cannot run inside a DO block.
+            builder.Append(komut.TransactionSuppressed
+                    ? komut.CommandText
+                    : GuvenliIslemTuru.Sar(komut.CommandText, tur.Value))
                 .EndCommand(komut.TransactionSuppressed);
         }
     }
