@@ -7,8 +7,6 @@ using Mellanex.Restoran.Persistence.Contexts;
 namespace Mellanex.Restoran.Persistence.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(RestoranDbContext))]
-    [Migration("20261107020817_KasaOturumAdBolge")]
     public partial class KasaOturumAdBolge : Migration
     {
         /// <inheritdoc />
