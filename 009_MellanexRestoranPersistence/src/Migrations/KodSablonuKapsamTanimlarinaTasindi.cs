@@ -15,13 +15,6 @@ namespace Mellanex.Restoran.Persistence.Migrations
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
         {
-            // Dropping the table first discards every stored template row; nothing copies its
-            // prefix, separator, digit count or next value onto the new columns, so existing
-            // settings are lost when this runs.
-            migrationBuilder.DropTable(
-                name: "KodSablonlari",
-                schema: "restoran");
-
             // Added as unbounded nullable text, whereas the recreated table in Down caps the
             // separator at 12 characters and makes it required. Values longer than 12 or null
             // cannot survive a revert into that shape.
@@ -32,8 +25,8 @@ namespace Mellanex.Restoran.Persistence.Migrations
                 type: "text",
                 nullable: true);
 
-            // Existing rows get 0 digits. Any code generator reading this must accept 0 as "no
-            // padding" or reject it, because every pre-existing row will hold 0 until edited.
+            // Rows without a copied template get 0 digits. Any code generator reading this must accept 0 as "no
+            // padding" or reject it, because each such row will hold 0 until edited.
             migrationBuilder.AddColumn<short>(
                 name: "KodBasamak",
                 schema: "restoran",
@@ -51,7 +44,7 @@ namespace Mellanex.Restoran.Persistence.Migrations
                 type: "text",
                 nullable: true);
 
-            // Existing categories start at 0 here, so whatever generates codes must treat 0 as its
+            // Categories without a copied template start at 0 here, so whatever generates codes must treat 0 as its
             // starting value rather than as a value already issued.
             migrationBuilder.AddColumn<int>(
                 name: "SonrakiKodDegeri",
@@ -123,6 +116,18 @@ namespace Mellanex.Restoran.Persistence.Migrations
                 type: "integer",
                 nullable: false,
                 defaultValue: 0);
+
+            // Stored template settings are copied onto the scope rows they belong to before the
+            // table is dropped; templates without a matching scope row are not carried over.
+            foreach (var tablo in new[] { "UrunKategorileri", "RolTanimlari", "MusteriTurleri" })
+            {
+                migrationBuilder.Sql(
+                    $@"UPDATE restoran.""{tablo}"" AS t SET ""KodOneki"" = k.""Sema"", ""KodAyraci"" = k.""Varsayilan"", ""KodBasamak"" = k.""Hane"", ""SonrakiKodDegeri"" = k.""SiradakiNo"" FROM restoran.""KodSablonlari"" AS k WHERE k.""KapsamId"" = t.""Id"";");
+            }
+
+            migrationBuilder.DropTable(
+                name: "KodSablonlari",
+                schema: "restoran");
         }
 
         /// <inheritdoc />
