@@ -32,6 +32,15 @@ UPDATE restoran."OdemeTipleri" SET "Saglayici" = 'Diger'
 WHERE "Id" IN (SELECT DISTINCT "OdemeTipiId" FROM restoran."OdemeTipiParametreleri");
 """;
 
+        /// <summary>Parametre değerlerini yeniden oluşturulan dört eski kolona geri yazar.</summary>
+        private const string ParametreleriEskiAlanlaraTasi = """
+UPDATE restoran."OdemeTipleri" t SET
+    "ApiAdresi" = (SELECT p."Deger" FROM restoran."OdemeTipiParametreleri" p WHERE p."OdemeTipiId" = t."Id" AND p."Anahtar" = 'apiAdresi'),
+    "ApiAnahtari" = (SELECT p."Deger" FROM restoran."OdemeTipiParametreleri" p WHERE p."OdemeTipiId" = t."Id" AND p."Anahtar" = 'apiAnahtari'),
+    "ApiSifresi" = (SELECT p."Deger" FROM restoran."OdemeTipiParametreleri" p WHERE p."OdemeTipiId" = t."Id" AND p."Anahtar" = 'apiSifresi'),
+    "TerminalNo" = (SELECT p."Deger" FROM restoran."OdemeTipiParametreleri" p WHERE p."OdemeTipiId" = t."Id" AND p."Anahtar" = 'terminalNo');
+""";
+
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
         {
@@ -117,12 +126,6 @@ WHERE "Id" IN (SELECT DISTINCT "OdemeTipiId" FROM restoran."OdemeTipiParametrele
         /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)
         {
-            // The parameter table is dropped first, which also removes its foreign key to
-            // OdemeTipleri. Only after that are the columns of OdemeTipleri changed.
-            migrationBuilder.DropTable(
-                name: "OdemeTipiParametreleri",
-                schema: "restoran");
-
             // Saglayici exists only in the new model, so rollback removes it along with whatever
             // values it holds.
             migrationBuilder.DropColumn(name: "Saglayici", schema: "restoran", table: "OdemeTipleri");
@@ -176,6 +179,14 @@ WHERE "Id" IN (SELECT DISTINCT "OdemeTipiId" FROM restoran."OdemeTipiParametrele
                 type: "character varying(50)",
                 maxLength: 50,
                 nullable: true);
+
+            // Parameter values are copied back into the re-created columns. Only after that is the
+            // parameter table dropped, which also removes its foreign key to OdemeTipleri.
+            migrationBuilder.Sql(ParametreleriEskiAlanlaraTasi);
+
+            migrationBuilder.DropTable(
+                name: "OdemeTipiParametreleri",
+                schema: "restoran");
         }
 
         /// <inheritdoc />
