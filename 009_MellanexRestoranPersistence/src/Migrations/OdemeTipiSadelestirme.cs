@@ -9,9 +9,7 @@ using Npgsql.EntityFrameworkCore.PostgreSQL.Metadata;
 
 namespace Mellanex.Restoran.Persistence.Migrations
 {
-    [DbContext(typeof(RestoranDbContext))]
-    [Migration("20261124001024_OdemeTipiSadelestirme")]
-    public class OdemeTipiSadelestirme : Migration
+    public partial class OdemeTipiSadelestirme : Migration
     {
         protected override void Up(MigrationBuilder migrationBuilder)
         {
