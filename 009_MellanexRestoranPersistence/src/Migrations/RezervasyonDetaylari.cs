@@ -7,8 +7,6 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
 
 namespace Mellanex.Restoran.Persistence.Migrations
 {
-    [DbContext(typeof(RestoranDbContext))]
-    [Migration("20261003101333_RezervasyonDetaylari")]
     public partial class RezervasyonDetaylari : Migration
     {
         /// <inheritdoc />
