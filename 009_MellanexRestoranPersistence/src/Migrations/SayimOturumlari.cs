@@ -7,8 +7,6 @@ using Mellanex.Restoran.Persistence.Contexts;
 
 namespace Mellanex.Restoran.Persistence.Migrations
 {
-    [DbContext(typeof(RestoranDbContext))]
-    [Migration("20261115235230_SayimOturumlari")]
     public partial class SayimOturumlari : Migration
     {
         protected override void Up(MigrationBuilder migrationBuilder)
