@@ -6,8 +6,6 @@ using Mellanex.Restoran.Persistence.Contexts;
 
 namespace Mellanex.Restoran.Persistence.Migrations
 {
-    [DbContext(typeof(RestoranDbContext))]
-    [Migration("20261102082207_SubeKapsamliBenzersizlik")]
     public partial class SubeKapsamliBenzersizlik : Migration
     {
         protected override void Up(MigrationBuilder migrationBuilder)
