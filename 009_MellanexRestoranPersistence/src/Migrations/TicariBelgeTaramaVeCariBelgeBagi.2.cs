@@ -4,8 +4,6 @@ namespace Mellanex.Restoran.Persistence.Migrations
     using Microsoft.EntityFrameworkCore.Migrations;
     using Mellanex.Restoran.Persistence.Contexts;
 
-    [DbContext(typeof(RestoranDbContext))]
-    [Migration("20261028171948_TicariBelgeTaramaVeCariBelgeBagi")]
     public partial class TicariBelgeTaramaVeCariBelgeBagi : Migration
     {
         /// <summary>
