@@ -60,13 +60,6 @@ namespace Mellanex.Restoran.Persistence.Migrations
                 schema: "restoran",
                 table: "Urunler");
 
-            // Dropping Modul loses the module values; after rollback every product has
-            // HizliSatistaGorunur false.
-            migrationBuilder.DropColumn(
-                name: "Modul",
-                schema: "restoran",
-                table: "Urunler");
-
             migrationBuilder.AddColumn<bool>(
                 name: "HizliSatistaGorunur",
                 schema: "restoran",
@@ -74,6 +67,17 @@ namespace Mellanex.Restoran.Persistence.Migrations
                 type: "boolean",
                 nullable: false,
                 defaultValue: false);
+
+            // The flag is restored from Modul before that column is dropped; products in
+            // 'HizliSatis' get HizliSatistaGorunur true, all others false.
+            migrationBuilder.Sql(
+                "UPDATE restoran.\"Urunler\" SET \"HizliSatistaGorunur\" = TRUE " +
+                "WHERE \"Modul\" = 'HizliSatis';");
+
+            migrationBuilder.DropColumn(
+                name: "Modul",
+                schema: "restoran",
+                table: "Urunler");
 
             migrationBuilder.CreateIndex(
                 name: "IX_Urunler_HizliSatistaGorunur_Sira",
