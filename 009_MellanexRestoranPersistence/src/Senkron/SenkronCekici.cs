@@ -81,7 +81,9 @@ public sealed class SenkronCekici
                 // Only lowers the point; with several full tables the earliest last-row time wins.
                 if (((DateTime)son[1]).AddTicks(-10) < yeniDamga)
                     {
-                    yeniDamga = ((DateTime)son[1]).AddTicks(-10);
+                    yeniDamga = ((DateTime)son[1]).AddTicks(-10) < alt
+                        ? alt
+                        : ((DateTime)son[1]).AddTicks(-10);
                     }
                 }
             }
