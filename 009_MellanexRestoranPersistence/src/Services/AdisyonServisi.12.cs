@@ -65,7 +65,7 @@ namespace Mellanex.Restoran.Persistence.Services
                 paylar.Add(new OdenecekPay(kalem.Kalem, istenen.Miktar, birimPayi));
             }
 
-            decimal payToplami = kalemler.All(a => a.Kalem.Miktar == a.OdenenMiktar) ? kalanTutar : paylar.Sum(s => s.Tutar);
+            decimal payToplami = kalemler.All(a => a.Kalem.Miktar == a.OdenenMiktar + odemeRequestleri.Where(r => r.KalemId == a.Kalem.Id).Sum(r => r.Miktar)) ? kalanTutar : paylar.Sum(s => s.Tutar);
 
             // This is an exact decimal comparison with no rounding tolerance.
             if (req.Tutar != payToplami)
