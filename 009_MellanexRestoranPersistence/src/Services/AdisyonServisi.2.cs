@@ -100,6 +100,10 @@ public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon
         var birlesecek = !kimlikli
             ? await BirlesecekKalemiBulAsync(adisyon.Id, urun.Id, secilenSecenekIdleri, birimFiyat, secenekEkFiyat)
             : null;
+        if (birlesecek != null && !string.Equals(birlesecek.MutfakNotu, req.MutfakNotu))
+        {
+            birlesecek = null;
+        }
 
         AdisyonKalem kalem;
         if (birlesecek != null)
