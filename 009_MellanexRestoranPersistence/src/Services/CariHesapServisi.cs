@@ -116,7 +116,7 @@ namespace Mellanex.Restoran.Persistence.Services
                 })
                 .ToListAsync();
 
-            decimal yuruyen = 0;
+            decimal yuruyen = cari.AcilisBakiyesi;
             foreach (var hareket in hareketler)
             {
                 // Debts raise the running figure and every other type lowers it.
