@@ -169,9 +169,8 @@ public class FisServisi : IFisServisi
         // Istasyon yazicisina gidemeyen kalemler otomatik mutfak yazicilarina basilir.
         var kalanlar = await IstasyonYazicilarinaBasAsync(adisyon, kalemIdleri);
 
-        // The early return applies only when specific item ids were given. With no ids, the method
-        // always goes on to the automatic kitchen printers.
-        if (kalanlar.Count == 0 && kalemIdleri is not null)
+        // When no item is left over, nothing goes to the automatic kitchen printers.
+        if (kalanlar.Count == 0)
             return status;
 
         var yazicilar = FizikselTekille(await _context.Yazicilar
@@ -184,12 +183,11 @@ public class FisServisi : IFisServisi
         if (yazicilar.Count == 0)
             return status;
 
-        // The results of these sends are not inspected. The method returns success whatever the
-        // printers reply.
-        await Task.WhenAll(yazicilar.Select((Yazici yazici) =>
+        // The last printer that failed is reported. If every printer succeeded, success is returned.
+        var sonuclar = await Task.WhenAll(yazicilar.Select((Yazici yazici) =>
             GonderAsync(new MellanexResultDto(), yazici, BelgeKur(adisyon, yazici, FisTipi.Mutfak, kalanlar))));
 
-        return status;
+        return sonuclar.LastOrDefault(sonuc => !sonuc.IsSuccess) ?? status;
     }
 
     /// <summary>
