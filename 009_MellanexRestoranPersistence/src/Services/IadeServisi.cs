@@ -90,6 +90,8 @@ namespace Mellanex.Restoran.Persistence.Services
             if (odemeTipi == null)
                 return status.Set(HttpStatusCode.NotFound, "Ödeme tipi bulunamadı.");
 
+            await using var tx = await _context.Database.BeginTransactionAsync(System.Data.IsolationLevel.Serializable);
+
             var iadeEdilenler = await IadeEdilenMiktarlariGetirAsync(kaynak.Id);
 
             // SatirlariEsle reports failure through status rather than by throwing. Check
@@ -104,8 +106,6 @@ namespace Mellanex.Restoran.Persistence.Services
             // refundable was selected. An empty Satirlar list also stops here.
             if (toplam.GenelToplam >= 0)
                 return status.Set(HttpStatusCode.BadRequest, "İade tutarı sıfır olamaz.");
-
-            await using var tx = await _context.Database.BeginTransactionAsync();
 
             var iadeAdisyonu = IadeAdisyonuOlustur(kaynak, kasaOturumId.Value, personelId.Value, req, toplam);
             // iadeAdisyonu.Id is read right after AddAsync to link the lines and the payment, so
