@@ -161,7 +161,9 @@ public partial class KasaOturumServisi : MellanexService<RestoranDbContext, Kasa
             // Remainder after cash, card and on-account; non-cash debt movements add to it.
             // Example: payments 100 (cash 40, card 30, on-account 20) give 10 other; a non-cash
             // debt movement of 5 makes 15.
-            var digerToplam = oturumOdemeleri.Sum(s => s.Tutar) - nakitToplam - kartToplam - cariToplam
+            var digerToplam = oturumOdemeleri.Sum(s => s.Tutar)
+                              - oturumOdemeleri.Where(w => w.NakitMi && !w.CariMi).Sum(s => s.Tutar)
+                              - kartToplam - cariToplam
                               + oturumCariHareketleri.Where(w => !w.NakitMi).Sum(s => s.Tutar);
 
             // Grouping includes name and cash flag so the combined list below can regroup on the
