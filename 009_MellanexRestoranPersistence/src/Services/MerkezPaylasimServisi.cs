@@ -477,6 +477,10 @@ public class MerkezPaylasimServisi : IMerkezPaylasimServisi
 		{
 			BayraklariAyarlardanYaz(sablon, req.Tablolar);
 		}
+		else
+		{
+			BayraklariAyarlardanYaz(sablon, BayraklardanAyarlar(sablon));
+		}
 
 		if (id == null)
 		{
