@@ -225,14 +225,14 @@ public class OdemeSaglayiciServisi : IOdemeSaglayiciServisi
         }
 
         // Gizli alanın boş gelmesi "değiştirme" anlamındadır; kayıtlı değer korunur.
-        if (parametre.GizliMi && string.IsNullOrWhiteSpace(gelen))
+        if ((parametre.GizliMi || parametre.Zorunlu) && string.IsNullOrWhiteSpace(gelen))
         {
             return null;
         }
 
-        // Non-secret keys sent as blank are stored as an empty string, which clears the value; for
-        // a required key DegerCoz would have rejected this only if nothing is stored, so a stored
-        // required value can still be blanked.
+        // Optional non-secret keys sent as blank are stored as an empty string, which clears the
+        // value; a required key sent as blank keeps its stored value, matching what DegerCoz
+        // validated.
         return gelen?.Trim() ?? string.Empty;
     }
 
