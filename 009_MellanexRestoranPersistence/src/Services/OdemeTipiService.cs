@@ -97,9 +97,12 @@ namespace Mellanex.Restoran.Persistence.Services
         private static void SaglayiciyiUygula(OdemeTipi entity, OdemeTipiReq dto)
         {
             var cozulen = SaglayiciCoz(dto);
-            // A request that resolves to no provider keeps an existing provider instead of
-            // clearing it, so an invalid value cannot silently drop an integration.
-            if (cozulen == OdemeSaglayicisi.Yok && entity.Saglayici != OdemeSaglayicisi.Yok)
+            // A request with an undefined provider value keeps an existing provider that still fits
+            // the type instead of clearing it, so an invalid value cannot silently drop an integration.
+            if (cozulen == OdemeSaglayicisi.Yok && entity.Saglayici != OdemeSaglayicisi.Yok
+                && !Enum.IsDefined(dto.Saglayici)
+                && OdemeSaglayiciKatalogu.EntegrasyonDestekliyorMu(entity.Tur)
+                && OdemeSaglayiciKatalogu.TureUygunMu(entity.Saglayici, entity.Tur))
                 return;
 
             entity.Saglayici = cozulen;
