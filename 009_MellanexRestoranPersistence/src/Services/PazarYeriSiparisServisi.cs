@@ -234,7 +234,7 @@ public class PazarYeriSiparisServisi(RestoranDbContext context, IStringLocalizer
         // The platform is told first and the local state changes only after that call returns, so
         // an exception from the adaptor leaves the stored status and version untouched and no
         // event is published.
-        if (!GecerliGecisler[siparis.Durum].Contains(yeniDurum))
+        if (!GecerliGecisler.TryGetValue(siparis.Durum, out var gecisler) || !gecisler.Contains(yeniDurum))
             return status.Set(HttpStatusCode.Conflict, "Pazar yeri siparişi için geçersiz durum geçişi.");
 
         var adaptor = _adaptorler.FirstOrDefault(a => a.Platform == siparis.Platform);
