@@ -272,7 +272,7 @@ public class PersonelService : RestoranCrudServisi<Personel, PersonelReq, Person
 
         if (rolDegisti)
         {
-            await _authKullaniciServisi.RolAtaAsync(entity.AuthUserId, dto.Rol);
+            await _authKullaniciServisi.RolAtaAsync(entity.AuthUserId, entity.Rol);
         }
 
         if (kullaniciAdiVerildi)
