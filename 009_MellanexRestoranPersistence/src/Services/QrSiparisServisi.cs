@@ -289,7 +289,12 @@ public partial class QrSiparisServisi : IQrSiparisServisi
         {
             // Deduplication uses branch plus server id and ignores query filters, so deleted rows
             // still block a re-import.
-            if (await KayitliMiAsync(ayar.SubeId, gelen.Id, iptal)) continue;
+            if (await KayitliMiAsync(ayar.SubeId, gelen.Id, iptal))
+            {
+                // An order that is already stored but still returned by the server is acknowledged again.
+                await _sunucuIstemcisi.SiparisAlindiAsync(ayar.SunucuAdresi, ayar.GizliAnahtar, gelen.Id, iptal);
+                continue;
+            }
 
             var kayit = await KaydaCevirAsync(ayar.SubeId, gelen, iptal);
             await _context.QrSiparisleri.AddAsync(kayit, iptal);
