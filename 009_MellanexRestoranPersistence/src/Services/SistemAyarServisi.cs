@@ -51,7 +51,7 @@ public class SistemAyarServisi : ISistemAyarServisi
             }
 
             //"gizlilik." önekli anahtarlar bu uçtan kaydedilmez
-            if (kalem.Anahtar.StartsWith("gizlilik.", StringComparison.OrdinalIgnoreCase))
+            if (kalem.Anahtar.Trim().StartsWith("gizlilik.", StringComparison.OrdinalIgnoreCase))
             {
                 continue;
             }
