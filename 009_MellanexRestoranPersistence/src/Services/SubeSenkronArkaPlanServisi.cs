@@ -69,7 +69,7 @@ public class SubeSenkronArkaPlanServisi : BackgroundService
             }
             return true;
         }
-        catch (Exception ex) when (ex is not OperationCanceledException)
+        catch (Exception ex) when (ex is not OperationCanceledException || !jeton.IsCancellationRequested)
         {
             gunluk.LogWarning("Merkezle eşitleme başarısız: {Neden}", ex.Message);
             return false; // hata pes etmeden bir sonraki periyotta yeniden denenir
