@@ -96,9 +96,13 @@ public class SubeService : RestoranCrudServisi<Sube, SubeReq, SubeRes>, ISubeSer
     {
         var temiz = (istenenKod ?? string.Empty).Trim();
         // A requested code that already contains a digit is returned as normalized with suffix 1
-        // and is never checked against existing codes.
+        // when no other live branch uses it; otherwise the suffix loop below is used.
         if (SubeKoduUretici.RakamIceriyorMu(temiz))
-            return SubeKoduUretici.RakamliHaleGetir(temiz, 1);
+        {
+            var rakamli = SubeKoduUretici.RakamliHaleGetir(temiz, 1);
+            if (!await KodKullanimdaMiAsync(rakamli, kayitId))
+                return rakamli;
+        }
 
         // The "numara.sube" setting value feeds generation of codes when no code is requested; it
         // is null when the setting is missing or deleted.
