@@ -263,8 +263,8 @@ public class UrunService : RestoranCrudServisi<Urun, UrunReq, UrunRes>, IUrunSer
     private async Task NesneAgaciniKurAsync(Urun entity, UrunReq dto)
     {
         // With no groups and no recipe lines this returns without touching the product's existing
-        // child rows. Otherwise the current children are left alone as well; new rows are only
-        // added.
+        // child rows. Otherwise, on an existing product, each submitted non-empty collection
+        // replaces the rows of the same kind.
         if (dto.SecenekGruplari.Count == 0 && dto.Receteler.Count == 0)
             return;
 
@@ -317,9 +317,21 @@ public class UrunService : RestoranCrudServisi<Urun, UrunReq, UrunRes>, IUrunSer
             kalem.UrunId = entity.Id;
 
         if (gruplar.Count > 0)
+        {
+            var eskiGruplar = await _context.Set<UrunSecenekGrubu>().Include(g => g.Secenekler!)
+                .Where(w => w.UrunId == entity.Id).ToListAsync();
+            foreach (UrunSecenekGrubu eski in eskiGruplar)
+                if (eski.Secenekler != null)
+                    _context.Set<UrunSecenek>().RemoveRange(eski.Secenekler);
+            _context.Set<UrunSecenekGrubu>().RemoveRange(eskiGruplar);
             await _context.Set<UrunSecenekGrubu>().AddRangeAsync(gruplar);
+        }
         if (receteler.Count > 0)
+        {
+            var eskiReceteler = await _context.Set<UrunRecete>().Where(w => w.UrunId == entity.Id).ToListAsync();
+            _context.Set<UrunRecete>().RemoveRange(eskiReceteler);
             await _context.Set<UrunRecete>().AddRangeAsync(receteler);
+        }
     }
 
     protected override async Task<bool> DeleteValid(MellanexResultDto status, Urun entity)
