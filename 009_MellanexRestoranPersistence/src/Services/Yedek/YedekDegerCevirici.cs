@@ -89,7 +89,11 @@ public static class YedekDegerCevirici
             "bigint" => (oge.GetInt64(), null),
 
             var t when t.StartsWith("numeric") => (oge.GetDecimal(), null),
-            var t when t is "double precision" or "real" => (oge.GetDouble(), null),
+            var t when t is "double precision" or "real" => (
+                oge.ValueKind == JsonValueKind.String
+                    ? double.Parse(oge.GetString()!, global::System.Globalization.CultureInfo.InvariantCulture)
+                    : oge.GetDouble(),
+                null),
 
             var t when t.StartsWith("timestamp") || t == "date" =>
                 (DateTime.Parse(
