@@ -28,6 +28,9 @@ public class YetkiOnayServisi : IYetkiOnayServisi
     private const string OnbellekOneki = "mellanex.yetki-onayi.";
     private const string YoneticiKodOneki = "mellanex.yonetici-kodu.";
 
+    // Yönetici kodunun tek kez tüketilmesi için ortak kilit.
+    private static readonly object YoneticiKodKilidi = new();
+
     // Tek atımlık onay jetonunun bayt boyu.
     private const int JetonBayti = 24;
 
@@ -200,7 +203,15 @@ public class YetkiOnayServisi : IYetkiOnayServisi
 
         // The code is removed only after its issuer passes the permission check. A failed attempt
         // for a permission the issuer lacks leaves the code usable until its 60 seconds run out.
-        _onbellek.Remove(anahtar);
+        lock (YoneticiKodKilidi)
+        {
+            if (!_onbellek.TryGetValue(anahtar, out OnayKaydi? kalan) || !ReferenceEquals(kalan, kayit))
+            {
+                return null;
+            }
+
+            _onbellek.Remove(anahtar);
+        }
 
         return ureten;
     }
