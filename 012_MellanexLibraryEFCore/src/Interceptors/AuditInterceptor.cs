@@ -30,6 +30,13 @@ public sealed class AuditInterceptor : SaveChangesInterceptor
         _currentUserService = currentUserService;
     }
 
+    public override InterceptionResult<int> SavingChanges(
+        DbContextEventData eventData,
+        InterceptionResult<int> result)
+    {
+        return SavingChangesAsync(eventData, result).GetAwaiter().GetResult();
+    }
+
     public override ValueTask<InterceptionResult<int>> SavingChangesAsync(
         DbContextEventData eventData,
         InterceptionResult<int> result,
