@@ -7,6 +7,13 @@ namespace Mellanex.Library.EFCore.Interceptors;
 
 public sealed class CreateAndUpdateDateInterceptor : SaveChangesInterceptor
 {
+    public override InterceptionResult<int> SavingChanges(
+        DbContextEventData eventData,
+        InterceptionResult<int> result)
+    {
+        // The async path does no real awaiting, so it completes synchronously here.
+        return SavingChangesAsync(eventData, result).GetAwaiter().GetResult();
+    }
     public override ValueTask<InterceptionResult<int>> SavingChangesAsync(
         DbContextEventData eventData,
         InterceptionResult<int> result,
