@@ -103,6 +103,9 @@ public class PazarYeriSenkronServisi : BackgroundService
         {
             // One platform failing is logged and does not stop the others in the same pass.
             _logger.LogError(ex, "Pazar yeri senkronu basarisiz: {Platform}", ayar.Platform);
+            foreach (var giris in context.ChangeTracker.Entries()
+                         .Where(e => e.State != EntityState.Unchanged).ToList())
+                giris.State = EntityState.Detached;
         }
     }
 
