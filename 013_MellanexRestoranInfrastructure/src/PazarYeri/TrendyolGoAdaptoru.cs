@@ -316,8 +316,8 @@ public class TrendyolGoAdaptoru : IPazarYeriAdaptoru
         yanit.EnsureSuccessStatusCode();
         var govde = JsonNode.Parse(await yanit.Content.ReadAsStringAsync(iptalBelirteci));
         // `restaurants` → yoksa `content` → o da yoksa düz liste.
-        var listesi = govde?["restaurants"]?.AsArray()
-            ?? govde?["content"]?.AsArray()
+        var listesi = (govde as JsonObject)?["restaurants"]?.AsArray()
+            ?? (govde as JsonObject)?["content"]?.AsArray()
             ?? govde as JsonArray
             ?? new JsonArray();
         // Store ids are compared as text, ignoring case. If no store matches, ham is null, and the
