@@ -91,7 +91,7 @@ public class YemeksepetiAdaptoru : IPazarYeriAdaptoru
             // The order list is read from "orders", then from "data", then from a bare top-level
             // array. If none of these is present, the page counts as empty, which also ends the
             // loop.
-            var liste = (govde?["orders"]?.AsArray() ?? govde?["data"]?.AsArray() ?? (govde as JsonArray)) ?? new JsonArray();
+            var liste = ((govde as JsonArray) ?? govde?["orders"]?.AsArray() ?? govde?["data"]?.AsArray()) ?? new JsonArray();
             paketler.AddRange(liste.OfType<JsonNode>().Select(PaketeCevir));
 
             if (liste.Count < 50)
