@@ -112,7 +112,7 @@ public class QrMenuDinlemeServisi : BackgroundService
                     await DinleAsync(ayar, () => deneme = 0, jeton);
                 }
             }
-            catch (Exception ex) when (ex is not OperationCanceledException)
+            catch (Exception ex) when (ex is not OperationCanceledException || !jeton.IsCancellationRequested)
             {
                 _gunluk.LogWarning(ex, "QR menü dinleme kanalı koptu, yeniden denenecek");
             }
