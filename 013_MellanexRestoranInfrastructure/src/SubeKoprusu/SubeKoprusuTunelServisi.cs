@@ -191,7 +191,8 @@ public class SubeKoprusuTunelServisi : BackgroundService
         // The ".." check runs before the prefix check so a path that starts with an allowed prefix
         // cannot climb out of it.
         var izinli = !yol.Contains("..", StringComparison.Ordinal)
-            && SubeKoprusuSabitleri.IzinliYollar.Any(onek => yol.StartsWith(onek, StringComparison.OrdinalIgnoreCase));
+            && SubeKoprusuSabitleri.IzinliYollar.Any(onek => yol.StartsWith(onek, StringComparison.OrdinalIgnoreCase))
+            && (string.IsNullOrEmpty(istek.Sorgu) || istek.Sorgu.StartsWith('?'));
         if (!izinli)
         {
             return new HttpResponseMessage(HttpStatusCode.NotFound);
