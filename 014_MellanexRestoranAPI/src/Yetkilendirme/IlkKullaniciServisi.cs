@@ -75,7 +75,7 @@ public sealed class IlkKullaniciServisi : BackgroundService
     {
         var hesaplar = new List<YoneticiHesabi>
         {
-            new("sysadmin", "systemadmin", "Sistem", "Yöneticisi", "SYS01")
+            new("sysadmin", _yapilandirma["Kurulum:SistemYoneticiSifre"]!, "Sistem", "Yöneticisi", "SYS01")
         };
 
         var kullaniciAdi = _yapilandirma["Kurulum:YoneticiKullanici"]?.Trim();
