@@ -52,8 +52,8 @@ public static class RolUcYetkileriSeeder
                 });
             }
 
-            // Every role gets every scanned menu here; the collected Roller of each record are not
-            // used to filter it.
+            // Each role gets the scanned endpoints with no role restriction plus those whose
+            // collected Roller include it.
             await GerekirseAtaAsync(yetkiServisi, durum, gunluk, rolAdi,
                 RolMenuleri(menuler, rol));
         }
@@ -116,6 +116,7 @@ public static class RolUcYetkileriSeeder
         // Codes are made distinct within a menu, so the same code yielded twice by one menu is
         // sent once.
         var menuler = uclar
+            .Where(uc => uc.Roller.Count == 0 || uc.Roller.Contains(rol))
             .GroupBy(uc => uc.Menu)
             .Select(grup => new AssignEndpointsTotRoleMenuDTO
             {
