@@ -82,18 +82,18 @@ public sealed class AuthDbAuditInterceptor : SaveChangesInterceptor
             switch (entry.State)
             {
                 case EntityState.Added:
-                    taskAudit.Add(InsertAudit(entry.Entity.GetType().Name, entry.Entity.Id, entry.Entity));
+                    taskAudit.Add(InsertAudit(entry.Entity.GetType().Name, entry.Entity.Id, WithoutSecrets(entry.CurrentValues).ToObject()));
 
                     break;
 
                 case EntityState.Modified:
                     taskAudit.Add(UpdateAudit(entry.Entity.GetType().Name, entry.Entity.Id, entry.Entity.RowCreatedDate, entry.Entity.RowUpdatedDate,
-                        entry.Entity, entry.OriginalValues));
+                        WithoutSecrets(entry.CurrentValues).ToObject(), WithoutSecrets(entry.OriginalValues)));
 
                     break;
 
                 case EntityState.Deleted:
-                    taskAudit.Add(DeleteAudit(entry.Entity.GetType().Name, entry.Entity.Id, entry.OriginalValues));
+                    taskAudit.Add(DeleteAudit(entry.Entity.GetType().Name, entry.Entity.Id, WithoutSecrets(entry.OriginalValues)));
 
                     break;
             }
@@ -126,6 +126,14 @@ public sealed class AuthDbAuditInterceptor : SaveChangesInterceptor
         context.AddRangeAsync(taskAudit);
 
         return base.SavingChangesAsync(eventData, result, cancellationToken);
+    }
+
+    private static PropertyValues WithoutSecrets(PropertyValues values)
+    {
+        PropertyValues copy = values.Clone();
+        copy[nameof(AppUser.PasswordHash)] = null;
+        copy[nameof(AppUser.SecurityStamp)] = null;
+        return copy;
     }
 
     private Audit InsertAudit(string tableName, Guid id, object entity)
