@@ -200,10 +200,10 @@ namespace Mellanex.Library.CRUD.Services.Common
             // Primjena OData opcija (filter, sort, skip, top)
             var settings = new ODataQuerySettings();
 
-            // ApplyTo can return a non-generic IQueryable when $select or $expand reshapes the
-            // rows, in which case the cast yields null and the unfiltered base query is returned
-            // instead.
-            var odataQuery = queryOptions.ApplyTo(baseQuery, settings) as IQueryable<TResDto>;
+            // $select and $expand are not applied here, since they reshape the rows into a
+            // non-generic IQueryable; filter, sort and paging are still applied.
+            var odataQuery = queryOptions.ApplyTo(baseQuery, settings,
+                AllowedQueryOptions.Select | AllowedQueryOptions.Expand) as IQueryable<TResDto>;
 
             // Ako OData aplikacija vraća null, koristi base query
             return odataQuery ?? baseQuery;
@@ -220,9 +220,10 @@ namespace Mellanex.Library.CRUD.Services.Common
             // Primjena OData opcija (filter, sort, skip, top)
             var settings = new ODataQuerySettings();
 
-            // Same cast rule as the other overload: a reshaped result falls back to dtoQuery,
-            // which has no OData options applied.
-            var odataQuery = queryOptions.ApplyTo(dtoQuery, settings) as IQueryable<TResDto>;
+            // Same rule as the other overload: $select and $expand are left out so the result
+            // stays IQueryable<TResDto> with filter, sort and paging applied.
+            var odataQuery = queryOptions.ApplyTo(dtoQuery, settings,
+                AllowedQueryOptions.Select | AllowedQueryOptions.Expand) as IQueryable<TResDto>;
 
             // Ako OData aplikacija vraća null, koristi base query
             return odataQuery ?? dtoQuery;
