@@ -19,12 +19,16 @@ public class J10MenuTestleri(ApiFabrikasi api)
             .Ekle(new UrunKategoriReq { Ad = "Icecek " + ek, KodOneki = "I" + ek, KodAyraci = "-", KodBasamak = 3, SonrakiKodDegeri = 1 })).Value!;
         var urunler = api.Denetleyici<UrunlerController>(k);
         // Kodsuz ürün kategorinin şablonundan kod alır; seçenek grubu ürünle birlikte kurulur.
-        var cay = (UrunRes)((OkObjectResult)await urunler.Ekle(new UrunReq
+        var cayReq = new UrunReq
         {
             Ad = "Cay " + ek, KategoriId = kategori.Id, Fiyat = 20, KdvOrani = 10,
             SecenekGruplari = [new() { Ad = "Boy", Zorunlu = true, EnAzSecim = 1, EnCokSecim = 1, Secenekler = [new() { Ad = "Kucuk" }, new() { Ad = "Buyuk", EkFiyat = 5 }] }]
-        })).Value!;
+        };
+        var cay = (UrunRes)((OkObjectResult)await urunler.Ekle(cayReq)).Value!;
         Assert.Equal("I" + ek + "-001", cay.UrunKodu);
+        // Grupları yeniden gönderilen güncelleme onları çoğaltmaz.
+        cayReq.UrunKodu = cay.UrunKodu;
+        Assert.IsType<OkObjectResult>(await urunler.Guncelle(cay.Id, cayReq));
         var tost = (UrunRes)((OkObjectResult)await urunler.Ekle(new UrunReq { Ad = "Tost " + ek, UrunKodu = "T" + ek, KategoriId = kategori.Id, Fiyat = 60, KdvOrani = 10 })).Value!;
         Assert.Equal(409, ((ObjectResult)await urunler.Ekle(new UrunReq { Ad = "Tost 2", UrunKodu = "T" + ek, KategoriId = kategori.Id })).StatusCode);
 

@@ -71,6 +71,8 @@ public class J18PazarYeriTestleri(ApiFabrikasi api)
             Assert.Equal(PazarYeriSiparisDurum.Hazir, await Adim(siparisler.Hazir(t.Id)));
             Assert.Equal(PazarYeriSiparisDurum.YolaCikti, await Adim(siparisler.YolaCikti(t.Id)));
             Assert.Equal(PazarYeriSiparisDurum.TeslimEdildi, await Adim(siparisler.TeslimEt(t.Id)));
+            // Teslim edilen sipariş son durumdadır; yeni bir adım çakışma verir.
+            Assert.Equal(409, ((ObjectResult)await siparisler.Iptal(t.Id, new PazarYeriIptalReq { NedenId = 622 })).StatusCode);
             Assert.Equal(400, ((ObjectResult)await siparisler.Iptal(y.Id, new PazarYeriIptalReq { NedenId = -1 })).StatusCode);
             await Adim(siparisler.KabulEt(y.Id, new PazarYeriKabulReq()));
             Assert.Equal(409, ((ObjectResult)await siparisler.TeslimEt(y.Id)).StatusCode);

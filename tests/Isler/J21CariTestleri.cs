@@ -42,7 +42,9 @@ public class J21CariTestleri(ApiFabrikasi api)
             Assert.Equal(180m, tahsilat.YuruyenBakiye);
 
             var ekstre = (CariEkstreRes)((OkObjectResult)await hesap.Ekstre(cari.Id)).Value!;
-            Assert.Equal((CariHareketTuru.Tahsilat, 120m), (Assert.Single(ekstre.Hareketler).Tur, ekstre.Ozet.TahsilatToplami));
+            var hareket = Assert.Single(ekstre.Hareketler);
+            // Yürüyen bakiye açılış bakiyesinden başlar.
+            Assert.Equal((CariHareketTuru.Tahsilat, 120m, 180m), (hareket.Tur, ekstre.Ozet.TahsilatToplami, hareket.YuruyenBakiye));
             Assert.Equal(180m, ekstre.Ozet.Bakiye);
             var bakiyeler = (IEnumerable<CariBakiyeRes>)((OkObjectResult)await hesap.Bakiyeler(true)).Value!;
             Assert.Equal(180m, bakiyeler.Single(b => b.CariId == cari.Id).Bakiye);

@@ -21,11 +21,14 @@ public class J24TicariBelgeTestleri(ApiFabrikasi api)
         Assert.Equal(400, ((ObjectResult)await belgeler.Olustur(new TicariBelgeReq { BelgeTuru = BelgeTuru.SatisFaturasi, CariId = cari.Id, Tarih = DateTime.Today })).StatusCode);
         var belge = (TicariBelgeRes)((OkObjectResult)await belgeler.Olustur(new TicariBelgeReq
         {
-            BelgeTuru = BelgeTuru.SatisFaturasi, CariId = cari.Id, Tarih = DateTime.Today,
+            BelgeTuru = BelgeTuru.SatisFaturasi, CariId = cari.Id, Tarih = DateTime.Today, DovizKodu = "USD", Kur = 34.5678m,
             Kalemler = [new() { Sira = 1, HizmetAdi = "Servis", Miktar = 2, BirimFiyat = 50, KdvOrani = 20 },
                         new() { Sira = 2, HizmetAdi = "Kurulum", Miktar = 1, BirimFiyat = 100, KdvOrani = 20 }]
         })).Value!;
         Assert.Equal(240m, belge.GenelToplam);
+        // Kur dört ondalığıyla saklanır.
+        using (var k2 = api.Kapsam())
+            Assert.Equal(34.5678m, ((TicariBelgeRes)((OkObjectResult)await api.Denetleyici<TicariBelgelerController>(k2).Getir(belge.Id)).Value!).Kur);
         Assert.IsType<OkObjectResult>(await belgeler.Onayla(belge.Id));
 
         var kontor = api.Denetleyici<KontorController>(k);

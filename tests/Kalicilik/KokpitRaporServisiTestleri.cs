@@ -2,6 +2,7 @@ using Mellanex.Restoran.Application.Abstractions.Services;
 using Mellanex.Restoran.Application.Dtos.Responses;
 using Mellanex.Restoran.Domain.Entities;
 using Mellanex.Restoran.Domain.Enums;
+using Mellanex.Restoran.Domain.Hesaplamalar;
 using Mellanex.Restoran.Persistence.Contexts;
 using Microsoft.Extensions.DependencyInjection;
 
@@ -34,6 +35,13 @@ public class KokpitRaporServisiTestleri(KalicilikVeritabani vt)
         Assert.Equal(once.KdvHaricCiro + 135m, sonra.KdvHaricCiro);
         Assert.Equal(once.AdisyonSayisi + 2, sonra.AdisyonSayisi);
         Assert.Equal((once.IptalAdisyonSayisi + 1, once.IptalTutari + 30m), (sonra.IptalAdisyonSayisi, sonra.IptalTutari));
+    }
+
+    [Fact]
+    public void Aylik_onceki_donem_bu_ayin_basini_gecmez()
+    {
+        var aralik = KokpitDonemHesaplayici.AralikHesapla(RaporDonemi.Aylik, new DateTime(2026, 3, 31, 10, 0, 0));
+        Assert.Equal((new DateTime(2026, 2, 1), new DateTime(2026, 3, 1)), (aralik.OncekiBaslangic, aralik.OncekiBitis));
     }
 
     private static async Task<DonemOzetRes> GunlukAsync(IRaporServisi rapor)
