@@ -20,15 +20,15 @@ namespace Mellanex.Restoran.Persistence.Services
         {
             // Duplicate item ids are merged and their quantities summed, so the remaining-quantity
             // check below sees the full amount asked for each item. A null list counts as empty.
-            var odemeRequestleri = (req.KalemPaylari ?? Array.Empty<KalemPayiReq>()).GroupBy(g => g.KalemId).Select(s => new { KalemId = s.Key, Miktar = s.Sum(x => x.Miktar) }).ToList();
+            var istenenPaylar = (req.KalemPaylari ?? Array.Empty<KalemPayiReq>()).GroupBy(g => g.KalemId).Select(s => new { KalemId = s.Key, Miktar = s.Sum(x => x.Miktar) }).ToList();
 
             // Nothing selected returns an empty list without setting an error status.
-            if (odemeRequestleri.Count == 0)
+            if (istenenPaylar.Count == 0)
             {
                 return new List<OdenecekPay>();
             }
 
-            if (odemeRequestleri.Any(a => a.Miktar <= 0))
+            if (istenenPaylar.Any(a => a.Miktar <= 0))
             {
                 status.Set(HttpStatusCode.BadRequest, "Miktar sıfırdan büyük olmalıdır.");
                 return new List<OdenecekPay>();
@@ -46,7 +46,7 @@ namespace Mellanex.Restoran.Persistence.Services
 
             var paylar = new List<OdenecekPay>();
 
-            foreach (var istenen in odemeRequestleri)
+            foreach (var istenen in istenenPaylar)
             {
                 var kalem = kalemler.FirstOrDefault(f => f.Kalem.Id == istenen.KalemId);
 
@@ -65,7 +65,7 @@ namespace Mellanex.Restoran.Persistence.Services
                 paylar.Add(new OdenecekPay(kalem.Kalem, istenen.Miktar, birimPayi));
             }
 
-            decimal payToplami = kalemler.All(a => a.Kalem.Miktar == a.OdenenMiktar + odemeRequestleri.Where(r => r.KalemId == a.Kalem.Id).Sum(r => r.Miktar)) ? kalanTutar : paylar.Sum(s => s.Tutar);
+            decimal payToplami = kalemler.All(a => a.Kalem.Miktar == a.OdenenMiktar + istenenPaylar.Where(r => r.KalemId == a.Kalem.Id).Sum(r => r.Miktar)) ? kalanTutar : paylar.Sum(s => s.Tutar);
 
             // This is an exact decimal comparison with no rounding tolerance.
             if (req.Tutar != payToplami)

@@ -85,7 +85,7 @@ public partial class KasaOturumServisi : MellanexService<RestoranDbContext, Kasa
             .ToDictionaryAsync(k => k.Id, v => v.Ad);
 
         // Acik oturumlara ait tum odemeler tek sorguda.
-        var hareketler = await _context.Odemeler
+        var odemeler = await _context.Odemeler
             .Where(w => !w.RowIsDeleted
                      && w.Adisyon != null
                      && oturumIdleri.Contains(w.Adisyon.KasaOturumId))
@@ -143,7 +143,7 @@ public partial class KasaOturumServisi : MellanexService<RestoranDbContext, Kasa
         {
             // Payments, debt movements and bills were each loaded in one query for all sessions
             // and are split here in memory.
-            var oturumOdemeleri = hareketler.Where(w => w.KasaOturumId == oturum.Id).ToList();
+            var oturumOdemeleri = odemeler.Where(w => w.KasaOturumId == oturum.Id).ToList();
             var oturumCariHareketleri = cariHareketleri.Where(w => w.KasaOturumId == oturum.Id).ToList();
             var oturumAdisyonlari = adisyonlar.Where(w => w.KasaOturumId == oturum.Id).ToList();
 

@@ -43,32 +43,32 @@ public partial class RaporServisi : IRaporServisi
 
         // Loads every non-deleted bill of the session in one query so both the paid and cancelled
         // counts come from the same list without a second round trip.
-        var odenenler = await _context.Adisyonlar
+        var oturumAdisyonlari = await _context.Adisyonlar
             .Where(w => w.KasaOturumId == kasaOturumId && !w.RowIsDeleted)
             .Select(s => new { s.Durum, s.SatisTipi, s.AraToplam, s.IndirimTutari, s.KdvTutari, s.GenelToplam })
             .ToListAsync();
 
         // Only paid bills feed the count and the subtotal, discount, tax and revenue sums;
         // cancelled or open bills are left out of every total.
-        var odenenAdisyonlar = odenenler.Where(w => w.Durum == AdisyonDurum.Odendi).ToList();
+        var odenenAdisyonlar = oturumAdisyonlari.Where(w => w.Durum == AdisyonDurum.Odendi).ToList();
 
         var odemeTipleri = await OdemeKirilimiGetirAsync(w => w.Adisyon.KasaOturumId == kasaOturumId);
 
         // İkram edilen kalemlerin toplamı ayrı gösterilir.
-        var ikramAdisyonlari = await _context.AdisyonKalemleri
+        var ikramKalemleri = await _context.AdisyonKalemleri
             .Where(w => w.Adisyon.KasaOturumId == kasaOturumId && !w.RowIsDeleted && w.Durum == KalemDurum.Ikram)
             .Select(s => new { s.Adisyon.SatisTipi, s.SatirToplam })
             .ToListAsync();
 
         // An empty list sums to zero, so a session with no complimentary items reports 0 rather
         // than null.
-        decimal ikramToplami = ikramAdisyonlari.Sum(s => s.SatirToplam);
+        decimal ikramToplami = ikramKalemleri.Sum(s => s.SatirToplam);
 
         var cariTahsilatlari = await CariTahsilatSatirlariGetirAsync(kasaOturumId);
 
         // Expected drawer cash starts from the opening amount and adds only the payment rows the
         // calculator treats as entering the drawer, plus cash collections on account.
-        var ozellikler = KasaBeklenenTutarHesaplayici.Hesapla(
+        var kasaHesabi = KasaBeklenenTutarHesaplayici.Hesapla(
             oturum.AcilisTutari,
             odemeTipleri.Select(s => new KasaTahsilatSatiri(s.NakitMi, s.CariMi, s.KasayaGirer, s.ToplamTutar)),
             cariTahsilatlari);
@@ -81,7 +81,7 @@ public partial class RaporServisi : IRaporServisi
             return new GunSonuModulOzetRes
             {
                 Modul = modul, AdisyonSayisi = liste.Count, AraToplam = liste.Sum(s => s.AraToplam), IndirimToplami = liste.Sum(s => s.IndirimTutari),
-                IkramToplami = ikramAdisyonlari.Where(w => ModuleUygunMu(w.SatisTipi, modul)).Sum(s => s.SatirToplam),
+                IkramToplami = ikramKalemleri.Where(w => ModuleUygunMu(w.SatisTipi, modul)).Sum(s => s.SatirToplam),
                 KdvToplami = liste.Sum(s => s.KdvTutari), NetCiro = liste.Sum(s => s.GenelToplam)
             };
         }
@@ -97,21 +97,21 @@ public partial class RaporServisi : IRaporServisi
             AcilisTutari = oturum.AcilisTutari,
             SayilanKapanisTutari = oturum.SayilanKapanisTutari,
             AdisyonSayisi = odenenAdisyonlar.Count,
-            IptalAdisyonSayisi = odenenler.Count(c => c.Durum == AdisyonDurum.Iptal),
+            IptalAdisyonSayisi = oturumAdisyonlari.Count(c => c.Durum == AdisyonDurum.Iptal),
             ToplamAraToplam = odenenAdisyonlar.Sum(s => s.AraToplam),
             ToplamIndirim = odenenAdisyonlar.Sum(s => s.IndirimTutari),
             IkramToplami = ikramToplami,
             ToplamKdv = odenenAdisyonlar.Sum(s => s.KdvTutari),
             ToplamCiro = odenenAdisyonlar.Sum(s => s.GenelToplam),
-            NakitToplam = ozellikler.NakitTahsilat,
-            NakitDisiToplam = ozellikler.NakitDisiTahsilat,
-            CariToplam = ozellikler.CariAlacak,
-            KasayaGirmeyenToplam = ozellikler.KasayaGirmeyenTahsilat,
-            CariTahsilatiNakit = ozellikler.NakitCariTahsilati,
-            BeklenenKasaTutari = ozellikler.BeklenenKasaTutari,
+            NakitToplam = kasaHesabi.NakitTahsilat,
+            NakitDisiToplam = kasaHesabi.NakitDisiTahsilat,
+            CariToplam = kasaHesabi.CariAlacak,
+            KasayaGirmeyenToplam = kasaHesabi.KasayaGirmeyenTahsilat,
+            CariTahsilatiNakit = kasaHesabi.NakitCariTahsilati,
+            BeklenenKasaTutari = kasaHesabi.BeklenenKasaTutari,
             ModulOzetleri = Enum.GetValues<RaporModulu>().Select(ModulOzetiHesapla).ToList(),
             KasaFarki = oturum.SayilanKapanisTutari.HasValue
-                ? KasaBeklenenTutarHesaplayici.KasaFarkiHesapla(oturum.SayilanKapanisTutari.Value, ozellikler.BeklenenKasaTutari)
+                ? KasaBeklenenTutarHesaplayici.KasaFarkiHesapla(oturum.SayilanKapanisTutari.Value, kasaHesabi.BeklenenKasaTutari)
                 : null,
             OdemeTipiKirilimi = odemeTipleri
         };

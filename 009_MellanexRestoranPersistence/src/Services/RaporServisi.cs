@@ -104,12 +104,12 @@ public partial class RaporServisi : IRaporServisi
         return await _context.Adisyonlar
             .AsNoTracking()
             .Where(w => w.KapanisTarihi >= baslangic && w.KapanisTarihi <= bitis && w.Durum == AdisyonDurum.Odendi && !w.RowIsDeleted && (hizliSatisMi ? w.SatisTipi == SatisTipi.HizliSatis : w.SatisTipi != SatisTipi.HizliSatis))
-            .SelectMany(s => s.Kalemler!.Where(w => !w.RowIsDeleted).Select(k => new { k.UrunId, adisyonid = s.Id }))
+            .SelectMany(s => s.Kalemler!.Where(w => !w.RowIsDeleted).Select(k => new { k.UrunId, AdisyonId = s.Id }))
             .GroupBy(k => k.UrunId)
             .Select(g => new
             {
                 UrunId = g.Key,
-                Sayi = g.Select(x => x.adisyonid).Distinct().Count()
+                Sayi = g.Select(x => x.AdisyonId).Distinct().Count()
             })
             .ToDictionaryAsync(s => s.UrunId, s => s.Sayi);
     }
@@ -141,11 +141,11 @@ public partial class RaporServisi : IRaporServisi
 
     private static DateTime AralikBitisi(DateTime tarih)
     {
-        var sinirsiz = DateTime.SpecifyKind(tarih, DateTimeKind.Unspecified);
+        var bitis = DateTime.SpecifyKind(tarih, DateTimeKind.Unspecified);
         // An end value at exactly midnight is read as a whole day and widened to that day's last
         // tick. Any other time is kept as an exact bound. For example, 2024-05-03 00:00 becomes
         // 2024-05-03 23:59:59.9999999, while 2024-05-03 14:30 stays as it is.
-        return sinirsiz.TimeOfDay == TimeSpan.Zero ? sinirsiz.Date.AddDays(1).AddTicks(-1) : sinirsiz;
+        return bitis.TimeOfDay == TimeSpan.Zero ? bitis.Date.AddDays(1).AddTicks(-1) : bitis;
     }
 
     public async Task<MellanexResultDto<GunlukSatisRaporRes>> GunlukSatisRaporuGetirAsync(DateTime tarih, RaporModulu modul)
