@@ -58,9 +58,8 @@ public partial class KasaOturumServisi : MellanexService<RestoranDbContext, Kasa
     {
         MellanexResultDto<IEnumerable<KasaOturumRes>> status = new();
         // Open sessions without a device are left out of this list.
-        var ort = await Table.Where(w => w.Durum == KasaOturumDurum.Acik && !w.RowIsDeleted && w.CihazId != null)
+        status.Result = await Table.Where(w => w.Durum == KasaOturumDurum.Acik && !w.RowIsDeleted && w.CihazId != null)
             .OrderBy(o => o.AcilisTarihi).Select(ToDto()).ToListAsync();
-        status.Result = ort;
         return status;
     }
 
@@ -68,9 +67,8 @@ public partial class KasaOturumServisi : MellanexService<RestoranDbContext, Kasa
     {
         MellanexResultDto<IEnumerable<KasaOturumRes>> status = new();
         // Lists only open payment-module sessions that are bound to a device, oldest first.
-        var ort = await Table.Where(w => w.Durum == KasaOturumDurum.Acik && !w.RowIsDeleted && w.Modul == RaporModulu.Restoran && w.CihazId != null)
+        status.Result = await Table.Where(w => w.Durum == KasaOturumDurum.Acik && !w.RowIsDeleted && w.Modul == RaporModulu.Restoran && w.CihazId != null)
             .OrderBy(o => o.AcilisTarihi).Select(ToDto()).ToListAsync();
-        status.Result = ort;
         return status;
     }
 

@@ -90,7 +90,7 @@ public partial class RaporServisi : IRaporServisi
             satir.CiroPayi = toplamTutar > 0 ? Math.Round(satir.ToplamTutar / toplamTutar * 100, 2) : 0;
         }
 
-        var sonucVerisi = new UrunSatisRaporRes
+        sonuc.Result = new UrunSatisRaporRes
         {
             BaslangicTarihi = gunBaslangic,
             BitisTarihi = gunBitis,
@@ -105,7 +105,6 @@ public partial class RaporServisi : IRaporServisi
                 .ToList()
         };
 
-        sonuc.Result = sonucVerisi;
         return sonuc;
     }
 }
