@@ -20,7 +20,7 @@ namespace Mellanex.Restoran.Application.Dtos.Requests
         /// <summary>
         /// Port 9100 is the default when none is sent.
         /// </summary>
-        public int Port { get; set; } = 9100;
+        public int Port { get; set; } = YaziciSabitleri.VarsayilanTcpPortu;
         /// <summary>
         /// Characters per line, 48 when omitted.
         /// </summary>
