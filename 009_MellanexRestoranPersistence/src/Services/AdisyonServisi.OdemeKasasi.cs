@@ -39,7 +39,7 @@ public partial class AdisyonServisi : MellanexService<RestoranDbContext, Adisyon
         cihazId = await _aktifCihazServisi.CihazIdGetirAsync();
         if (!cihazId.HasValue) return false;
 
-        // With no open current session, the module falls back to SIPARIS.
+        // With no open current session, the module falls back to Restoran.
         var modul = kasaReferansi?.Modul ?? RaporModulu.Restoran;
 
         var hedef = await _context.KasaOturumlari
