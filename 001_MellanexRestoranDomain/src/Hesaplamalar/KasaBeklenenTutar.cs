@@ -1,7 +1,7 @@
 namespace Mellanex.Restoran.Domain.Hesaplamalar;
 
 /// <summary>
-/// BO-11 Z raporunda kasa mutabakati için beklenen kasa tutarı hesaplayıcısı.
+/// Z raporunda kasa mutabakati için beklenen kasa tutarı hesaplayıcısı.
 /// </summary>
 public sealed record KasaBeklenenTutar(
     decimal AcilisTutari,

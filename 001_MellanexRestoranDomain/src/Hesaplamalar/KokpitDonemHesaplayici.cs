@@ -4,7 +4,7 @@ using Mellanex.Restoran.Domain.Enums;
 namespace Mellanex.Restoran.Domain.Hesaplamalar;
 
 /// <summary>
-/// BO-20 Patron Kokpit donem hesaplari.
+/// Patron Kokpit donem hesaplari.
 /// </summary>
 public sealed record DonemAraligi(
     RaporDonemi Donem,

@@ -1,7 +1,7 @@
 namespace Mellanex.Restoran.Domain.Hesaplamalar;
 
 /// <summary>
-/// BO-4 Moto kurye — mesafe ve tahmini süre.
+/// Moto kurye — mesafe ve tahmini süre.
 /// </summary>
 public static class KonumHesaplayici
 {

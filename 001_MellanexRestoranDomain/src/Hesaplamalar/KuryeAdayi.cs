@@ -2,7 +2,7 @@ using Mellanex.Restoran.Domain.Enums;
 
 namespace Mellanex.Restoran.Domain.Hesaplamalar;
 
-/// <summary>BO-4 kurye atama adayı.</summary>
+/// <summary>Kurye atama adayı.</summary>
 public sealed record KuryeAdayi(
     Guid KuryeId,
     KuryeDurumu Durum,

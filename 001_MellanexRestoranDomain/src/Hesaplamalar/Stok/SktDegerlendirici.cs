@@ -31,7 +31,7 @@ public static class SktDegerlendirici
     public static int UyariGunu(int kalemEsigi) =>
         kalemEsigi <= 0 ? VarsayilanUyariGunu : kalemEsigi;
 
-    /// <summary>KN-STOK-001: Normal / Yaklaşıyor / Kritik / Geçti (madde 6.2-6.3).</summary>
+    /// <summary>Normal / Yaklaşıyor / Kritik / Geçti (madde 6.2-6.3).</summary>
     public static SktSeviyesi Seviye(DateTime? skt, DateTime bugun, int kalemEsigi)
     {
         var kalan = KalanGun(skt, bugun);
