@@ -4,16 +4,16 @@ namespace Mellanex.Restoran.Domain.Hesaplamalar.Stok;
 
 /// <summary>
 /// Son kullanma tarihine göre kalan günü ve yakınlık seviyesini hesaplayan SAF yardımcı.
-/// Stok Servis Mimarisi, Madde 6. Hesaplama katmanına özeldir; servis çağrısı içermez.
+/// Hesaplama katmanına özeldir; servis çağrısı içermez.
 /// </summary>
 public static class SktDegerlendirici
 {
-    /// <summary>Varsayılan uyarı eşiği; kalemde set edilmemişse bu gün sayısı kullanılır (madde 6.1).</summary>
+    /// <summary>Varsayılan uyarı eşiği; kalemde set edilmemişse bu gün sayısı kullanılır.</summary>
     private const int VarsayilanUyariGunu = 7;
 
     /// <summary>
     /// Bugün ile SKT arasındaki tam gün farkı. SKT yoksa <c>null</c>.
-    /// Negatif değer SKT'nin geçtiğini belirtir (madde 6.3).
+    /// Negatif değer SKT'nin geçtiğini belirtir.
     /// </summary>
     public static int? KalanGun(DateTime? skt, DateTime bugun)
     {
@@ -27,11 +27,11 @@ public static class SktDegerlendirici
         return (tarih.Date - bugun.Date).Days;
     }
 
-    /// <summary>Uyarı gün sayısı: kalemdeki eşik ya da 7 (madde 6.1).</summary>
+    /// <summary>Uyarı gün sayısı: kalemdeki eşik ya da 7.</summary>
     public static int UyariGunu(int kalemEsigi) =>
         kalemEsigi <= 0 ? VarsayilanUyariGunu : kalemEsigi;
 
-    /// <summary>Normal / Yaklaşıyor / Kritik / Geçti (madde 6.2-6.3).</summary>
+    /// <summary>Normal / Yaklaşıyor / Kritik / Geçti.</summary>
     public static SktSeviyesi Seviye(DateTime? skt, DateTime bugun, int kalemEsigi)
     {
         var kalan = KalanGun(skt, bugun);

@@ -4,7 +4,7 @@ namespace Mellanex.Restoran.Domain.Hesaplamalar.Stok;
 
 /// <summary>
 /// Bir stok kaleminin uyarı/rapor değerlendirmesi için gereken bütün değerleri
-/// tek nesnede toplar (Stok Servis Mimarisi, Madde 7).
+/// tek nesnede toplar.
 /// </summary>
 /// <remarks>Hesaplayıcılar bu tipi alır; veritabanı tipi bilmezler.</remarks>
 public sealed record StokDurumGirdisi(

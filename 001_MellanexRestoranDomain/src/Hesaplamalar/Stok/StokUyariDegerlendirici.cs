@@ -3,7 +3,7 @@ using Mellanex.Restoran.Domain.Enums;
 namespace Mellanex.Restoran.Domain.Hesaplamalar.Stok;
 
 /// <summary>
-/// Bir kalem için uyarı durumlarını türetir (madde 9). SAF — oturum, DI yok.
+/// Bir kalem için uyarı durumlarını türetir. SAF — oturum, DI yok.
 /// </summary>
 public static class StokUyariDegerlendirici
 {

@@ -1,6 +1,6 @@
 namespace Mellanex.Restoran.Domain.Hesaplamalar.Stok;
 
-/// <summary>Tüketim istatistiğinin bütün çıktısı (Stok Servis Mimarisi, Madde 8). Saf değer tipi.</summary>
+/// <summary>Tüketim istatistiğinin bütün çıktısı. Saf değer tipi.</summary>
 public sealed record TuketimIstatistigi(
     decimal Ortalama,
     decimal StandartSapma,

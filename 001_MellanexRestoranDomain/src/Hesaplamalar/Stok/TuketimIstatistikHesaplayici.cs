@@ -2,7 +2,7 @@ namespace Mellanex.Restoran.Domain.Hesaplamalar.Stok;
 
 /// <summary>
 /// Günlük tüketim serisinden ortalama, standart sapma ve eğilim türetir.
-/// Stok Servis Mimarisi, Madde 8. SAF; veritabanı, oturum, DI yok.
+/// SAF; veritabanı, oturum, DI yok.
 /// </summary>
 public static class TuketimIstatistikHesaplayici
 {
