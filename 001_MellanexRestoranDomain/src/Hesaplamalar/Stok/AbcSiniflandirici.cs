@@ -1,3 +1,4 @@
+using Mellanex.Restoran.Domain.Constants;
 using Mellanex.Restoran.Domain.Enums;
 
 namespace Mellanex.Restoran.Domain.Hesaplamalar.Stok;
@@ -35,7 +36,7 @@ public static class AbcSiniflandirici
     private static AbcSinifi Sinif(decimal oncekiPay, decimal deger)
     {
         if (deger <= 0) return AbcSinifi.C;                     // değeri olmayan kalem doğrudan C
-        if (oncekiPay < 0.80m) return AbcSinifi.A;              // en değerli %80'lik dilim
-        return oncekiPay < 0.95m ? AbcSinifi.B : AbcSinifi.C;   // bir sonraki %15 B, kalan kuyruk C
+        if (oncekiPay < StokAnalizSabitleri.ASinifiPayi) return AbcSinifi.A;              // en değerli %80'lik dilim
+        return oncekiPay < StokAnalizSabitleri.BSinifiPayi ? AbcSinifi.B : AbcSinifi.C;   // bir sonraki %15 B, kalan kuyruk C
     }
 }

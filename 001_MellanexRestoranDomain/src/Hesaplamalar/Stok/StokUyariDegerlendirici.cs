@@ -1,3 +1,4 @@
+using Mellanex.Restoran.Domain.Constants;
 using Mellanex.Restoran.Domain.Enums;
 
 namespace Mellanex.Restoran.Domain.Hesaplamalar.Stok;
@@ -24,14 +25,14 @@ public static class StokUyariDegerlendirici
         (StokUyariTipi.FazlaStok, static g => FazlaMi(g)),
         (StokUyariTipi.Hareketsiz, static g =>
             g.MevcutMiktar > 0
-            && (g.SonHareketTarihi is null || (g.Simdi - g.SonHareketTarihi.Value).TotalDays > 30)),
+            && (g.SonHareketTarihi is null || (g.Simdi - g.SonHareketTarihi.Value).TotalDays > StokAnalizSabitleri.HareketsizGun)),
         (StokUyariTipi.SktGecti, static g =>
             g.EnYakinSkt is { } t && t.Date < g.Simdi.Date),
         (StokUyariTipi.SktYaklasiyor, static g =>
             g.EnYakinSkt is { } t && t.Date >= g.Simdi.Date
-            && (t.Date - g.Simdi.Date).TotalDays <= 7),
+            && (t.Date - g.Simdi.Date).TotalDays <= StokAnalizSabitleri.SktUyariGun),
         (StokUyariTipi.YuksekFire, static g =>
-            g.FireToplami > 0 && g.FireToplami / (g.FireToplami + g.TuketimToplami) > 0.05m),
+            g.FireToplami > 0 && g.FireToplami / (g.FireToplami + g.TuketimToplami) > StokAnalizSabitleri.YuksekFireOrani),
     ];
 
     public static List<StokUyariTipi> Degerlendir(StokDurumGirdisi girdi) =>
@@ -46,6 +47,6 @@ public static class StokUyariDegerlendirici
 
         // With no maximum set, stock is treated as excess only when it would last more than 90
         // days.
-        return g.Plan.KalanGun is { } kalan && kalan > 90;
+        return g.Plan.KalanGun is { } kalan && kalan > StokAnalizSabitleri.FazlaStokGun;
     }
 }
