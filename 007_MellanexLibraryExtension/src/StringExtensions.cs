@@ -49,12 +49,12 @@ public static class StringExtensions
 
         try
         {
-            var tmepvalue = TypeConverter.ConvertTo<long>(citizenId);
+            var idNumber = TypeConverter.ConvertTo<long>(citizenId);
 
             // Dropping the last two digits leaves the nine base digits; i1 is the rightmost of
             // them.
-            long tmp = tmepvalue / 100;
-            long tmp_add = tmepvalue / 100;
+            long tmp = idNumber / 100;
+            long baseDigits = idNumber / 100;
             long i1 = tmp % 10;
             tmp /= 10;
             long i2 = tmp % 10;
@@ -79,7 +79,7 @@ public static class StringExtensions
 
             // Valid only if the base digits followed by the two computed check digits rebuild the
             // input.
-            return ((tmp_add * 100) + (i11 * 10) + i12) == tmepvalue;
+            return ((baseDigits * 100) + (i11 * 10) + i12) == idNumber;
         }
         catch
         {
