@@ -18,12 +18,12 @@ public static class IadeHesaplayici
     {
         // Each line is rounded to 2 places before summing, unlike the VAT which is summed
         // unrounded and rounded once.
-        var satirlaresiz = satirlar.Select(s => new { Tutar = SatirTutariHesapla(s), s.KdvOrani }).ToList();
+        var satirTutarlari = satirlar.Select(s => new { Tutar = SatirTutariHesapla(s), s.KdvOrani }).ToList();
 
-        decimal araToplam = Yuvarla(satirlaresiz.Sum(s => s.Tutar));
+        decimal araToplam = Yuvarla(satirTutarlari.Sum(s => s.Tutar));
         // Amounts are VAT-inclusive and negative, so the extracted VAT comes out negative too:
         // −118 at 18% gives −18.
-        decimal kdvTutari = Yuvarla(satirlaresiz.Sum(s => s.Tutar * s.KdvOrani / (YuzdeTabani + s.KdvOrani)));
+        decimal kdvTutari = Yuvarla(satirTutarlari.Sum(s => s.Tutar * s.KdvOrani / (YuzdeTabani + s.KdvOrani)));
 
         // No separate discount is applied at this level; the discount ratio is already in each
         // line, so ara and genel toplam are the same value.

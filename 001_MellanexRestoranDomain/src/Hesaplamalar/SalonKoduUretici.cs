@@ -163,11 +163,11 @@ public static class SalonKoduUretici
             ['ü'] = 'u'
         };
 
-        var conviertido = new string(metin.Select(s => eslesmeler.TryGetValue(s, out var c) ? c : s).ToArray());
+        var cevrilmis = new string(metin.Select(s => eslesmeler.TryGetValue(s, out var c) ? c : s).ToArray());
 
         // FormD splits accented letters so their marks can be dropped; the table covers Turkish
         // letters that need explicit mapping first.
-        return new string(conviertido
+        return new string(cevrilmis
             .Normalize(NormalizationForm.FormD)
             .Where(w => System.Globalization.CharUnicodeInfo.GetUnicodeCategory(w) != System.Globalization.UnicodeCategory.NonSpacingMark)
             .ToArray());

@@ -31,14 +31,14 @@ public static class SiraDuzenleyici
         }
 
         // Henüz sırası olmayanı hep sona ekle.
-        var siralist = liste
+        var siraliListe = liste
             .OrderBy(w => w.Sira <= 0 ? 1 : 0)
             .ThenBy(w => w.Sira)
             .ThenBy(olusturma)
             .ToList();
-        for (var i = 0; i < siralist.Count; i++)
+        for (var i = 0; i < siraliListe.Count; i++)
         {
-            var varlik = siralist[i];
+            var varlik = siraliListe[i];
             // The cast wraps above 32767 records.
             varlik.Sira = (short)(i + 1);
         }

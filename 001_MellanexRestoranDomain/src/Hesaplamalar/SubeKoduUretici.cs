@@ -7,15 +7,15 @@ public static class SubeKoduUretici
 
     public static string Uret(string? bicim, string? subeAdi, int sira, DateTime tarih)
     {
-        var kaliplar = string.IsNullOrWhiteSpace(bicim) ? VarsayilanBicim : bicim.Trim();
+        var kalip = string.IsNullOrWhiteSpace(bicim) ? VarsayilanBicim : bicim.Trim();
         // Without {SIRA}, every branch with the same name would get the same code.
-        if (!kaliplar.Contains("{SIRA}", StringComparison.Ordinal))
+        if (!kalip.Contains("{SIRA}", StringComparison.Ordinal))
         {
             // Biçimde sıra yoksa benzersizlik için sona eklenir.
-            kaliplar += "{SIRA}";
+            kalip += "{SIRA}";
         }
 
-        var kod = kaliplar
+        var kod = kalip
             .Replace("{AD}", SalonKoduUretici.Uret(subeAdi), StringComparison.Ordinal)
             .Replace("{YIL}", tarih.Year.ToString(), StringComparison.Ordinal)
             .Replace("{SIRA}", sira.ToString($"D{SiraBasamagi}"), StringComparison.Ordinal);

@@ -19,7 +19,7 @@ public static class AbcSiniflandirici
         Dictionary<Guid, AbcSinifi> sonuc = [];
 
         decimal onceki = 0m;
-        foreach ((Guid karcaId, decimal deger) in azalan)
+        foreach ((Guid stokKartiId, decimal deger) in azalan)
         {
             // The share is taken before adding this item, so the top item always starts at 0 and
             // is A even if it alone exceeds 80%. Example: values 70, 20, 10 give shares 0, 0.7,
@@ -27,7 +27,7 @@ public static class AbcSiniflandirici
             decimal oran = toplam > 0 ? onceki / toplam : 1m;
             onceki += Math.Max(0m, deger);
             // Duplicate ids overwrite, so the last occurrence in value order wins.
-            sonuc[karcaId] = Sinif(oran, deger);
+            sonuc[stokKartiId] = Sinif(oran, deger);
         }
         return sonuc;
     }

@@ -33,11 +33,11 @@ public static class SiparisPlaniHesaplayici
         var yenidenSiparisNoktasi = Yuvarla(gunluk * tedarik + guvenlik);
         var hedefStok = Yuvarla(HedefStok(girdi, gunluk, tedarik, guvenlik));
 
-        var kullanılabilir = girdi.MevcutMiktar + girdi.YoldakiMiktar;
+        var kullanilabilir = girdi.MevcutMiktar + girdi.YoldakiMiktar;
         // Nothing is suggested when daily use is zero or below, even if stock is empty; otherwise
         // the gap to the target is ordered.
-        var oneri = gunluk > 0 && kullanılabilir <= yenidenSiparisNoktasi
-            ? PaketeYuvarla(hedefStok - kullanılabilir, girdi.PaketIciAdet)
+        var oneri = gunluk > 0 && kullanilabilir <= yenidenSiparisNoktasi
+            ? PaketeYuvarla(hedefStok - kullanilabilir, girdi.PaketIciAdet)
             : 0m;
 
         return new SiparisPlani(guvenlik, yenidenSiparisNoktasi, hedefStok, oneri, KalanGun(girdi.MevcutMiktar, gunluk));
