@@ -21,17 +21,17 @@ namespace Mellanex.Library.Localization
         {
             // This single instance is captured by the factory and the request options, and is also
             // registered as a singleton. All of them therefore see the same values.
-            LocalizationOptions lockupLocalization = new LocalizationOptions();
+            LocalizationOptions localizationOptions = new LocalizationOptions();
 
             if (configure != null)
             {
-                configure(lockupLocalization);
+                configure(localizationOptions);
             }
 
             services.AddLocalization(opt =>
             {
 
-                opt.ResourcesPath = lockupLocalization.ResourcesPath;
+                opt.ResourcesPath = localizationOptions.ResourcesPath;
             });
 
             // Registered after AddLocalization, so resolving IStringLocalizerFactory returns this
@@ -39,7 +39,7 @@ namespace Mellanex.Library.Localization
             services.AddSingleton<IStringLocalizerFactory>(sp =>
             {
 
-                return new CustomResourceManagerStringLocalizerFactory(lockupLocalization.ResourcesPath, ProgramType.Assembly, sp.GetRequiredService<ILoggerFactory>());
+                return new CustomResourceManagerStringLocalizerFactory(localizationOptions.ResourcesPath, ProgramType.Assembly, sp.GetRequiredService<ILoggerFactory>());
 
             });
 
@@ -47,14 +47,14 @@ namespace Mellanex.Library.Localization
             {
                 var supported = new List<CultureInfo>();
 
-                foreach (var culture in lockupLocalization.SupportedCultures)
+                foreach (var culture in localizationOptions.SupportedCultures)
                 {
                     // Each culture name is parsed when RequestLocalizationOptions is first built.
                     // An unrecognized name throws at that point, not at startup.
                     supported.Add(new CultureInfo(culture));
                 }
 
-                opt.DefaultRequestCulture = new RequestCulture(lockupLocalization.DefaultCulture);
+                opt.DefaultRequestCulture = new RequestCulture(localizationOptions.DefaultCulture);
                 opt.SupportedCultures = supported;
                 opt.SupportedUICultures = supported;
 
@@ -62,14 +62,14 @@ namespace Mellanex.Library.Localization
                 // custom header, then query string, cookie and Accept-Language.
                 opt.RequestCultureProviders = new List<IRequestCultureProvider>
                 {
-                    new CustomHeaderRequestCultureProvider(lockupLocalization.CustomCultureHeaderName),
+                    new CustomHeaderRequestCultureProvider(localizationOptions.CustomCultureHeaderName),
                     new QueryStringRequestCultureProvider(),
                     new CookieRequestCultureProvider(),
                     new AcceptLanguageHeaderRequestCultureProvider(),
                 };
             });
 
-            services.AddSingleton(lockupLocalization);
+            services.AddSingleton(localizationOptions);
         }
 
         /// <summary>
