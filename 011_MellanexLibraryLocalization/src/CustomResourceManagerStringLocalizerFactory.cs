@@ -59,7 +59,7 @@ namespace Mellanex.Library.Localization
             _loggerFactory.CreateLogger<ResourceManagerStringLocalizer>();
             // A new ResourceManager and names cache are built on every call and are not shared
             // between localizers.
-            var loc =new ResourceManagerStringLocalizer(
+            return new ResourceManagerStringLocalizer(
 
                 new System.Resources.ResourceManager(baseName, assembly),
                 assembly,
@@ -67,8 +67,6 @@ namespace Mellanex.Library.Localization
                 new ResourceNamesCache(),
                 logger
             );
-
-            return loc;
 
         }
 
@@ -99,7 +97,7 @@ namespace Mellanex.Library.Localization
 
             var logger = _loggerFactory.CreateLogger<ResourceManagerStringLocalizer>();
 
-            var loc = new ResourceManagerStringLocalizer(
+            return new ResourceManagerStringLocalizer(
 
                 new System.Resources.ResourceManager(resourceLocation, assembly),
                 assembly,
@@ -107,8 +105,6 @@ namespace Mellanex.Library.Localization
                 new ResourceNamesCache(),
                 logger
             );
-
-            return loc;
 
         }
     }

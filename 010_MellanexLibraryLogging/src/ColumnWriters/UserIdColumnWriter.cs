@@ -14,8 +14,7 @@ namespace Mellanex.Library.Logging.ColumnWriters
         {
             var property = logEvent.Properties.FirstOrDefault(p => p.Key == "user_id");
 
-            string? result = property.Value is ScalarValue scalar ? scalar.Value?.ToString() : property.Value?.ToString();
-            return result;
+            return property.Value is ScalarValue scalar ? scalar.Value?.ToString() : property.Value?.ToString();
         }
     }
 }

@@ -14,8 +14,7 @@ namespace Mellanex.Library.Logging.ColumnWriters
         {
             var property = logEvent.Properties.FirstOrDefault(p => p.Key == "user_name");
 
-            string? result = property.Value?.ToString("l", formatProvider) ?? null;
-            return result;
+            return property.Value?.ToString("l", formatProvider);
         }
     }
 }
