@@ -1,4 +1,5 @@
 using System.Globalization;
+using Mellanex.Restoran.Domain.Constants;
 
 namespace Mellanex.Restoran.Domain.Fisler;
 
@@ -12,7 +13,7 @@ public class FisBelgesi
     public string? Barkod { get; set; }
     public string? Not { get; set; }
     public string? GenelToplamMetni { get; set; }
-    public short KarakterGenisligi { get; set; } = 48;
+    public short KarakterGenisligi { get; set; } = FisSabitleri.GenisKagitGenisligi;
     /// <summary>Mutfak fişi: kalemler fiyatsız basılır.</summary>
     public bool FiyatsizMi { get; set; }
     public List<FisKalemi> Kalemler { get; } = [];
@@ -40,7 +41,7 @@ public class EtiketBelgesi
     public decimal Fiyat { get; set; }
     public string? Barkod { get; set; }
     public int Adet { get; set; } = 1;
-    public short KarakterGenisligi { get; set; } = 48;
+    public short KarakterGenisligi { get; set; } = FisSabitleri.GenisKagitGenisligi;
 }
 
 public static class FisKulturu
