@@ -45,7 +45,7 @@ public static class UblTrUreteci
                 new XElement(Cac + "AccountingSupplierParty", TarafElemani(model.Gonderici)),
                 new XElement(Cac + "AccountingCustomerParty", TarafElemani(model.Alici)),
                 BelgeVergiToplami(model),
-                ParaselToplam(model),
+                ParasalToplam(model),
                 model.Kalemler.Select((kalem, sira) => SatirElemani(kalem, model.ParaBirimi))));
 
         // The declaration is prepended by hand, since XDocument.ToString omits it.
@@ -105,7 +105,7 @@ public static class UblTrUreteci
             alt);
     }
 
-    private static XElement ParaselToplam(UblFaturaModeli model)
+    private static XElement ParasalToplam(UblFaturaModeli model)
     {
         // Line extension and tax-exclusive amounts are both the document base, so no
         // document-level discount or charge is written.
