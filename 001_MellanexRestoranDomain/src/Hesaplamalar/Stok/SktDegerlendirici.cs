@@ -1,3 +1,4 @@
+using Mellanex.Restoran.Domain.Constants;
 using Mellanex.Restoran.Domain.Enums;
 
 namespace Mellanex.Restoran.Domain.Hesaplamalar.Stok;
@@ -49,7 +50,7 @@ public static class SktDegerlendirici
 
         // Days 0, 1 and 2 are always Kritik, even when the item's warning threshold is set below
         // 2.
-        if (kalan.Value <= 2)
+        if (kalan.Value <= StokTakipSabitleri.KritikSktGunu)
         {
             return SktSeviyesi.Kritik;
         }
