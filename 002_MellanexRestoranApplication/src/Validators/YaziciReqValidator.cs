@@ -15,7 +15,7 @@ public class YaziciReqValidator : AbstractValidator<YaziciReq>
     {
         RuleFor(r => r.Ad)
             .NotEmpty().WithMessage("{PropertyName} zorunludur.")
-            .MaximumLength(50).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.");
+            .MaximumLength(YaziciSabitleri.AdUzunluk).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.");
 
         RuleFor(r => r.Tip)
             .IsInEnum().WithMessage("{PropertyName} geçerli bir değer olmalıdır.");
@@ -25,7 +25,7 @@ public class YaziciReqValidator : AbstractValidator<YaziciReq>
 
         RuleFor(r => r.Adres)
             .NotEmpty().WithMessage("{PropertyName} zorunludur.")
-            .MaximumLength(150).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.");
+            .MaximumLength(YaziciSabitleri.AdresUzunlugu).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.");
 
         // Port is checked against Tip, so a value valid for one type can fail for another; 9100
         // passes for a network printer but fails for COM unless it is one of the listed baud
@@ -42,14 +42,14 @@ public class YaziciReqValidator : AbstractValidator<YaziciReq>
 
         // Only 32 or 48 columns are accepted; any other width, zero included, fails.
         RuleFor(r => r.KarakterGenisligi)
-            .Must(g => g == 32 || g == 48)
+            .Must(g => g == FisSabitleri.DarKagitGenisligi || g == FisSabitleri.GenisKagitGenisligi)
             .WithMessage("{PropertyName} geçerli bir değer olmalıdır.");
 
         RuleFor(r => r.UstBilgi)
-            .MaximumLength(200).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.");
+            .MaximumLength(YaziciSabitleri.AltSatirUzunluk).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.");
 
         RuleFor(r => r.AltBilgi)
-            .MaximumLength(200).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.");
+            .MaximumLength(YaziciSabitleri.AltSatirUzunluk).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.");
     }
 
     /// <summary>
@@ -73,7 +73,7 @@ public class YaziciReqValidator : AbstractValidator<YaziciReq>
         }
 
         // Network and any other types need a TCP port: 1 and 65535 pass, 0 and 65536 fail.
-        return deger >= 1 && deger <= 65535;
+        return deger >= YaziciSabitleri.EnKucukTcpPortu && deger <= YaziciSabitleri.EnBuyukTcpPortu;
     }
 
     /// <summary>
@@ -121,7 +121,7 @@ public class YaziciReqValidator : AbstractValidator<YaziciReq>
 
         // The rest after "LPT" must parse as a number from 1 to 9, so "LPT0", "LPT10" and a bare
         // "LPT" fail.
-        return int.TryParse(temiz[3..], out int numara) && numara >= 1 && numara <= 9;
+        return int.TryParse(temiz[3..], out int numara) && numara >= YaziciSabitleri.EnKucukLptSirasi && numara <= YaziciSabitleri.EnBuyukLptSirasi;
     }
 
     /// <summary>
