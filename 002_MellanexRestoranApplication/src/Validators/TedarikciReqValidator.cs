@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Linq;
 using FluentValidation;
 using Mellanex.Restoran.Application.Dtos.Requests;
+using Mellanex.Restoran.Domain.Constants;
 
 namespace Mellanex.Restoran.Application.Validators
 {
@@ -13,22 +14,22 @@ namespace Mellanex.Restoran.Application.Validators
     {
         public TedarikciReqValidator()
         {
-            RuleFor(r => r.Ad).NotEmpty().WithMessage("{PropertyName} zorunludur.").MaximumLength(150).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.");
+            RuleFor(r => r.Ad).NotEmpty().WithMessage("{PropertyName} zorunludur.").MaximumLength(TedarikSabitleri.KisaMetinAzamiUzunlugu).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.");
             RuleFor(r => r.Telefon).MaximumLength(20).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.");
             RuleFor(r => r.VergiNo).MaximumLength(20).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.");
-            RuleFor(r => r.VergiDairesi).MaximumLength(150).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.");
-            RuleFor(r => r.YetkiliKisi).MaximumLength(150).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.");
+            RuleFor(r => r.VergiDairesi).MaximumLength(TedarikSabitleri.KisaMetinAzamiUzunlugu).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.");
+            RuleFor(r => r.YetkiliKisi).MaximumLength(TedarikSabitleri.KisaMetinAzamiUzunlugu).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.");
             // The e-mail format check runs only when a value is given, so blank or null e-mail
             // passes; the length cap applies regardless.
-            RuleFor(r => r.Eposta).EmailAddress().When(r => !string.IsNullOrWhiteSpace(r.Eposta)).WithMessage("{PropertyName} geçerli bir değer olmalıdır.").MaximumLength(150).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.");
-            RuleFor(r => r.Adres).MaximumLength(500).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.");
+            RuleFor(r => r.Eposta).EmailAddress().When(r => !string.IsNullOrWhiteSpace(r.Eposta)).WithMessage("{PropertyName} geçerli bir değer olmalıdır.").MaximumLength(TedarikSabitleri.KisaMetinAzamiUzunlugu).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.");
+            RuleFor(r => r.Adres).MaximumLength(TedarikSabitleri.AdresAzamiUzunlugu).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.");
             RuleFor(r => r.Iban).MaximumLength(34).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.");
             // Payment terms in days, 0 to 3650 inclusive; zero is allowed.
             RuleFor(r => r.VadeGunu).InclusiveBetween(0, 3650).WithMessage("{PropertyName} geçerli bir değer olmalıdır.");
             RuleFor(r => r.AcilisBakiyesi).GreaterThanOrEqualTo(0m).WithMessage("{PropertyName} geçerli bir değer olmalıdır.");
-            RuleFor(r => r.Notlar).MaximumLength(1000).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.");
+            RuleFor(r => r.Notlar).MaximumLength(TedarikSabitleri.NotAzamiUzunlugu).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.");
             // The 50000-character cap is checked on the whole list text before the per-line parse.
-            RuleFor(r => r.TedarikListesi).MaximumLength(50000).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.")
+            RuleFor(r => r.TedarikListesi).MaximumLength(TedarikSabitleri.ListeAzamiUzunlugu).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.")
                 .Must(TedarikListesiGecerliMi).WithMessage("{PropertyName} geçerli bir değer olmalıdır.");
         }
 
