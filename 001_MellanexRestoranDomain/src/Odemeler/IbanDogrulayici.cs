@@ -1,4 +1,5 @@
 using System.Numerics;
+using Mellanex.Restoran.Domain.Constants;
 
 namespace Mellanex.Restoran.Domain.Odemeler;
 
@@ -9,7 +10,7 @@ public static class IbanDogrulayici
     {
         var s = iban.Replace(" ", "").ToUpperInvariant();
         if (s.Length < 15 || s.Length > 34 || !s.All(char.IsAsciiLetterOrDigit) || !char.IsAsciiLetter(s[0]) || !char.IsAsciiLetter(s[1])) return false;
-        if (s.StartsWith("TR") && s.Length != 26) return false;
+        if (s.StartsWith("TR") && s.Length != OdemeSabitleri.IbanUzunlugu) return false;
         var sayi = string.Concat((s[4..] + s[..4]).Select(c => char.IsAsciiDigit(c) ? c.ToString() : (c - 'A' + 10).ToString()));
         return BigInteger.Parse(sayi) % 97 == 1;
     }
