@@ -1,3 +1,5 @@
+using Mellanex.Restoran.Domain.Constants;
+
 namespace Mellanex.Restoran.Domain.Hesaplamalar;
 
 public static class SubeKoduUretici
@@ -30,7 +32,7 @@ public static class SubeKoduUretici
         var temiz = Temizle(kod);
         // Codes without digits get the padded number, e.g. "MRK" and 4 give "MRK004".
         var ek = sira.ToString($"D{SiraBasamagi}");
-        return RakamIceriyorMu(temiz) ? temiz : Temizle(temiz[..Math.Clamp(10 - ek.Length, 0, temiz.Length)] + ek);
+        return RakamIceriyorMu(temiz) ? temiz : Temizle(temiz[..Math.Clamp(SubeSabitleri.EnFazlaKodUzunlugu - ek.Length, 0, temiz.Length)] + ek);
     }
 
     public static bool RakamIceriyorMu(string? kod) => !string.IsNullOrEmpty(kod) && kod.Any(char.IsDigit);
@@ -38,6 +40,6 @@ public static class SubeKoduUretici
     private static string Temizle(string kod)
     {
         var temiz = new string(SalonKoduUretici.AsciyeCevir(kod).Where(char.IsLetterOrDigit).ToArray()).ToUpperInvariant();
-        return temiz.Length <= 10 ? temiz : temiz[..10];
+        return temiz.Length <= SubeSabitleri.EnFazlaKodUzunlugu ? temiz : temiz[..SubeSabitleri.EnFazlaKodUzunlugu];
     }
 }
