@@ -1,4 +1,5 @@
 using Mellanex.Library.DTO.Common;
+using Mellanex.Restoran.Application.Constants;
 using Mellanex.Restoran.Domain.Enums;
 
 namespace Mellanex.Restoran.Application.Dtos.Requests;
@@ -21,10 +22,10 @@ public class PazarYeriAyarReq : MellanexDto
     /// <summary>
     /// Default auto preparation time of 20 minutes.
     /// </summary>
-    public short OtomatikHazirlikSuresiDk { get; set; } = 20;
+    public short OtomatikHazirlikSuresiDk { get; set; } = PazarYeriSabitleri.VarsayilanHazirlikSuresiDk;
     public bool OtomatikHazirYapsinMi { get; set; }
     /// <summary>
     /// Default auto ready time of 15 minutes.
     /// </summary>
-    public short OtomatikHazirDakika { get; set; } = 15;
+    public short OtomatikHazirDakika { get; set; } = PazarYeriSabitleri.VarsayilanOtomatikHazirDakika;
 }

@@ -1,4 +1,5 @@
 using Mellanex.Library.DTO.Common;
+using Mellanex.Restoran.Application.Constants;
 using Mellanex.Restoran.Domain.Enums;
 using IMellanexIdDto = Mellanex.Restoran.Application.Dtos.Common.IMellanexIdDto;
 
@@ -23,7 +24,7 @@ public class PazarYeriAyarRes : MellanexDto, IMellanexIdDto
     /// The preparation-time and ready-minute defaults of 20 and 15 apply only when the serializer
     /// leaves them unset.
     /// </summary>
-    public short OtomatikHazirlikSuresiDk { get; set; } = 20;
-    public short OtomatikHazirDakika { get; set; } = 15;
+    public short OtomatikHazirlikSuresiDk { get; set; } = PazarYeriSabitleri.VarsayilanHazirlikSuresiDk;
+    public short OtomatikHazirDakika { get; set; } = PazarYeriSabitleri.VarsayilanOtomatikHazirDakika;
     public bool Aktif { get; set; }
 }
