@@ -1,4 +1,5 @@
 using FluentValidation;
+using Mellanex.Restoran.Application.Constants;
 using Mellanex.Restoran.Application.Dtos.Requests;
 
 namespace Mellanex.Restoran.Application.Validators;
@@ -13,7 +14,7 @@ public class KurulumYoneticiReqValidator : AbstractValidator<KurulumYoneticiReq>
         // Only lowercase ASCII letters, digits, dot, dash and underscore match, so "Admin" fails.
         RuleFor(x => x.KullaniciAdi)
             .NotEmpty()
-            .MinimumLength(3)
+            .MinimumLength(KurulumSabitleri.EnAzKullaniciAdiUzunlugu)
             .MaximumLength(60)
             .Matches(@"^[a-z0-9._-]+$")
             .WithMessage("Kullanıcı adı yalnızca küçük harf, rakam, nokta, tire ve alt çizgi içerebilir.");
@@ -21,7 +22,7 @@ public class KurulumYoneticiReqValidator : AbstractValidator<KurulumYoneticiReq>
         // Only length is checked here, from 8 to 100 characters.
         RuleFor(x => x.Sifre)
             .NotEmpty()
-            .MinimumLength(8)
+            .MinimumLength(KurulumSabitleri.EnAzSifreUzunlugu)
             .MaximumLength(100);
     }
 }
