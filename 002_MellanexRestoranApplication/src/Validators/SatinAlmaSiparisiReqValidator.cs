@@ -1,5 +1,6 @@
 using FluentValidation;
 using Mellanex.Restoran.Application.Dtos.Requests;
+using Mellanex.Restoran.Domain.Constants;
 
 namespace Mellanex.Restoran.Application.Validators
 {
@@ -8,7 +9,7 @@ namespace Mellanex.Restoran.Application.Validators
         public SatinAlmaSiparisiReqValidator()
         {
             RuleFor(r => r.TedarikciId).NotEmpty().WithMessage("{PropertyName} zorunludur.");
-            RuleFor(r => r.Aciklama).MaximumLength(500).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.");
+            RuleFor(r => r.Aciklama).MaximumLength(SatinAlmaSabitleri.AciklamaUzunlugu).WithMessage("{PropertyName} en fazla {MaxLength} karakter olabilir.");
             // An empty line list fails here, and each line is then checked by its own validator,
             // so errors name the failing line.
             RuleFor(r => r.Satirlar).NotEmpty().WithMessage("{PropertyName} zorunludur.");
