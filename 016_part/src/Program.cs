@@ -26,11 +26,11 @@ internal static class Program
     private static bool _bagli;
     private static readonly object _kilit = new object();
 
-    private static void Yaz(string g)
+    private static void Yaz(string satir)
     {
         lock (_kilit)
         {
-            Console.Out.WriteLine(g);
+            Console.Out.WriteLine(satir);
             Console.Out.Flush();
         }
     }
