@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Mellanex.Restoran.Domain.Constants;
 using Mellanex.Restoran.Domain.Enums;
 
 namespace Mellanex.Restoran.Domain.Hesaplamalar.Stok;
@@ -59,7 +60,7 @@ public static class SatinAlmaHesaplayici
         => Math.Max(0, siparis - teslimAlinan);
 
     public static decimal Toplam(IEnumerable<(decimal Miktar, decimal BirimFiyat)> satirlar)
-        => decimal.Round(satirlar.Sum(s => s.Miktar * s.BirimFiyat), 2);
+        => decimal.Round(satirlar.Sum(s => s.Miktar * s.BirimFiyat), SatinAlmaSabitleri.TutarOndalik);
 
     public static int? GecikmeGunu(DateTime? beklenen, SatinAlmaDurumu durum, DateTime simdi)
     {
@@ -74,5 +75,5 @@ public static class SatinAlmaHesaplayici
         => onceki <= 0 ? null : decimal.Round((son - onceki) / onceki * 100m, 1);
 
     public static string SiparisNo(DateTime tarih, int gununSirasi)
-        => "SA" + tarih.ToString("yyMMdd") + "-" + gununSirasi.ToString().PadLeft(3, '0');
+        => "SA" + tarih.ToString("yyMMdd") + "-" + gununSirasi.ToString().PadLeft(SatinAlmaSabitleri.SiparisNoSiraHanesi, '0');
 }
