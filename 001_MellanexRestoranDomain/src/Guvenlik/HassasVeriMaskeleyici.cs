@@ -2,7 +2,7 @@ namespace Mellanex.Restoran.Domain.Guvenlik;
 
 /// <summary>
 /// Hassas alanları görünüme çıkarmadan önce sar. Kalıcı veri değişmez;
-/// düz metin yalnızca yönettiğimiz süreçte oluşur (D6).
+/// düz metin yalnızca yönettiğimiz süreçte oluşur.
 /// </summary>
 public static class HassasVeriMaskeleyici
 {
