@@ -53,25 +53,25 @@ public sealed class AuthDbAuditInterceptor : SaveChangesInterceptor
 
         // Audit itself is not among the entries iterated here, so queued audits do not audit
         // themselves.
-        List<Audit> taskAudit = new();
+        List<Audit> auditLogs = new();
 
         foreach (EntityEntry<BaseEntity> entry in entries)
         {
             switch (entry.State)
             {
                 case EntityState.Added:
-                    taskAudit.Add(InsertAudit(entry.Entity.GetType().Name, entry.Entity.Id, entry.Entity));
+                    auditLogs.Add(InsertAudit(entry.Entity.GetType().Name, entry.Entity.Id, entry.Entity));
 
                     break;
 
                 case EntityState.Modified:
-                    taskAudit.Add(UpdateAudit(entry.Entity.GetType().Name, entry.Entity.Id, entry.Entity.RowCreatedDate, entry.Entity.RowUpdatedDate,
+                    auditLogs.Add(UpdateAudit(entry.Entity.GetType().Name, entry.Entity.Id, entry.Entity.RowCreatedDate, entry.Entity.RowUpdatedDate,
                         entry.Entity, entry.OriginalValues));
 
                     break;
 
                 case EntityState.Deleted:
-                    taskAudit.Add(DeleteAudit(entry.Entity.GetType().Name, entry.Entity.Id, entry.OriginalValues));
+                    auditLogs.Add(DeleteAudit(entry.Entity.GetType().Name, entry.Entity.Id, entry.OriginalValues));
 
                     break;
             }
@@ -82,18 +82,18 @@ public sealed class AuthDbAuditInterceptor : SaveChangesInterceptor
             switch (entry.State)
             {
                 case EntityState.Added:
-                    taskAudit.Add(InsertAudit(entry.Entity.GetType().Name, entry.Entity.Id, WithoutSecrets(entry.CurrentValues).ToObject()));
+                    auditLogs.Add(InsertAudit(entry.Entity.GetType().Name, entry.Entity.Id, WithoutSecrets(entry.CurrentValues).ToObject()));
 
                     break;
 
                 case EntityState.Modified:
-                    taskAudit.Add(UpdateAudit(entry.Entity.GetType().Name, entry.Entity.Id, entry.Entity.RowCreatedDate, entry.Entity.RowUpdatedDate,
+                    auditLogs.Add(UpdateAudit(entry.Entity.GetType().Name, entry.Entity.Id, entry.Entity.RowCreatedDate, entry.Entity.RowUpdatedDate,
                         WithoutSecrets(entry.CurrentValues).ToObject(), WithoutSecrets(entry.OriginalValues)));
 
                     break;
 
                 case EntityState.Deleted:
-                    taskAudit.Add(DeleteAudit(entry.Entity.GetType().Name, entry.Entity.Id, WithoutSecrets(entry.OriginalValues)));
+                    auditLogs.Add(DeleteAudit(entry.Entity.GetType().Name, entry.Entity.Id, WithoutSecrets(entry.OriginalValues)));
 
                     break;
             }
@@ -104,18 +104,18 @@ public sealed class AuthDbAuditInterceptor : SaveChangesInterceptor
             switch (entry.State)
             {
                 case EntityState.Added:
-                    taskAudit.Add(InsertAudit(entry.Entity.GetType().Name, entry.Entity.Id, entry.Entity));
+                    auditLogs.Add(InsertAudit(entry.Entity.GetType().Name, entry.Entity.Id, entry.Entity));
 
                     break;
 
                 case EntityState.Modified:
-                    taskAudit.Add(UpdateAudit(entry.Entity.GetType().Name, entry.Entity.Id, entry.Entity.RowCreatedDate, entry.Entity.RowUpdatedDate,
+                    auditLogs.Add(UpdateAudit(entry.Entity.GetType().Name, entry.Entity.Id, entry.Entity.RowCreatedDate, entry.Entity.RowUpdatedDate,
                         entry.Entity, entry.OriginalValues));
 
                     break;
 
                 case EntityState.Deleted:
-                    taskAudit.Add(DeleteAudit(entry.Entity.GetType().Name, entry.Entity.Id, entry.OriginalValues));
+                    auditLogs.Add(DeleteAudit(entry.Entity.GetType().Name, entry.Entity.Id, entry.OriginalValues));
 
                     break;
             }
@@ -123,7 +123,7 @@ public sealed class AuthDbAuditInterceptor : SaveChangesInterceptor
 
         // Queues the audits into the same context so they are saved together with the changes they
         // describe, in one SaveChanges call.
-        context.AddRangeAsync(taskAudit);
+        context.AddRangeAsync(auditLogs);
 
         return base.SavingChangesAsync(eventData, result, cancellationToken);
     }
