@@ -106,7 +106,7 @@ public class SubeService : RestoranCrudServisi<Sube, SubeReq, SubeRes>, ISubeSer
 
         // The "numara.sube" setting value feeds generation of codes when no code is requested; it
         // is null when the setting is missing or deleted.
-        var pepper = await _context.SistemAyarlari.Where(w => w.Anahtar == "numara.sube" && !w.RowIsDeleted)
+        var bicim = await _context.SistemAyarlari.Where(w => w.Anahtar == "numara.sube" && !w.RowIsDeleted)
             .Select(s => s.Deger)
             .FirstOrDefaultAsync();
         // One timestamp is used for every attempt so candidates differ only by the attempt number.
@@ -117,14 +117,14 @@ public class SubeService : RestoranCrudServisi<Sube, SubeReq, SubeRes>, ISubeSer
         {
             var aday = temiz.Length > 0
                 ? SubeKoduUretici.RakamliHaleGetir(temiz, deneme)
-                : SubeKoduUretici.Uret(pepper, ad, deneme, istekTarihi);
+                : SubeKoduUretici.Uret(bicim, ad, deneme, istekTarihi);
             if (!await KodKullanimdaMiAsync(aday, kayitId))
                 return aday;
         }
 
         // After 999 taken candidates, falls back to attempt 1000 without checking whether that
         // code is free.
-        return SubeKoduUretici.Uret(pepper, ad, 1000, istekTarihi);
+        return SubeKoduUretici.Uret(bicim, ad, 1000, istekTarihi);
     }
 
     private Task<bool> KodKullanimdaMiAsync(string kod, Guid kayitId)
