@@ -74,7 +74,7 @@ public sealed class SenkronCekici
             /*
              * Sayfa dolduysa durak, son satırın tarihinin hemen gerisine çekilir.
              */
-            if (satirlar.Count >= 1000)
+            if (satirlar.Count >= SenkronSabitleri.TabloBasinaEnCokSatir)
                 {
                 var son = satirlar[^1];
 

@@ -57,7 +57,7 @@ public class SubeSenkronArkaPlanServisi : BackgroundService
             int tur = 0;
             // Caps a pass at 20 rounds so a sync that keeps reporting pending work cannot hold the
             // loop forever.
-            while (tur < 20)
+            while (tur < SenkronSabitleri.ArdArdaEnCokTur)
             {
                 using IServiceScope kapsam = kapsamUretici.CreateScope();
                 ISubeSenkronServisi senkron = kapsam.ServiceProvider.GetRequiredService<ISubeSenkronServisi>();

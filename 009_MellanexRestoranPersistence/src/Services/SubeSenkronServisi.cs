@@ -218,7 +218,7 @@ public class SubeSenkronServisi : ISubeSenkronServisi
             {
                 // The limit counts JSON characters and is checked before each table. One table can
                 // push the total past it, and the tables after it wait for the next round.
-                if (toplam >= 6291456)
+                if (toplam >= SenkronSabitleri.PaketEnCokKarakter)
                 {
                     dahaVar = true;
                     break;
@@ -246,7 +246,7 @@ public class SubeSenkronServisi : ISubeSenkronServisi
                 {
                     var son = satirlar[^1];
                     var gidis = new SenkronDamgasi((DateTime)son[1], (Guid)son[2]);
-                    var doym = satirlar.Count >= 1000;
+                    var doym = satirlar.Count >= SenkronSabitleri.TabloBasinaEnCokSatir;
                     // The stamp only moves as far as rows are shown to be complete. A full batch
                     // of 1000 resumes exactly after its last row. Otherwise the stamp is capped at
                     // the settle point and never moves back. For example, with start 10:00, last
@@ -268,7 +268,7 @@ public class SubeSenkronServisi : ISubeSenkronServisi
     {
         var istemci = _httpFabrikasi.CreateClient(nameof(SubeSenkronServisi));
         // Large packages can take a long time to apply, so this client waits up to two minutes.
-        istemci.Timeout = TimeSpan.FromSeconds(120);
+        istemci.Timeout = TimeSpan.FromSeconds(SenkronSabitleri.IstemciZamanAsimiSn);
 
         using var istek = new HttpRequestMessage(HttpMethod.Post,
             adres.TrimEnd('/') + "/api/SubeSenkron")
