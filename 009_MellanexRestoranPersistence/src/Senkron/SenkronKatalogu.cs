@@ -96,7 +96,7 @@ public static class SenkronKatalogu
             .Distinct()
             .ToList();
 
-        var esizleri = tur.GetProperties().FirstOrDefault(w => w.GetColumnName(nesne) == "SubeId");
+        var subeKolonu = tur.GetProperties().FirstOrDefault(w => w.GetColumnName(nesne) == "SubeId");
 
         // Composite and self-referencing keys are ignored, so they play no part in ordering or
         // ownership.
@@ -112,8 +112,8 @@ public static class SenkronKatalogu
             (
             tablo,
             [.. senkronSuz],
-            esizleri is not null,
-            esizleri?.IsNullable ?? false,
+            subeKolonu is not null,
+            subeKolonu?.IsNullable ?? false,
             false,
             [.. ebeveynler]
             );

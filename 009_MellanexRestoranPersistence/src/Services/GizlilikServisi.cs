@@ -58,11 +58,11 @@ public class GizlilikServisi : IGizlilikServisi
             .Where(w => w.Anahtar.StartsWith("gizlilik.") && !w.RowIsDeleted)
             .ToDictionaryAsync(k => k.Anahtar, v => v.Deger);
 
-        var anonim = ayarlar.TryGetValue("gizlilik.anonim-mod", out var a0) && bool.TryParse(a0, out var a1)
-            ? a1
+        var anonim = ayarlar.TryGetValue("gizlilik.anonim-mod", out var anonimAyari) && bool.TryParse(anonimAyari, out var anonimMi)
+            ? anonimMi
             : _yapilandirma.GetValue<bool>("Gizlilik:AnonimMod");
-        var markaDegeri = ayarlar.TryGetValue("gizlilik.marka-metni", out var m0)
-            ? m0
+        var markaDegeri = ayarlar.TryGetValue("gizlilik.marka-metni", out var markaAyari)
+            ? markaAyari
             : _yapilandirma["Gizlilik:MarkaMetni"];
 
         var durum = new GizlilikDurumu(anonim,
@@ -84,8 +84,8 @@ public class GizlilikServisi : IGizlilikServisi
 
         // Kaba kuvvet koruması: istemci başına son pencerede en çok 5 hatalı deneme
         var denemeAnahtari = "gizlilik.deneme." + istemci;
-        var previous = _onbellek.Get<int>(denemeAnahtari);
-        if (previous >= 5)
+        var hataliDeneme = _onbellek.Get<int>(denemeAnahtari);
+        if (hataliDeneme >= 5)
         {
             return status.Set(HttpStatusCode.TooManyRequests,
                 "Çok fazla hatalı deneme yapıldı. Bir süre sonra yeniden deneyin.");
@@ -93,7 +93,7 @@ public class GizlilikServisi : IGizlilikServisi
 
         if (!SifreDogruMu(req.Sifre))
         {
-            _onbellek.Set(denemeAnahtari, previous + 1, GizlilikSabitleri.DenemePenceresi);
+            _onbellek.Set(denemeAnahtari, hataliDeneme + 1, GizlilikSabitleri.DenemePenceresi);
             return status.Set(HttpStatusCode.Forbidden, "Şifre hatalı.");
         }
 

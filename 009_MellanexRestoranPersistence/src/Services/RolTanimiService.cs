@@ -82,12 +82,12 @@ public class RolTanimiService : RestoranCrudServisi<RolTanimi, RolTanimiReq, Rol
         }
 
         // Only live staff block deletion; staff rows already marked deleted do not.
-        var rolBaglavarmi = await _context.Personeller.AnyAsync(
+        var bagliPersonelVarMi = await _context.Personeller.AnyAsync(
             w => w.RolTanimiId == entity.Id && !w.RowIsDeleted);
 
         // Short-circuit: with no linked staff this is true; otherwise KullanimdaHatasiVer records
         // the error and its result is returned.
-        return !rolBaglavarmi || KullanimdaHatasiVer(status, "Bu role bağlı personel var; silinemez.");
+        return !bagliPersonelVarMi || KullanimdaHatasiVer(status, "Bu role bağlı personel var; silinemez.");
     }
 
     protected override Expression<Func<RolTanimi, RolTanimiRes>> ToDto()

@@ -246,14 +246,14 @@ public class SubeSenkronServisi : ISubeSenkronServisi
                 {
                     var son = satirlar[^1];
                     var gidis = new SenkronDamgasi((DateTime)son[1], (Guid)son[2]);
-                    var doym = satirlar.Count >= SenkronSabitleri.TabloBasinaEnCokSatir;
+                    var dolu = satirlar.Count >= SenkronSabitleri.TabloBasinaEnCokSatir;
                     // The stamp only moves as far as rows are shown to be complete. A full batch
                     // of 1000 resumes exactly after its last row. Otherwise the stamp is capped at
                     // the settle point and never moves back. For example, with start 10:00, last
                     // row 10:05 and settle point 10:03, the stamp becomes 10:03, so rows from
                     // 10:03 to 10:05 are sent again next round.
-                    yeni[tablo.Tablo] = doym ? gidis : SenkronDamgasi.Buyugu(bas, SenkronDamgasi.Kucugu(gidis, oturmus));
-                    dahaVar |= doym;
+                    yeni[tablo.Tablo] = dolu ? gidis : SenkronDamgasi.Buyugu(bas, SenkronDamgasi.Kucugu(gidis, oturmus));
+                    dahaVar |= dolu;
                 }
             }
 

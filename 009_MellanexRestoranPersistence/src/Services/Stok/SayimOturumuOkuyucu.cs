@@ -34,7 +34,7 @@ public class SayimOturumuOkuyucu
         var girisler = await GirisleriOkuAsync(sayimId);
         // The set of counted item ids only marks which expected items already have entries; an
         // item with several entries still counts once.
-        var eksikle = await EksikleriOkuAsync(sayimId, girisler.Select(g => g.StokKalemId).ToHashSet());
+        var eksikler = await EksikleriOkuAsync(sayimId, girisler.Select(g => g.StokKalemId).ToHashSet());
         var kalemler = girisler.GroupBy(g => g.StokKalemId).Select(Kalem).OrderBy(o => o.SonGirisTarihi).ToList();
         return new SayimOturumuRes
         {
@@ -43,7 +43,7 @@ public class SayimOturumuOkuyucu
             SayilanKalem = kalemler.Count, GirisSayisi = girisler.Count,
             // Entries without a device count by the person who made them.
             CihazSayisi = girisler.Select(s => s.CihazId?.ToString() ?? s.Sayan).Distinct().Count(),
-            EksikKalemler = eksikle, Kalemler = kalemler
+            EksikKalemler = eksikler, Kalemler = kalemler
         };
     }
 
