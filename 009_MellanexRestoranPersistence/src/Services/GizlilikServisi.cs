@@ -85,7 +85,7 @@ public class GizlilikServisi : IGizlilikServisi
         // Kaba kuvvet koruması: istemci başına son pencerede en çok 5 hatalı deneme
         var denemeAnahtari = "gizlilik.deneme." + istemci;
         var hataliDeneme = _onbellek.Get<int>(denemeAnahtari);
-        if (hataliDeneme >= 5)
+        if (hataliDeneme >= GizlilikSabitleri.EnCokDeneme)
         {
             return status.Set(HttpStatusCode.TooManyRequests,
                 "Çok fazla hatalı deneme yapıldı. Bir süre sonra yeniden deneyin.");
@@ -143,7 +143,7 @@ public class GizlilikServisi : IGizlilikServisi
     private static string Kirp(string metin)
     {
         var kirpilmis = metin.Trim();
-        return kirpilmis.Length <= 60 ? kirpilmis : kirpilmis.Substring(0, 60);
+        return kirpilmis.Length <= GizlilikSabitleri.MarkaMetniUzunlugu ? kirpilmis : kirpilmis.Substring(0, GizlilikSabitleri.MarkaMetniUzunlugu);
     }
 
     /// <summary>Kurulumda yapılandırmaya yazılan seçimi SistemAyar'a yansıtır: damga bir kez
