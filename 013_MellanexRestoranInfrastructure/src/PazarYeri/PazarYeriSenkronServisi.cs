@@ -4,6 +4,7 @@ using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 using Mellanex.Restoran.Application.Abstractions.PazarYeri;
 using Mellanex.Restoran.Application.Abstractions.Services;
+using Mellanex.Restoran.Application.Constants;
 using Mellanex.Restoran.Application.Dtos.Common;
 using Mellanex.Restoran.Domain.Entities;
 using Mellanex.Restoran.Domain.Enums;
@@ -30,7 +31,7 @@ public class PazarYeriSenkronServisi : BackgroundService
 
     protected override async Task ExecuteAsync(CancellationToken stoppingToken)
     {
-        using var zamanlayici = new PeriodicTimer(TimeSpan.FromSeconds(20));
+        using var zamanlayici = new PeriodicTimer(TimeSpan.FromSeconds(PazarYeriSabitleri.SenkronAraligiSaniye));
 
         while (!stoppingToken.IsCancellationRequested
                && await zamanlayici.WaitForNextTickAsync(stoppingToken))

@@ -74,15 +74,15 @@ public class YemeksepetiAdaptoru : IPazarYeriAdaptoru
         var istemci = await IstemciOlusturAsync(ayar, iptalBelirteci);
         // Without a start time, the window covers the last 6 hours up to now. Both ends are sent
         // as UTC text without an offset.
-        var baslangic = baslangicTarihi ?? DateTime.UtcNow.AddHours(-6);
+        var baslangic = baslangicTarihi ?? DateTime.UtcNow.AddHours(-PazarYeriSabitleri.YemeksepetiGeriyeDonukSaat);
         var tabanSorgu = $"v2/chains/{ayar.SaticiId}/vendors/{ayar.MagazaId}/orders?start_time={Uri.EscapeDataString(UtcMetni(baslangic))}" +
-                         $"&end_time={Uri.EscapeDataString(UtcMetni(DateTime.UtcNow))}&page_size={50}";
+                         $"&end_time={Uri.EscapeDataString(UtcMetni(DateTime.UtcNow))}&page_size={PazarYeriSabitleri.YemeksepetiSayfaBoyutu}";
 
         var paketler = new List<PazarYeriPaket>();
         // Pages are fetched in order, 50 orders per page, for at most 20 pages, so one call
         // returns no more than 1000 orders. A page shorter than 50 is taken as the last one, and
         // the loop stops there.
-        for (int sayfa = 1; sayfa <= 20; sayfa++)
+        for (int sayfa = 1; sayfa <= PazarYeriSabitleri.YemeksepetiEnCokSayfa; sayfa++)
         {
             var yanit = await istemci.GetAsync($"{tabanSorgu}&page={sayfa}", iptalBelirteci);
             yanit.EnsureSuccessStatusCode();
@@ -94,7 +94,7 @@ public class YemeksepetiAdaptoru : IPazarYeriAdaptoru
             var liste = ((govde as JsonArray) ?? govde?["orders"]?.AsArray() ?? govde?["data"]?.AsArray()) ?? new JsonArray();
             paketler.AddRange(liste.OfType<JsonNode>().Select(PaketeCevir));
 
-            if (liste.Count < 50)
+            if (liste.Count < PazarYeriSabitleri.YemeksepetiSayfaBoyutu)
             {
                 break;
             }
@@ -314,7 +314,7 @@ public class YemeksepetiAdaptoru : IPazarYeriAdaptoru
         // The margin is half the lifetime, capped at 60 seconds. For example, 3600 s gives a
         // margin of 60 and a cached lifetime of 3540 s, while 80 s gives a margin of 40 and a
         // cached lifetime of 40 s.
-        var pay = Math.Min(60, omurSaniye / 2);
+        var pay = Math.Min(PazarYeriSabitleri.YemeksepetiJetonPayiSaniye, omurSaniye / 2);
         return DateTime.UtcNow.AddSeconds(omurSaniye - pay);
     }
 
