@@ -56,7 +56,7 @@ public class SubeKoprusuTunelServisi : BackgroundService
             if (lisans is null)
             {
                 // Tünel devre dışı, lisans yok ya da kurulum şube olarak ayarlı; 30 sn sonra yeniden bakılır.
-                await BekleAsync(30, durdurmaIsareti);
+                await BekleAsync(SubeKoprusuSabitleri.BeklemeDurumSaniye, durdurmaIsareti);
                 continue;
             }
 
@@ -79,8 +79,8 @@ public class SubeKoprusuTunelServisi : BackgroundService
             _denemeSayisi = Math.Min(_denemeSayisi + 1, 12);
             await BekleAsync(
                 Math.Min(
-                    5 * _denemeSayisi,
-                    60),
+                    SubeKoprusuSabitleri.IlkBeklemeSaniye * _denemeSayisi,
+                    SubeKoprusuSabitleri.EnCokBeklemeSaniye),
                 durdurmaIsareti);
         }
     }
@@ -131,7 +131,7 @@ public class SubeKoprusuTunelServisi : BackgroundService
         _denemeSayisi = 0;
         _gunluk.LogInformation("Şube köprüsüne bağlanıldı: {Adres}", adres);
 
-        var tampon = new byte[65536];
+        var tampon = new byte[SubeKoprusuSabitleri.SoketTamponuBaytSayisi];
         while (soket.State == WebSocketState.Open && !durdurmaIsareti.IsCancellationRequested)
         {
             var metin = await MesajOkuAsync(soket, tampon, durdurmaIsareti);
@@ -201,7 +201,7 @@ public class SubeKoprusuTunelServisi : BackgroundService
         var istemci = _istemciUreteci.CreateClient("sube-koprusu");
         // Timeout is set on each created client; 110 s is longer than the 60 s silence limit on
         // reads, and the two are independent.
-        istemci.Timeout = TimeSpan.FromSeconds(110);
+        istemci.Timeout = TimeSpan.FromSeconds(SubeKoprusuSabitleri.IstekZamanAsimiSaniye);
 
         var mesaj = new HttpRequestMessage(
             new HttpMethod(istek.Yontem ?? HttpMethod.Get.Method),
@@ -259,7 +259,7 @@ public class SubeKoprusuTunelServisi : BackgroundService
             using var sessizlik = CancellationTokenSource.CreateLinkedTokenSource(iptalJetonu);
             // A fresh 60 s window per receive call, so the limit is silence between frames, not
             // total message time.
-            sessizlik.CancelAfter(TimeSpan.FromSeconds(60));
+            sessizlik.CancelAfter(TimeSpan.FromSeconds(SubeKoprusuSabitleri.SessizlikZamanAsimiSaniye));
 
             WebSocketReceiveResult sonuc;
             try
@@ -282,7 +282,7 @@ public class SubeKoprusuTunelServisi : BackgroundService
 
             bellek.Write(tampon, 0, sonuc.Count);
             // Messages above 48 MiB (50331648 bytes) abort the read and so the connection.
-            if (bellek.Length > 50331648L)
+            if (bellek.Length > SubeKoprusuSabitleri.EnCokGovdeBaytSayisi)
             {
                 return null;
             }
