@@ -55,7 +55,7 @@ public class FcmPushServisi : IPushBildirimServisi
         var hedefler = cihazJetonlari
             .Where(w => !string.IsNullOrWhiteSpace(w))
             .Distinct()
-            .Take(500)
+            .Take(BildirimSabitleri.EnCokJetonSayisi)
             .ToList();
         if (hedefler.Count == 0)
         {
@@ -156,7 +156,7 @@ public class FcmPushServisi : IPushBildirimServisi
             _erisimJetonu = await JetonIsteAsync(jeton);
             // Cached for 55 minutes, inside the 3300-second lifetime asked for in the signed
             // claims. A null result is stored too, so the next call retries.
-            _jetonBitisi = DateTime.UtcNow.AddMinutes(55);
+            _jetonBitisi = DateTime.UtcNow.AddMinutes(BildirimSabitleri.JetonOmruDakika);
             return _erisimJetonu;
         }
         finally
@@ -277,11 +277,11 @@ public static class GomuluServisHesabi
     {
         var anahtar = AnahtarTuret();
         // A fresh 12-byte nonce per package; reusing one with the same key would break AES-GCM.
-        var kurcalama = RandomNumberGenerator.GetBytes(12);
+        var kurcalama = RandomNumberGenerator.GetBytes(BildirimSabitleri.GomuluNonceUzunlugu);
         var duz = Encoding.UTF8.GetBytes(icerik);
         var sifreli = new byte[duz.Length];
-        var etiket = new byte[16];
-        using var aes = new AesGcm(anahtar, 16);
+        var etiket = new byte[BildirimSabitleri.GomuluEtiketUzunlugu];
+        using var aes = new AesGcm(anahtar, BildirimSabitleri.GomuluEtiketUzunlugu);
         aes.Encrypt(kurcalama, duz, sifreli, etiket);
         // Layout is nonce, tag, then ciphertext, which Deserlestir reads back at offsets 0, 12 and
         // 28.
@@ -329,11 +329,11 @@ public static class GomuluServisHesabi
         try
         {
             var anahtar = AnahtarTuret();
-            var kurcalama = paket.AsSpan(0, 12).ToArray();
-            var etiket = paket.AsSpan(12, 16).ToArray();
+            var kurcalama = paket.AsSpan(0, BildirimSabitleri.GomuluNonceUzunlugu).ToArray();
+            var etiket = paket.AsSpan(BildirimSabitleri.GomuluNonceUzunlugu, BildirimSabitleri.GomuluEtiketUzunlugu).ToArray();
             var sifreli = paket.AsSpan(zarf).ToArray();
             var duz = new byte[sifreli.Length];
-            using var aes = new AesGcm(anahtar, 16);
+            using var aes = new AesGcm(anahtar, BildirimSabitleri.GomuluEtiketUzunlugu);
             // Throws on a wrong key or altered bytes; that is turned into null so the file path
             // can be used instead.
             aes.Decrypt(kurcalama, sifreli, etiket, duz);
@@ -351,6 +351,6 @@ public static class GomuluServisHesabi
         var tuz = Encoding.UTF8.GetBytes("<gomulu-servis-hesabi-tuzu>");
         // Derives a 32-byte AES-256 key; Serlestir and Deserlestir must use identical inputs or
         // decryption fails.
-        return Rfc2898DeriveBytes.Pbkdf2(parola, tuz, 120000, HashAlgorithmName.SHA256, 32);
+        return Rfc2898DeriveBytes.Pbkdf2(parola, tuz, BildirimSabitleri.GomuluTurevAdimi, HashAlgorithmName.SHA256, BildirimSabitleri.GomuluAnahtarUzunlugu);
     }
 }
