@@ -277,18 +277,18 @@ public static class GomuluServisHesabi
     {
         var anahtar = AnahtarTuret();
         // A fresh 12-byte nonce per package; reusing one with the same key would break AES-GCM.
-        var kurcalama = RandomNumberGenerator.GetBytes(BildirimSabitleri.GomuluNonceUzunlugu);
+        var nonce = RandomNumberGenerator.GetBytes(BildirimSabitleri.GomuluNonceUzunlugu);
         var duz = Encoding.UTF8.GetBytes(icerik);
         var sifreli = new byte[duz.Length];
         var etiket = new byte[BildirimSabitleri.GomuluEtiketUzunlugu];
         using var aes = new AesGcm(anahtar, BildirimSabitleri.GomuluEtiketUzunlugu);
-        aes.Encrypt(kurcalama, duz, sifreli, etiket);
+        aes.Encrypt(nonce, duz, sifreli, etiket);
         // Layout is nonce, tag, then ciphertext, which Deserlestir reads back at offsets 0, 12 and
         // 28.
-        var paket = new byte[kurcalama.Length + etiket.Length + sifreli.Length];
-        kurcalama.CopyTo(paket, 0);
-        etiket.CopyTo(paket, kurcalama.Length);
-        sifreli.CopyTo(paket, kurcalama.Length + etiket.Length);
+        var paket = new byte[nonce.Length + etiket.Length + sifreli.Length];
+        nonce.CopyTo(paket, 0);
+        etiket.CopyTo(paket, nonce.Length);
+        sifreli.CopyTo(paket, nonce.Length + etiket.Length);
         return paket;
     }
 
@@ -315,7 +315,7 @@ public static class GomuluServisHesabi
     }
 
     /// <summary>
-    /// Paket: 12 bayt kurcalama + 16 bayt etiket + şifreli veri.
+    /// Paket: 12 bayt nonce + 16 bayt etiket + şifreli veri.
     /// </summary>
     private static string Deserlestir(byte[] paket)
     {
@@ -329,14 +329,14 @@ public static class GomuluServisHesabi
         try
         {
             var anahtar = AnahtarTuret();
-            var kurcalama = paket.AsSpan(0, BildirimSabitleri.GomuluNonceUzunlugu).ToArray();
+            var nonce = paket.AsSpan(0, BildirimSabitleri.GomuluNonceUzunlugu).ToArray();
             var etiket = paket.AsSpan(BildirimSabitleri.GomuluNonceUzunlugu, BildirimSabitleri.GomuluEtiketUzunlugu).ToArray();
             var sifreli = paket.AsSpan(zarf).ToArray();
             var duz = new byte[sifreli.Length];
             using var aes = new AesGcm(anahtar, BildirimSabitleri.GomuluEtiketUzunlugu);
             // Throws on a wrong key or altered bytes; that is turned into null so the file path
             // can be used instead.
-            aes.Decrypt(kurcalama, sifreli, etiket, duz);
+            aes.Decrypt(nonce, sifreli, etiket, duz);
             return Encoding.UTF8.GetString(duz);
         }
         catch (CryptographicException)
