@@ -3,6 +3,7 @@ using Microsoft.EntityFrameworkCore;
 using Mellanex.Library.DTO.Common;
 using Mellanex.Restoran.Application.Abstractions.Bildirim;
 using Mellanex.Restoran.Application.Abstractions.Services;
+using Mellanex.Restoran.Application.Constants;
 using Mellanex.Restoran.Application.Dtos.Stok;
 using Mellanex.Restoran.Domain.Entities;
 using Mellanex.Restoran.Domain.Enums;
@@ -115,7 +116,7 @@ public class SktTakipServisi : ISktTakipServisi
 
         // The summary is built before the quarantine moves, from at most three batches. A missing
         // item name shows as an empty string.
-        var ozet = string.Join(", ", bildirilecek.Take(3).Select(p => p.StokKalem?.Ad + " (" + p.PartiNo + ")"));
+        var ozet = string.Join(", ", bildirilecek.Take(StokSabitleri.SktBildirimPartiSayisi).Select(p => p.StokKalem?.Ad + " (" + p.PartiNo + ")"));
         foreach (var parti in gecenler)
         {
             // Each batch is saved on its own. If a later save fails, the batches moved before it
