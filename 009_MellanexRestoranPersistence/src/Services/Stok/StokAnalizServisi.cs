@@ -126,9 +126,9 @@ public class StokAnalizServisi : IStokAnalizServisi
         // Only service levels that have a z value in HizmetSeviyesiZ are accepted; anything else
         // falls back to 95. This keeps the dictionary lookup in the callers from throwing.
         var seviye = sorgu.HizmetSeviyesi is { } g && StokAnalizSabitleri.HizmetSeviyesiZ.ContainsKey(g)
-            ? g : 95;
+            ? g : StokAnalizSabitleri.VarsayilanHizmetSeviyesi;
         // The review period defaults to 7 days and is limited to 0..90.
-        var gozden = Math.Clamp(sorgu.GozdenGecirmeGunu ?? 7, 0, 90);
+        var gozden = Math.Clamp(sorgu.GozdenGecirmeGunu ?? StokAnalizSabitleri.VarsayilanGozdenGecirmeGunu, 0, 90);
         return (baslangic, gun, seviye, gozden);
     }
 
@@ -141,9 +141,9 @@ public class StokAnalizServisi : IStokAnalizServisi
             // The day count includes both ends and is limited to 1..365. From the 1st to the 10th
             // gives 10. Swapped dates are put back in order first, and the end date is then
             // AddDays(gun - 1) from the start.
-            return (bas, Math.Clamp((int)(bit - bas).TotalDays + 1, 1, 365));
+            return (bas, Math.Clamp((int)(bit - bas).TotalDays + 1, 1, StokAnalizSabitleri.EnUzunAnalizGunu));
         }
-        var gun = Math.Clamp(sorgu.Gun ?? 30, 1, 365);
+        var gun = Math.Clamp(sorgu.Gun ?? StokAnalizSabitleri.VarsayilanAnalizGunu, 1, StokAnalizSabitleri.EnUzunAnalizGunu);
         // With no dates given, the window ends today (UTC) and covers gun days back. For example,
         // 30 starts 29 days before today.
         return (DateTime.UtcNow.Date.AddDays(-gun + 1), gun);
