@@ -4,6 +4,7 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Caching.Memory;
 using Mellanex.Library.DTO.Common;
 using Mellanex.Restoran.Application.Abstractions.Services;
+using Mellanex.Restoran.Application.Constants;
 using Mellanex.Restoran.Application.Dtos.Requests;
 using Mellanex.Restoran.Application.Dtos.Responses;
 using Mellanex.Restoran.Application.Security;
@@ -67,13 +68,13 @@ public class YetkiOnayServisi : IYetkiOnayServisi
 
         // The token is bound to the requested permission and lives 3 minutes. GecerlilikDakika
         // below must stay equal to this lifetime.
-        _onbellek.Set($"{OnbellekOneki}{jeton}", new OnayKaydi(onaylayan.Id, istek.YetkiKodu), TimeSpan.FromMinutes(3));
+        _onbellek.Set($"{OnbellekOneki}{jeton}", new OnayKaydi(onaylayan.Id, istek.YetkiKodu), TimeSpan.FromMinutes(YetkiSabitleri.OnayDakikasi));
 
         status.Result = new YetkiOnayRes
         {
             Jeton = jeton,
             OnaylayanAdi = $"{onaylayan.Ad} {onaylayan.Soyad}".Trim(),
-            GecerlilikDakika = 3
+            GecerlilikDakika = YetkiSabitleri.OnayDakikasi
         };
 
         return status;
@@ -179,7 +180,7 @@ public class YetkiOnayServisi : IYetkiOnayServisi
 
         // Input that is not exactly six digits goes straight to the PIN check without touching the
         // cache.
-        if (kod.Length != 6 || !kod.All(char.IsDigit))
+        if (kod.Length != YetkiSabitleri.YoneticiKodUzunlugu || !kod.All(char.IsDigit))
         {
             return null;
         }
