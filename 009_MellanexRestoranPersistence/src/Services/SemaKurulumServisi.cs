@@ -30,7 +30,7 @@ public sealed class SemaKurulumServisi : BackgroundService
     {
         // Retries start at 2 s and double each failure (2, 4, 8, 16, 30, 30...), so a database
         // that is slow to come up is not hammered.
-        TimeSpan bekleme = TimeSpan.FromSeconds(2);
+        TimeSpan bekleme = TimeSpan.FromSeconds(SemaSabitleri.IlkBeklemeSaniye);
         while (!iptalJetonu.IsCancellationRequested)
         {
             // A successful attempt ends the service for good; setup runs at most once per process.
@@ -110,7 +110,7 @@ public sealed class SemaKurulumServisi : BackgroundService
         using CancellationTokenSource sinir = CancellationTokenSource.CreateLinkedTokenSource(iptalJetonu);
         // The linked source keeps the caller's shutdown token in force while capping the backup at
         // 10 minutes.
-        sinir.CancelAfter(TimeSpan.FromMinutes(10));
+        sinir.CancelAfter(TimeSpan.FromMinutes(SemaSabitleri.YedekEnCokDakika));
 
         try
         {
@@ -131,7 +131,7 @@ public sealed class SemaKurulumServisi : BackgroundService
     {
         // Doubling then clamping: 16 s becomes 32 s, clamped to 30 s.
         TimeSpan yeni = bekleme + bekleme;
-        TimeSpan sinir = TimeSpan.FromSeconds(30);
+        TimeSpan sinir = TimeSpan.FromSeconds(SemaSabitleri.EnCokBeklemeSaniye);
         return yeni > sinir ? sinir : yeni;
     }
 }
