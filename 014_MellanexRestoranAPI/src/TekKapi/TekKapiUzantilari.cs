@@ -155,7 +155,7 @@ public static class TekKapiUzantilari
         string dizin = AppContext.BaseDirectory;
         // Checks the base directory plus three of its parents, and stops early at the file system
         // root.
-        for (int sayac = 0; sayac < 4; sayac++)
+        for (int sayac = 0; sayac < TekKapiSabitleri.AramaDerinligi; sayac++)
         {
             string aday = Path.Combine(dizin, klasor);
             if (Directory.Exists(aday))
