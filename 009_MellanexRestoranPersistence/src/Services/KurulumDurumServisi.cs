@@ -3,6 +3,7 @@ using Microsoft.EntityFrameworkCore;
 using Mellanex.Library.DTO.Common;
 using Mellanex.Restoran.Application.Abstractions.Lisans;
 using Mellanex.Restoran.Application.Abstractions.Services;
+using Mellanex.Restoran.Application.Constants;
 using Mellanex.Restoran.Application.Dtos.Requests;
 using Mellanex.Restoran.Application.Dtos.Responses;
 using Mellanex.Restoran.Application.Kurulum;
@@ -212,8 +213,8 @@ public class KurulumDurumServisi : IKurulumDurumServisi
         mevcut.KullanimYeri = YaziciKullanimYeri.Mutfak;
         mevcut.Adres = adres;
         // A zero or negative port falls back to 9100 and a non-positive width to 48 characters.
-        mevcut.Port = req.YaziciPortu > 0 ? req.YaziciPortu : 9100;
-        mevcut.KarakterGenisligi = req.KarakterGenisligi > 0 ? req.KarakterGenisligi : (short)48;
+        mevcut.Port = req.YaziciPortu > 0 ? req.YaziciPortu : KurulumSabitleri.VarsayilanYaziciPortu;
+        mevcut.KarakterGenisligi = req.KarakterGenisligi > 0 ? req.KarakterGenisligi : KurulumSabitleri.VarsayilanKarakterGenisligi;
         mevcut.OtomatikMutfakFisi = true;
         mevcut.RowIsActive = true;
         mevcut.RowIsDeleted = false;
@@ -311,7 +312,7 @@ public class KurulumDurumServisi : IKurulumDurumServisi
                     UrunKodu = urunKodu,
                     Ad = urunAdi,
                     Fiyat = satir.Fiyat,
-                    KdvOrani = 10,
+                    KdvOrani = KurulumSabitleri.VarsayilanKdvOrani,
                     Modul = modul,
                     MutfaktaGosterilsin = true,
                     Sira = sira,
@@ -451,7 +452,7 @@ public class KurulumDurumServisi : IKurulumDurumServisi
     {
         // Each attempt advances SonrakiKodDegeri even when the code is taken, so skipped numbers
         // are not retried. The counter is saved with the category.
-        for (int deneme = 0; deneme < 999999; deneme++)
+        for (int deneme = 0; deneme < KurulumSabitleri.EnCokUrunKodu; deneme++)
         {
             string aday = KodUretici.Uret(kategori.KodOneki, kategori.KodAyraci, kategori.KodBasamak, kategori.SonrakiKodDegeri);
             kategori.SonrakiKodDegeri++;
