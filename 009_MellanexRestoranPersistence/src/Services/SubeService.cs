@@ -3,6 +3,7 @@ using Mellanex.Library.CRUD.Services.Common;
 using Mellanex.Library.DTO.Common;
 using Mellanex.Restoran.Application.Abstractions.Services;
 using Mellanex.Restoran.Application.Abstractions.Services.Common;
+using Mellanex.Restoran.Application.Constants;
 using Mellanex.Restoran.Application.Dtos.Requests;
 using Mellanex.Restoran.Application.Dtos.Responses;
 using Mellanex.Restoran.Domain.Entities;
@@ -113,7 +114,7 @@ public class SubeService : RestoranCrudServisi<Sube, SubeReq, SubeRes>, ISubeSer
         var istekTarihi = DateTime.UtcNow;
         // Tries suffixes 1 to 999 and returns the first candidate not used by another live branch;
         // the record's own Id is excluded so an update can keep its current code.
-        for (var deneme = 1; deneme < 1000; deneme++)
+        for (var deneme = 1; deneme < SubeKoduSabitleri.DenemeSiniri; deneme++)
         {
             var aday = temiz.Length > 0
                 ? SubeKoduUretici.RakamliHaleGetir(temiz, deneme)
@@ -124,7 +125,7 @@ public class SubeService : RestoranCrudServisi<Sube, SubeReq, SubeRes>, ISubeSer
 
         // After 999 taken candidates, falls back to attempt 1000 without checking whether that
         // code is free.
-        return SubeKoduUretici.Uret(bicim, ad, 1000, istekTarihi);
+        return SubeKoduUretici.Uret(bicim, ad, SubeKoduSabitleri.DenemeSiniri, istekTarihi);
     }
 
     private Task<bool> KodKullanimdaMiAsync(string kod, Guid kayitId)
