@@ -111,7 +111,7 @@ namespace Mellanex.Restoran.API.Controllers
         [RolKisiti(PersonelRol.Yonetici)]
         public async Task<ActionResult> DeleteUser([FromRoute] string id)
         {
-            var response = await _mediator.Send((object)new DeleteUserCommandRequest { Id = id });
+            var response = await _mediator.Send(new DeleteUserCommandRequest { Id = id });
             return Ok(response);
         }
     }

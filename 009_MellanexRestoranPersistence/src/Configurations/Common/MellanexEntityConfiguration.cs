@@ -13,13 +13,13 @@ namespace Mellanex.Restoran.Persistence.Configurations.Common
         public void Configure(EntityTypeBuilder<TEntity> builder)
         {
             // The key is declared here for every entity; subclasses need not repeat it.
-            builder.HasKey(k => (object)k.Id);
+            builder.HasKey(k => k.Id);
 
             builder.Property(p => p.Id).ValueGeneratedOnAdd();
 
             // Computed flags are not columns, so they are excluded from mapping.
-            builder.Ignore(i => (object)i.RowActiveAndNotDeleted);
-            builder.Ignore(i => (object)i.RowIsNotDeleted);
+            builder.Ignore(i => i.RowActiveAndNotDeleted);
+            builder.Ignore(i => i.RowIsNotDeleted);
 
             // Every table gets a composite index on the active and deleted flags.
             builder.HasIndex(i => new { i.RowIsActive, i.RowIsDeleted });
