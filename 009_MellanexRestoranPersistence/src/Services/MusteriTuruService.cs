@@ -3,6 +3,7 @@ using Microsoft.Extensions.Localization;
 using Mellanex.Library.DTO.Common;
 using Mellanex.Library.Localization;
 using Mellanex.Restoran.Application.Abstractions.Services;
+using Mellanex.Restoran.Application.Constants;
 using Mellanex.Restoran.Application.Dtos.Requests;
 using Mellanex.Restoran.Application.Dtos.Responses;
 using Mellanex.Restoran.Domain.Entities;
@@ -76,7 +77,7 @@ public class MusteriTuruService : RestoranCrudServisi<MusteriTuru, MusteriTuruRe
         entity.KodOneki = string.IsNullOrWhiteSpace(dto.KodOneki) ? null : dto.KodOneki.Trim();
         entity.KodAyraci = string.IsNullOrWhiteSpace(dto.KodAyraci) ? null : dto.KodAyraci.Trim();
         // Digit count is normalised with 4 as the default passed in.
-        entity.KodBasamak = KodUretici.BasamagiDuzelt(dto.KodBasamak, 4);
+        entity.KodBasamak = KodUretici.BasamagiDuzelt(dto.KodBasamak, KodSablonuSabitleri.VarsayilanBasamak);
         // The next code value is at least 1: a request with 0 or -5 stores 1.
         entity.SonrakiKodDegeri = Math.Max(1, dto.SonrakiKodDegeri);
         entity.RowIsActive = dto.Aktif;

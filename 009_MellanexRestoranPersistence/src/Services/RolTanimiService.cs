@@ -127,7 +127,7 @@ public class RolTanimiService : RestoranCrudServisi<RolTanimi, RolTanimiReq, Rol
         entity.KodAyraci  = string.IsNullOrWhiteSpace(dto.KodAyraci) ? null : dto.KodAyraci.Trim();
         // A missing or invalid digit count is corrected by KodUretici with 4 as the default, while
         // seeded roles use 3.
-        entity.KodBasamak = KodUretici.BasamagiDuzelt(dto.KodBasamak, (short)4);
+        entity.KodBasamak = KodUretici.BasamagiDuzelt(dto.KodBasamak, KodSablonuSabitleri.VarsayilanBasamak);
 
         // The next code value is at least 1; 0 or a negative input becomes 1.
         entity.SonrakiKodDegeri = Math.Max(1, dto.SonrakiKodDegeri);

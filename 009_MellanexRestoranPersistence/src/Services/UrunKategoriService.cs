@@ -4,6 +4,7 @@ using Microsoft.Extensions.Localization;
 using Mellanex.Library.DTO.Common;
 using Mellanex.Library.Localization;
 using Mellanex.Restoran.Application.Abstractions.Services;
+using Mellanex.Restoran.Application.Constants;
 using Mellanex.Restoran.Application.Dtos.Requests;
 using Mellanex.Restoran.Application.Dtos.Responses;
 using Mellanex.Restoran.Domain.Entities;
@@ -81,7 +82,7 @@ public class UrunKategoriService
         // Blank or whitespace prefix and separator are stored as null, others trimmed.
         entity.KodOneki = string.IsNullOrWhiteSpace(dto.KodOneki) ? null : dto.KodOneki.Trim();
         entity.KodAyraci = string.IsNullOrWhiteSpace(dto.KodAyraci) ? null : dto.KodAyraci.Trim();
-        entity.KodBasamak = KodUretici.BasamagiDuzelt(dto.KodBasamak, 4);
+        entity.KodBasamak = KodUretici.BasamagiDuzelt(dto.KodBasamak, KodSablonuSabitleri.VarsayilanBasamak);
         // The next code value is at least 1, so 0 or a negative number becomes 1.
         entity.SonrakiKodDegeri = Math.Max(1, dto.SonrakiKodDegeri);
         // FotoSil wins over an uploaded photo; with neither set, or an empty array sent, the
