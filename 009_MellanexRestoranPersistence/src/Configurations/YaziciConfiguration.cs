@@ -1,5 +1,6 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
+using Mellanex.Restoran.Domain.Constants;
 using Mellanex.Restoran.Domain.Entities;
 using Mellanex.Restoran.Persistence.Configurations.Common;
 
@@ -18,7 +19,7 @@ namespace Mellanex.Restoran.Persistence.Configurations
             // value set in code is always sent.
             builder.Property(p => p.Port).HasDefaultValue(9100).ValueGeneratedNever();
             // Line width defaults to 48 characters when not given.
-            builder.Property(p => p.KarakterGenisligi).HasDefaultValue((short)48);
+            builder.Property(p => p.KarakterGenisligi).HasDefaultValue(FisSabitleri.GenisKagitGenisligi);
             builder.Property(p => p.UstBilgi).HasMaxLength(200);
             builder.Property(p => p.AltBilgi).HasMaxLength(200);
 

@@ -325,7 +325,7 @@ public class FisServisi : IFisServisi
     /// Yazici tanimi olmadan istenen onizleme icin 48 sutunluk bos bir yazici tanimi.
     /// </summary>
     private static Yazici VarsayilanOnizlemeYazicisi()
-        => new() { Ad = string.Empty, KarakterGenisligi = 48 };
+        => new() { Ad = string.Empty, KarakterGenisligi = FisSabitleri.GenisKagitGenisligi };
 
     public async Task<MellanexResultDto> ParaCekmecesiniAcAsync(Guid? yaziciId = null)
     {
