@@ -1,5 +1,6 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
+using Mellanex.Restoran.Domain.Constants;
 using Mellanex.Restoran.Domain.Entities;
 using Mellanex.Restoran.Persistence.Configurations.Common;
 
@@ -13,7 +14,7 @@ public class SatinAlmaSiparisiConfiguration : MellanexEntityConfiguration<SatinA
     protected override void VarligiYapilandir(EntityTypeBuilder<SatinAlmaSiparisi> builder)
     {
         builder.Property(p => p.SiparisNo).HasMaxLength(32).IsRequired();
-        builder.Property(p => p.Aciklama).HasMaxLength(500);
+        builder.Property(p => p.Aciklama).HasMaxLength(SatinAlmaSabitleri.AciklamaUzunlugu);
         builder.Property(p => p.KapanisNedeni).HasMaxLength(500);
         builder.Property(p => p.ToplamTutar).HasPrecision(14, 2);
 
