@@ -79,11 +79,10 @@ public sealed class SenkronCekici
                 var son = satirlar[^1];
 
                 // Only lowers the point; with several full tables the earliest last-row time wins.
-                if (((DateTime)son[1]).AddTicks(-10) < yeniDamga)
+                var sonunGerisi = ((DateTime)son[1]).AddTicks(-10);
+                if (sonunGerisi < yeniDamga)
                     {
-                    yeniDamga = ((DateTime)son[1]).AddTicks(-10) < alt
-                        ? alt
-                        : ((DateTime)son[1]).AddTicks(-10);
+                    yeniDamga = sonunGerisi < alt ? alt : sonunGerisi;
                     }
                 }
             }
