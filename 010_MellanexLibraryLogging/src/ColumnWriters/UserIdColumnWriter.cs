@@ -14,7 +14,7 @@ namespace Mellanex.Library.Logging.ColumnWriters
         {
             var property = logEvent.Properties.FirstOrDefault(p => p.Key == "user_id");
 
-            return property.Value is ScalarValue scalar ? scalar.Value?.ToString() : property.Value?.ToString();
+            return property.Value?.ToString("l", formatProvider);
         }
     }
 }
