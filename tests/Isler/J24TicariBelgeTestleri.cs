@@ -2,8 +2,12 @@ using Mellanex.Restoran.API.Controllers;
 using Mellanex.Restoran.Application.Dtos.Requests;
 using Mellanex.Restoran.Application.Dtos.Responses;
 using Mellanex.Restoran.Domain.Enums;
+using Mellanex.Restoran.Persistence.Contexts;
+using Mellanex.Restoran.Persistence.Guvenlik;
 using Mellanex.Tests.Api;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace Mellanex.Tests.Isler;
 
@@ -39,5 +43,13 @@ public class J24TicariBelgeTestleri(ApiFabrikasi api)
         Assert.Equal((EBelgeTipi.EFatura, EBelgeDurumu.Gonderildi), (eBelge.Tip, eBelge.Durum));
         Assert.Equal(bakiye - 1, ((KontorCuzdaniRes)((OkObjectResult)await kontor.Durum()).Value!).Bakiye);
         Assert.Equal(409, ((ObjectResult)await eBelgeler.Gonder(belge.Id)).StatusCode);
+
+        // Düz metin kalmış e-belge API anahtarı açılıştaki hassas veri göçüyle şifrelenir.
+        using var k3 = api.Kapsam();
+        var baglam = k3.ServiceProvider.GetRequiredService<RestoranDbContext>();
+        var ayarId = await baglam.EBelgeAyarlari.IgnoreQueryFilters().Where(w => w.GondericiVkn == "9876543210").Select(s => s.Id).FirstAsync();
+        await baglam.Database.ExecuteSqlAsync($"UPDATE restoran.\"EBelgeAyarlari\" SET \"ApiAnahtari\" = {"duz-anahtar"} WHERE \"Id\" = {ayarId}");
+        await k3.ServiceProvider.GetRequiredService<HassasVeriGocServisi>().DuzMetinKayitlariSifreleAsync();
+        Assert.StartsWith("enc1:", await baglam.Database.SqlQuery<string>($"SELECT \"ApiAnahtari\" AS \"Value\" FROM restoran.\"EBelgeAyarlari\" WHERE \"Id\" = {ayarId}").SingleAsync());
     }
 }

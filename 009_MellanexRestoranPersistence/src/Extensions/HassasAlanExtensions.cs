@@ -51,8 +51,6 @@ public static class HassasAlanExtensions
             .HasConversion(donusum)
             .HasMaxLength(512);
 
-        // EBelgeAyar fields are converted here but have no query in GocSorgulari, so the bulk
-        // migration never rewrites them.
         modelBuilder.Entity<EBelgeAyar>().Property(p => p.ApiAnahtari)
             .HasConversion(donusum)
             .HasMaxLength(512);

@@ -37,4 +37,7 @@ internal static class GocSorgulari
 
     internal static readonly string Subeler =
         Sorgu("Subeler", "LisansAnahtari");
+
+    internal static readonly string EBelgeAyarlari =
+        Sorgu("EBelgeAyarlari", "ApiAnahtari", "ApiSifresi");
 }

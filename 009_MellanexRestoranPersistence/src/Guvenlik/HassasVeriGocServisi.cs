@@ -38,6 +38,7 @@ public class HassasVeriGocServisi
         sayi += await QrMenuAyarlariniTasiAsync(iptalJetonu);
         sayi += await MobilKopruAyarlariniTasiAsync(iptalJetonu);
         sayi += await SubeleriTasiAsync(iptalJetonu);
+        sayi += await EBelgeAyarlariniTasiAsync(iptalJetonu);
         if (sayi > 0)
         {
             _logger.LogWarning("Duz metin saklanan {Sayi} hassas kayit sifrelendi.", sayi);
@@ -145,6 +146,27 @@ public class HassasVeriGocServisi
         foreach (var kayit in kayitlar)
         {
             _context.Entry(kayit).Property(p => p.LisansAnahtari).IsModified = true;
+        }
+
+        await _context.SaveChangesAsync(iptalJetonu);
+        return kayitlar.Count;
+    }
+
+    private async Task<int> EBelgeAyarlariniTasiAsync(CancellationToken iptalJetonu)
+    {
+        var kimlikler = await KorunmamisKimlikleriGetirAsync(GocSorgulari.EBelgeAyarlari, iptalJetonu);
+        if (kimlikler.Count == 0)
+        {
+            return 0;
+        }
+
+        var kayitlar = await _context.EBelgeAyarlari.IgnoreQueryFilters()
+            .Where(w => kimlikler.Contains(w.Id)).ToListAsync(iptalJetonu);
+        foreach (var kayit in kayitlar)
+        {
+            var takip = _context.Entry(kayit);
+            takip.Property(p => p.ApiAnahtari).IsModified = kayit.ApiAnahtari != null;
+            takip.Property(p => p.ApiSifresi).IsModified = kayit.ApiSifresi != null;
         }
 
         await _context.SaveChangesAsync(iptalJetonu);
