@@ -53,15 +53,27 @@ namespace Mellanex.Restoran.Persistence.Migrations
                 FROM adaylar a
                 WHERE s.""Id"" = a.""Id"" AND (s.""Kod"" IS NULL OR s.""Kod"" = '');");
 
-            // Önce eski MasaNo değerlerinden sayıyı çıkar; sayı yoksa salon içindeki sıraya düş.
+            // Eski MasaNo'daki sayıyı, salonda o sayıyı taşıyan ilk masa (MasaNo sırasıyla) korur; sayısız masalar ve aynı
+            // sayıyı tekrarlayan sonraki masalar, MasaNo sırasıyla salonun en büyük sayısından sonraki numaraları alır.
             migrationBuilder.Sql(@"
-                WITH numaralar AS (
-                    SELECT ""Id"",
-                           coalesce(
-                               nullif(regexp_replace(""MasaNo"", '\D', '', 'g'), '')::int,
-                               row_number() OVER (PARTITION BY ""SalonId"" ORDER BY ""MasaNo"")::int
-                           ) AS numara
+                WITH etiketler AS (
+                    SELECT ""Id"", ""SalonId"", ""MasaNo"",
+                           nullif(regexp_replace(""MasaNo"", '\D', '', 'g'), '')::int AS etiket
                     FROM restoran.""Masalar""
+                ),
+                korunanlar AS (
+                    SELECT ""Id"", ""SalonId"", ""MasaNo"", etiket,
+                           etiket IS NOT NULL
+                               AND row_number() OVER (PARTITION BY ""SalonId"", etiket ORDER BY ""MasaNo"", ""Id"") = 1 AS korunur,
+                           coalesce(max(etiket) OVER (PARTITION BY ""SalonId""), 0) AS en_buyuk
+                    FROM etiketler
+                ),
+                numaralar AS (
+                    SELECT ""Id"",
+                           CASE WHEN korunur THEN etiket
+                                ELSE en_buyuk + row_number() OVER (PARTITION BY ""SalonId"", korunur ORDER BY ""MasaNo"", ""Id"")::int
+                           END AS numara
+                    FROM korunanlar
                 )
                 UPDATE restoran.""Masalar"" m
                 SET ""Numara"" = n.numara
