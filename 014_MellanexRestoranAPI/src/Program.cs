@@ -1,6 +1,7 @@
 using FluentValidation.AspNetCore;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.AspNetCore.OData;
+using Microsoft.AspNetCore.OData.Batch;
 using Microsoft.AspNetCore.ResponseCompression;
 using Mellanex.Auth.Domain.Entities.Identity;
 using Mellanex.Auth.Library;
@@ -172,7 +173,7 @@ public class Program {
             .OrderBy()
             .Expand()
             .SetMaxTop(100)
-            .AddRouteComponents("odata", ODataHelper.GetEdmModel()));
+            .AddRouteComponents("odata", ODataHelper.GetEdmModel(), new DefaultODataBatchHandler()));
 
         builder.Services.AddEndpointsApiExplorer();
 
@@ -187,6 +188,10 @@ public class Program {
         TekKapiUzantilari.TekKapiyiKur(app, tekKapi);
 
         app.UseResponseCompression();
+
+        // ODataQuery Request; both must run before routing so that their rewritten requests are routed
+        app.UseODataQueryRequest();
+        app.UseODataBatching();
 
         app.UseRouting();
 
@@ -220,10 +225,6 @@ public class Program {
         app.MapHealthChecks("/health");
 
         app.MapSoketUcNoktalari();
-
-        // ODataQuery Request
-        app.UseODataQueryRequest();
-        app.UseODataBatching();
 
         UnutulanGorevGuvencesi(app);
         AnahtarHazirlik(app);

@@ -56,6 +56,15 @@ public class ApiBaslangicTestleri(ApiFabrikasi api)
     }
 
     [Fact]
+    public async Task OData_sorgu_ve_toplu_istekleri_yonlendirilir_alt_istekler_lisans_kapisindan_gecer()
+    {
+        var istemci = api.CreateClient();
+        Assert.Equal(HttpStatusCode.OK, (await istemci.PostAsync("/api/Kurulum/durum/$query", new StringContent("$top=1"))).StatusCode);
+        var toplu = await istemci.PostAsJsonAsync("/odata/$batch", new { requests = new[] { new { id = "1", method = "GET", url = "/odata/$metadata" } } });
+        Assert.Equal(402, (await toplu.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("responses")[0].GetProperty("status").GetInt32());
+    }
+
+    [Fact]
     public async Task Swagger_api_tanimini_sunar()
     {
         var tanim = await api.CreateClient().GetFromJsonAsync<JsonElement>("/swagger/v1/swagger.json");
