@@ -259,17 +259,17 @@ public class StokAnalizServisi : IStokAnalizServisi
     {
         var seri = new decimal[gun];
         // Waste (Fire) is left out of the consumption series so it does not raise the average or
-        // the deviation. It is reported separately as FireMiktari.
-        foreach (var h in hareketler.Where(w => w.Tip != StokHareketTipi.Fire))
+        // the deviation. It is reported separately as FireMiktari. Stock-in (Giris) is no consumption.
+        foreach (var h in hareketler.Where(w => w.Tip != StokHareketTipi.Fire && w.Tip != StokHareketTipi.Giris))
         {
             // Days are counted from the window start: with a start of the 1st, a movement on the
             // 3rd lands in slot 2. Movements outside [0, gun) are skipped, so a late lookup entry
             // never indexes past the array.
             var d = (int)(h.Gun.Date - baslangic).TotalDays;
             if (d < 0 || d >= gun) continue;
-            // A correction (Duzeltme) returns stock and is subtracted from that day's consumption.
-            // Counting differences were already mapped to Tuketim or Duzeltme when they were read.
-            seri[d] += h.Tip == StokHareketTipi.Sayim ? -h.Miktar : h.Miktar;
+            // A count surplus (Sayim) or a return (Iade) brings stock back and is subtracted from that
+            // day's consumption. A count shortage was already mapped to Cikis when read, so it adds to it.
+            seri[d] += h.Tip is StokHareketTipi.Sayim or StokHareketTipi.Iade ? -h.Miktar : h.Miktar;
         }
         // Days with net returns are floored at zero so the series holds no negative consumption.
         // For example, 5 used and 8 corrected on the same day gives 0, not -3.
@@ -287,7 +287,7 @@ public class StokAnalizServisi : IStokAnalizServisi
                 s.StokKalemId,
                 Gun = s.RowCreatedDate.Date,
                 HareketTipi = s.HareketTipi == StokHareketTipi.Sayim
-                    ? (s.Miktar < 0 ? StokHareketTipi.Cikis : StokHareketTipi.Sayim)
+                    ? (s.SonrakiMiktar < s.OncekiMiktar ? StokHareketTipi.Cikis : StokHareketTipi.Sayim)
                     : s.HareketTipi,
                 s.Miktar
             })
@@ -316,7 +316,7 @@ public class StokAnalizServisi : IStokAnalizServisi
             .IgnoreQueryFilters()
             .Where(w => !w.RowIsDeleted && w.StokTransfer != null
                 && w.StokTransfer.HedefSubeId == sube
-                && w.StokTransfer.Durum == StokTransferDurumu.TeslimAlindi)
+                && w.StokTransfer.Durum == StokTransferDurumu.Yolda)
             .Select(s => new { Ad = s.StokKalem != null ? s.StokKalem.Ad : string.Empty, s.Miktar });
         var transferGirisleri = await transferGirisiHareketi.ToListAsync();
         var transferGirisCozum = transferGirisleri
