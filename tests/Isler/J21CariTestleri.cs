@@ -2,8 +2,11 @@ using Mellanex.Restoran.API.Controllers;
 using Mellanex.Restoran.Application.Dtos.Requests;
 using Mellanex.Restoran.Application.Dtos.Responses;
 using Mellanex.Restoran.Domain.Enums;
+using Mellanex.Restoran.Persistence.Contexts;
 using Mellanex.Tests.Api;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace Mellanex.Tests.Isler;
 
@@ -53,5 +56,28 @@ public class J21CariTestleri(ApiFabrikasi api)
         {
             await kasa.Kapat(oturum.Id, new KasaOturumKapatReq { SayilanKapanisTutari = 120 });
         }
+    }
+
+    [Fact]
+    public async Task Cek_tahsile_ekle_guncelleyle_gecemez_durum_ucuyla_cari_hareket_yazar()
+    {
+        using var k = api.Kapsam();
+        var ek = Guid.NewGuid().ToString("N")[..6];
+        var cari = (CariRes)((OkObjectResult)await api.Denetleyici<CarilerController>(k)
+            .Ekle(new CariReq { Ad = "Cekli " + ek, Telefon = "557" + ek })).Value!;
+        var cekler = api.Denetleyici<CekSenetlerController>(k);
+        var istek = new CekSenetReq { Tur = CekSenetTuru.Cek, Yon = CekSenetYon.Alinan, CariId = cari.Id, Tutar = 250, VadeTarihi = DateTime.Today };
+        var cek = (CekSenetRes)((OkObjectResult)await cekler.Ekle(istek)).Value!;
+
+        // Tahsil/Ödendi yalnızca cari hareketi yazan durum ucundan verilir.
+        istek.Durum = CekSenetDurumu.Tahsil;
+        Assert.Equal(409, ((ObjectResult)await cekler.Ekle(istek)).StatusCode);
+        Assert.Equal(409, ((ObjectResult)await cekler.Guncelle(cek.Id, istek)).StatusCode);
+        using (var taze = api.Kapsam())
+            Assert.Equal(CekSenetDurumu.Portfoyde, (await taze.ServiceProvider.GetRequiredService<RestoranDbContext>().CekSenetler.SingleAsync(c => c.Id == cek.Id)).Durum);
+
+        Assert.IsType<OkObjectResult>(await cekler.DurumGuncelle(cek.Id, new CekSenetDurumReq { Durum = CekSenetDurumu.Tahsil }));
+        var hareket = await k.ServiceProvider.GetRequiredService<RestoranDbContext>().CariHareketleri.SingleAsync(h => h.CariId == cari.Id);
+        Assert.Equal((CariHareketTuru.Borc, 250m), (hareket.Tur, hareket.Tutar));
     }
 }

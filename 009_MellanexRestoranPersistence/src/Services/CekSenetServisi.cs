@@ -4,6 +4,7 @@ using Microsoft.Extensions.Localization;
 using Mellanex.Library.DTO.Common;
 using Mellanex.Library.Localization;
 using Mellanex.Restoran.Application.Abstractions.Services;
+using Mellanex.Restoran.Application.Constants;
 using Mellanex.Restoran.Application.Dtos.Requests;
 using Mellanex.Restoran.Application.Dtos.Responses;
 using Mellanex.Restoran.Domain.Entities;
@@ -37,6 +38,31 @@ public class CekSenetServisi : RestoranCrudServisi<CekSenet, CekSenetReq, CekSen
         [CekSenetDurumu.Karsiliksiz] = new CekSenetDurumu[0],
         [CekSenetDurumu.Iade] = new CekSenetDurumu[0]
     };
+
+    /// <summary>
+    /// A new record cannot start in Tahsil/Odendi, because only DurumGuncelleAsync posts the
+    /// account movement for them.
+    /// </summary>
+    protected override async Task AddValidAsync(MellanexResultDto<CekSenetRes> status, CekSenetReq dto)
+    {
+        await base.AddValidAsync(status, dto);
+        if (CariyeYansiyanDurumlar.Contains(dto.Durum))
+            status.Set(System.Net.HttpStatusCode.Conflict, HataMesajlari.CekSenetDurumGecisiGecersiz);
+    }
+
+    /// <summary>
+    /// An update may not move the status to Tahsil/Odendi, which only DurumGuncelleAsync books,
+    /// nor out of a final status (one whose list in GecerliGecisler is empty).
+    /// </summary>
+    protected override async Task<bool> UpdateValid(MellanexResultDto<CekSenetRes> status, CekSenet entity, CekSenetReq dto)
+    {
+        if (!await base.UpdateValid(status, entity, dto))
+            return false;
+        bool sonDurum = GecerliGecisler.TryGetValue(entity.Durum, out var izinli) && izinli.Length == 0;
+        if (dto.Durum != entity.Durum && (CariyeYansiyanDurumlar.Contains(dto.Durum) || sonDurum))
+            return KullanimdaHatasiVer(status, HataMesajlari.CekSenetDurumGecisiGecersiz);
+        return true;
+    }
 
     public async Task<MellanexResultDto<CekSenetRes>> DurumGuncelleAsync(Guid id, CekSenetDurumu yeniDurum)
     {
@@ -110,8 +136,9 @@ public class CekSenetServisi : RestoranCrudServisi<CekSenet, CekSenetReq, CekSen
         entity.VadeTarihi = DateTime.SpecifyKind(dto.VadeTarihi, DateTimeKind.Unspecified);
         entity.BankaAdi = dto.BankaAdi;
         entity.SeriNo = dto.SeriNo;
-        // Status here is copied straight from the request and does not pass through the transition
-        // table.
+        // Status is copied from the request; AddValidAsync and UpdateValid have already refused
+        // Tahsil/Odendi and moves out of a final status, but other changes do not pass through the
+        // transition table.
         entity.Durum = dto.Durum;
         entity.Aciklama = dto.Aciklama;
         entity.RowIsActive = dto.Aktif;
