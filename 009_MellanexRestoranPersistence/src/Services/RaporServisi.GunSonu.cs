@@ -54,9 +54,11 @@ public partial class RaporServisi : IRaporServisi
 
         var odemeTipleri = await OdemeKirilimiGetirAsync(w => w.Adisyon.KasaOturumId == kasaOturumId);
 
-        // İkram edilen kalemlerin toplamı ayrı gösterilir.
+        // İkram edilen kalemlerin toplamı ayrı gösterilir; diğer toplamlar gibi yalnız silinmemiş,
+        // ödenmiş adisyonların kalemleri sayılır.
         var ikramKalemleri = await _context.AdisyonKalemleri
-            .Where(w => w.Adisyon.KasaOturumId == kasaOturumId && !w.RowIsDeleted && w.Durum == KalemDurum.Ikram)
+            .Where(w => w.Adisyon.KasaOturumId == kasaOturumId && !w.RowIsDeleted && w.Durum == KalemDurum.Ikram
+                && !w.Adisyon.RowIsDeleted && w.Adisyon.Durum == AdisyonDurum.Odendi)
             .Select(s => new { s.Adisyon.SatisTipi, s.SatirToplam })
             .ToListAsync();
 
