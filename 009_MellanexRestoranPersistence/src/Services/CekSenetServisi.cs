@@ -47,7 +47,7 @@ public class CekSenetServisi : RestoranCrudServisi<CekSenet, CekSenetReq, CekSen
     {
         await base.AddValidAsync(status, dto);
         if (CariyeYansiyanDurumlar.Contains(dto.Durum))
-            status.Set(System.Net.HttpStatusCode.Conflict, HataMesajlari.CekSenetDurumGecisiGecersiz);
+            KullanimdaHatasiVer(status, HataMesajlari.CekSenetDurumGecisiGecersiz);
     }
 
     /// <summary>
