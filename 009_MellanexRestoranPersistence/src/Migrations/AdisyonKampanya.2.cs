@@ -9,8 +9,6 @@ using Mellanex.Restoran.Persistence.Contexts;
 namespace Mellanex.Restoran.Persistence.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(RestoranDbContext))]
-    [Migration("20261029203147_AdisyonKampanya")]
     public partial class AdisyonKampanya : Migration
     {
     }

@@ -6,8 +6,6 @@ namespace Mellanex.Restoran.Persistence.Migrations
 	using Mellanex.Restoran.Persistence.Contexts;
 
 	/// <inheritdoc />
-	[DbContext(typeof(RestoranDbContext))]
-	[Migration("20261116171156_CihazJetonuUygulama")]
 	public partial class CihazJetonuUygulama : Migration
 	{
 	}

@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace Mellanex.Restoran.Persistence.Migrations
 {
-    [DbContext(typeof(global::Mellanex.Restoran.Persistence.Contexts.RestoranDbContext))]
-    [Migration("20261027151053_ErpStokKalemDepoBazliIndeks")]
     public partial class ErpStokKalemDepoBazliIndeks : Migration
     {
     }

@@ -7,8 +7,6 @@ using Mellanex.Restoran.Persistence.Contexts;
 namespace Mellanex.Restoran.Persistence.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(RestoranDbContext))]
-    [Migration("20261027103118_ErpTedarikciCari")]
     public partial class ErpTedarikciCari : Migration
     {
     }

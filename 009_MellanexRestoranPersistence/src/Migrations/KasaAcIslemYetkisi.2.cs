@@ -7,8 +7,6 @@ using Mellanex.Restoran.Persistence.Contexts;
 
 namespace Mellanex.Restoran.Persistence.Migrations
 {
-    [DbContext(typeof(RestoranDbContext))]
-    [Migration("20261111152537_KasaAcIslemYetkisi")]
     public partial class KasaAcIslemYetkisi : Migration
     {
     }

@@ -10,8 +10,6 @@ using Mellanex.Restoran.Persistence.Contexts;
 
 namespace Mellanex.Restoran.Persistence.Migrations
 {
-    [DbContext(typeof(RestoranDbContext))]
-    [Migration("20260904061957_KategoriFotografi")]
     public partial class KategoriFotografi : Migration
     {
     }

@@ -7,8 +7,6 @@ using Mellanex.Restoran.Persistence.Contexts;
 
 namespace Mellanex.Restoran.Persistence.Migrations
 {
-    [DbContext(typeof(RestoranDbContext))]
-    [Migration("20261030033527_KomboMenu")]
     public partial class KomboMenu : Migration
     {
     }

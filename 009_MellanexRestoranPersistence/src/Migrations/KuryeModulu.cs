@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace Mellanex.Restoran.Persistence.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(global::Mellanex.Restoran.Persistence.Contexts.RestoranDbContext))]
-    [Migration("20260826215907_KuryeModulu")]
     public partial class KuryeModulu : Migration
     {
     }

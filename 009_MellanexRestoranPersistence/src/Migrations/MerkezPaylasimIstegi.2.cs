@@ -7,8 +7,6 @@ using Mellanex.Restoran.Persistence.Contexts;
 
 namespace Mellanex.Restoran.Persistence.Migrations;
 
-[DbContext(typeof(RestoranDbContext))]
-[Migration("20261102083859_MerkezPaylasimIstegi")]
 public partial class MerkezPaylasimIstegi : Migration
 {
 }

@@ -10,7 +10,7 @@ namespace Mellanex.Restoran.Persistence.Migrations;
 /// <inheritdoc />
 [DbContext(typeof(RestoranDbContext))]
 [Migration("20261102083859_MerkezPaylasimIstegi")]
-public class MerkezPaylasimIstegi : Migration
+public partial class MerkezPaylasimIstegi : Migration
 {
     /// <inheritdoc />
     protected override void Up(MigrationBuilder migrationBuilder)

@@ -6,8 +6,6 @@ using Mellanex.Restoran.Persistence.Contexts;
 
 namespace Mellanex.Restoran.Persistence.Migrations
 {
-    [DbContext(typeof(RestoranDbContext))]
-    [Migration("20260909212310_OdemeTipiTuruDoldur")]
     public partial class OdemeTipiTuruDoldur : Migration
     {
     }

@@ -9,8 +9,6 @@ using Mellanex.Restoran.Domain.Models;
 namespace Mellanex.Restoran.Persistence.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(RestoranDbContext))]
-    [Migration("20261116010017_PartiKonumuVeSkt")]
     public partial class PartiKonumuVeSkt : Migration
     {
     }

@@ -8,8 +8,6 @@ using Mellanex.Restoran.Persistence.Contexts;
 
 namespace Mellanex.Restoran.Persistence.Migrations
 {
-    [DbContext(typeof(RestoranDbContext))]
-    [Migration("20261119022047_QrMenuModulKaydi")]
     public partial class QrMenuModulKaydi : Microsoft.EntityFrameworkCore.Migrations.Migration
     {
     }

@@ -12,8 +12,6 @@ using Mellanex.Restoran.Persistence.Contexts;
 
 namespace Mellanex.Restoran.Persistence.Migrations
 {
-    [DbContext(typeof(RestoranDbContext))]
-    [Migration("20261122021714_QrMenuVarsayilanSablon")]
     public partial class QrMenuVarsayilanSablon : Migration
     {
     }

@@ -8,8 +8,6 @@ using Mellanex.Restoran.Persistence.Contexts;
 
 namespace Mellanex.Restoran.Persistence.Migrations
 {
-    [DbContext(typeof(RestoranDbContext))]
-    [Migration("20261003092541_SilinmisKayitBenzersizSuzgeci")]
     public partial class SilinmisKayitBenzersizSuzgeci : Migration
     {
     }

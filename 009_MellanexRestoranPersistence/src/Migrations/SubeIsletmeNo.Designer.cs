@@ -8,8 +8,6 @@ using Mellanex.Restoran.Persistence.Contexts;
 
 namespace Mellanex.Restoran.Persistence.Migrations
 {
-    [DbContext(typeof(RestoranDbContext))]
-    [Migration("20261117231821_SubeIsletmeNo")]
     public partial class SubeIsletmeNo : Migration
     {
     }

@@ -6,8 +6,6 @@ using Mellanex.Restoran.Persistence.Contexts;
 
 namespace Mellanex.Restoran.Persistence.Migrations;
 
-[DbContext(typeof(RestoranDbContext))]
-[Migration("20260829022734_SubeLisansVeKurulumBilgisi")]
 public partial class SubeLisansVeKurulumBilgisi : Migration
 {
 }

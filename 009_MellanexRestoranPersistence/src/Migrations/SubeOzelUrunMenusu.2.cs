@@ -8,8 +8,6 @@ using Mellanex.Restoran.Persistence.Contexts;
 namespace Mellanex.Restoran.Persistence.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(RestoranDbContext))]
-    [Migration("20261102081957_SubeOzelUrunMenusu")]
     public partial class SubeOzelUrunMenusu : Migration
     {
     }

@@ -7,8 +7,6 @@ using Mellanex.Restoran.Persistence.Contexts;
 
 namespace Mellanex.Restoran.Persistence.Migrations
 {
-    [DbContext(typeof(RestoranDbContext))]
-    [Migration("20261028235249_UrunSecenekSablonId")]
     public partial class UrunSecenekSablonId : Migration
     {
     }

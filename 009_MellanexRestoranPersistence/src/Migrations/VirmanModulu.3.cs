@@ -6,8 +6,6 @@ using Mellanex.Restoran.Persistence.Contexts;
 namespace Mellanex.Restoran.Persistence.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(RestoranDbContext))]
-    [Migration("20261022054104_VirmanModulu")]
     public partial class VirmanModulu : Migration
     {
     }

@@ -10,8 +10,6 @@ using Mellanex.Restoran.Persistence.Contexts;
 
 namespace Mellanex.Restoran.Persistence.Migrations
 {
-    [DbContext(typeof(RestoranDbContext))]
-    [Migration("20260919104211_YaziciTcpComVeKullanimYeri")]
     public partial class YaziciTcpComVeKullanimYeri : Migration
     {
     }

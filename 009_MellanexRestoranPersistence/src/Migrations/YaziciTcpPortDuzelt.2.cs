@@ -7,8 +7,6 @@ using Mellanex.Restoran.Persistence.Contexts;
 namespace Mellanex.Restoran.Persistence.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(RestoranDbContext))]
-    [Migration("20261002144201_YaziciTcpPortDuzelt")]
     public partial class YaziciTcpPortDuzelt : Migration
     {
     }
