@@ -26,6 +26,8 @@ public class J04YetkiTestleri(ApiFabrikasi api)
         Assert.Equal(2, kayit.Yetkiler.Count);
         var harita = Deger<YetkiHaritasiRes>(await yetkiler.Harita());
         Assert.Contains(YetkiSabitleri.IkramYetkisi, harita.Roller.Single(r => r.RolTanimiId == tanim.Id).Yetkiler);
+        // Bir virman ekleme ucu, öteki ekleme uçları gibi "ekleme" işlemi olarak listelenir.
+        Assert.EndsWith(" - ekleme", harita.Tanimlar.Single(t => t.Kod == "Virmanlar." + YetkiIslemAdlari.Yazma).Ad);
         // Üst rolün yetkileri kısıtlanamaz.
         Assert.Equal(400, ((ObjectResult)await yetkiler.RolKaydet(new RolYetkiKaydetReq { Rol = PersonelRol.Yonetici })).StatusCode);
 

@@ -47,7 +47,7 @@ public class VirmanlarController
     /// </summary>
     [HttpPost]
     [RolKisiti(PersonelRol.Yonetici)]
-    [AuthorizeDefinition(ActionType = ActionType.Writting, Definition = "Ekle", Menu = "Virmanlar")]
+    [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "Virmanlar")]
     public Task<ActionResult> Ekle([FromBody] VirmanReq req)
         => EkleAsync(req);
 
@@ -56,7 +56,7 @@ public class VirmanlarController
     /// </summary>
     [HttpPost("toplu")]
     [RolKisiti(PersonelRol.Yonetici)]
-    [AuthorizeDefinition(ActionType = ActionType.Writting, Definition = "Toplu ekle", Menu = "Virmanlar")]
+    [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Toplu ekle", Menu = "Virmanlar")]
     public Task<ActionResult> TopluEkle([FromBody] List<VirmanReq> istekler)
         => TopluEkleAsync(istekler);
 

@@ -55,13 +55,13 @@ public class YazicilarController
     /// </summary>
     [HttpPost]
     [RolKisiti(PersonelRol.Yonetici, PersonelRol.Kasiyer, PersonelRol.Garson)]
-    [AuthorizeDefinition(ActionType = ActionType.Writting, Definition = "Ekle", Menu = "Yazicilar")]
+    [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "Yazicilar")]
     public Task<ActionResult> Ekle([FromBody] YaziciReq req)
         => EkleAsync(req);
 
     [HttpPost("toplu")]
     [RolKisiti(PersonelRol.Yonetici, PersonelRol.Kasiyer, PersonelRol.Garson)]
-    [AuthorizeDefinition(ActionType = ActionType.Writting, Definition = "Toplu ekle", Menu = "Yazicilar")]
+    [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Toplu ekle", Menu = "Yazicilar")]
     public Task<ActionResult> TopluEkle([FromBody] List<YaziciReq> istekler)
         => TopluEkleAsync(istekler);
 

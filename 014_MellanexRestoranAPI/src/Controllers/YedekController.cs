@@ -40,7 +40,7 @@ public class YedekController : MellanexController
 
     [HttpPost("veri-al")]
     [RolKisiti(PersonelRol.Yonetici)]
-    [AuthorizeDefinition(ActionType = ActionType.Writting, Definition = "Veri yedegi al", Menu = "Yedek")]
+    [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Veri yedegi al", Menu = "Yedek")]
     public async Task<ActionResult> VeriAl([FromBody] YedekAlReq req, CancellationToken iptal)
     {
         // A null Result means the service failed, so its envelope is returned instead of a file.
@@ -72,7 +72,7 @@ public class YedekController : MellanexController
     [RolKisiti(PersonelRol.Yonetici)]
     [IslemYetkisi("islem.yedek-geri-yukle")]
     [RequestSizeLimit(1024 * 1024 * 1024)]
-    [AuthorizeDefinition(ActionType = ActionType.Writting, Definition = "Veri yedegini geri yukle", Menu = "Yedek")]
+    [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Veri yedegini geri yukle", Menu = "Yedek")]
     public async Task<ActionResult> VeriGeriYukle(IFormFile arsiv, [FromForm] string tablolar,
         [FromForm] bool mevcutlariKaldir, CancellationToken iptal)
     {
@@ -96,7 +96,7 @@ public class YedekController : MellanexController
     /// </summary>
     [HttpPost("olustur")]
     [RolKisiti(PersonelRol.Yonetici)]
-    [AuthorizeDefinition(ActionType = ActionType.Writting, Definition = "Ekle", Menu = "Yedek")]
+    [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "Yedek")]
     public async Task<ActionResult> Olustur(CancellationToken iptal)
     {
         var yedek = await servis.OlusturAsync(iptal);
@@ -111,7 +111,7 @@ public class YedekController : MellanexController
     [RolKisiti(PersonelRol.Yonetici)]
     [IslemYetkisi("islem.yedek-geri-yukle")]
     [RequestSizeLimit(1024 * 1024 * 1024)]
-    [AuthorizeDefinition(ActionType = ActionType.Writting, Definition = "Ekle", Menu = "Yedek")]
+    [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Ekle", Menu = "Yedek")]
     public async Task<ActionResult> GeriYukle(IFormFile arsiv, CancellationToken iptal)
     {
         // A missing or zero-length upload is rejected before a stream is opened.

@@ -30,7 +30,7 @@ public class YetkiOnaylariController : MellanexController
     /// envelope.
     /// </summary>
     [HttpPost]
-    [AuthorizeDefinition(ActionType = ActionType.Writting, Definition = "Yönetici onayı", Menu = "Yetkiler")]
+    [AuthorizeDefinition(ActionType = ActionType.Writing, Definition = "Yönetici onayı", Menu = "Yetkiler")]
     public async Task<ActionResult> Onayla([FromBody] YetkiOnayReq istek)
     {
         var s = await servis.OnayUretAsync(istek);

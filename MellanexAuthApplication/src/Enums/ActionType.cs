@@ -10,7 +10,6 @@ public enum ActionType
     Deleting = 4,
     Read = 5,
     Write = 6,
-    Writting = 7,
     Adding = 8,
     Update = 9,
     Delete = 10,
